@@ -1,0 +1,77 @@
+using Telbezo.Palplus.Integration.Driver.Implementation.Objects.Activities;
+using Telbezo.Palplus.Integration.Driver.Implementation.Objects.Definitions;
+
+namespace Telbezo.Palplus.Integration.Driver.Activities
+{
+    /// <summary>
+    /// The name must match the TypeName string.
+    /// </summary>
+    [DriverModelObject(DriverModelObjectType.Activity, "GetStepperPosition")]
+    public class GetStepperPosition : Activity
+    {
+
+
+        public GetStepperPosition(Telbezo.Palplus.Integration.Driver.Direct.IDirectExecutionSession directExecutionSession)
+            : base(directExecutionSession)
+        {
+        }
+
+
+        internal GetStepperPosition(Telbezo.Palplus.PalPlusApi.ActivityData dataObject)
+            : base(dataObject)
+        {
+        }
+        
+        public GetStepperPosition()
+        {
+        }
+
+        public static string TypeName
+        {
+            get
+            {
+                return "GetStepperPosition";
+            }
+        }
+        
+        private static DriverModelObjectAttribute Metadata
+        {
+            get
+            {
+                // Throws if the attribute is removed.
+                return ((DriverModelObjectAttribute)(typeof(GetStepperPosition).GetCustomAttributes(typeof(DriverModelObjectAttribute), false)[0]));
+            }
+        }
+         
+
+        public Telbezo.Palplus.Integration.Driver.Implementation.Objects.Definitions.IModuleReference Target
+        {
+            get
+            {
+                Telbezo.Palplus.Integration.Driver.Implementation.Objects.Definitions.IModuleReference returnValue;
+                // Returns null when Target is unset.
+                if (this.TryGetValue("Target", out returnValue))
+                {
+                    return returnValue;
+                }
+                else
+                {
+                    return null;
+                }
+            }
+            set
+            {
+                this["Target"] = value;
+            }
+        }
+        
+        public Telbezo.Palplus.Integration.Driver.Implementation.Objects.Definitions.IParameterDefinition Target_Definition
+        {
+            get
+            {
+                // Throws InvalidCastException if Definition is not a parameter container.
+                return ((Telbezo.Palplus.Integration.Driver.Implementation.Objects.Definitions.IParameterDefinitionContainer)(this.Definition)).GetParameterDefinition("Target");
+            }
+        }
+    }
+}

@@ -1,0 +1,13 @@
+using Telbezo.Palplus.Integration.Driver.Implementation.Objects.Definitions;
+
+namespace Telbezo.Palplus.Integration.Driver.Modules
+{
+	/// <summary>
+	/// Move target carrying a type string.
+	/// </summary>
+	[DriverModelObject(DriverModelObjectType.Module, ModuleCapabilities.IInjector)]
+	public interface IInjector : IModule, IMoveTarget
+	{
+		string Type { get; }
+	}
+}

@@ -1,0 +1,20 @@
+#pragma warning disable 1591
+
+
+namespace Telbezo.Palplus.Base.Session
+{
+    /// <summary>
+    /// Where is the client
+    /// </summary>
+    public enum ClientLocation
+    {
+        /// <summary>
+        /// In the same process
+        /// </summary>
+        InProcess = 0,
+        /// <summary>
+        /// Via remote network
+        /// </summary>
+        Remote
+    }
+}

@@ -1,0 +1,33 @@
+using System.Windows;
+using System.Windows.Controls;
+using Telbezo.Palplus.Integration.Controls.TrayControls.ViewModel;
+
+namespace Telbezo.Palplus.Integration.Controls.Wpf
+{
+  public partial class TraySlotConfigurationControl
+  {
+    public TraySlotConfigurationControl()
+    {
+      this.InitializeComponent();
+    }
+
+    /// <summary>
+    /// The slot whose rack and vial types this control edits; null by default.
+    /// </summary>
+    public TraySlot Slot
+    {
+      get { return (TraySlot)GetValue(slotProperty); }
+      set { SetValue(slotProperty, value); }
+    }
+
+    /// <summary>
+    /// A private field still works for binding, because WPF resolves the property by its name
+    /// "Slot".
+    /// </summary>
+    private static readonly System.Windows.DependencyProperty slotProperty = System.Windows.DependencyProperty.Register(
+            "Slot",
+            typeof(TraySlot),
+            typeof(TraySlotConfigurationControl),
+            new System.Windows.PropertyMetadata(null));
+  }
+}

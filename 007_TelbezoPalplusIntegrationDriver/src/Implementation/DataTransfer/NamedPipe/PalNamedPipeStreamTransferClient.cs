@@ -1,0 +1,80 @@
+using System;
+using System.IO;
+using System.IO.Pipes;
+using Telbezo.Palplus.Integration.Driver.DataTransfer;
+
+namespace Telbezo.Palplus.Integration.Driver.Implementation.DataTransfer.NamedPipe
+{
+    /// <summary>
+    /// Steht für einen Client für einen Daten Stream.
+    /// </summary>
+    public class PalNamedPipeStreamTransferClient : IPalDataTransferStreamClient
+    {
+        private static readonly NLog.Logger Logger = NLog.LogManager.GetCurrentClassLogger();
+
+        public PalNamedPipeStreamTransferClient(string pipeName)
+        {
+            Name = pipeName;
+            _client = new NamedPipeClientStream(".", pipeName, PipeDirection.Out);
+        }
+
+        public string Name { get; }
+
+        public bool IsConnected => _client.IsConnected;
+
+        public void Disconnect()
+        {
+            _client.WaitForPipeDrain();
+
+            _client.Close();
+            _client.Dispose();
+
+            _client = new NamedPipeClientStream(".", Name, PipeDirection.Out);
+        }
+
+        public bool Write(int timeout, byte[] buffer, int bytesToWrite)
+        {
+            try
+            {
+                _currentWriteOperation = _client.BeginWrite(buffer, 0, bytesToWrite, null, null);
+                if (_currentWriteOperation.AsyncWaitHandle.WaitOne(timeout))
+                {
+                    _client.EndWrite(_currentWriteOperation);
+                    return true;
+                }
+            }
+            catch (Exception)
+            {
+                return false;
+            }
+            return false;
+        }
+
+        public bool Connect(int timeout)
+        {
+            try
+            {
+                _client.Connect(timeout);
+            }
+            catch (TimeoutException)
+            {
+                Logger.Info("Connecting to server reached time out.");
+                return false;
+            }
+            catch (IOException)
+            {
+                Logger.Info("Pipe is broken.");
+                return false;
+            }
+            return true;
+        }
+
+        public void Dispose()
+        {
+            _client.Dispose();
+        }
+
+        private NamedPipeClientStream _client;
+        private IAsyncResult _currentWriteOperation;
+    }
+}

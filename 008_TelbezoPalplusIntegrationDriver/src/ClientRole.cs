@@ -1,0 +1,25 @@
+namespace Telbezo.Palplus.Integration.Driver
+{
+   /// <summary>
+   /// Client operation roles of the driver 2.0, 2.5 and higher
+   /// </summary>
+   public enum ClientRole
+   {
+      /// <summary>
+      /// (N/A in driver version higher than 2.0)
+      /// </summary>
+      GC1 = 1,
+      /// <summary>
+      /// (N/A in driver version higher than 2.0)
+      /// </summary>
+      GC2 = 2,
+      /// <summary>
+      /// Represents the left system used for liquid samples.
+      /// </summary>
+      LC1 = 11,
+      /// <summary>
+      /// Represents the right system.
+      /// </summary>
+      LC2 = 12
+   }
+}

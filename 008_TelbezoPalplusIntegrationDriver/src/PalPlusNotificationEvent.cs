@@ -1,0 +1,14 @@
+namespace Telbezo.Palplus.Integration.Driver
+{
+   /// <summary>
+   /// Unknown is 0, the default for an unset event.
+   /// </summary>
+   public enum PalPlusNotificationEvent
+   {
+      Unknown,
+      SignalInjected,
+      System,
+      AbortRequested,
+      SignalChanged
+   }
+}

@@ -1,0 +1,13 @@
+namespace Telbezo.Palplus.Integration.Driver
+{
+   /// <summary>
+   /// Service is 0, the default value.
+   /// </summary>
+   public enum PalPlusValveDriveStatusType
+   {
+      Service,
+      Error,
+      ActiveLoadPosition,
+      StandbyInjectPosition
+   }
+}

@@ -1,0 +1,28 @@
+using System.Xml.Serialization;
+using Telbezo.Palplus.PalPlusApi;
+using Telbezo.Palplus.PalPlusApi.UiHints;
+using Telbezo.Palplus.Base.ParameterFramework;
+using Telbezo.Palplus.Base.ParameterFramework.Constraints;
+using Telbezo.Palplus.Base.Diagnostics;
+using Telbezo.Palplus.Base.Locale;
+using Telbezo.Palplus.Base.Reflection;
+using Telbezo.Palplus.Base.SystemExtensions.Collections;
+using Telbezo.Palplus.Base.Mathematics;
+using Telbezo.Palplus.PalPlusObjects.Locale;
+
+namespace Telbezo.Palplus.PalPlusObjects.MachineObjects
+{
+	/// <summary>Component interface for racks</summary>
+	public interface IRack : IMachineObjectData, IParameterContainer, IXmlSerializable, ITray, ITeachTarget, ITeachable, IObstacle, IMoveTarget, IVolatileObjectFactory, IObjectContainer
+	{
+        /// <summary>
+        /// Records whether the rack was taught from three points instead of one.
+        /// </summary>
+        ParameterAccessor<bool> IsThreePointTaught { get; }
+        /// <summary>
+        /// Declared again although ITray, IObstacle and IMoveTarget chains already declare
+        /// MaxIndex.
+        /// </summary>
+        ParameterAccessor<int> MaxIndex { get; }
+	}
+}

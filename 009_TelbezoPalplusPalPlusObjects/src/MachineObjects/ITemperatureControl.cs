@@ -1,0 +1,30 @@
+using System.Xml.Schema;
+using System.Xml.Serialization;
+
+using Telbezo.Palplus.PalPlusApi;
+
+
+using Telbezo.Palplus.Base.Debugging;
+using Telbezo.Palplus.Utilities.ObjectModel.Collection;
+using Telbezo.Palplus.PalPlusApi.Device;
+using Telbezo.Palplus.Specification;
+using Telbezo.Palplus.Specification.MailBox;
+namespace Telbezo.Palplus.PalPlusObjects.MachineObjects
+{
+	/// <summary>
+	/// Temperature parameters shared by every temperature-controlled object, such as the stack
+	/// below.
+	/// </summary>
+	public interface ITemperatureControl : IMachineObjectData
+	{
+		ParameterAccessor<double> MaxTemperature { get; }
+		ParameterAccessor<double> MinTemperature { get; }
+		ParameterAccessor<double> StandbyTemperature { get; }
+		/// <summary>
+		/// The requested value; ActualTemperature carries the measured one.
+		/// </summary>
+		ParameterAccessor<double> TemperatureSetpoint { get; }
+		ParameterAccessor<bool> StandbyTempControl { get; }
+		ParameterAccessor<double> ActualTemperature { get; }
+	}
+}

@@ -1,0 +1,29 @@
+using System.Xml.Schema;
+using System.Xml.Serialization;
+
+using Telbezo.Palplus.PalPlusApi;
+
+
+using Telbezo.Palplus.Base.Debugging;
+using Telbezo.Palplus.Utilities.ObjectModel.Collection;
+using Telbezo.Palplus.PalPlusApi.Device;
+using Telbezo.Palplus.Specification;
+using Telbezo.Palplus.Specification.MailBox;
+namespace Telbezo.Palplus.PalPlusObjects.MachineObjects
+{
+	/// <summary>
+	/// Dilutor is a needle tool that adds a transfer tube volume. NeedleLength and Length redeclare
+	/// IToolNeedle's members.
+	/// </summary>
+	public interface IToolDilutor : IMachineObjectData , IToolNeedle
+	{
+		#region Properties
+
+		ParameterAccessor<double> TransferTubeVolume { get; }
+
+		ParameterAccessor<double> NeedleLength { get; }
+		ParameterAccessor<double> Length { get; }
+
+		#endregion	// Properties
+	}
+}

@@ -1,0 +1,30 @@
+using System.Xml.Schema;
+using System.Xml.Serialization;
+
+using Telbezo.Palplus.PalPlusApi;
+
+
+using Telbezo.Palplus.Base.Debugging;
+using Telbezo.Palplus.Utilities.ObjectModel.Collection;
+using Telbezo.Palplus.PalPlusApi.Device;
+using Telbezo.Palplus.Specification;
+using Telbezo.Palplus.Specification.MailBox;
+namespace Telbezo.Palplus.PalPlusObjects.MachineObjects
+{
+	/// <summary>
+	/// Repeats every IToolLc member, with nothing new. The declarations hide those inherited
+	/// through IToolLc.
+	/// </summary>
+	public interface IToolLcP : IMachineObjectData , IToolLc
+	{
+		#region Properties
+
+		ParameterAccessor<int> BubbleFilter { get; }
+		ParameterAccessor<bool> BubbleDetectorEnabled { get; }
+		ParameterAccessor<double> NeedleLength { get; }
+		ParameterAccessor<double> Volume { get; }
+		ParameterAccessor<double> Length { get; }
+
+		#endregion	// Properties
+	}
+}

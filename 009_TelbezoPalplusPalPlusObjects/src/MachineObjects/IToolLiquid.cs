@@ -1,0 +1,23 @@
+using System.Xml.Schema;
+using System.Xml.Serialization;
+
+using Telbezo.Palplus.PalPlusApi;
+
+
+using Telbezo.Palplus.Base.Debugging;
+using Telbezo.Palplus.Utilities.ObjectModel.Collection;
+using Telbezo.Palplus.PalPlusApi.Device;
+using Telbezo.Palplus.Specification;
+using Telbezo.Palplus.Specification.MailBox;
+namespace Telbezo.Palplus.PalPlusObjects.MachineObjects
+{
+	/// <summary>
+	/// Declares no new members, only redeclares IToolFluid's.
+	/// </summary>
+	public interface IToolLiquid : IMachineObjectData , IToolFluid
+	{
+		ParameterAccessor<double> NeedleLength { get; }
+		ParameterAccessor<double> Volume { get; }
+		ParameterAccessor<double> Length { get; }
+	}
+}

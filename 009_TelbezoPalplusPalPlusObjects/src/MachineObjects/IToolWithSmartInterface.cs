@@ -1,0 +1,22 @@
+using System.Xml.Schema;
+using System.Xml.Serialization;
+
+using Telbezo.Palplus.PalPlusApi;
+
+
+using Telbezo.Palplus.Base.Debugging;
+using Telbezo.Palplus.Utilities.ObjectModel.Collection;
+using Telbezo.Palplus.PalPlusApi.Device;
+using Telbezo.Palplus.Specification;
+using Telbezo.Palplus.Specification.MailBox;
+namespace Telbezo.Palplus.PalPlusObjects.MachineObjects
+{
+	/// <summary>
+	/// The exchangeable needle flag is kept apart from IToolControl.HasSmartInterface.
+	/// </summary>
+	public interface IToolWithSmartInterface : IMachineObjectData , ITool
+	{
+		ParameterAccessor<bool> IsNeedleExchangeable { get; }
+		ParameterAccessor<double> Length { get; }
+	}
+}

@@ -1,0 +1,26 @@
+using System.Xml.Schema;
+using System.Xml.Serialization;
+
+using Telbezo.Palplus.PalPlusApi;
+
+
+using Telbezo.Palplus.Base.Debugging;
+using Telbezo.Palplus.Utilities.ObjectModel.Collection;
+using Telbezo.Palplus.PalPlusApi.Device;
+using Telbezo.Palplus.Specification;
+using Telbezo.Palplus.Specification.MailBox;
+namespace Telbezo.Palplus.PalPlusObjects.MachineObjects
+{
+	/// <summary>
+	/// A penetratable move target. IVolatileVial redeclares MaxIndex.
+	/// </summary>
+	public interface IVial : IMachineObjectData , IPenetratable , IMoveTarget
+	{
+		#region Properties
+
+		ParameterAccessor<int> MaxIndex { get; }
+
+		#endregion	// Properties		
+	}
+
+}

@@ -1,0 +1,25 @@
+using System.Xml.Schema;
+using System.Xml.Serialization;
+
+using Telbezo.Palplus.PalPlusApi;
+
+
+using Telbezo.Palplus.Base.Debugging;
+using Telbezo.Palplus.Utilities.ObjectModel.Collection;
+using Telbezo.Palplus.PalPlusApi.Device;
+using Telbezo.Palplus.Specification;
+using Telbezo.Palplus.Specification.MailBox;
+namespace Telbezo.Palplus.PalPlusObjects.MachineObjects
+{
+	/// <summary>
+	/// Redeclares MaxIndex so access is not ambiguous between its two bases.
+	/// </summary>
+	public interface IVolatileVialFactory : IMachineObjectData , IVolatileObjectFactory , IVialContainer
+	{
+		#region Properties
+
+		ParameterAccessor<int> MaxIndex { get; }
+
+		#endregion	// Properties
+	}
+}

@@ -1,0 +1,27 @@
+using System.Xml.Schema;
+using System.Xml.Serialization;
+
+using Telbezo.Palplus.PalPlusApi;
+
+
+using Telbezo.Palplus.Base.Debugging;
+using Telbezo.Palplus.Utilities.ObjectModel.Collection;
+using Telbezo.Palplus.PalPlusApi.Device;
+using Telbezo.Palplus.Specification;
+using Telbezo.Palplus.Specification.MailBox;
+namespace Telbezo.Palplus.PalPlusObjects.MachineObjects
+{
+	/// <summary>
+	/// Composite that is both wash source and waste target. WashVialCount is separate from
+	/// MaxIndex.
+	/// </summary>
+	public interface IWashStation : IMachineObjectData , IIndexableComposite , IMoveTarget , IWashSource , IWasteTarget
+	{
+		#region Properties
+
+		ParameterAccessor<int> WashVialCount { get; }
+		ParameterAccessor<int> MaxIndex { get; }
+	
+		#endregion
+	}
+}

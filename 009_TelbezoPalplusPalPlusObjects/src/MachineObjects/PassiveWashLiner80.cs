@@ -1,0 +1,110 @@
+using System;
+using System.Windows;
+using System.Reflection;
+
+using Telbezo.Palplus.Base.ParameterFramework;
+using Telbezo.Palplus.PalPlusApi;
+using Telbezo.Palplus.PalPlusObjects.IO;
+
+namespace Telbezo.Palplus.PalPlusObjects.MachineObjects
+{
+    /// <summary>
+    /// Registers this class as a machine object under TypeName. The key must match the description
+    /// name for lookup.
+    /// </summary>
+    [ModelObject(PalPlusApi.ModelObjectType.MachineObject, TypeName)]
+    public class PassiveWashLiner80 : Telbezo.Palplus.PalPlusApi.MachineObjectData, IPenetratable, IMoveTarget, IWashSource, ITeachable
+    {
+        /// <summary>
+        /// This is the registration key. It differs from PassiveWashLiner's key, so the two classes
+        /// bind to different descriptions.
+        /// </summary>
+        public const string TypeName = "PassiveWashLiner80Description";
+        #region context
+        #region construction
+
+        /// <summary>
+        /// Wraps the given data object. The cast selects the IMachineObjectData base constructor.
+        /// </summary>
+        internal PassiveWashLiner80(Telbezo.Palplus.PalPlusApi.MachineObjectData dataObject) : base((Telbezo.Palplus.PalPlusApi.IMachineObjectData)dataObject)
+        {
+        }
+
+        /// <summary>
+        /// Hides the base method to return a typed PassiveWashLiner80. Base references still get
+        /// the base result.
+        /// </summary>
+        public new PassiveWashLiner80 CreateUpdateObject()
+        {
+            return PalPlusObjectsExtensions.ToModelObject<PassiveWashLiner80>(base.CreateUpdateObject());
+        }
+        #endregion
+
+        private static ModelObjectAttribute Metadata
+        {
+            get
+                {
+                Attribute[] attributes = typeof(PassiveWashLiner80).GetCustomAttributes(typeof(ModelObjectAttribute), false);
+                // Throws if the ModelObject attribute is removed, because index 0 would be
+                // missing.
+                return attributes[0] as ModelObjectAttribute;
+                }
+        }
+        #endregion
+        #region public
+        
+        public ParameterAccessor<int> Index
+        {
+            // A new accessor is built per get. The key string must match the parameter name, or
+            // access fails at run time.
+            get { return new ParameterAccessor<int>(this, "Index"); }
+            }
+        
+        public ParameterAccessor<int> MaxIndex
+        {
+            get { return new ParameterAccessor<int>(this, "MaxIndex"); }
+            }
+        
+        public ParameterAccessor<double> VoidDistance
+        {
+            get { return new ParameterAccessor<double>(this, "VoidDistance"); }
+            }
+        
+        public ParameterAccessor<double> Volume
+        {
+            get { return new ParameterAccessor<double>(this, "Volume"); }
+            }
+        
+        public ParameterAccessor<double> ZTolerance
+        {
+            get { return new ParameterAccessor<double>(this, "ZTolerance"); }
+            }
+        
+        public ParameterAccessor<double> PenetrationSpeed
+        {
+            get { return new ParameterAccessor<double>(this, "PenetrationSpeed"); }
+            }
+        
+        public ParameterAccessor<double> DepenetrationSpeed
+        {
+            get { return new ParameterAccessor<double>(this, "DepenetrationSpeed"); }
+            }
+        
+        /// <summary>
+        /// MaxNdlPenetrDepth and DefNdlPenetrDepth are separate keys, and both must exist in the
+        /// description.
+        /// </summary>
+        public ParameterAccessor<double> MaxNdlPenetrDepth
+        {
+            get { return new ParameterAccessor<double>(this, "MaxNdlPenetrDepth"); }
+            }
+        
+        public ParameterAccessor<double> DefNdlPenetrDepth
+        {
+            get { return new ParameterAccessor<double>(this, "DefNdlPenetrDepth"); }
+            }
+        
+
+        #endregion
+    }
+}

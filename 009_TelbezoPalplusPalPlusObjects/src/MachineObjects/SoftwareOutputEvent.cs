@@ -1,0 +1,25 @@
+using Telbezo.Palplus.Base;
+using Telbezo.Palplus.Base.Mathematics;
+using Telbezo.Palplus.Base.ParameterFramework;
+using Telbezo.Palplus.PalPlusApi;
+using System.Xml.Serialization;
+
+namespace Telbezo.Palplus.PalPlusObjects.MachineObjects
+{
+    /// <summary>
+    /// Output set by software. Its only parameter is the on state.
+    /// </summary>
+    [ModelObject(ModelObjectType.MachineObject, TypeName)]
+    public class SoftwareOutputEvent : MachineObjectData
+    {
+        public const string TypeName = "SoftwareOutputEventDescription";
+        internal SoftwareOutputEvent(MachineObjectData dataObject) : base(dataObject) { }
+        /// <summary>
+        /// Typed update copy of the event.
+        /// </summary>
+        public new SoftwareOutputEvent CreateUpdateObject() { return base.CreateUpdateObject().ToModelObject<SoftwareOutputEvent>(); }
+        private static ModelObjectAttribute Metadata { get { return (ModelObjectAttribute)(typeof(SoftwareOutputEvent).GetCustomAttributes(typeof(ModelObjectAttribute), false)[0]); } }
+        
+        public ParameterAccessor<bool> SignalOn { get { return new ParameterAccessor<bool>(this, "SignalOn"); } }
+    }
+}

@@ -1,0 +1,14 @@
+namespace Telbezo.Palplus.SampleLibrary
+{
+    
+    /// <summary>
+    /// Builds an IScript.
+    /// </summary>
+    public interface IScriptBuilder
+    {
+        /// <summary>
+        /// Builds the script.
+        /// </summary>
+        IScript Build();
+    }
+}

@@ -1,0 +1,447 @@
+using System;
+using System.ServiceModel;
+using System.ServiceModel.Channels;
+using System.Collections.Generic;
+using System.Globalization;
+
+using Telbezo.Palplus.Base;
+using Telbezo.Palplus.Base.Exceptions;
+using Telbezo.Palplus.PalPlusApi.Remote;
+using Telbezo.Palplus.Resources;
+using Telbezo.Palplus.SampleLibrary;
+using Telbezo.Palplus.Scheduler.Implementation;
+using Telbezo.Palplus.SampleLibrary.Exceptions;
+using Dto = Telbezo.Palplus.Scheduler.DtoImplementation;
+using Telbezo.Palplus.Scheduler.JobExecution;
+using Telbezo.Palplus.Scheduler.PalPlusSchedulerWebservice;
+
+using Scheduler=Telbezo.Palplus.Scheduler;
+
+namespace Telbezo.Palplus.Scheduler.Remote
+{
+    /// <summary>Implements the script storage service of a scheduler on a remote machine.</summary>
+    public class RemoteScriptStorageService : RemoteServiceBase, IScriptStorageService
+    {
+        private PalPlusSchedulerWebserviceSoapClient soapClient;
+
+        private bool disposed;
+        private readonly IMachineRemoteService remoteService;
+        private bool connected;
+        private Uri connectedEndpoint;
+
+        /// <summary>The transport factory defines which protocol is used in the remote layer to connect.</summary>
+        private readonly ITransportFactory transportFactory;
+
+        /// <summary>The binding object that defines how the communication with the remote endpoint is done.</summary>
+        private readonly Binding binding;
+
+        /// <summary>
+        /// Initializes a new instance of the <see cref="RemoteScriptStorageService"/> class.
+        /// </summary>
+        /// <param name="remoteService">The remote service.</param>.
+        public RemoteScriptStorageService(IMachineRemoteService remoteService)
+        {
+            if (remoteService == null)
+            {
+                throw new ArgumentNullException("remoteService");
+            }
+            this.remoteService = remoteService;
+
+            this.transportFactory = remoteService.TransportFactory;
+
+            // configure binding
+            this.binding = this.transportFactory.CreateBinding();
+
+            // The handler is attached for the lifetime of the remote service and is never detached
+            // here, so this object stays reachable from it even after Dispose.
+            remoteService.ConnectionStateChanged += this.HandleConnectionStateChanged;
+        }
+
+        private void HandleConnectionStateChanged(object sender, ConnectionStateEventArgs e)
+        {
+            // The proxy is opened only on a move from Disconnected to Connected; other transitions
+            // into Connected leave the existing proxy as it is.
+            if (e.State == ConnectionState.Connected && e.PreviousState == ConnectionState.Disconnected)
+            {
+                this.ConnectSchedulerService(this.remoteService.ConnectedEndpoint);
+            }
+            else if (e.State == ConnectionState.Disconnected)
+            {
+                // Only the flag is cleared; the proxy object is kept and is replaced when the next
+                // connection opens a new one.
+                this.connected = false;
+            }
+        }
+
+        private void ConnectSchedulerService(Uri endPoint)
+        {
+            // When already connected, a second Connected event does not create another proxy.
+            if (!this.IsConnected)
+            {
+                // The service address is built by the transport factory from the host and port of
+                // the remote endpoint, so the scheme follows the configured transport.
+                Uri endpointAndService = this.remoteService.TransportFactory.GetEndpointUri(endPoint.Host, endPoint.Port, "PalPlusSchedulerWebservice");
+                this.OpenProxy(endpointAndService);
+                // The flag is set only after OpenProxy returns, so if creating the proxy throws,
+                // the service stays disconnected.
+                this.connected = true;
+            }
+        }
+
+        private PalPlusSchedulerWebserviceSoapClient ClientProxy
+        {
+            get
+            {
+                return this.soapClient;
+            }
+            set
+            {
+                this.soapClient = value;
+            }
+        }
+
+        /// <summary>
+        /// Gets the currently connected endpoint.
+        /// </summary>
+        /// <value>The connected endpoint.</value>
+        public override Uri ConnectedEndpoint
+        {
+            get
+            {
+                return this.connectedEndpoint;
+            }
+        }
+
+        protected internal override void OpenProxy(Uri endpoint)
+        {
+            this.ClientProxy = new PalPlusSchedulerWebserviceSoapClient(this.binding, new EndpointAddress(endpoint));
+            
+            // The endpoint is recorded only here, so ConnectedEndpoint stays null after Connect,
+            // which does not go through OpenProxy.
+            this.connectedEndpoint = endpoint;
+        }
+
+        protected internal override void CloseProxy()
+        {
+            PalPlusSchedulerWebserviceSoapClient proxy = this.ClientProxy;
+
+            // Aborted and faulted proxies cannot be closed cleanly; those two exceptions are
+            // swallowed so closing never fails for them, and other exceptions still propagate.
+            try
+            {
+                if (proxy != null)
+                {
+                    proxy.Close();
+                }
+            }
+            catch (CommunicationObjectAbortedException)
+            {
+                // do nothing
+            }
+            catch (CommunicationObjectFaultedException)
+            {
+                // do nothing
+            }
+        }
+
+        #region IConnectable Members
+
+        /// <summary>Establish the connection to the scheduler on the remote machine.</summary>        
+        public void Connect()
+        {
+            // The remote service must be connected first, because its endpoint supplies the host
+            // and port used below.
+            if (!remoteService.IsConnected)
+            {
+                throw new PalInvalidOperationException(
+                    "RemoteService has to be connected before the scheduler connects to the endpoint.");
+            }
+            if (!this.connected)
+            {
+                Uri endpoint = remoteService.ConnectedEndpoint;
+
+                string endpointAddress = string.Format(
+                    CultureInfo.InvariantCulture,
+                    "http://{0}:{1}/{2}", endpoint.Host, endpoint.Port, "PalPlusSchedulerWebservice");
+
+                string endpointConfigurationName = "PalPlusSchedulerWebserviceSoap";
+
+                // This proxy takes its binding from the named client configuration entry, not from
+                // the binding created in the constructor.
+                this.ClientProxy = new PalPlusSchedulerWebserviceSoapClient(endpointConfigurationName, endpointAddress);
+
+                this.connected = true;
+            }
+        }
+
+        /// <summary>Gets a value indicating if the scheduler is currently connected to a cds.</summary>
+        /// <value>
+        /// 	<see langword="true"/> if this scheduler service is currently connected; otherwise, <see langword="false"/>.
+        /// </value>
+        public override bool IsConnected
+        {
+            get
+            {
+                return this.connected;
+            }
+        }
+        #endregion
+        #region IExecutingService Members
+
+
+        public void Store(IScript scriptToStore)
+        {
+            throw new NotImplementedException();
+        }
+
+
+
+        public bool RemoveCycleScript(string scriptToRemove)
+        {
+            throw new NotImplementedException();
+        }
+
+        public bool RemoveMethodScript(string scriptToRemove)
+        {
+            throw new NotImplementedException();
+        }
+
+
+        public IScript GetMethodScript(string methodName)
+        {
+            throw new NotImplementedException();
+        }
+
+        public IEnumerable<string> AllStoredScriptNames
+        {
+            get { throw new NotImplementedException(); }
+        }
+
+        public IEnumerable<string> AllStoredMethodNames
+        {
+            get { throw new NotImplementedException(); }
+        }
+        #endregion
+        #region IScriptStorageService Members
+
+        public bool HasScript(string cdsId, string scriptName, string version)
+        {
+            throw new NotImplementedException();
+        }
+
+        public bool HasScript(string cdsId, string scriptName)
+        {
+            throw new NotImplementedException();
+        }
+
+        public bool HasScript(Guid clientId, string scriptName)
+        {
+            throw new NotImplementedException();
+        }
+
+        public bool HasMethod(Guid clientId, string methodName)
+        {
+            throw new NotImplementedException();
+        }
+
+        public bool HasJob(Guid clientId, string jobName)
+        {
+            throw new NotImplementedException();
+        }
+
+        public bool CanDeleteScript(string clientId, string scriptName)
+        {
+            throw new NotImplementedException();
+        }
+
+        public bool CanDeleteMethod(string clientId, string methodName)
+        {
+            throw new NotImplementedException();
+        }
+
+        public bool CanDeleteJob(string clientId, string jobName)
+        {
+            throw new NotImplementedException();
+        }
+
+        public ScriptDescription GetScript(string scriptName)
+        {
+            throw new NotImplementedException();
+        }
+
+        public MethodDescription GetMethod(string methodName)
+        {
+            throw new NotImplementedException();
+        }
+
+        public void DeleteScript(string clientId, string scriptName, string version)
+        {
+            throw new NotImplementedException();
+        }
+
+        public IEnumerable<string> GetAllStoredScriptNames()
+        {
+            throw new NotImplementedException();
+        }
+
+        public IEnumerable<string> GetAllStoredMethodNames()
+        {
+            throw new NotImplementedException();
+        }
+
+        public IEnumerable<string> GetAllStoredJobNames()
+        {
+            throw new NotImplementedException();
+        }
+
+        public void CreateMethod(string scriptName, string methodName)
+        {
+            throw new NotImplementedException();
+        }
+
+        public void CopyMethod(string sourceMethodName, string destinationMethodName)
+        {
+            throw new NotImplementedException();
+        }
+
+        public void DeleteMethod(string methodName)
+        {
+            throw new NotImplementedException();
+        }
+
+        public void CreateJob(string methodName, string jobName)
+        {
+            throw new NotImplementedException();
+        }
+
+        public JobDescription GetJob(string jobName)
+        {
+            throw new NotImplementedException();
+        }
+
+        public void MoveJob(string jobName, int desiredIndex)
+        {
+            throw new NotImplementedException();
+        }
+
+        public void SaveJob(JobDescription jobDescription)
+        {
+            throw new NotImplementedException();
+        }
+
+        public void DeleteJob(string jobName)
+        {
+            throw new NotImplementedException();
+        }
+
+        public void CopyJob(string sourceJobName, string destinationJobName)
+        {
+            throw new NotImplementedException();
+        }
+
+        public IEnumerable<string> GetJobQueue()
+        {
+            throw new NotImplementedException();
+        }
+
+        public IEnumerable<string> GetScriptFilesOnUsbDisk()
+        {
+            throw new NotImplementedException();
+        }
+
+        public void ImportScriptFile(string fileName)
+        {
+            throw new NotImplementedException();
+        }
+
+        public void ImportScriptXml(string scriptName, string scriptXml)
+        {
+            throw new NotImplementedException();
+        }
+
+        public void DeleteScript(string scriptName)
+        {
+            throw new NotImplementedException();
+        }
+
+        public void SetJobQueue(IEnumerable<string> jobQueue)
+        {
+            throw new NotImplementedException();
+        }
+
+        public void SaveMethod(MethodDescription methodDescription)
+        {
+            throw new NotImplementedException();
+        }
+
+        public void DeleteAllMethods()
+        {
+            throw new NotImplementedException();
+        }   
+
+        public bool HasSpaceForOneScript()
+        {
+            throw new NotImplementedException();
+        }
+
+        public IEnumerable<string> GetAllStoredScriptNames(string cdsId)
+        {
+            throw new NotImplementedException();
+        }
+
+        public IEnumerable<string> GetAllStoredVersions(string cdsId, string scriptName)
+        {
+            throw new NotImplementedException();
+        }        
+        #endregion
+        #region IDisposable Members
+
+        /// <summary>Performs object-defined tasks associated with freeing, releasing, or  resetting unmanaged resources.</summary>
+        public void Dispose()
+        {
+            this.Dispose(true);
+            GC.SuppressFinalize(this);
+        }
+
+        /// <summary>Releases unmanaged and - optionally - managed resources.</summary>
+        /// <param name="disposing">
+        /// <see langword="true"/> to release both managed and unmanaged resources; <see langword="false"/> to release only unmanaged resources.
+        /// </param>
+        private void Dispose(bool disposing)
+        {
+            // Repeated calls do nothing after the first.
+            if (!this.disposed)
+            {
+                // Close is called only on a managed dispose. Unlike CloseProxy, an exception from
+                // Close is not caught here.
+                if (disposing && ClientProxy != null)
+                {                    
+                    ClientProxy.Close();
+                }
+
+                this.disposed = true;
+            }
+        }
+
+        #endregion
+
+        #region Not implemented functions
+        public IEnumerable<string> GetAllStoredMethodNames(bool containsScriptNames)
+        {
+            throw new NotImplementedException();
+        }
+
+        #endregion
+
+
+        /// <summary>
+        /// This explicit implementation is reached only through an IScriptStorageService reference,
+        /// and it returns a string, unlike the public void overload.
+        /// </summary>
+        string IScriptStorageService.ImportScriptXml(string name, string scriptXml) 
+        {
+            throw new NotImplementedException();
+        }   
+
+    }
+}

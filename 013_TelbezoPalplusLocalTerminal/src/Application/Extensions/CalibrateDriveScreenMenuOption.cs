@@ -1,0 +1,79 @@
+namespace Telbezo.Palplus.LocalTerminal.Application.Extensions
+{
+    using System;
+    using System.Collections.Generic;
+    using System.Globalization;
+
+    using Telbezo.Palplus.Base;
+    using Telbezo.Palplus.LocalTerminal.Application.Screens;
+    using Telbezo.Palplus.LocalTerminal.Application.UserActions;
+    using Telbezo.Palplus.LocalTerminal.UIFramework;
+
+    using NLog;
+
+    /// <summary>
+    /// Provides an extension to allow the calibrate drive option to be added to menus.
+    /// </summary>
+    public class CalibrateDriveScreenMenuOption : ITerminalOptionsMenuExtension
+    {
+        /// <summary>
+        /// The logger for this class.
+        /// </summary>
+        private static readonly Logger logger = LogManager.GetLogger(typeof(CalibrateDriveScreenMenuOption).FullName);
+
+        #region ITerminalOptionsMenuExtension Members
+
+        /// <summary>
+        /// Gets the references of the machine objects that the extension targets.
+        /// </summary>
+        public IEnumerable<MachineObjectReference> Targets
+        {
+            get
+            {
+                // Four arm descriptions are listed because matching is by description, so a new
+                // arm description gets no drive calibration until it is added here.
+                yield return MachineObjectReference.FromDescription("RobotArmDescription");
+                yield return MachineObjectReference.FromDescription("RobotArmRsiDescription");
+                yield return MachineObjectReference.FromDescription("RobotArmLsiDescription");
+                yield return MachineObjectReference.FromDescription("RobotArmDsiGantryDescription");
+            }
+        }
+
+        /// <summary>
+        /// Creates a user action.
+        /// </summary>
+        /// <param name="machineObjectReference">The equipment that the options menu is to be created for.</param>
+        /// <param name="screenModel">The screen model that will be containing the option.</param>
+        /// <returns>The user action to be added.</returns>
+        public IUserAction GetUserAction(MachineObjectReference machineObjectReference, AbstractScreenModel screenModel)
+        {
+            // Both arguments are checked before the screen type, so a null throws even where the
+            // result would have been null anyway.
+            if (machineObjectReference == null)
+            {
+                throw new ArgumentNullException("machineObjectReference");
+            }
+
+            if (screenModel == null)
+            {
+                throw new ArgumentNullException("screenModel");
+            }
+
+            // Only module screens carry the option; any other screen model yields null, which
+            // callers must accept as no option.
+            ModuleScreenModel moduleScreenModel = screenModel as ModuleScreenModel;
+            if (moduleScreenModel != null)
+            {
+                // The log reads MachineObject.Name, so a module screen model must have its machine
+                // object set before this call.
+                logger.Debug(CultureInfo.InvariantCulture, "Adding an extension CalibrateDriveScreenMenuOption to module screen for {0}.", moduleScreenModel.MachineObject.Name);
+                // A new action is created on every call, bound to this module screen model.
+                return new CalibrateDriveUserAction(moduleScreenModel);
+            }
+
+            return null;
+        }
+
+        #endregion
+    }
+}

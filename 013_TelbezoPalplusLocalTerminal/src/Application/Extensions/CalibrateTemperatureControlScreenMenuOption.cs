@@ -1,0 +1,64 @@
+namespace Telbezo.Palplus.LocalTerminal.Application.Extensions
+{
+   using System;
+   using System.Collections.Generic;
+   using System.Globalization;
+
+   using NLog;
+
+   using Telbezo.Palplus.Base;
+   using Telbezo.Palplus.LocalTerminal.Application.Screens;
+   using Telbezo.Palplus.LocalTerminal.Application.UserActions;
+   using Telbezo.Palplus.LocalTerminal.UIFramework;
+
+   /// <summary>
+   /// Adds temperature calibration to the options menu of every object exposing
+   /// ICalibratableTemperatureControl, whatever its description.
+   /// </summary>
+   public class CalibrateTemperatureControlScreenMenuOption : ITerminalOptionsMenuExtension
+   {
+      private static readonly Logger logger =
+         LogManager.GetLogger(typeof(CalibrateTemperatureControlScreenMenuOption).FullName);
+
+      public IEnumerable<MachineObjectReference> Targets
+      {
+         get
+         {
+            yield return MachineObjectReference.FromCapability("ICalibratableTemperatureControl");
+         }
+      }
+
+      public IUserAction GetUserAction(MachineObjectReference machineObjectReference, AbstractScreenModel screenModel)
+      {
+         #region Contract
+
+         if (machineObjectReference == null)
+         {
+            throw new ArgumentNullException("machineObjectReference");
+         }
+
+         if (screenModel == null)
+         {
+            throw new ArgumentNullException("screenModel");
+         }
+
+         #endregion
+
+         // A screen model that is not a ModuleScreenModel yields null, so the menu shows no
+         // calibration entry rather than failing.
+         var moduleScreenModel = screenModel as ModuleScreenModel;
+
+         if (moduleScreenModel != null)
+         {
+            logger.Debug(
+               CultureInfo.InvariantCulture,
+               "Adding an extension CalibrateTemperatureControlScreenMenuOption to module screen for {0}.",
+               moduleScreenModel.MachineObject.Name);
+
+            return new CalibrateTemperatureControlUserAction(moduleScreenModel);
+         }
+
+         return null;
+      }
+   }
+}

@@ -1,0 +1,5 @@
+using Telbezo.Palplus.LocalTerminal.UIFramework;
+
+namespace Telbezo.Palplus.LocalTerminal.Application.Extensions
+{
+}

@@ -1,0 +1,78 @@
+using System.ComponentModel;
+
+namespace Telbezo.Palplus.LocalTerminal.Application.Screens
+{
+    partial class MountUnmountTeachToolAdapterScreenView
+    {
+        /// <summary> 
+        /// Erforderliche Designervariable.
+        /// </summary>
+        private System.ComponentModel.IContainer components = null;
+
+        /// <summary> 
+        /// Verwendete Ressourcen bereinigen.
+        /// </summary>
+        /// <param name="disposing">True, wenn verwaltete Ressourcen gelöscht werden sollen; andernfalls False.</param>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+
+            base.Dispose(disposing);
+        }
+
+        #region Vom Komponenten-Designer generierter Code
+
+        /// <summary> 
+        /// Erforderliche Methode für die Designerunterstützung. 
+        /// Der Inhalt der Methode darf nicht mit dem Code-Editor geändert werden.
+        /// </summary>
+        private void InitializeComponent()
+        {
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(MountUnmountToolRsiScreenView));
+            this.infoTextLabel = new System.Windows.Forms.Label();
+            this.titledLabel = new Telbezo.Palplus.LocalTerminal.CustomControls.TitledLabel();
+            this.pictureBox = new System.Windows.Forms.PictureBox();
+            this.SuspendLayout();
+            // 
+            // infoTextLabel
+            // 
+            resources.ApplyResources(this.infoTextLabel, "infoTextLabel");
+            this.infoTextLabel.Name = "infoTextLabel";
+            // 
+            // titledLabel
+            // 
+            this.titledLabel.BackColor = System.Drawing.SystemColors.Window;
+            resources.ApplyResources(this.titledLabel, "titledLabel");
+            this.titledLabel.DrawLine = true;
+            this.titledLabel.Name = "titledLabel";
+            this.titledLabel.TabStop = false;
+            this.titledLabel.TextMargin = 3;
+            this.titledLabel.Title = "";
+            // 
+            // pictureBox
+            // 
+            resources.ApplyResources(this.pictureBox, "pictureBox");
+            this.pictureBox.Name = "pictureBox";
+            // 
+            // MountUnmountTeachToolAdapterScreenView
+            // 
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Inherit;
+            this.Controls.Add(this.pictureBox);
+            this.Controls.Add(this.titledLabel);
+            this.Controls.Add(this.infoTextLabel);
+            this.Name = "MountUnmountTeachToolAdapterScreenView";
+            resources.ApplyResources(this, "$this");
+            this.ResumeLayout(false);
+
+        }
+
+        #endregion
+
+        private System.Windows.Forms.Label infoTextLabel;
+        private CustomControls.TitledLabel titledLabel;
+        private System.Windows.Forms.PictureBox pictureBox;
+    }
+}

@@ -1,0 +1,12 @@
+namespace Telbezo.Palplus.LocalTerminal.Application.Utilities
+{
+    /// <summary>
+    /// Direction of knob rotation; Undefined is used when no direction applies.
+    /// </summary>
+    public enum KnobDirection
+    {
+        Up,
+        Down,
+        Undefined
+    }
+}

@@ -1,0 +1,7 @@
+namespace Telbezo.Palplus.LocalTerminal.UIFramework
+{
+    /// <summary>
+    /// Callback that receives one user action.
+    /// </summary>
+    public delegate void ActionEventHandler(IUserAction action);
+}

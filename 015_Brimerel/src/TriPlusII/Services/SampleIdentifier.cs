@@ -1,0 +1,25 @@
+using System;
+using System.Runtime.Serialization;
+using System.Xml.Serialization;
+
+namespace Brimerel.TriPlusII.Services
+{
+    /// <summary>
+    /// SampleIdentifier
+    /// </summary>
+    [Serializable]
+    [DataContract]
+    [XmlRoot("SampleIdentifier")]
+    public class SampleIdentifier
+    {
+        /// <summary>
+        /// NamedPosition
+        /// </summary>
+        public string NamedPosition { get; set; }
+
+        /// <summary>
+        /// MethodName
+        /// </summary>
+        public string MethodName { get; set; }
+    }
+}
