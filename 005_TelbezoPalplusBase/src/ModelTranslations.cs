@@ -52,7 +52,7 @@ namespace Telbezo.Palplus.Base
 		/// <summary>
 		/// Resolves a text by key, trying the prefixed key first and then the key without prefix.
 		/// </summary>
-		public static string ResolveText(ResourceManager resourceManager, string prefix, string element, string attribute)
+		public static string ResolveText(ResourceManager resourceManager, string prefix, string element = null, string attribute = null)
 		{
 			return LookupTextInternal(resourceManager, prefix, element, attribute);
 		}

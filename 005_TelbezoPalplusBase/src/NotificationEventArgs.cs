@@ -36,7 +36,7 @@ namespace Telbezo.Palplus.Base
 		{
 			// Writes an xsi:type attribute so that a schema-aware reader can identify the argument
 			// type; the event is written as its enum name.
-			writer.WriteStartElement("Args", "http://schemas.example/pal3/api/v1/");
+			writer.WriteStartElement("Args", "http://telbezo.ch/pal3/api/v1/");
 			writer.WriteStartAttribute("type", "http://www.w3.org/2001/XMLSchema-instance");
 			writer.WriteValue("NotificationEventArgsType");
 			writer.WriteEndAttribute();

@@ -26,6 +26,19 @@ public static class XmlSerialization
     public const string PalPlusIntegrationNamespaceURI = "http://telbezo.ch/pal3/integration/v1/";
     public const string PalPlusDataContractNamespaceURI = "http://telbezo.ch/pal3/datacontract/v1/";
 
+    // Other names of the API and base namespaces used by callers.
+    public const string PalPlusApiNamespace = PalPlusApiNamespaceURI;
+    public const string ApiNamespace = PalPlusApiNamespaceURI;
+    public const string PalPlusApiSchemaUri = PalPlusApiNamespaceURI;
+    public const string PalPlusApiBaseNamespace = PalPlusApiBaseNamespaceURI;
+    public const string PalPlusBaseNamespace = PalPlusApiBaseNamespaceURI;
+    public const string PalPlusApiBaseSchemaUri = PalPlusApiBaseNamespaceURI;
+
+    /// <summary>
+    /// Name of the element (and schema type) of a serialized <see cref="Mathematics.Vector"/>.
+    /// </summary>
+    public const string VectorName = "Vector";
+
     private static readonly XmlSchema palPlusApiSchema;
     private static readonly XmlSchema palPlusApiBaseSchema;
 
@@ -36,9 +49,8 @@ public static class XmlSerialization
     #region Constructors
 
     /// <summary>
-    /// A schema load failure never escapes the type initializer. Both schemas fall back to empty
-    /// XmlSchema instances, so PalPlusApiSchema and PalPlusApiBaseSchema are non-null at least when
-    /// an exception occurs.
+    /// A schema load failure never escapes the type initializer. A schema that is missing or
+    /// cannot be read is generated instead (see <see cref="GeneratedSchemas"/>).
     /// </summary>
     static XmlSerialization()
     {
@@ -49,8 +61,8 @@ public static class XmlSerialization
         }
         catch (Exception)
         {
-            palPlusApiSchema = new XmlSchema();
-            palPlusApiBaseSchema = new XmlSchema();
+            palPlusApiSchema = null;
+            palPlusApiBaseSchema = null;
         }
     }
 
@@ -58,14 +70,15 @@ public static class XmlSerialization
 
     #region Properties
 
+    // Without the schema files the schemas are generated from the types that name them.
     public static XmlSchema PalPlusApiSchema
     {
-        get { return palPlusApiSchema; }
+        get { return palPlusApiSchema ?? GeneratedSchemas.Get(PalPlusApiNamespaceURI); }
     }
 
     public static XmlSchema PalPlusApiBaseSchema
     {
-        get { return palPlusApiBaseSchema; }
+        get { return palPlusApiBaseSchema ?? GeneratedSchemas.Get(PalPlusApiBaseNamespaceURI); }
     }
 
     #endregion

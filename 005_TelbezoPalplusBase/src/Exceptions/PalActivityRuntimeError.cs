@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Telbezo.Palplus.Base.ResourceLoading;
-using Telbezo.Palplus.Base.Scripts;
 
 namespace Telbezo.Palplus.Base.Exceptions
 {

@@ -617,7 +617,16 @@ namespace Telbezo.Palplus.Base.Exceptions
         /// Last member, value 9147; appending new general codes here does not alter any existing
         /// value, whereas inserting earlier in the run would.
         /// </summary>
-        General_CalibrateAxes_NoPathForMeasuringCograil                     // 9147
+        General_CalibrateAxes_NoPathForMeasuringCograil,                    // 9147
+
+        /// <summary>
+        /// Synonym of <see cref="General_Scheduler_TypeNotImplemented"/>.
+        /// </summary>
+        Scheduler_TypeNotImplemented = General_Scheduler_TypeNotImplemented,
+        /// <summary>
+        /// Synonym of <see cref="General"/>: an exception of the program logic.
+        /// </summary>
+        BusinessLogicException = General
     }
 #pragma warning restore
 }

@@ -59,5 +59,18 @@ namespace Telbezo.Palplus.Base.Exceptions
         /// General
         /// </summary>
         General = 9000,
+
+        /// <summary>
+        /// Synonym of <see cref="BarcodeError"/>.
+        /// </summary>
+        PAL_BASE_BARCODE_ERROR = BarcodeError,
+        /// <summary>
+        /// Synonym of <see cref="ObjectNotFound"/>: a vial was not found.
+        /// </summary>
+        PAL_BASE_MISSING_VIAL = ObjectNotFound,
+        /// <summary>
+        /// Synonym of <see cref="FakeInjectionFailed"/>: the (fake) injection could not be done.
+        /// </summary>
+        PAL_BASE_MISSING_INJECTOR = FakeInjectionFailed,
     }
 }

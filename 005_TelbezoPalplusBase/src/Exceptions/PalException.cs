@@ -66,5 +66,14 @@ namespace Telbezo.Palplus.Base.Exceptions
         {
             return !string.IsNullOrEmpty(this.localizationKey);
         }
+
+        /// <summary>
+        /// Gets the message translated from the localization key and arguments; null when the
+        /// exception is not localized or the key has no text.
+        /// </summary>
+        public string GetLocalizedMessage()
+        {
+            return IsLocalized() ? ModelTranslations.FormatMessage(this.localizationKey, this.LocalizationArguments) : null;
+        }
     }
 }

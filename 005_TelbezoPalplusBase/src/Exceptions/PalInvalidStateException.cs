@@ -1,6 +1,5 @@
 using System;
 
-using Telbezo.Palplus.Base.Scripts;
 
 namespace Telbezo.Palplus.Base.Exceptions
 {

@@ -765,13 +765,13 @@ namespace Telbezo.Palplus.Base.Mathematics
         public static XmlQualifiedName GenerateSchema(XmlSchemaSet schemaSet)
         {
             schemaSet.Add(XmlSerialization.PalPlusApiSchema);
-            if (schemaSet.Schemas("http://vendor.example/pal3/base/v1/").Count == 0)
+            if (schemaSet.Schemas("http://telbezo.ch/pal3/base/v1/").Count == 0)
             {
                 schemaSet.Add(XmlSerialization.PalPlusApiBaseSchema);
             }
             // XmlSchemaProviderAttribute names this method. The class maps to the Cuboid type of
             // the API namespace.
-            return new XmlQualifiedName("Cuboid", "http://vendor.example/pal3/api/v1/");
+            return new XmlQualifiedName("Cuboid", "http://telbezo.ch/pal3/api/v1/");
         }
 
         /// <summary>

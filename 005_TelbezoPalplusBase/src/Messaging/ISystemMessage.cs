@@ -75,7 +75,11 @@ namespace Telbezo.Palplus.Base.Messaging
         /// <summary>
         /// All messages with this mode are displayed one by one in order.
         /// </summary>
-        Queued
+        Queued,
+        /// <summary>
+        /// Synonym of <see cref="Immediate"/>: the message interrupts the user.
+        /// </summary>
+        Interrupting = Immediate
     }
 
     /// <summary>
@@ -98,7 +102,19 @@ namespace Telbezo.Palplus.Base.Messaging
         /// <summary>
         /// One time user confirmation required
         /// </summary>
-        ActivityConfirmation
+        ActivityConfirmation,
+        /// <summary>
+        /// A fatal error: the system cannot continue.
+        /// </summary>
+        Fatal,
+        /// <summary>
+        /// Synonym of <see cref="Info"/>.
+        /// </summary>
+        Information = Info,
+        /// <summary>
+        /// Synonym of <see cref="ActivityConfirmation"/>: a notification the user confirms.
+        /// </summary>
+        Notification = ActivityConfirmation
     }
     #endregion
 }

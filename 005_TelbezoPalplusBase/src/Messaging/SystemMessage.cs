@@ -5,7 +5,6 @@ using System.Xml;
 using System.Xml.Schema;
 using System.Xml.Serialization;
 
-using Telbezo.Palplus.Base.App;
 using Telbezo.Palplus.Base.Exceptions;
 using Telbezo.Palplus.Base.ParameterFramework;
 
@@ -17,7 +16,7 @@ namespace Telbezo.Palplus.Base.Messaging
     /// A general message (typically an info, warning or error message) sent out to the user.
     /// </summary>
     [XmlSchemaProvider("GenerateSchema")]
-    [XmlRoot("SystemMessage", Namespace = "http://vendor.example/pal3/api/v1/")]
+    [XmlRoot("SystemMessage", Namespace = "http://telbezo.ch/pal3/api/v1/")]
     public sealed class SystemMessage : ISystemMessage, IXmlSerializable
     {
         /// <summary>
@@ -325,13 +324,13 @@ namespace Telbezo.Palplus.Base.Messaging
             schemaSet.Add(XmlSerialization.PalPlusApiSchema);
             // The base schema is added only when its namespace is not yet in the set, so calls for
             // several types do not add it twice.
-            if (schemaSet.Schemas("http://vendor.example/pal3/base/v1/").Count == 0)
+            if (schemaSet.Schemas("http://telbezo.ch/pal3/base/v1/").Count == 0)
             {
                 schemaSet.Add(XmlSerialization.PalPlusApiBaseSchema);
             }
             // XmlSchemaProviderAttribute names this method. The returned name binds the class to
             // the SystemMessageType complex type of the API namespace.
-            return new XmlQualifiedName("SystemMessageType", "http://vendor.example/pal3/api/v1/");
+            return new XmlQualifiedName("SystemMessageType", "http://telbezo.ch/pal3/api/v1/");
         }
     }
 }

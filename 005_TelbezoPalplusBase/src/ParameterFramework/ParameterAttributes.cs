@@ -73,6 +73,58 @@ namespace Telbezo.Palplus.Base.ParameterFramework
         /// <summary>
         /// This pararameter defines the default object of the machine that the user has to choose in the step editor (bit 14)
         /// </summary>
-        PreselectMachineObject = 1<<14
+        PreselectMachineObject = 1<<14,
+
+        // Other names used by callers; each is a synonym of one of the values above.
+
+        /// <summary>
+        /// Synonym of <see cref="None"/>.
+        /// </summary>
+        Default = None,
+        /// <summary>
+        /// Synonym of <see cref="None"/>: the enumeration of the description restricts the values anyway.
+        /// </summary>
+        EnumerationRestricted = None,
+        /// <summary>
+        /// Synonyms of <see cref="Mandatory"/>.
+        /// </summary>
+        Required = Mandatory,
+        RequiredReference = Mandatory,
+        NotNull = Mandatory,
+        /// <summary>
+        /// Synonym of <see cref="ClientAccessible"/>: shown (and edited) in the clients.
+        /// </summary>
+        Editable = ClientAccessible,
+        /// <summary>
+        /// Synonyms of <see cref="Persistent"/>.
+        /// </summary>
+        ValidateAndSave = Persistent,
+        PartOfConfiguration = Persistent,
+        /// <summary>
+        /// Synonym of <see cref="Documented"/>.
+        /// </summary>
+        DisplayWarnings = Documented,
+        /// <summary>
+        /// Synonyms of <see cref="RelativePrecision"/>: values are shown with relative precision
+        /// (significant figures).
+        /// </summary>
+        UseRelativePrecision = RelativePrecision,
+        Relative = RelativePrecision,
+        RelativePrecisionSignificantFigures = RelativePrecision,
+        HighPrecission = RelativePrecision,
+        IsRelativeToVehicleWidth = RelativePrecision,
+        /// <summary>
+        /// Synonym of <see cref="OutputParameter"/>.
+        /// </summary>
+        ExecutionResult = OutputParameter,
+        /// <summary>
+        /// Synonyms of <see cref="LocalSystem"/>: a local value that is not read from or written to the machine.
+        /// </summary>
+        OptimizeRead = LocalSystem,
+        OptimizeWrite = LocalSystem,
+        /// <summary>
+        /// Synonym of <see cref="PreselectMachineObject"/>.
+        /// </summary>
+        ChooseDevice = PreselectMachineObject
     }
 }

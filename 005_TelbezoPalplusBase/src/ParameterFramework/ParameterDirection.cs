@@ -16,6 +16,14 @@ namespace Telbezo.Palplus.Base.ParameterFramework
         /// <summary>
         /// Parameter will be read from the machine
         /// </summary>
-        Output
+        Output,
+        /// <summary>
+        /// Synonym of <see cref="Input"/>.
+        /// </summary>
+        In = Input,
+        /// <summary>
+        /// Synonym of <see cref="Output"/>.
+        /// </summary>
+        Out = Output
     }
 }

@@ -1,4 +1,4 @@
-using Telbezo.Palplus.Base.ConcurrentDictionary;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 
 namespace Telbezo.Palplus.Base.Performance

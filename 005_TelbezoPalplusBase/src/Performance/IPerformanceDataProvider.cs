@@ -74,6 +74,10 @@ namespace Telbezo.Palplus.Base.Performance
         /// <summary>
         /// all available counters
         /// </summary>
-        All = Memory | Process | OS | WorkLoad | Communication | PalBus
+        All = Memory | Process | OS | WorkLoad | Communication | PalBus,
+        /// <summary>
+        /// Measurements of the runtime (memory and process)
+        /// </summary>
+        Runtime = Memory | Process
     }
 }

@@ -15,6 +15,10 @@ namespace Telbezo.Palplus.Base.Session
         /// <summary>
         /// Via remote network
         /// </summary>
-        Remote
+        Remote,
+        /// <summary>
+        /// Synonym of <see cref="InProcess"/>: the local terminal of the robot.
+        /// </summary>
+        Local = InProcess
     }
 }

@@ -7,7 +7,6 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens.JobExecution
     using Telbezo.Palplus.Base.ParameterFramework;
     using Telbezo.Palplus.LocalTerminal.Application.Main;
     using Telbezo.Palplus.LocalTerminal.Application.Main.JobExecution;
-    using Telbezo.Palplus.LocalTerminal.Resources;
     using Telbezo.Palplus.LocalTerminal.UIFramework;
     using Telbezo.Palplus.Scheduler.JobExecution;
     using Telbezo.Palplus.Resources;

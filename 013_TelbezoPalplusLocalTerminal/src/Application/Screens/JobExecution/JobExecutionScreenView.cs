@@ -4,7 +4,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens.JobExecution
     using System.ComponentModel;
     using System.Linq;
     using System.Windows.Forms;
-    using Resources = Telbezo.Palplus.LocalTerminal.Resources;
+    using Resources = Telbezo.Palplus.Resources;
     
     using Telbezo.Palplus.LocalTerminal.Application.Main;
     using Telbezo.Palplus.LocalTerminal.Application.Utilities;

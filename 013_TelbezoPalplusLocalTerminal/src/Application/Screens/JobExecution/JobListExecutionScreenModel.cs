@@ -7,10 +7,9 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens.JobExecution
     using Telbezo.Palplus.Base.Logging;
     using Telbezo.Palplus.LocalTerminal.Application.Main;
     using Telbezo.Palplus.LocalTerminal.Application.Main.JobExecution;
-    using Telbezo.Palplus.LocalTerminal.Resources;
     using Telbezo.Palplus.LocalTerminal.UIFramework;
     using Telbezo.Palplus.Resources;
-    using Resources = Telbezo.Palplus.LocalTerminal.Resources;
+    using Resources = Telbezo.Palplus.Resources;
     
     using Telbezo.Palplus.LocalTerminal.UIFramework.Actions;
     using Telbezo.Palplus.LocalTerminal.Application.Main.Commands;

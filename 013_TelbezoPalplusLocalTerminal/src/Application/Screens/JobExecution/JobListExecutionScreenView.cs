@@ -6,7 +6,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens.JobExecution
     using Telbezo.Palplus.LocalTerminal.Application.Main.JobExecution;
     using Telbezo.Palplus.LocalTerminal.Application.Utilities;
     using Telbezo.Palplus.LocalTerminal.UIFramework;
-    using Resources = Telbezo.Palplus.LocalTerminal.Resources;
+    using Resources = Telbezo.Palplus.Resources;
 
     /// <summary>
     /// JobListExecutionScreenView.

@@ -1,0 +1,22 @@
+using Telbezo.Palplus.Resources;
+using Xunit;
+
+namespace Telbezo.Palplus.Base.Tests
+{
+    public class ModelTranslationsTests
+    {
+        [Fact]
+        public void FormatMessageResolvesAMessagesKeyAndItsArguments()
+        {
+            string text = ModelTranslations.FormatMessage(MessagesKeys.MessageExecuteTaskFailedInfo, "timeout");
+            Assert.Contains("timeout", text);
+            Assert.NotEqual(MessagesKeys.MessageExecuteTaskFailedInfo, text);
+        }
+
+        [Fact]
+        public void FormatMessageOfAnUnknownKeyIsNull()
+        {
+            Assert.Null(ModelTranslations.FormatMessage("NoSuchKey"));
+        }
+    }
+}

@@ -1,0 +1,18 @@
+#!/usr/bin/env bash
+# Builds the whole suite and runs every test assembly under Mono; the last line reads "N passed, N failed".
+set -uo pipefail
+cd "$(dirname "$0")/.."
+dotnet build Palplus.slnx -nologo -v q || exit 1
+runner=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe)
+export MONO_IOMAP=all
+passed=0; failed=0
+for dll in bin/tests/*.Tests.dll; do
+  out=$(xvfb-run -a mono "$runner" "$dll" -noshadow -noappdomain 2>&1); echo "$out"
+  line=$(echo "$out" | grep -E '^\s*\S+\s+Total: [0-9]+' | tail -1)
+  total=$(echo "$line" | sed -E 's/.*Total: ([0-9]+).*/\1/'); fail=$(echo "$line" | sed -E 's/.*Failed: ([0-9]+).*/\1/')
+  errs=$(echo "$line" | sed -E 's/.*Errors: ([0-9]+).*/\1/')
+  [ -z "$line" ] && { failed=$((failed+1)); continue; }
+  passed=$((passed+total-fail)); failed=$((failed+fail+errs))
+done
+echo "$passed passed, $failed failed"
+[ "$failed" -eq 0 ]
