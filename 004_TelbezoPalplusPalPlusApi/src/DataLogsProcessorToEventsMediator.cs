@@ -6,7 +6,6 @@ using System.ServiceModel;
 using Telbezo.Palplus.Base;
 using Telbezo.Palplus.Base.ParameterFramework;
 using Telbezo.Palplus.Base.Units;
-using Telbezo.Palplus.ClientIdentity;
 using NLog;
 
 namespace Telbezo.Palplus.PalPlusApi
@@ -248,12 +247,12 @@ namespace Telbezo.Palplus.PalPlusApi
 					return;
 				}
 
-				var eventArgs
+				var dataLogEventArgs
 					= new DataLogMachineObjectEventArgs(mobjToUpdate.GetReference(), topic, packet.ParameterName)
 					{
 						ParameterValue = value
 					};
-				MachineObjectChangedDataLogReceive(this, eventArgs);
+				MachineObjectChangedDataLogReceive(this, dataLogEventArgs);
 			});
 		}
 

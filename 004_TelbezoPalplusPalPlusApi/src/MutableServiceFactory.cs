@@ -1,10 +1,6 @@
 using System;
 using Telbezo.Palplus.Base;
-using Telbezo.Palplus.Base.MachineAccess;
 using Telbezo.Palplus.Base.ParameterFramework;
-using Telbezo.Palplus.Base.ParameterFramework.SpecialActions;
-using Telbezo.Palplus.ClientIdentity;
-using Telbezo.Palplus.ImpersonationService;
 
 namespace Telbezo.Palplus.PalPlusApi
 {

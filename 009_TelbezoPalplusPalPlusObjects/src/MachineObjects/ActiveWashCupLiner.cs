@@ -4,7 +4,6 @@ using System.Reflection;
 
 using Telbezo.Palplus.Base.ParameterFramework;
 using Telbezo.Palplus.PalPlusApi;
-using Telbezo.Palplus.PalPlusObjects.IO;
 
 namespace Telbezo.Palplus.PalPlusObjects.MachineObjects
 {
@@ -12,7 +11,7 @@ namespace Telbezo.Palplus.PalPlusObjects.MachineObjects
     /// Registers this class as a machine object under TypeName. The key must match the description
     /// name for lookup.
     /// </summary>
-    [ModelObject(PalPlusApi.ModelObjectType.MachineObject, TypeName)]
+    [ModelObject(PalPlusObjects.ModelObjectType.MachineObject, TypeName)]
     public class ActiveWashCupLiner : Telbezo.Palplus.PalPlusApi.MachineObjectData, IPenetratable, IMoveTarget, IWashSource, ITeachable
     {
         /// <summary>
@@ -43,7 +42,7 @@ namespace Telbezo.Palplus.PalPlusObjects.MachineObjects
         {
             get
                 {
-                Attribute[] attributes = typeof(ActiveWashCupLiner).GetCustomAttributes(typeof(ModelObjectAttribute), false);
+                object[] attributes = typeof(ActiveWashCupLiner).GetCustomAttributes(typeof(ModelObjectAttribute), false);
                 // Index 0 exists only while the ModelObject attribute remains. Otherwise this line
                 // throws.
                 return attributes[0] as ModelObjectAttribute;

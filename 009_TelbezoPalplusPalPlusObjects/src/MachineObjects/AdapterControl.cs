@@ -2,7 +2,6 @@ using Telbezo.Palplus.PalPlusApi;
 using Telbezo.Palplus.Base;
 using Telbezo.Palplus.Base.ParameterFramework;
 using Telbezo.Palplus.Base.Mathematics;
-using Telbezo.Palplus.Base.Services.ParameterSupport;
 
 namespace Telbezo.Palplus.PalPlusObjects.MachineObjects {
     /// <summary>
@@ -18,7 +17,7 @@ namespace Telbezo.Palplus.PalPlusObjects.MachineObjects {
         /// <summary>
         /// Wraps the base update copy in AdapterControl.
         /// </summary>
-        public AdapterControl CreateUpdateObject() { return this.ToModelObject<AdapterControl>(base.CreateUpdateObject()); }
+        public AdapterControl CreateUpdateObject() { return base.CreateUpdateObject().ToModelObject<AdapterControl>(); }
         /// <summary>
         /// Reads only the attribute on this class (inherit false). Without it, [0] throws
         /// IndexOutOfRangeException.

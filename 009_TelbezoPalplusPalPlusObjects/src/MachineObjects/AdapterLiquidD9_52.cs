@@ -2,7 +2,6 @@ namespace Telbezo.Palplus.PalPlusObjects.MachineObjects
 {
     using Telbezo.Palplus.Base;
     using Telbezo.Palplus.Base.ParameterFramework;
-    using Telbezo.Palplus.Base.ToolFramework;
     using Telbezo.Palplus.PalPlusApi;
     using MachineObjectsResources = Telbezo.Palplus.PalPlusObjects.Resources.MachineObjectsResources;
     using GlobalMethodsMachineObjectsResources = Telbezo.Palplus.PalPlusObjects.Resources.GlobalMethodsMachineObjectsResources;

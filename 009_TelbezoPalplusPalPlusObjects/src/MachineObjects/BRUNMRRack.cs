@@ -3,20 +3,20 @@ namespace Telbezo.Palplus.PalPlusObjects.MachineObjects
   /// <summary>
   /// Represents an object of type <c>BRUNMRRackDescription</c> configured in this PalPus instance.
   /// </summary>
-  [global::Telbezo.Palplus.PalPlusApi.ModelObject(
-              global::Telbezo.Palplus.PalPlusApi.ModelObjectType.MachineObject, TypeName)]
+  [global::Telbezo.Palplus.PalPlusObjects.ModelObject(
+              global::Telbezo.Palplus.PalPlusObjects.ModelObjectType.MachineObject, TypeName)]
   public class BRUNMRRack :
     global::Telbezo.Palplus.PalPlusApi.MachineObjectData,
-    global::Telbezo.Palplus.PalPlusObjects.ICreatable,
-    global::Telbezo.Palplus.PalPlusObjects.IEditChildrenProhibited,
-    global::Telbezo.Palplus.PalPlusObjects.IRack,
-    global::Telbezo.Palplus.PalPlusObjects.ITray,
-    global::Telbezo.Palplus.PalPlusObjects.ITeachTarget,
-    global::Telbezo.Palplus.PalPlusObjects.ITeachable,
-    global::Telbezo.Palplus.PalPlusObjects.IObstacle,
-    global::Telbezo.Palplus.PalPlusObjects.IMoveTarget,
-    global::Telbezo.Palplus.PalPlusObjects.IVolatileObjectFactory,
-    global::Telbezo.Palplus.PalPlusObjects.IObjectContainer
+    global::Telbezo.Palplus.PalPlusObjects.MachineObjects.ICreatable,
+    global::Telbezo.Palplus.PalPlusObjects.MachineObjects.IEditChildrenProhibited,
+    global::Telbezo.Palplus.PalPlusObjects.MachineObjects.IRack,
+    global::Telbezo.Palplus.PalPlusObjects.MachineObjects.ITray,
+    global::Telbezo.Palplus.PalPlusObjects.MachineObjects.ITeachTarget,
+    global::Telbezo.Palplus.PalPlusObjects.MachineObjects.ITeachable,
+    global::Telbezo.Palplus.PalPlusObjects.MachineObjects.IObstacle,
+    global::Telbezo.Palplus.PalPlusObjects.MachineObjects.IMoveTarget,
+    global::Telbezo.Palplus.PalPlusObjects.MachineObjects.IVolatileObjectFactory,
+    global::Telbezo.Palplus.PalPlusObjects.MachineObjects.IObjectContainer
   {
     /// <summary>
     /// TypeName
@@ -41,70 +41,70 @@ namespace Telbezo.Palplus.PalPlusObjects.MachineObjects
       return base.CreateUpdateObject().ToModelObject<BRUNMRRack>();
     }
 
-    private static global::Telbezo.Palplus.PalPlusApi.ModelObjectAttribute Metadata
+    private static global::Telbezo.Palplus.PalPlusObjects.ModelObjectAttribute Metadata
     {
       get
       {
         return
-          typeof(BRUNMRRack).GetCustomAttributes(typeof(global::Telbezo.Palplus.PalPlusApi.ModelObjectAttribute), false)[0]
-            as global::Telbezo.Palplus.PalPlusApi.ModelObjectAttribute;
+          typeof(BRUNMRRack).GetCustomAttributes(typeof(global::Telbezo.Palplus.PalPlusObjects.ModelObjectAttribute), false)[0]
+            as global::Telbezo.Palplus.PalPlusObjects.ModelObjectAttribute;
       }
     }
 
 		///<summary>Returns true when the rack was taught using 3-point</summary> 
-        public global::Telbezo.Palplus.Base.ParameterFramework.ParameterAccessor<bool> IsThreePointTaught
+        public global::Telbezo.Palplus.PalPlusObjects.ParameterAccessor<bool> IsThreePointTaught
 		{
 			get
 			{
 				// True only after the rack was taught with 3-point teaching.
-				return new global::Telbezo.Palplus.Base.ParameterFramework.ParameterAccessor<bool>(this, "IsThreePointTaught");
+				return new global::Telbezo.Palplus.PalPlusObjects.ParameterAccessor<bool>(this, "IsThreePointTaught");
 			}
 		}
 
 		///<summary>Defines the type of the Rack, for use with filtering functionalities</summary> 
-        public global::Telbezo.Palplus.Base.ParameterFramework.ParameterAccessor<global::Telbezo.Palplus.Base.MachineObjectReference> RackType
+        public global::Telbezo.Palplus.PalPlusObjects.ParameterAccessor<global::Telbezo.Palplus.Base.MachineObjectReference> RackType
 		{
 			get
 			{
-				return new global::Telbezo.Palplus.Base.ParameterFramework.ParameterAccessor<global::Telbezo.Palplus.Base.MachineObjectReference>(this, "RackType");
+				return new global::Telbezo.Palplus.PalPlusObjects.ParameterAccessor<global::Telbezo.Palplus.Base.MachineObjectReference>(this, "RackType");
 			}
 		}
 
 		///<summary>Specifies the Dataobject type representing the item within the rack. This can be typically a wellplate for Instrument Racks.</summary> 
-        public global::Telbezo.Palplus.Base.ParameterFramework.ParameterAccessor<global::Telbezo.Palplus.Base.MachineObjectReference> RackItemType
+        public global::Telbezo.Palplus.PalPlusObjects.ParameterAccessor<global::Telbezo.Palplus.Base.MachineObjectReference> RackItemType
 		{
 			get
 			{
-				return new global::Telbezo.Palplus.Base.ParameterFramework.ParameterAccessor<global::Telbezo.Palplus.Base.MachineObjectReference>(this, "RackItemType");
+				return new global::Telbezo.Palplus.PalPlusObjects.ParameterAccessor<global::Telbezo.Palplus.Base.MachineObjectReference>(this, "RackItemType");
 			}
 		}
 
 		///<summary>The maximum valid index of one tray.</summary> 
-        public global::Telbezo.Palplus.Base.ParameterFramework.ParameterAccessor<int> MaxIndex
+        public global::Telbezo.Palplus.PalPlusObjects.ParameterAccessor<int> MaxIndex
 		{
 			get
 			{
 				// Indices used on this rack are expected to stay within MaxIndex.
-				return new global::Telbezo.Palplus.Base.ParameterFramework.ParameterAccessor<int>(this, "MaxIndex");
+				return new global::Telbezo.Palplus.PalPlusObjects.ParameterAccessor<int>(this, "MaxIndex");
 			}
 		}
 
 		///<summary>Number of substructures like slots or positions that can be used to store trays.</summary> 
-        public global::Telbezo.Palplus.Base.ParameterFramework.ParameterAccessor<int> PositionCount
+        public global::Telbezo.Palplus.PalPlusObjects.ParameterAccessor<int> PositionCount
 		{
 			get
 			{
-				return new global::Telbezo.Palplus.Base.ParameterFramework.ParameterAccessor<int>(this, "PositionCount");
+				return new global::Telbezo.Palplus.PalPlusObjects.ParameterAccessor<int>(this, "PositionCount");
 			}
 		}
 
 		///<summary>The index of the current slot or position.</summary> 
-        public global::Telbezo.Palplus.Base.ParameterFramework.ParameterAccessor<int> CurrentIndex
+        public global::Telbezo.Palplus.PalPlusObjects.ParameterAccessor<int> CurrentIndex
 		{
 			get
 			{
 				// Expected to stay within the range set by PositionCount.
-				return new global::Telbezo.Palplus.Base.ParameterFramework.ParameterAccessor<int>(this, "CurrentIndex");
+				return new global::Telbezo.Palplus.PalPlusObjects.ParameterAccessor<int>(this, "CurrentIndex");
 			}
 		}
 	}

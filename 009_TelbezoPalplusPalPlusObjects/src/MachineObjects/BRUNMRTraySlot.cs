@@ -3,12 +3,12 @@ namespace Telbezo.Palplus.PalPlusObjects.MachineObjects
   /// <summary>
   /// Represents an object of type <c>BRUNMRTraySlotDescription</c> configured in this PalPus instance.
   /// </summary>
-  [global::Telbezo.Palplus.PalPlusApi.ModelObject(
-              global::Telbezo.Palplus.PalPlusApi.ModelObjectType.MachineObject, TypeName)]
+  [global::Telbezo.Palplus.PalPlusObjects.ModelObject(
+              global::Telbezo.Palplus.PalPlusObjects.ModelObjectType.MachineObject, TypeName)]
   public class BRUNMRTraySlot :
     global::Telbezo.Palplus.PalPlusApi.MachineObjectData,
-    global::Telbezo.Palplus.PalPlusObjects.ITeachable,
-    global::Telbezo.Palplus.PalPlusObjects.ITraySlot
+    global::Telbezo.Palplus.PalPlusObjects.MachineObjects.ITeachable,
+    global::Telbezo.Palplus.PalPlusObjects.MachineObjects.ITraySlot
   {
     /// <summary>
     /// TypeName
@@ -33,14 +33,14 @@ namespace Telbezo.Palplus.PalPlusObjects.MachineObjects
       return base.CreateUpdateObject().ToModelObject<BRUNMRTraySlot>();
     }
 
-    private static global::Telbezo.Palplus.PalPlusApi.ModelObjectAttribute Metadata
+    private static global::Telbezo.Palplus.PalPlusObjects.ModelObjectAttribute Metadata
     {
       get
       {
         // Throws if the ModelObject attribute is ever removed from the class.
         return
-          typeof(BRUNMRTraySlot).GetCustomAttributes(typeof(global::Telbezo.Palplus.PalPlusApi.ModelObjectAttribute), false)[0]
-            as global::Telbezo.Palplus.PalPlusApi.ModelObjectAttribute;
+          typeof(BRUNMRTraySlot).GetCustomAttributes(typeof(global::Telbezo.Palplus.PalPlusObjects.ModelObjectAttribute), false)[0]
+            as global::Telbezo.Palplus.PalPlusObjects.ModelObjectAttribute;
       }
     }
   }

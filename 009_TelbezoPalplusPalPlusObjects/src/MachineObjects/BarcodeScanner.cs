@@ -2,7 +2,6 @@ namespace Telbezo.Palplus.PalPlusObjects.MachineObjects
 {
     using Telbezo.Palplus.PalPlusApi;
     using Telbezo.Palplus.Base;
-    using Telbezo.Palplus.Common;
     using Telbezo.Palplus.Base.ParameterFramework;
     using Telbezo.Palplus.Base.Mathematics;
     using System.Xml.Schema;

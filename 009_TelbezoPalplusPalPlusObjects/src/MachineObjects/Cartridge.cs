@@ -3,10 +3,7 @@ using System.Linq.Expressions;
 using Telbezo.Palplus.Base;
 using Telbezo.Palplus.Base.ParameterFramework;
 using Telbezo.Palplus.Base.Mathematics;
-using Telbezo.Palplus.Base.Globalize;
 using Telbezo.Palplus.PalPlusApi;
-using Telbezo.Palplus.PalPlusApi.Validation;
-using Telbezo.Palplus.PalPlusApi.Registry;
 namespace Telbezo.Palplus.PalPlusObjects.MachineObjects
 {
 	[ModelObject(ModelObjectType.MachineObject, "CartridgeDescription")]

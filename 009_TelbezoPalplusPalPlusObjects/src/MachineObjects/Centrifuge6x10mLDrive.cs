@@ -1,7 +1,6 @@
 namespace Telbezo.Palplus.PalPlusObjects.MachineObjects {
     using Telbezo.Palplus.PalPlusApi;
     using Telbezo.Palplus.Base;
-    using Telbezo.Palplus.PalPlusApi.Enumerations;
     using NLog;
     /// <summary>
     /// Provides information about a centrifuge drive with 10mL adapters.

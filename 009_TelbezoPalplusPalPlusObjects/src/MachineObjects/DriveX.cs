@@ -4,7 +4,6 @@ using Telbezo.Palplus.PalPlusApi;
 using Telbezo.Palplus.Base;
 using Telbezo.Palplus.Base.ParameterFramework;
 using Telbezo.Palplus.Base.Mathematics;
-using Telbezo.Palplus.Base.Services.ParameterSupport;
 
 namespace Telbezo.Palplus.PalPlusObjects.MachineObjects {
     /// <summary>
@@ -23,7 +22,7 @@ namespace Telbezo.Palplus.PalPlusObjects.MachineObjects {
         /// <summary>
         /// Wraps the base update copy in DriveX so the copy keeps the typed accessors.
         /// </summary>
-        public DriveX CreateUpdateObject() { return this.ToModelObject<DriveX>(base.CreateUpdateObject()); }
+        public DriveX CreateUpdateObject() { return base.CreateUpdateObject().ToModelObject<DriveX>(); }
         /// <summary>
         /// Looks only at attributes declared on this class (inherit false). If the attribute is
         /// missing, [0] throws IndexOutOfRangeException.

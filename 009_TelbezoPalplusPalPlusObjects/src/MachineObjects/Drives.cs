@@ -1,12 +1,6 @@
 using System.Xml.Serialization;
 using Telbezo.Palplus.Base;
-using Telbezo.Palplus.DeviceIf;
-using Telbezo.Palplus.Drivers.DeviceIf;
-using Telbezo.Palplus.ErrorHandling;
-using Telbezo.Palplus.Xml;
-using MachineObjects;
 using Telbezo.Palplus.PalPlusApi;
-using Telbezo.Palplus.PalPlusObjects.ResourceManager;
 
 namespace Telbezo.Palplus.PalPlusObjects.MachineObjects
 {

@@ -3,17 +3,17 @@ namespace Telbezo.Palplus.PalPlusObjects.MachineObjects
   /// <summary>
   /// Represents an object of type <c>ELVORIAFourier80PositionDescription</c> configured in this PalPus instance.
   /// </summary>
-  [global::Telbezo.Palplus.PalPlusApi.ModelObject(
-              global::Telbezo.Palplus.PalPlusApi.ModelObjectType.MachineObject, TypeName)]
+  [global::Telbezo.Palplus.PalPlusObjects.ModelObject(
+              global::Telbezo.Palplus.PalPlusObjects.ModelObjectType.MachineObject, TypeName)]
   public class ELVORIAFourier80Position :
     global::Telbezo.Palplus.PalPlusApi.MachineObjectData,
-    global::Telbezo.Palplus.PalPlusObjects.ICreatable,
-    global::Telbezo.Palplus.PalPlusObjects.ITeachTarget,
-    global::Telbezo.Palplus.PalPlusObjects.ITeachable,
-    global::Telbezo.Palplus.PalPlusObjects.IObstacle,
-    global::Telbezo.Palplus.PalPlusObjects.IVolatileObjectFactory,
-    global::Telbezo.Palplus.PalPlusObjects.IObjectContainer,
-    global::Telbezo.Palplus.PalPlusObjects.IMoveTarget
+    global::Telbezo.Palplus.PalPlusObjects.MachineObjects.ICreatable,
+    global::Telbezo.Palplus.PalPlusObjects.MachineObjects.ITeachTarget,
+    global::Telbezo.Palplus.PalPlusObjects.MachineObjects.ITeachable,
+    global::Telbezo.Palplus.PalPlusObjects.MachineObjects.IObstacle,
+    global::Telbezo.Palplus.PalPlusObjects.MachineObjects.IVolatileObjectFactory,
+    global::Telbezo.Palplus.PalPlusObjects.MachineObjects.IObjectContainer,
+    global::Telbezo.Palplus.PalPlusObjects.MachineObjects.IMoveTarget
   {
     /// <summary>
     /// TypeName
@@ -39,33 +39,33 @@ namespace Telbezo.Palplus.PalPlusObjects.MachineObjects
       return base.CreateUpdateObject().ToModelObject<ELVORIAFourier80Position>();
     }
 
-    private static global::Telbezo.Palplus.PalPlusApi.ModelObjectAttribute Metadata
+    private static global::Telbezo.Palplus.PalPlusObjects.ModelObjectAttribute Metadata
     {
       get
       {
         return
-          typeof(ELVORIAFourier80Position).GetCustomAttributes(typeof(global::Telbezo.Palplus.PalPlusApi.ModelObjectAttribute), false)[0]
-            as global::Telbezo.Palplus.PalPlusApi.ModelObjectAttribute;
+          typeof(ELVORIAFourier80Position).GetCustomAttributes(typeof(global::Telbezo.Palplus.PalPlusObjects.ModelObjectAttribute), false)[0]
+            as global::Telbezo.Palplus.PalPlusObjects.ModelObjectAttribute;
       }
     }
 
 		///<summary>Type this Positon is meant to contain.</summary> 
-        public global::Telbezo.Palplus.Base.ParameterFramework.ParameterAccessor<global::Telbezo.Palplus.Base.MachineObjectReference> TubeType
+        public global::Telbezo.Palplus.PalPlusObjects.ParameterAccessor<global::Telbezo.Palplus.Base.MachineObjectReference> TubeType
 		{
 			get
 			{
 				// The type this position is meant to hold, given as a reference to another machine
 				// object.
-				return new global::Telbezo.Palplus.Base.ParameterFramework.ParameterAccessor<global::Telbezo.Palplus.Base.MachineObjectReference>(this, "TubeType");
+				return new global::Telbezo.Palplus.PalPlusObjects.ParameterAccessor<global::Telbezo.Palplus.Base.MachineObjectReference>(this, "TubeType");
 			}
 		}
 
 		///<summary>The maximum valid index of this slot.</summary> 
-        public global::Telbezo.Palplus.Base.ParameterFramework.ParameterAccessor<int> MaxIndex
+        public global::Telbezo.Palplus.PalPlusObjects.ParameterAccessor<int> MaxIndex
 		{
 			get
 			{
-				return new global::Telbezo.Palplus.Base.ParameterFramework.ParameterAccessor<int>(this, "MaxIndex");
+				return new global::Telbezo.Palplus.PalPlusObjects.ParameterAccessor<int>(this, "MaxIndex");
 			}
 		}
 	}

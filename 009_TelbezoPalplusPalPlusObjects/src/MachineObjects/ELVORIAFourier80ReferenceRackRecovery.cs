@@ -3,15 +3,15 @@ namespace Telbezo.Palplus.PalPlusObjects.MachineObjects
   /// <summary>
   /// Represents an object of type <c>ELVORIAFourier80ReferenceRackRecoveryDescription</c> configured in this PalPus instance.
   /// </summary>
-  [global::Telbezo.Palplus.PalPlusApi.ModelObject(
-              global::Telbezo.Palplus.PalPlusApi.ModelObjectType.MachineObject, TypeName)]
+  [global::Telbezo.Palplus.PalPlusObjects.ModelObject(
+              global::Telbezo.Palplus.PalPlusObjects.ModelObjectType.MachineObject, TypeName)]
   public class ELVORIAFourier80ReferenceRackRecovery :
     global::Telbezo.Palplus.PalPlusApi.MachineObjectData,
-    global::Telbezo.Palplus.PalPlusObjects.IEditChildrenProhibited,
-    global::Telbezo.Palplus.PalPlusObjects.IVolatileObjectFactory,
-    global::Telbezo.Palplus.PalPlusObjects.IObjectContainer,
-    global::Telbezo.Palplus.PalPlusObjects.IMoveTarget,
-    global::Telbezo.Palplus.PalPlusObjects.ITeachable
+    global::Telbezo.Palplus.PalPlusObjects.MachineObjects.IEditChildrenProhibited,
+    global::Telbezo.Palplus.PalPlusObjects.MachineObjects.IVolatileObjectFactory,
+    global::Telbezo.Palplus.PalPlusObjects.MachineObjects.IObjectContainer,
+    global::Telbezo.Palplus.PalPlusObjects.MachineObjects.IMoveTarget,
+    global::Telbezo.Palplus.PalPlusObjects.MachineObjects.ITeachable
   {
     /// <summary>
     /// TypeName
@@ -36,23 +36,23 @@ namespace Telbezo.Palplus.PalPlusObjects.MachineObjects
       return base.CreateUpdateObject().ToModelObject<ELVORIAFourier80ReferenceRackRecovery>();
     }
 
-    private static global::Telbezo.Palplus.PalPlusApi.ModelObjectAttribute Metadata
+    private static global::Telbezo.Palplus.PalPlusObjects.ModelObjectAttribute Metadata
     {
       get
       {
         return
-          typeof(ELVORIAFourier80ReferenceRackRecovery).GetCustomAttributes(typeof(global::Telbezo.Palplus.PalPlusApi.ModelObjectAttribute), false)[0]
-            as global::Telbezo.Palplus.PalPlusApi.ModelObjectAttribute;
+          typeof(ELVORIAFourier80ReferenceRackRecovery).GetCustomAttributes(typeof(global::Telbezo.Palplus.PalPlusObjects.ModelObjectAttribute), false)[0]
+            as global::Telbezo.Palplus.PalPlusObjects.ModelObjectAttribute;
       }
     }
 
 		///<summary>maximum Index</summary> 
-        public global::Telbezo.Palplus.Base.ParameterFramework.ParameterAccessor<int> MaxIndex
+        public global::Telbezo.Palplus.PalPlusObjects.ParameterAccessor<int> MaxIndex
 		{
 			get
 			{
 				// MaxIndex is the only parameter this type exposes.
-				return new global::Telbezo.Palplus.Base.ParameterFramework.ParameterAccessor<int>(this, "MaxIndex");
+				return new global::Telbezo.Palplus.PalPlusObjects.ParameterAccessor<int>(this, "MaxIndex");
 			}
 		}
 	}

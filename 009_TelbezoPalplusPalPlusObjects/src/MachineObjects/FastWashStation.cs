@@ -3,8 +3,6 @@ using Telbezo.Palplus.Base.Mathematics;
 using Telbezo.Palplus.PalPlusApi;
 using Telbezo.Palplus.Base.ParameterFramework;
 using Telbezo.Palplus.Base.Exceptions;
-using Telbezo.Palplus.Base.Motion;
-using Telbezo.Palplus.UI.Controls.RoomViewControls;
 
 namespace Telbezo.Palplus.PalPlusObjects.MachineObjects
 {
@@ -13,7 +11,7 @@ namespace Telbezo.Palplus.PalPlusObjects.MachineObjects
     /// and state parameters.
     /// </summary>
     [ModelObject(ModelObjectType.MachineObject,
-        Description = TypeName)]
+        TypeName)]
     public class FastWashStation : MachineObjectData, IFastWashStation
     {
         public const string TypeName = "FastWashStationDescription";

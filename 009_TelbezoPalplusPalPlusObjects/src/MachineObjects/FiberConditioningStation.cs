@@ -4,7 +4,6 @@ using System.Reflection;
 
 using Telbezo.Palplus.Base.ParameterFramework;
 using Telbezo.Palplus.PalPlusApi;
-using Telbezo.Palplus.PalPlusObjects.IO;
 
 namespace Telbezo.Palplus.PalPlusObjects.MachineObjects
 {
@@ -12,7 +11,7 @@ namespace Telbezo.Palplus.PalPlusObjects.MachineObjects
     /// Registers this class as a machine object under TypeName. The key must match the description
     /// name for lookup to find this type.
     /// </summary>
-    [ModelObject(PalPlusApi.ModelObjectType.MachineObject, TypeName)]
+    [ModelObject(PalPlusObjects.ModelObjectType.MachineObject, TypeName)]
     public class FiberConditioningStation : Telbezo.Palplus.PalPlusApi.MachineObjectData, ITemperatureControl, IObstacle, ITeachTarget, IConditioningStation, IPenetratable, IMoveTarget, IDataPublisher, IPalBusObject
     {
         /// <summary>
@@ -46,7 +45,7 @@ namespace Telbezo.Palplus.PalPlusObjects.MachineObjects
                 {
                 // The false argument reads only attributes declared on this class, not inherited
                 // ones.
-                Attribute[] attributes = typeof(FiberConditioningStation).GetCustomAttributes(typeof(ModelObjectAttribute), false);
+                object[] attributes = typeof(FiberConditioningStation).GetCustomAttributes(typeof(ModelObjectAttribute), false);
                 // Throws if the ModelObject attribute is removed, since index 0 would be missing.
                 return attributes[0] as ModelObjectAttribute;
                 }

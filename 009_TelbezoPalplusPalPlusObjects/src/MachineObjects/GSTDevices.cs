@@ -1,6 +1,5 @@
 using System;
 
-using Telbezo.Palplus.Api;
 using Telbezo.Palplus.Base;
 using Telbezo.Palplus.Base.ParameterFramework;
 using Telbezo.Palplus.PalPlusApi;

@@ -4,7 +4,6 @@ using System.Reflection;
 
 using Telbezo.Palplus.Base.ParameterFramework;
 using Telbezo.Palplus.PalPlusApi;
-using Telbezo.Palplus.PalPlusObjects.IO;
 
 namespace Telbezo.Palplus.PalPlusObjects.MachineObjects
 {
@@ -12,7 +11,7 @@ namespace Telbezo.Palplus.PalPlusObjects.MachineObjects
     /// Registers this class as a machine object under TypeName. Lookup of the model type goes
     /// through this key, so it must stay equal to the description name.
     /// </summary>
-    [ModelObject(PalPlusApi.ModelObjectType.MachineObject, TypeName)]
+    [ModelObject(PalPlusObjects.ModelObjectType.MachineObject, TypeName)]
     public class HFFastWashStation : Telbezo.Palplus.PalPlusApi.MachineObjectData, IEditChildrenProhibited, IFastWashStation, IPumpModule, IPalBusObject
     {
         /// <summary>
@@ -47,7 +46,7 @@ namespace Telbezo.Palplus.PalPlusObjects.MachineObjects
             {
                 // The false argument reads only attributes declared on this class, not on base
                 // classes.
-                Attribute[] attributes = typeof(HFFastWashStation).GetCustomAttributes(typeof(ModelObjectAttribute), false);
+                object[] attributes = typeof(HFFastWashStation).GetCustomAttributes(typeof(ModelObjectAttribute), false);
                 // Throws if the ModelObject attribute is removed, because index 0 would not exist.
                 return attributes[0] as ModelObjectAttribute;
             }

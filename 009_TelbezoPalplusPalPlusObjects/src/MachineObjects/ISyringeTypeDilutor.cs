@@ -1,13 +1,7 @@
 using System.Xml.Serialization;
 using Telbezo.Palplus.PalPlusApi;
-using Telbezo.Palplus.PalPlusApi.UiHints;
 using Telbezo.Palplus.Base.ParameterFramework;
-using Telbezo.Palplus.Base.ParameterFramework.Constraints;
-using Telbezo.Palplus.Base.Diagnostics;
-using Telbezo.Palplus.Base.Locale;
 using Telbezo.Palplus.Base.Mathematics;
-using Telbezo.Palplus.PalPlusObjects.Locale;
-using Telbezo.Palplus.Base.Reflection;
 
 namespace Telbezo.Palplus.PalPlusObjects.MachineObjects
 {

@@ -2,14 +2,13 @@ using Telbezo.Palplus.Base;
 using Telbezo.Palplus.Base.Mathematics;
 using Telbezo.Palplus.Base.ParameterFramework;
 using Telbezo.Palplus.PalPlusApi;
-using Telbezo.Palplus.UI.Controls.RoomViewControls;
 
 namespace Telbezo.Palplus.PalPlusObjects.MachineObjects
 {
     /// <summary>
     /// Large-volume solvent station.
     /// </summary>
-    [ModelObject(ModelObjectType.MachineObject, Description = TypeName)]
+    [ModelObject(ModelObjectType.MachineObject, TypeName)]
     public class LargeVolumeSolventStation : MachineObjectData, ILargeVolumeSolventStation
     {
         public const string TypeName = "LargeVolumeSolventStationDescription";

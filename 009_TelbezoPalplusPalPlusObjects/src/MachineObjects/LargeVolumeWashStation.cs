@@ -1,11 +1,8 @@
 using Telbezo.Palplus.Base;
 using Telbezo.Palplus.Base.Mathematics;
 using Telbezo.Palplus.PalPlusApi;
-using Telbezo.Palplus.Base.Motion;
 using Telbezo.Palplus.Base.Exceptions;
 using Telbezo.Palplus.Base.ParameterFramework;
-using Telbezo.Palplus.UI.Controls.RoomViewControls;
-using Telbezo.Palplus.UI.Controls.BaseControls.Behaviors;
 
 namespace Telbezo.Palplus.PalPlusObjects.MachineObjects
 {
@@ -13,7 +10,7 @@ namespace Telbezo.Palplus.PalPlusObjects.MachineObjects
     /// Large-volume wash station, with a wash vial count and a named zero-offset child.
     /// </summary>
     [ModelObject(ModelObjectType.MachineObject,
-        Description = TypeName)]
+        TypeName)]
     public class LargeVolumeWashStation : MachineObjectData, ILargeVolumeWashStation
     {
         public const string TypeName = "LargeVolumeWashStationDescription";

@@ -3,20 +3,20 @@ namespace Telbezo.Palplus.PalPlusObjects.MachineObjects
   /// <summary>
   /// Represents an object of type <c>LinerDescription</c> configured in this PalPus instance.
   /// </summary>
-  [global::Telbezo.Palplus.PalPlusApi.ModelObject(
-              global::Telbezo.Palplus.PalPlusApi.ModelObjectType.MachineObject, TypeName)]
+  [global::Telbezo.Palplus.PalPlusObjects.ModelObject(
+              global::Telbezo.Palplus.PalPlusObjects.ModelObjectType.MachineObject, TypeName)]
   public class Liner :
     global::Telbezo.Palplus.PalPlusApi.MachineObjectData,
-    global::Telbezo.Palplus.PalPlusObjects.IVolatileObject,
-    global::Telbezo.Palplus.PalPlusObjects.IAttachable,
-    global::Telbezo.Palplus.PalPlusObjects.IMoveTarget,
-    global::Telbezo.Palplus.PalPlusObjects.ILiner,
-    global::Telbezo.Palplus.PalPlusObjects.IRackItem,
-    global::Telbezo.Palplus.PalPlusObjects.IVolatileCapFactory,
-    global::Telbezo.Palplus.PalPlusObjects.ICapContainer,
-    global::Telbezo.Palplus.PalPlusObjects.IPenetratable,
-    global::Telbezo.Palplus.PalPlusObjects.ITeachTarget,
-    global::Telbezo.Palplus.PalPlusObjects.ITeachable
+    global::Telbezo.Palplus.PalPlusObjects.MachineObjects.IVolatileObject,
+    global::Telbezo.Palplus.PalPlusObjects.MachineObjects.IAttachable,
+    global::Telbezo.Palplus.PalPlusObjects.MachineObjects.IMoveTarget,
+    global::Telbezo.Palplus.PalPlusObjects.MachineObjects.ILiner,
+    global::Telbezo.Palplus.PalPlusObjects.MachineObjects.IRackItem,
+    global::Telbezo.Palplus.PalPlusObjects.MachineObjects.IVolatileCapFactory,
+    global::Telbezo.Palplus.PalPlusObjects.MachineObjects.ICapContainer,
+    global::Telbezo.Palplus.PalPlusObjects.MachineObjects.IPenetratable,
+    global::Telbezo.Palplus.PalPlusObjects.MachineObjects.ITeachTarget,
+    global::Telbezo.Palplus.PalPlusObjects.MachineObjects.ITeachable
   {
     /// <summary>
     /// TypeName
@@ -43,121 +43,121 @@ namespace Telbezo.Palplus.PalPlusObjects.MachineObjects
       return base.CreateUpdateObject().ToModelObject<Liner>();
     }
 
-    private static global::Telbezo.Palplus.PalPlusApi.ModelObjectAttribute Metadata
+    private static global::Telbezo.Palplus.PalPlusObjects.ModelObjectAttribute Metadata
     {
       get
       {
         // Index 0 is always present because the class carries exactly one ModelObject attribute;
         // removing that attribute makes this throw.
         return
-          typeof(Liner).GetCustomAttributes(typeof(global::Telbezo.Palplus.PalPlusApi.ModelObjectAttribute), false)[0]
-            as global::Telbezo.Palplus.PalPlusApi.ModelObjectAttribute;
+          typeof(Liner).GetCustomAttributes(typeof(global::Telbezo.Palplus.PalPlusObjects.ModelObjectAttribute), false)[0]
+            as global::Telbezo.Palplus.PalPlusObjects.ModelObjectAttribute;
       }
     }
 
 		///<summary>Diameter</summary> 
-        public global::Telbezo.Palplus.Base.ParameterFramework.ParameterAccessor<double> Diameter
+        public global::Telbezo.Palplus.PalPlusObjects.ParameterAccessor<double> Diameter
 		{
 			get
 			{
 				// A new accessor is made on every get, so caching one is not needed; the string
 				// must match the stored parameter name exactly or the lookup fails.
-				return new global::Telbezo.Palplus.Base.ParameterFramework.ParameterAccessor<double>(this, "Diameter");
+				return new global::Telbezo.Palplus.PalPlusObjects.ParameterAccessor<double>(this, "Diameter");
 			}
 		}
 
 		///<summary>Height</summary> 
-        public global::Telbezo.Palplus.Base.ParameterFramework.ParameterAccessor<double> Height
+        public global::Telbezo.Palplus.PalPlusObjects.ParameterAccessor<double> Height
 		{
 			get
 			{
-				return new global::Telbezo.Palplus.Base.ParameterFramework.ParameterAccessor<double>(this, "Height");
+				return new global::Telbezo.Palplus.PalPlusObjects.ParameterAccessor<double>(this, "Height");
 			}
 		}
 
 		///<summary>Defines the position that allows opening a watertight cap. This is typically a positive value.</summary> 
-        public global::Telbezo.Palplus.Base.ParameterFramework.ParameterAccessor<double> MaxUpperAdditionalHeight
+        public global::Telbezo.Palplus.PalPlusObjects.ParameterAccessor<double> MaxUpperAdditionalHeight
 		{
 			get
 			{
-				return new global::Telbezo.Palplus.Base.ParameterFramework.ParameterAccessor<double>(this, "MaxUpperAdditionalHeight");
+				return new global::Telbezo.Palplus.PalPlusObjects.ParameterAccessor<double>(this, "MaxUpperAdditionalHeight");
 			}
 		}
 
 		///<summary>Volume</summary> 
-        public global::Telbezo.Palplus.Base.ParameterFramework.ParameterAccessor<double> Volume
+        public global::Telbezo.Palplus.PalPlusObjects.ParameterAccessor<double> Volume
 		{
 			get
 			{
-				return new global::Telbezo.Palplus.Base.ParameterFramework.ParameterAccessor<double>(this, "Volume");
+				return new global::Telbezo.Palplus.PalPlusObjects.ParameterAccessor<double>(this, "Volume");
 			}
 		}
 
 		///<summary>maximum Index</summary> 
-        public global::Telbezo.Palplus.Base.ParameterFramework.ParameterAccessor<int> MaxIndex
+        public global::Telbezo.Palplus.PalPlusObjects.ParameterAccessor<int> MaxIndex
 		{
 			get
 			{
 				// Shares the name MaxIndex with racks, heaters and injectors, so code that treats
 				// items generically can read it the same way.
-				return new global::Telbezo.Palplus.Base.ParameterFramework.ParameterAccessor<int>(this, "MaxIndex");
+				return new global::Telbezo.Palplus.PalPlusObjects.ParameterAccessor<int>(this, "MaxIndex");
 			}
 		}
 
 		///<summary>ZTolerance</summary> 
-        public global::Telbezo.Palplus.Base.ParameterFramework.ParameterAccessor<double> ZTolerance
+        public global::Telbezo.Palplus.PalPlusObjects.ParameterAccessor<double> ZTolerance
 		{
 			get
 			{
-				return new global::Telbezo.Palplus.Base.ParameterFramework.ParameterAccessor<double>(this, "ZTolerance");
+				return new global::Telbezo.Palplus.PalPlusObjects.ParameterAccessor<double>(this, "ZTolerance");
 			}
 		}
 
 		///<summary>Maximum needle penetration depth over liner top</summary> 
-        public global::Telbezo.Palplus.Base.ParameterFramework.ParameterAccessor<double> MaxNdlPenetrDepth
+        public global::Telbezo.Palplus.PalPlusObjects.ParameterAccessor<double> MaxNdlPenetrDepth
 		{
 			get
 			{
-				return new global::Telbezo.Palplus.Base.ParameterFramework.ParameterAccessor<double>(this, "MaxNdlPenetrDepth");
+				return new global::Telbezo.Palplus.PalPlusObjects.ParameterAccessor<double>(this, "MaxNdlPenetrDepth");
 			}
 		}
 
 		///<summary>Default needle penetration depth over liner top</summary> 
-        public global::Telbezo.Palplus.Base.ParameterFramework.ParameterAccessor<double> DefNdlPenetrDepth
+        public global::Telbezo.Palplus.PalPlusObjects.ParameterAccessor<double> DefNdlPenetrDepth
 		{
 			get
 			{
 				// The default depth is expected to stay within MaxNdlPenetrDepth, since both are
 				// measured over the liner top.
-				return new global::Telbezo.Palplus.Base.ParameterFramework.ParameterAccessor<double>(this, "DefNdlPenetrDepth");
+				return new global::Telbezo.Palplus.PalPlusObjects.ParameterAccessor<double>(this, "DefNdlPenetrDepth");
 			}
 		}
 
 		///<summary>Default needle penetration speed</summary> 
-        public global::Telbezo.Palplus.Base.ParameterFramework.ParameterAccessor<double> PenetrationSpeed
+        public global::Telbezo.Palplus.PalPlusObjects.ParameterAccessor<double> PenetrationSpeed
 		{
 			get
 			{
-				return new global::Telbezo.Palplus.Base.ParameterFramework.ParameterAccessor<double>(this, "PenetrationSpeed");
+				return new global::Telbezo.Palplus.PalPlusObjects.ParameterAccessor<double>(this, "PenetrationSpeed");
 			}
 		}
 
 		///<summary>Default needle depenetration speed</summary> 
-        public global::Telbezo.Palplus.Base.ParameterFramework.ParameterAccessor<double> DepenetrationSpeed
+        public global::Telbezo.Palplus.PalPlusObjects.ParameterAccessor<double> DepenetrationSpeed
 		{
 			get
 			{
-				return new global::Telbezo.Palplus.Base.ParameterFramework.ParameterAccessor<double>(this, "DepenetrationSpeed");
+				return new global::Telbezo.Palplus.PalPlusObjects.ParameterAccessor<double>(this, "DepenetrationSpeed");
 			}
 		}
 
 		///<summary>Defines the type of liner.  Do not change to None</summary> 
-        public global::Telbezo.Palplus.Base.ParameterFramework.ParameterAccessor<global::Telbezo.Palplus.Base.MachineObjectReference> LinerType
+        public global::Telbezo.Palplus.PalPlusObjects.ParameterAccessor<global::Telbezo.Palplus.Base.MachineObjectReference> LinerType
 		{
 			get
 			{
 				// The liner type must never be set to None, as its own summary warns.
-				return new global::Telbezo.Palplus.Base.ParameterFramework.ParameterAccessor<global::Telbezo.Palplus.Base.MachineObjectReference>(this, "LinerType");
+				return new global::Telbezo.Palplus.PalPlusObjects.ParameterAccessor<global::Telbezo.Palplus.Base.MachineObjectReference>(this, "LinerType");
 			}
 		}
 	}

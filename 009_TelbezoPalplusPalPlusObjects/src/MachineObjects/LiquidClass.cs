@@ -1,7 +1,6 @@
 namespace Telbezo.Palplus.PalPlusObjects.MachineObjects {
     using Telbezo.Palplus.PalPlusApi;
     using Telbezo.Palplus.Base;
-    using Telbezo.Palplus.PalPlusApi.Enumerations;
     using NLog;
     /// <summary>
     /// Represents a reusable template describing a liquid class consisting of the references to the general parameters and the volume dependent processing parameters as well as the volumetric geometry.

@@ -41,6 +41,9 @@ namespace Telbezo.Palplus.PalPlusObjects.MachineObjects
                 case "AdapterLiquidD8_85Description":
                     return typeof(AdapterLiquidD8_85);
 
+                case "AdapterLiquidD9_52Description":
+                    return typeof(AdapterLiquidD9_52);
+
                 case "AdapterDilutor_93Description":
                     return typeof(AdapterDilutor_93);
 

@@ -4,7 +4,6 @@ using System.Reflection;
 
 using Telbezo.Palplus.Base.ParameterFramework;
 using Telbezo.Palplus.PalPlusApi;
-using Telbezo.Palplus.PalPlusObjects.IO;
 
 namespace Telbezo.Palplus.PalPlusObjects.MachineObjects
 {
@@ -12,7 +11,7 @@ namespace Telbezo.Palplus.PalPlusObjects.MachineObjects
     /// Registers this class as a machine object under TypeName, which must match the description
     /// name for lookup.
     /// </summary>
-    [ModelObject(PalPlusApi.ModelObjectType.MachineObject, TypeName)]
+    [ModelObject(PalPlusObjects.ModelObjectType.MachineObject, TypeName)]
     public class Multiport9xPosition : Telbezo.Palplus.PalPlusApi.MachineObjectData, ICopyable, ICreatable, IPenetratable, IMoveTarget, ITeachTarget
     {
         /// <summary>
@@ -44,7 +43,7 @@ namespace Telbezo.Palplus.PalPlusObjects.MachineObjects
         {
             get
                 {
-                Attribute[] attributes = typeof(Multiport9xPosition).GetCustomAttributes(typeof(ModelObjectAttribute), false);
+                object[] attributes = typeof(Multiport9xPosition).GetCustomAttributes(typeof(ModelObjectAttribute), false);
                 // Throws if the ModelObject attribute is removed, because index 0 would not exist.
                 return attributes[0] as ModelObjectAttribute;
                 }

@@ -3,13 +3,13 @@ namespace Telbezo.Palplus.PalPlusObjects.MachineObjects
   /// <summary>
   /// Represents an object of type <c>NeedleGuideTypeGLSGripperDescription</c> configured in this PalPus instance.
   /// </summary>
-  [global::Telbezo.Palplus.PalPlusApi.ModelObject(
-              global::Telbezo.Palplus.PalPlusApi.ModelObjectType.MachineObject, TypeName)]
+  [global::Telbezo.Palplus.PalPlusObjects.ModelObject(
+              global::Telbezo.Palplus.PalPlusObjects.ModelObjectType.MachineObject, TypeName)]
   public class NeedleGuideTypeGLSGripper :
     global::Telbezo.Palplus.PalPlusApi.MachineObjectData,
-    global::Telbezo.Palplus.PalPlusObjects.IUnique,
-    global::Telbezo.Palplus.PalPlusObjects.IAutomaticallyCreated,
-    global::Telbezo.Palplus.PalPlusObjects.IToolTipType
+    global::Telbezo.Palplus.PalPlusObjects.MachineObjects.IUnique,
+    global::Telbezo.Palplus.PalPlusObjects.MachineObjects.IAutomaticallyCreated,
+    global::Telbezo.Palplus.PalPlusObjects.MachineObjects.IToolTipType
   {
     /// <summary>
     /// TypeName
@@ -34,34 +34,34 @@ namespace Telbezo.Palplus.PalPlusObjects.MachineObjects
       return base.CreateUpdateObject().ToModelObject<NeedleGuideTypeGLSGripper>();
     }
 
-    private static global::Telbezo.Palplus.PalPlusApi.ModelObjectAttribute Metadata
+    private static global::Telbezo.Palplus.PalPlusObjects.ModelObjectAttribute Metadata
     {
       get
       {
         return
-          typeof(NeedleGuideTypeGLSGripper).GetCustomAttributes(typeof(global::Telbezo.Palplus.PalPlusApi.ModelObjectAttribute), false)[0]
-            as global::Telbezo.Palplus.PalPlusApi.ModelObjectAttribute;
+          typeof(NeedleGuideTypeGLSGripper).GetCustomAttributes(typeof(global::Telbezo.Palplus.PalPlusObjects.ModelObjectAttribute), false)[0]
+            as global::Telbezo.Palplus.PalPlusObjects.ModelObjectAttribute;
       }
     }
 
 		///<summary>Id</summary> 
-        public global::Telbezo.Palplus.Base.ParameterFramework.ParameterAccessor<int> Id
+        public global::Telbezo.Palplus.PalPlusObjects.ParameterAccessor<int> Id
 		{
 			get
 			{
 				// An int id for this needle guide type; the tool stores its NeedleGuideType as an
 				// int as well.
-				return new global::Telbezo.Palplus.Base.ParameterFramework.ParameterAccessor<int>(this, "Id");
+				return new global::Telbezo.Palplus.PalPlusObjects.ParameterAccessor<int>(this, "Id");
 			}
 		}
 
 		///<summary>Offset</summary> 
-        public global::Telbezo.Palplus.Base.ParameterFramework.ParameterAccessor<global::Telbezo.Palplus.Base.Mathematics.Vector> Offset
+        public global::Telbezo.Palplus.PalPlusObjects.ParameterAccessor<global::Telbezo.Palplus.Base.Mathematics.Vector> Offset
 		{
 			get
 			{
 				// An offset vector for this needle guide type.
-				return new global::Telbezo.Palplus.Base.ParameterFramework.ParameterAccessor<global::Telbezo.Palplus.Base.Mathematics.Vector>(this, "Offset");
+				return new global::Telbezo.Palplus.PalPlusObjects.ParameterAccessor<global::Telbezo.Palplus.Base.Mathematics.Vector>(this, "Offset");
 			}
 		}
 	}

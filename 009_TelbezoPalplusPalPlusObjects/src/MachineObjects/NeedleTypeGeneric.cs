@@ -6,7 +6,6 @@ namespace Telbezo.Palplus.PalPlusObjects.MachineObjects
     using System;
     using Base.ParameterFramework;
     using System.Xml.Serialization;
-    using Pal.Ext;
     using PalPlusObjects;
 
     /// <summary>

@@ -1,9 +1,7 @@
 using Telbezo.Palplus.Base;
 using Telbezo.Palplus.Base.Mathematics;
-using Telbezo.Palplus.Base.Motion;
 using Telbezo.Palplus.PalPlusApi;
 using Telbezo.Palplus.Base.ParameterFramework;
-using Telbezo.Palplus.UI.Controls.RoomViewControls;
 
 namespace Telbezo.Palplus.PalPlusObjects.MachineObjects
 {
@@ -11,7 +9,7 @@ namespace Telbezo.Palplus.PalPlusObjects.MachineObjects
     /// One slot of a park station. It holds the docked tool's identity and the docking positions
     /// for each head.
     /// </summary>
-    [ModelObject(ModelObjectType.MachineObject, Description = TypeName)]
+    [ModelObject(ModelObjectType.MachineObject, TypeName)]
     public class ParkSlot : MachineObjectData, IParkSlot
     {
         public const string TypeName = "ParkSlotDescription";

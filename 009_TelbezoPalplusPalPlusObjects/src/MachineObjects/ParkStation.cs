@@ -2,15 +2,13 @@ using Telbezo.Palplus.Base.Mathematics;
 using Telbezo.Palplus.Base.ParameterFramework;
 using Telbezo.Palplus.PalPlusApi;
 using Telbezo.Palplus.PalPlusObjects;
-using Telbezo.Palplus.UI.Controls.BaseControls.Behaviors;
-using Telbezo.Palplus.UI.Controls.RoomViewControls;
 
 namespace Telbezo.Palplus.PalPlusObjects.MachineObjects
 {
     /// <summary>
     /// Tool park station. It holds device-level state, while the tool data is kept per ParkSlot.
     /// </summary>
-    [ModelObject(ModelObjectType.MachineObject, Description = TypeName)]
+    [ModelObject(ModelObjectType.MachineObject, TypeName)]
     public class ParkStation : MachineObjectData, IParkStation
     {
         public const string TypeName = "ParkStationDescription";

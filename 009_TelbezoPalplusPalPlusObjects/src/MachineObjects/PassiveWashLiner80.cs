@@ -4,7 +4,6 @@ using System.Reflection;
 
 using Telbezo.Palplus.Base.ParameterFramework;
 using Telbezo.Palplus.PalPlusApi;
-using Telbezo.Palplus.PalPlusObjects.IO;
 
 namespace Telbezo.Palplus.PalPlusObjects.MachineObjects
 {
@@ -12,7 +11,7 @@ namespace Telbezo.Palplus.PalPlusObjects.MachineObjects
     /// Registers this class as a machine object under TypeName. The key must match the description
     /// name for lookup.
     /// </summary>
-    [ModelObject(PalPlusApi.ModelObjectType.MachineObject, TypeName)]
+    [ModelObject(PalPlusObjects.ModelObjectType.MachineObject, TypeName)]
     public class PassiveWashLiner80 : Telbezo.Palplus.PalPlusApi.MachineObjectData, IPenetratable, IMoveTarget, IWashSource, ITeachable
     {
         /// <summary>
@@ -44,7 +43,7 @@ namespace Telbezo.Palplus.PalPlusObjects.MachineObjects
         {
             get
                 {
-                Attribute[] attributes = typeof(PassiveWashLiner80).GetCustomAttributes(typeof(ModelObjectAttribute), false);
+                object[] attributes = typeof(PassiveWashLiner80).GetCustomAttributes(typeof(ModelObjectAttribute), false);
                 // Throws if the ModelObject attribute is removed, because index 0 would be
                 // missing.
                 return attributes[0] as ModelObjectAttribute;

@@ -1,12 +1,9 @@
 using System.ComponentModel;
 using Telbezo.Palplus.Base;
 using Telbezo.Palplus.Base.Mathematics;
-using Telbezo.Palplus.Base.Motion;
 using Telbezo.Palplus.Base.ParameterFramework;
 using Telbezo.Palplus.PalPlusApi;
 using Telbezo.Palplus.PalPlusObjects;
-using Telbezo.Palplus.UI.Controls.RoomViewControls;
-using Telbezo.Palplus.UI.Controls.BaseControls.Behaviors;
 
 namespace Telbezo.Palplus.PalPlusObjects.MachineObjects
 {
@@ -14,7 +11,7 @@ namespace Telbezo.Palplus.PalPlusObjects.MachineObjects
     /// Multi-tray temperature-controlled stack. It carries the same parameter set as the other
     /// Peltier stacks.
     /// </summary>
-    [ModelObject(ModelObjectType.MachineObject, Description = TypeName)]
+    [ModelObject(ModelObjectType.MachineObject, TypeName)]
     public class PeltierStack12MT2T : MachineObjectData, ITemperatureControlStack
     {
         /// <summary>

@@ -1,7 +1,6 @@
 namespace Telbezo.Palplus.PalPlusObjects.MachineObjects {
     using Telbezo.Palplus.PalPlusApi;
     using Telbezo.Palplus.Base;
-    using Telbezo.Palplus.PalPlusApi.Enumerations;
     using NLog;
     /// <summary>
     /// Represents a custom plug-in machine object.

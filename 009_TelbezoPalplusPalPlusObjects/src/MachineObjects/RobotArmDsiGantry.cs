@@ -4,7 +4,6 @@ using Telbezo.Palplus.PalPlusApi;
 using Telbezo.Palplus.Base;
 using Telbezo.Palplus.Base.ParameterFramework;
 using Telbezo.Palplus.Base.Mathematics;
-using Telbezo.Palplus.Base.Services.ParameterSupport;
 
 namespace Telbezo.Palplus.PalPlusObjects.MachineObjects {
     /// <summary>
@@ -23,7 +22,7 @@ namespace Telbezo.Palplus.PalPlusObjects.MachineObjects {
         /// <summary>
         /// Wraps the base update copy in RobotArmDsiGantry so the copy keeps the typed accessors.
         /// </summary>
-        public RobotArmDsiGantry CreateUpdateObject() { return this.ToModelObject<RobotArmDsiGantry>(base.CreateUpdateObject()); }
+        public RobotArmDsiGantry CreateUpdateObject() { return base.CreateUpdateObject().ToModelObject<RobotArmDsiGantry>(); }
         /// <summary>
         /// Requires the ModelObject attribute directly on this class, because inherit is false. If
         /// it is missing, [0] throws IndexOutOfRangeException.

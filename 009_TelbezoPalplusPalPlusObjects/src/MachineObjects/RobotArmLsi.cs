@@ -4,7 +4,6 @@ using Telbezo.Palplus.PalPlusApi;
 using Telbezo.Palplus.Base;
 using Telbezo.Palplus.Base.ParameterFramework;
 using Telbezo.Palplus.Base.Mathematics;
-using Telbezo.Palplus.Base.Services.ParameterSupport;
 
 namespace Telbezo.Palplus.PalPlusObjects.MachineObjects {
     /// <summary>
@@ -24,7 +23,7 @@ namespace Telbezo.Palplus.PalPlusObjects.MachineObjects {
         /// <summary>
         /// Wraps the base update copy in RobotArmLsi so the copy exposes the same typed accessors.
         /// </summary>
-        public RobotArmLsi CreateUpdateObject() { return this.ToModelObject<RobotArmLsi>(base.CreateUpdateObject()); }
+        public RobotArmLsi CreateUpdateObject() { return base.CreateUpdateObject().ToModelObject<RobotArmLsi>(); }
         /// <summary>
         /// Looks only at attributes declared on this class (inherit false). Without the attribute,
         /// [0] throws IndexOutOfRangeException.

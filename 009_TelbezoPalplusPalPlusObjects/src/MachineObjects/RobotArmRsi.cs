@@ -4,7 +4,6 @@ using Telbezo.Palplus.PalPlusApi;
 using Telbezo.Palplus.Base;
 using Telbezo.Palplus.Base.ParameterFramework;
 using Telbezo.Palplus.Base.Mathematics;
-using Telbezo.Palplus.Base.Services.ParameterSupport;
 
 namespace Telbezo.Palplus.PalPlusObjects.MachineObjects {
     /// <summary>
@@ -26,7 +25,7 @@ namespace Telbezo.Palplus.PalPlusObjects.MachineObjects {
         /// Wraps the base update copy in this typed class, so callers get the same named accessors
         /// on the copy as on the original.
         /// </summary>
-        public RobotArmRsi CreateUpdateObject() { return this.ToModelObject<RobotArmRsi>(base.CreateUpdateObject()); }
+        public RobotArmRsi CreateUpdateObject() { return base.CreateUpdateObject().ToModelObject<RobotArmRsi>(); }
         /// <summary>
         /// Reads the ModelObject attribute declared on this class only, since inherit is false. If
         /// the attribute is removed, indexing [0] throws IndexOutOfRangeException.

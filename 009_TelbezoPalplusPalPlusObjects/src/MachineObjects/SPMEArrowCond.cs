@@ -4,7 +4,6 @@ using System.Reflection;
 
 using Telbezo.Palplus.Base.ParameterFramework;
 using Telbezo.Palplus.PalPlusApi;
-using Telbezo.Palplus.PalPlusObjects.IO;
 
 namespace Telbezo.Palplus.PalPlusObjects.MachineObjects
 {
@@ -12,7 +11,7 @@ namespace Telbezo.Palplus.PalPlusObjects.MachineObjects
     /// Registers this class as a machine object under TypeName. The key must match the description
     /// name for lookup to find this type.
     /// </summary>
-    [ModelObject(PalPlusApi.ModelObjectType.MachineObject, TypeName)]
+    [ModelObject(PalPlusObjects.ModelObjectType.MachineObject, TypeName)]
     public class SPMEArrowCond : Telbezo.Palplus.PalPlusApi.MachineObjectData, IConditioningStation, IPenetratable, IMoveTarget, IObstacle, ITeachTarget, IDataPublisher, ICalibratableTemperatureControl, ITemperatureControl, IGasValve, IPalBusObject
     {
         /// <summary>
@@ -45,7 +44,7 @@ namespace Telbezo.Palplus.PalPlusObjects.MachineObjects
                 {
                 // The false argument restricts the search to attributes declared directly on this
                 // class.
-                Attribute[] attributes = typeof(SPMEArrowCond).GetCustomAttributes(typeof(ModelObjectAttribute), false);
+                object[] attributes = typeof(SPMEArrowCond).GetCustomAttributes(typeof(ModelObjectAttribute), false);
                 // Throws if the ModelObject attribute is removed, because index 0 would not exist.
                 return attributes[0] as ModelObjectAttribute;
                 }

@@ -1,9 +1,7 @@
 using System.ComponentModel;
-using System.Windows.Media.Media3D;
 using Telbezo.Palplus.Base.Mathematics;
 using Telbezo.Palplus.Base.ParameterFramework;
 using Telbezo.Palplus.PalPlusApi;
-using Telbezo.Palplus.UI.Controls.RoomViewControls;
 
 namespace Telbezo.Palplus.PalPlusObjects.MachineObjects
 {
@@ -11,7 +9,7 @@ namespace Telbezo.Palplus.PalPlusObjects.MachineObjects
     /// Model object for a drawer stack without temperature control. The framework finds it through
     /// this attribute, and Description refers to TypeName.
     /// </summary>
-    [ModelObject(ModelObjectType.MachineObject, Description = TypeName)]
+    [ModelObject(ModelObjectType.MachineObject, TypeName)]
     public class Stack12MT : MachineObjectData, IStack
     {
         /// <summary>

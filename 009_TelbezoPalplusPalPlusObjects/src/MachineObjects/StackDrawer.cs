@@ -1,11 +1,8 @@
 using Telbezo.Palplus.Base;
 using Telbezo.Palplus.Base.Mathematics;
-using Telbezo.Palplus.Base.Motion;
 using Telbezo.Palplus.Base.ParameterFramework;
 using Telbezo.Palplus.PalPlusApi;
 using Telbezo.Palplus.PalPlusObjects;
-using Telbezo.Palplus.UI.Controls.RoomViewControls;
-using Telbezo.Palplus.UI.Controls.BaseControls.Behaviors;
 
 namespace Telbezo.Palplus.PalPlusObjects.MachineObjects
 {
@@ -13,7 +10,7 @@ namespace Telbezo.Palplus.PalPlusObjects.MachineObjects
     /// A single drawer of a stack. It carries no speed or current settings, which are defined on
     /// the stack classes.
     /// </summary>
-    [ModelObject(ModelObjectType.MachineObject, Description = TypeName)]
+    [ModelObject(ModelObjectType.MachineObject, TypeName)]
     public class StackDrawer : MachineObjectData, IDrawer
     {
         public const string TypeName = "StackDrawerDescription";

@@ -1,11 +1,8 @@
 using Telbezo.Palplus.Base;
 using Telbezo.Palplus.Base.Mathematics;
 using Telbezo.Palplus.PalPlusApi;
-using Telbezo.Palplus.Base.Motion;
 using Telbezo.Palplus.Base.Exceptions;
 using Telbezo.Palplus.Base.ParameterFramework;
-using Telbezo.Palplus.UI.Controls.RoomViewControls;
-using Telbezo.Palplus.UI.Controls.BaseControls.Behaviors;
 
 namespace Telbezo.Palplus.PalPlusObjects.MachineObjects
 {
@@ -13,7 +10,7 @@ namespace Telbezo.Palplus.PalPlusObjects.MachineObjects
     /// Standard wash station, implementing IWashStation.
     /// </summary>
     [ModelObject(ModelObjectType.MachineObject,
-        Description = TypeName)]
+        TypeName)]
     public class StandardWashStation : MachineObjectData, IWashStation
     {
         public const string TypeName = "StandardWashStationDescription";

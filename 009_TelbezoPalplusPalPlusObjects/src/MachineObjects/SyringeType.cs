@@ -1,6 +1,5 @@
 using Telbezo.Palplus.Base;
 using Telbezo.Palplus.Base.ParameterFramework;
-using Telbezo.Palplus.Base.Serialization;
 using Telbezo.Palplus.PalPlusApi;
 using System;
 

@@ -2,15 +2,7 @@ using System;
 
 using Telbezo.Palplus.PalPlusApi;
 using Telbezo.Palplus.Base.ParameterFramework;
-using Telbezo.Palplus.Base.DataFramework;
-using PalPlusObjectsModelObject = Telbezo.Palplus.PalPlusObjects.PalPlusObjectsDataObject;
 using System.Xml.Serialization;
-using Telbezo.Palplus.Base.FileFramework;
-using Telbezo.Palplus.Base.FileFramework.ProtocolFramework;
-using Telbezo.Palplus.PalPlusObjects.FileFramework;
-using Telbezo.Palplus.PalPlusObjects.ServiceFramework;
-using Telbezo.Palplus.PalPlusApi.PalPlusObjectConverter;
-using Telbezo.Palplus.PalPlusObjects.DependencyRules;
 
 namespace Telbezo.Palplus.PalPlusObjects.MachineObjects
 {

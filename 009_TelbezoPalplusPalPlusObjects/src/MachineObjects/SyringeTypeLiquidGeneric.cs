@@ -1,6 +1,5 @@
 using System;
 using Telbezo.Palplus.PalPlusApi;
-using Telbezo.Palplus.PalPlusApi.ObjectRelationship;
 
 namespace Telbezo.Palplus.PalPlusObjects.MachineObjects
 {

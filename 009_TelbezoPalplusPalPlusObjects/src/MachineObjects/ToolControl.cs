@@ -4,7 +4,6 @@ using Telbezo.Palplus.PalPlusApi;
 using Telbezo.Palplus.Base;
 using Telbezo.Palplus.Base.ParameterFramework;
 using Telbezo.Palplus.Base.Mathematics;
-using Telbezo.Palplus.Base.Services.ParameterSupport;
 
 namespace Telbezo.Palplus.PalPlusObjects.MachineObjects {
     /// <summary>
@@ -23,7 +22,7 @@ namespace Telbezo.Palplus.PalPlusObjects.MachineObjects {
         /// <summary>
         /// Wraps the base update copy in ToolControl so the copy keeps the typed accessors.
         /// </summary>
-        public ToolControl CreateUpdateObject() { return this.ToModelObject<ToolControl>(base.CreateUpdateObject()); }
+        public ToolControl CreateUpdateObject() { return base.CreateUpdateObject().ToModelObject<ToolControl>(); }
         /// <summary>
         /// Finds the ModelObject attribute declared on this class only (inherit false). Without it,
         /// [0] throws IndexOutOfRangeException.

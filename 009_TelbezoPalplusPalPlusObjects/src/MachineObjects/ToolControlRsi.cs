@@ -4,7 +4,6 @@ using Telbezo.Palplus.PalPlusApi;
 using Telbezo.Palplus.Base;
 using Telbezo.Palplus.Base.ParameterFramework;
 using Telbezo.Palplus.Base.Mathematics;
-using Telbezo.Palplus.Base.Services.ParameterSupport;
 
 namespace Telbezo.Palplus.PalPlusObjects.MachineObjects {
     /// <summary>
@@ -23,7 +22,7 @@ namespace Telbezo.Palplus.PalPlusObjects.MachineObjects {
         /// <summary>
         /// Wraps the base update copy in ToolControlRsi so the copy keeps the typed accessors.
         /// </summary>
-        public ToolControlRsi CreateUpdateObject() { return this.ToModelObject<ToolControlRsi>(base.CreateUpdateObject()); }
+        public ToolControlRsi CreateUpdateObject() { return base.CreateUpdateObject().ToModelObject<ToolControlRsi>(); }
         /// <summary>
         /// Reads only the attribute declared on this class (inherit false). If it is missing, [0]
         /// throws IndexOutOfRangeException.

@@ -2,10 +2,7 @@
     using Telbezo.Palplus.Base;
     using Telbezo.Palplus.Base.Mathematics;
     using Telbezo.Palplus.Base.ParameterFramework;
-    using Telbezo.Palplus.BaseDesktop.ParameterFramework;
     using Telbezo.Palplus.PalPlusApi;
-    using Telbezo.Palplus.PalPlusApiDesktop;
-    using Telbezo.Palplus.PalPlusApiDesktop.Desktop;
     
     namespace Telbezo.Palplus.PalPlusObjects.MachineObjects
     {

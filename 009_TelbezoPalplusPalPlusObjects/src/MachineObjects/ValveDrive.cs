@@ -8,7 +8,6 @@ namespace Telbezo.Palplus.PalPlusObjects.MachineObjects
     using PalPlusApi;
     using Base.ParameterFramework;
     using System.Xml.Serialization;
-    using Pal.Ext;
     using PalPlusObjects;
 
     /// <summary>

@@ -4,7 +4,6 @@ using System.Reflection;
 
 using Telbezo.Palplus.Base.ParameterFramework;
 using Telbezo.Palplus.PalPlusApi;
-using Telbezo.Palplus.PalPlusObjects.IO;
 
 namespace Telbezo.Palplus.PalPlusObjects.MachineObjects
 {
@@ -12,7 +11,7 @@ namespace Telbezo.Palplus.PalPlusObjects.MachineObjects
     /// Registers this class as a machine object under TypeName. The key must match the description
     /// name for lookup to find this type.
     /// </summary>
-    [ModelObject(PalPlusApi.ModelObjectType.MachineObject, TypeName)]
+    [ModelObject(PalPlusObjects.ModelObjectType.MachineObject, TypeName)]
     public class WashLiner : Telbezo.Palplus.PalPlusApi.MachineObjectData, IWashLiner
     {
         /// <summary>
@@ -45,7 +44,7 @@ namespace Telbezo.Palplus.PalPlusObjects.MachineObjects
             get
                 {
                 // The false argument limits the search to attributes declared on this class.
-                Attribute[] attributes = typeof(WashLiner).GetCustomAttributes(typeof(ModelObjectAttribute), false);
+                object[] attributes = typeof(WashLiner).GetCustomAttributes(typeof(ModelObjectAttribute), false);
                 // Throws if the ModelObject attribute is removed, because index 0 would not exist.
                 return attributes[0] as ModelObjectAttribute;
                 }

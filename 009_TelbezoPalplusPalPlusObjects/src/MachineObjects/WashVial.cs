@@ -1,9 +1,7 @@
-using System.Windows.Media.Media3D;
 
 using Telbezo.Palplus.Base;
 using Telbezo.Palplus.PalPlusApi;
 using Telbezo.Palplus.Base.ParameterFramework;
-using Telbezo.Palplus.PalPlusBase;
 
 namespace Telbezo.Palplus.PalPlusObjects.MachineObjects
 {

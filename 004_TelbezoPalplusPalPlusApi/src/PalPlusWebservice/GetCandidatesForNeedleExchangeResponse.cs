@@ -1,0 +1,26 @@
+namespace Telbezo.Palplus.PalPlusApi.PalPlusWebservice
+{
+    /// <summary>
+    /// Response message of GetCandidatesForNeedleExchange: the needles (templates) that fit the tool.
+    /// </summary>
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
+    [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
+    [System.ServiceModel.MessageContractAttribute(WrapperName="GetCandidatesForNeedleExchangeResponse", WrapperNamespace="http://telbezo.ch/pal3/api/v1/", IsWrapped=true)]
+    public partial class GetCandidatesForNeedleExchangeResponse
+    {
+
+        [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://telbezo.ch/pal3/api/v1/", Order=0)]
+        [System.Xml.Serialization.XmlArrayItemAttribute("Reference", Namespace="http://telbezo.ch/pal3/base/v1/", IsNullable=false)]
+        public ReferenceType[] GetCandidatesForNeedleExchangeResult;
+
+        public GetCandidatesForNeedleExchangeResponse()
+        {
+        }
+
+        public GetCandidatesForNeedleExchangeResponse(ReferenceType[] GetCandidatesForNeedleExchangeResult)
+        {
+            this.GetCandidatesForNeedleExchangeResult = GetCandidatesForNeedleExchangeResult;
+        }
+    }
+}

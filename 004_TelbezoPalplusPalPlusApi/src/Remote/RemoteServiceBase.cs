@@ -1,0 +1,152 @@
+using System;
+using System.ServiceModel;
+using System.Reflection;
+using NLog;
+using Telbezo.Palplus.Base.Exceptions;
+
+namespace Telbezo.Palplus.PalPlusApi.Remote
+{
+	/// <summary>
+	/// Base of the services that a client reaches through a web service proxy. A derived service opens
+	/// and closes its proxy (<see cref="OpenProxy"/>, <see cref="CloseProxy"/>), checks the connection
+	/// with <see cref="CheckConnected"/> and makes every remote call through <see cref="Call{T}"/>, which
+	/// turns the faults of the service back into the <see cref="PalException"/>s the service threw.
+	/// </summary>
+	public abstract class RemoteServiceBase
+	{
+		private static readonly Logger logger = LogManager.GetLogger(typeof(RemoteServiceBase).FullName);
+
+		/// <summary>
+		/// Gets a value indicating whether the service is connected.
+		/// </summary>
+		public abstract bool IsConnected { get; }
+
+		/// <summary>
+		/// Gets the endpoint the proxy is connected to; null before the first connection.
+		/// </summary>
+		public abstract Uri ConnectedEndpoint { get; }
+
+		/// <summary>
+		/// Creates the proxy for the given endpoint.
+		/// </summary>
+		/// <param name="endpoint">The address of the service.</param>
+		protected internal abstract void OpenProxy(Uri endpoint);
+
+		/// <summary>
+		/// Closes the proxy.
+		/// </summary>
+		protected internal abstract void CloseProxy();
+
+		/// <summary>
+		/// Throws if the service is not connected.
+		/// </summary>
+		/// <exception cref="PalInvalidOperationException">The service is not connected.</exception>
+		protected void CheckConnected()
+		{
+			if (!IsConnected)
+			{
+				throw new PalInvalidOperationException(string.Format("The service {0} is not connected.", GetType().Name));
+			}
+		}
+
+		/// <summary>
+		/// Makes a remote call and maps its errors (see <see cref="Call{T}"/>).
+		/// </summary>
+		/// <param name="call">The call, for example <c>() => proxy.Unlock(clientId)</c>.</param>
+		protected void Call(Action call)
+		{
+			if (call == null)
+			{
+				throw new ArgumentNullException("call");
+			}
+			Call<object>(() =>
+			{
+				call();
+				return null;
+			});
+		}
+
+		/// <summary>
+		/// Makes a remote call and maps its errors: a SOAP fault becomes the <see cref="PalException"/>
+		/// named by its fault code (a type of Telbezo.Palplus.Base.Exceptions, for example
+		/// "PalInvalidOperationException"), or a <see cref="PalOperationFailedException"/> for any other
+		/// code, with the fault reason as message. Other communication errors are passed on; as they
+		/// leave the channel faulted, the proxy is replaced by a new one to the same endpoint first.
+		/// </summary>
+		/// <typeparam name="T">The result type.</typeparam>
+		/// <param name="call">The call, for example <c>() => proxy.GetConnectedCds()</c>.</param>
+		/// <returns>The result of the call.</returns>
+		protected T Call<T>(Func<T> call)
+		{
+			if (call == null)
+			{
+				throw new ArgumentNullException("call");
+			}
+
+			try
+			{
+				return call();
+			}
+			catch (FaultException fault)
+			{
+				throw ToPalException(fault);
+			}
+			catch (CommunicationException)
+			{
+				ReopenProxy();
+				throw;
+			}
+		}
+
+		/// <summary>
+		/// Replaces a faulted proxy by a new one to the same endpoint.
+		/// </summary>
+		private void ReopenProxy()
+		{
+			Uri endpoint = ConnectedEndpoint;
+			if (endpoint == null)
+			{
+				return;
+			}
+
+			try
+			{
+				CloseProxy();
+				OpenProxy(endpoint);
+			}
+			catch (Exception e)
+			{
+				// The original communication error is what the caller gets; this one is only logged.
+				logger.WarnException(string.Format("Could not reopen the proxy to {0}.", endpoint), e);
+			}
+		}
+
+		/// <summary>
+		/// Creates the exception that the service reported with the given fault.
+		/// </summary>
+		private static PalException ToPalException(FaultException fault)
+		{
+			string message = fault.Message;
+			string typeName = fault.Code != null ? fault.Code.Name : null;
+
+			if (!string.IsNullOrEmpty(typeName))
+			{
+				Type type = typeof(PalException).Assembly.GetType(typeof(PalException).Namespace + "." + typeName, false);
+				if (type != null && !type.IsAbstract && typeof(PalException).IsAssignableFrom(type))
+				{
+					ConstructorInfo withInner = type.GetConstructor(new[] { typeof(string), typeof(Exception) });
+					if (withInner != null)
+					{
+						return (PalException)withInner.Invoke(new object[] { message, fault });
+					}
+					ConstructorInfo withMessage = type.GetConstructor(new[] { typeof(string) });
+					if (withMessage != null)
+					{
+						return (PalException)withMessage.Invoke(new object[] { message });
+					}
+				}
+			}
+			return new PalOperationFailedException(message, fault);
+		}
+	}
+}
