@@ -6,7 +6,7 @@ namespace Telbezo.Palplus.PalPlusApi.PalPlusWebservice
     /// </summary>
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
     [System.ServiceModel.ServiceContractAttribute(Namespace="http://telbezo.ch/pal3/api/v1/", ConfigurationName="PalPlusWebservice.PalPlusMachineWebserviceSoap")]
-    public interface PalPlusMachineWebserviceSoap
+    public partial interface PalPlusMachineWebserviceSoap
     {
 
         [System.ServiceModel.OperationContractAttribute(Action="http://telbezo.ch/pal3/api/v1/SuspendSystemFeatures", ReplyAction="*")]

@@ -1,6 +1,5 @@
 using System;
 using System.ServiceModel;
-using System.Reflection;
 using NLog;
 using Telbezo.Palplus.Base.Exceptions;
 
@@ -122,31 +121,17 @@ namespace Telbezo.Palplus.PalPlusApi.Remote
 		}
 
 		/// <summary>
-		/// Creates the exception that the service reported with the given fault.
+		/// Creates the exception that the service reported with the given fault. The name of the exception type
+		/// is the fault code (SOAP 1.1) or its sub code (SOAP 1.2, where the code is Sender or Receiver).
 		/// </summary>
 		private static PalException ToPalException(FaultException fault)
 		{
-			string message = fault.Message;
-			string typeName = fault.Code != null ? fault.Code.Name : null;
-
-			if (!string.IsNullOrEmpty(typeName))
+			string typeName = null;
+			if (fault.Code != null)
 			{
-				Type type = typeof(PalException).Assembly.GetType(typeof(PalException).Namespace + "." + typeName, false);
-				if (type != null && !type.IsAbstract && typeof(PalException).IsAssignableFrom(type))
-				{
-					ConstructorInfo withInner = type.GetConstructor(new[] { typeof(string), typeof(Exception) });
-					if (withInner != null)
-					{
-						return (PalException)withInner.Invoke(new object[] { message, fault });
-					}
-					ConstructorInfo withMessage = type.GetConstructor(new[] { typeof(string) });
-					if (withMessage != null)
-					{
-						return (PalException)withMessage.Invoke(new object[] { message });
-					}
-				}
+				typeName = fault.Code.SubCode != null ? fault.Code.SubCode.Name : fault.Code.Name;
 			}
-			return new PalOperationFailedException(message, fault);
+			return PalPlusWebservice.ErrorType.CreatePalException(typeName, fault.Message, fault);
 		}
 	}
 }
