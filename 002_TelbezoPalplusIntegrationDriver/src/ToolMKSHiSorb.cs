@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using Telbezo.Palplus.Integration.Driver.Implementation.Entities;
 using Telbezo.Palplus.Integration.Driver.Implementation.Objects.Definitions;
 using Telbezo.Palplus.Integration.Driver.Implementation.Objects.Modules;
 

@@ -2,7 +2,6 @@ using System.Net;
 using Telbezo.Palplus.Integration.Driver.DataExchange;
 using Telbezo.Palplus.Integration.Driver.Direct;
 using Telbezo.Palplus.Integration.Driver.Implementation;
-using Telbezo.Palplus.Integration.Driver.Implementation.ClientServer;
 using System;
 using System.IO;
 

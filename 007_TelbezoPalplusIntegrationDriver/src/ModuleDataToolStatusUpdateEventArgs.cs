@@ -1,8 +1,6 @@
 using Telbezo.Palplus.Base;
 using Telbezo.Palplus.Integration.Driver.Implementation;
 using Telbezo.Palplus.Integration.Driver.Modules;
-using Telbezo.Palplus.Integration.Driver.Implementation.Communication.Dispatch;
-using Telbezo.Palplus.Integration.Driver.Implementation.Communication.Dispatch.Simulated;
 using Telbezo.Palplus.PalPlusApi;
 using System;
 using System.Text;

@@ -6,6 +6,7 @@ namespace Telbezo.Palplus.Integration.Driver
 
     using Telbezo.Palplus.Integration.Driver.Activities;
     using Telbezo.Palplus.Integration.Driver.Controls;
+    using Telbezo.Palplus.Integration.Driver.DataExchange;
     using Telbezo.Palplus.Integration.Driver.Direct;
     using Telbezo.Palplus.Integration.Driver.Entities;
     using Telbezo.Palplus.Integration.Driver.Modules;

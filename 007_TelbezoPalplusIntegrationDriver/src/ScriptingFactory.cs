@@ -1,11 +1,9 @@
 using Telbezo.Palplus.Base.Extensions;
 using Telbezo.Palplus.Integration.Driver.DataExchange;
 using Telbezo.Palplus.Integration.Driver.Direct;
-using Telbezo.Palplus.Integration.Driver.Scripting;
 using Telbezo.Palplus.Integration.Driver.Implementation;
 using Telbezo.Palplus.Integration.Driver.Controls;
 using Telbezo.Palplus.Integration.Driver.ClientServer;
-using Telbezo.Palplus.Integration.Driver.Implementation.ClientServer;
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -1,6 +1,5 @@
 using Telbezo.Palplus.Base;
 using Telbezo.Palplus.Integration.Driver.Modules;
-using Telbezo.Palplus.Integration.Driver.Implementation.Communication.Dispatch.Simulated;
 using System;
 
 namespace Telbezo.Palplus.Integration.Driver

@@ -1,7 +1,6 @@
 using Telbezo.Palplus.Base;
 using Telbezo.Palplus.Integration.Driver.Implementation;
 using Telbezo.Palplus.Integration.Driver.Modules;
-using Telbezo.Palplus.Integration.Driver.Implementation.Communication.Dispatch;
 using System;
 using System.Text;
 

@@ -20,6 +20,10 @@ namespace Telbezo.Palplus.Integration.Driver
       /// <summary>
       /// Represents the right system.
       /// </summary>
-      LC2 = 12
+      LC2 = 12,
+      /// <summary>
+      /// A client that only follows another one, such as the controller of an offline simulation.
+      /// </summary>
+      Slave = 0
    }
 }

@@ -1,5 +1,3 @@
-using Telbezo.Palplus.Base.Communication;
-using Telbezo.Palplus.PalPlusApi.Automation;
 
 namespace Telbezo.Palplus.Integration.Driver
 {

@@ -1,4 +1,3 @@
-using Telbezo.Palplus.Base.Communication;
 
 namespace Telbezo.Palplus.Integration.Driver
 {

@@ -44,6 +44,25 @@ namespace Telbezo.Palplus.Integration.Driver
       /// <summary>
       /// Driver connected to offline simulation
       /// </summary>
-      Offline
+      Offline,
+
+      /// <summary>
+      /// The connection to the instrument is being opened.
+      /// </summary>
+      Initializing,
+
+      /// <summary>
+      /// A lost connection to the instrument is being opened again.
+      /// </summary>
+      Reinitializing,
+
+      NotConnected = Disconnected,
+      NotInitialized = Disconnected,
+      NotRegistered = Disconnected,
+      Off = Disconnected,
+      Connected = Ready,
+      Idle = Ready,
+      Processing = Running,
+      Inactive = Interrupted
    }
 }

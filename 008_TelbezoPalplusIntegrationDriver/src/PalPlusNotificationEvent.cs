@@ -9,6 +9,10 @@ namespace Telbezo.Palplus.Integration.Driver
       SignalInjected,
       System,
       AbortRequested,
-      SignalChanged
+      SignalChanged,
+      /// <summary>
+      /// The instrument is busy with work that the driver did not start.
+      /// </summary>
+      DriverNotProcessing
    }
 }

@@ -15,5 +15,8 @@ namespace Telbezo.Palplus.Integration.Driver
       Maintenance = 4,
       TerminalStop = 8,//RequestTerminalStop is triggered.
       All = LeftHead | RightHead | Operation, //Actuall value is 7
+      LeftHeadExclusive = LeftHead,
+      DualHeadExclusive = LeftHead | RightHead,
+      Specialist = Maintenance,
    }
 }

@@ -9,6 +9,13 @@ namespace Telbezo.Palplus.Integration.Driver
       RightHead = 2,
       NoHead = 0,
       Body = 0,
-      Invalid = -1
+      Invalid = -1,
+      Left = LeftHead,
+      LeftArm = LeftHead,
+      RightArm = RightHead,
+      /// <summary>
+      /// The arm that transports samples; on a single-arm robot the left head.
+      /// </summary>
+      Transport = LeftHead
    }
 }

@@ -931,8 +931,8 @@ namespace Telbezo.Palplus.Integration.Driver
 
                     var nativeDefinition = paramDef as DriverParameterDefinition;
                     // Skips definitions that are not DriverParameterDefinition and those whose
-                    // ValueHandling is None.
-                    if (nativeDefinition == null || nativeDefinition.ValueHandling == Scripting.ScriptParameterVisibility.None)
+                    // values the driver calculates itself.
+                    if (nativeDefinition == null || nativeDefinition.ValueHandling == DriverParameterValueHandling.DriverCalculatedValue)
                         continue;
 
                     // unused parameters are not sent to the driver, so they are skipped

@@ -4,9 +4,7 @@ namespace Telbezo.Palplus.Integration.Driver.Activities
 
     using Telbezo.Palplus.Integration.Driver.Entities;
     using Telbezo.Palplus.Integration.Driver.Implementation.Objects.Activities;
-    using Telbezo.Palplus.Integration.Driver.Implementation.Objects.Conditions;
     using Telbezo.Palplus.Integration.Driver.Implementation.Objects.Definitions;
-    using Telbezo.Palplus.Integration.Driver.Implementation.Objects.Expressions;
     using Telbezo.Palplus.PalPlusApi;
     using Telbezo.Palplus.Integration.Driver.Direct;
     using Telbezo.Palplus.Integration.Driver;

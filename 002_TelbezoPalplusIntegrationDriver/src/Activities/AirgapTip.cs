@@ -8,7 +8,7 @@ namespace Telbezo.Palplus.Integration.Driver.Activities
     /// <summary>
     /// The attribute name must stay equal to TypeName, "AirgapTip".
     /// </summary>
-    [DriverModelObject(DriverModelObjectType.UserActivity, "AirgapTip")]
+    [DriverModelObject(DriverModelObjectType.Activity, "AirgapTip")]
     public class AirgapTip : Activity
     {
         /// <summary>
@@ -45,7 +45,7 @@ namespace Telbezo.Palplus.Integration.Driver.Activities
         /// Volume and FlowRate are optional. An unset value reads as null, not zero, so the
         /// definition is the place to look for a default.
         /// </summary>
-        public Telbezo.Palplus.Integration.Driver.Entities.IParameterDefinition Volume_Definition { get { return Definition.GetParameterDefinition("Volume"); } }
+        public Telbezo.Palplus.Integration.Driver.IParameterDefinition Volume_Definition { get { return Definition.GetParameterDefinition("Volume"); } }
 
         // Flow rate [quantity].
         public Telbezo.Palplus.Integration.Driver.Entities.Quantity FlowRate { get { if (TryGetValue("FlowRate", out Telbezo.Palplus.Integration.Driver.Entities.Quantity value)) return value; else return null; } set { this["FlowRate"] = value; } }
@@ -53,6 +53,6 @@ namespace Telbezo.Palplus.Integration.Driver.Activities
         /// Definition stored under the "FlowRate" key. This class has a single rate, unlike the
         /// separate aspirate and dispense rates of DeliverLiquidDilutor.
         /// </summary>
-        public Telbezo.Palplus.Integration.Driver.Entities.IParameterDefinition FlowRate_Definition { get { return Definition.GetParameterDefinition("FlowRate"); } }
+        public Telbezo.Palplus.Integration.Driver.IParameterDefinition FlowRate_Definition { get { return Definition.GetParameterDefinition("FlowRate"); } }
 	}
 }

@@ -47,11 +47,11 @@ namespace Telbezo.Palplus.Integration.Driver.Activities
         }
          
 
-        public Telbezo.Palplus.Integration.Driver.Implementation.Objects.Definitions.IModuleReference Target
+        public Telbezo.Palplus.Integration.Driver.IModuleReference Target
         {
             get
             {
-                Telbezo.Palplus.Integration.Driver.Implementation.Objects.Definitions.IModuleReference returnValue;
+                Telbezo.Palplus.Integration.Driver.IModuleReference returnValue;
                 // Returns null when Target is unset.
                 if (this.TryGetValue("Target", out returnValue))
                 {
@@ -68,11 +68,11 @@ namespace Telbezo.Palplus.Integration.Driver.Activities
             }
         }
         
-        public Telbezo.Palplus.Integration.Driver.Implementation.Objects.Definitions.IParameterDefinition Target_Definition
+        public Telbezo.Palplus.Integration.Driver.IParameterDefinition Target_Definition
         {
             get
             {
-                return ((Telbezo.Palplus.Integration.Driver.Implementation.Objects.Definitions.IParameterDefinitionContainer)(this.Definition)).GetParameterDefinition("Target");
+                return ((Telbezo.Palplus.Integration.Driver.IParameterDefinitionContainer)(this.Definition)).GetParameterDefinition("Target");
             }
         }
         
@@ -97,11 +97,11 @@ namespace Telbezo.Palplus.Integration.Driver.Activities
             }
         }
         
-        public Telbezo.Palplus.Integration.Driver.Implementation.Objects.Definitions.IParameterDefinition Index_Definition
+        public Telbezo.Palplus.Integration.Driver.IParameterDefinition Index_Definition
         {
             get
             {
-                return ((Telbezo.Palplus.Integration.Driver.Implementation.Objects.Definitions.IParameterDefinitionContainer)(this.Definition)).GetParameterDefinition("Index");
+                return ((Telbezo.Palplus.Integration.Driver.IParameterDefinitionContainer)(this.Definition)).GetParameterDefinition("Index");
             }
         }
         
@@ -126,11 +126,11 @@ namespace Telbezo.Palplus.Integration.Driver.Activities
             }
         }
         
-        public Telbezo.Palplus.Integration.Driver.Implementation.Objects.Definitions.IParameterDefinition Volume_Definition
+        public Telbezo.Palplus.Integration.Driver.IParameterDefinition Volume_Definition
         {
             get
             {
-                return ((Telbezo.Palplus.Integration.Driver.Implementation.Objects.Definitions.IParameterDefinitionContainer)(this.Definition)).GetParameterDefinition("Volume");
+                return ((Telbezo.Palplus.Integration.Driver.IParameterDefinitionContainer)(this.Definition)).GetParameterDefinition("Volume");
             }
         }
         
@@ -155,13 +155,13 @@ namespace Telbezo.Palplus.Integration.Driver.Activities
             }
         }
         
-        public Telbezo.Palplus.Integration.Driver.Implementation.Objects.Definitions.IParameterDefinition UseLLD_Definition
+        public Telbezo.Palplus.Integration.Driver.IParameterDefinition UseLLD_Definition
         {
             get
             {
                 // The key must stay "UseLLD" to match the property above. The cast throws if
                 // Definition is not a container.
-                return ((Telbezo.Palplus.Integration.Driver.Implementation.Objects.Definitions.IParameterDefinitionContainer)(this.Definition)).GetParameterDefinition("UseLLD");
+                return ((Telbezo.Palplus.Integration.Driver.IParameterDefinitionContainer)(this.Definition)).GetParameterDefinition("UseLLD");
             }
         }
     }

@@ -43,11 +43,11 @@ namespace Telbezo.Palplus.Integration.Driver.Activities
         }
          
 
-        public Telbezo.Palplus.Integration.Driver.Implementation.Objects.Definitions.IModuleReference Tool
+        public Telbezo.Palplus.Integration.Driver.IModuleReference Tool
         {
             get
             {
-                Telbezo.Palplus.Integration.Driver.Implementation.Objects.Definitions.IModuleReference returnValue;
+                Telbezo.Palplus.Integration.Driver.IModuleReference returnValue;
                 // The key is "Tool", and it must match Tool_Definition. Returns null when unset.
                 if (this.TryGetValue("Tool", out returnValue))
                 {
@@ -64,12 +64,12 @@ namespace Telbezo.Palplus.Integration.Driver.Activities
             }
         }
         
-        public Telbezo.Palplus.Integration.Driver.Implementation.Objects.Definitions.IParameterDefinition Tool_Definition
+        public Telbezo.Palplus.Integration.Driver.IParameterDefinition Tool_Definition
         {
             get
             {
                 // Throws InvalidCastException if Definition is not a container.
-                return ((Telbezo.Palplus.Integration.Driver.Implementation.Objects.Definitions.IParameterDefinitionContainer)(this.Definition)).GetParameterDefinition("Tool");
+                return ((Telbezo.Palplus.Integration.Driver.IParameterDefinitionContainer)(this.Definition)).GetParameterDefinition("Tool");
             }
         }
     }

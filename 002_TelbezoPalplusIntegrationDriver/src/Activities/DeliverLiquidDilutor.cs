@@ -9,7 +9,7 @@ namespace Telbezo.Palplus.Integration.Driver.Activities
     /// The name in this attribute must match TypeName and the keys used below, since the attribute
     /// is how this class is found as the "DeliverLiquidDilutor" user activity.
     /// </summary>
-    [DriverModelObject(DriverModelObjectType.UserActivity, "DeliverLiquidDilutor")]
+    [DriverModelObject(DriverModelObjectType.Activity, "DeliverLiquidDilutor")]
     public class DeliverLiquidDilutor : Activity
     {
         /// <summary>
@@ -44,12 +44,12 @@ namespace Telbezo.Palplus.Integration.Driver.Activities
         static DriverModelObjectAttribute Metadata { get { return (DriverModelObjectAttribute)typeof(DeliverLiquidDilutor).GetCustomAttributes(typeof(DriverModelObjectAttribute), false)[0]; } }
 
         // Dilutor [module reference].
-        public Telbezo.Palplus.Integration.Driver.Entities.IModuleReference Dilutor { get { if (TryGetValue("Dilutor", out Telbezo.Palplus.Integration.Driver.Entities.IModuleReference value)) return value; else return null; } set { this["Dilutor"] = value; } }
+        public Telbezo.Palplus.Integration.Driver.IModuleReference Dilutor { get { if (TryGetValue("Dilutor", out Telbezo.Palplus.Integration.Driver.IModuleReference value)) return value; else return null; } set { this["Dilutor"] = value; } }
         /// <summary>
         /// Reads the definition by the same key as the Dilutor property, so renaming one without
         /// the other splits the value from its definition.
         /// </summary>
-        public Telbezo.Palplus.Integration.Driver.Entities.IParameterDefinition Dilutor_Definition { get { return Definition.GetParameterDefinition("Dilutor"); } }
+        public Telbezo.Palplus.Integration.Driver.IParameterDefinition Dilutor_Definition { get { return Definition.GetParameterDefinition("Dilutor"); } }
 
         // Volume [quantity].
         public Telbezo.Palplus.Integration.Driver.Entities.Quantity Volume { get { if (TryGetValue("Volume", out Telbezo.Palplus.Integration.Driver.Entities.Quantity value)) return value; else return null; } set { this["Volume"] = value; } }
@@ -57,7 +57,7 @@ namespace Telbezo.Palplus.Integration.Driver.Activities
         /// Volume reads null when no value is stored, so callers must tell "not set" apart from a
         /// zero quantity.
         /// </summary>
-        public Telbezo.Palplus.Integration.Driver.Entities.IParameterDefinition Volume_Definition { get { return Definition.GetParameterDefinition("Volume"); } }
+        public Telbezo.Palplus.Integration.Driver.IParameterDefinition Volume_Definition { get { return Definition.GetParameterDefinition("Volume"); } }
 
         // Aspirate flow rate [quantity].
         public Telbezo.Palplus.Integration.Driver.Entities.Quantity AspirateFlowRate { get { if (TryGetValue("AspirateFlowRate", out Telbezo.Palplus.Integration.Driver.Entities.Quantity value)) return value; else return null; } set { this["AspirateFlowRate"] = value; } }
@@ -65,21 +65,21 @@ namespace Telbezo.Palplus.Integration.Driver.Activities
         /// Same key as AspirateFlowRate, which is stored apart from DispenseFlowRate so the two
         /// directions can differ.
         /// </summary>
-        public Telbezo.Palplus.Integration.Driver.Entities.IParameterDefinition AspirateFlowRate_Definition { get { return Definition.GetParameterDefinition("AspirateFlowRate"); } }
+        public Telbezo.Palplus.Integration.Driver.IParameterDefinition AspirateFlowRate_Definition { get { return Definition.GetParameterDefinition("AspirateFlowRate"); } }
 
         // Aspirate pullup delay [quantity].
         public Telbezo.Palplus.Integration.Driver.Entities.Quantity AspiratePullupDelay { get { if (TryGetValue("AspiratePullupDelay", out Telbezo.Palplus.Integration.Driver.Entities.Quantity value)) return value; else return null; } set { this["AspiratePullupDelay"] = value; } }
         /// <summary>
         /// Definition for the pause kept under "AspiratePullupDelay".
         /// </summary>
-        public Telbezo.Palplus.Integration.Driver.Entities.IParameterDefinition AspiratePullupDelay_Definition { get { return Definition.GetParameterDefinition("AspiratePullupDelay"); } }
+        public Telbezo.Palplus.Integration.Driver.IParameterDefinition AspiratePullupDelay_Definition { get { return Definition.GetParameterDefinition("AspiratePullupDelay"); } }
 
         // Dispense flow rate [quantity].
         public Telbezo.Palplus.Integration.Driver.Entities.Quantity DispenseFlowRate { get { if (TryGetValue("DispenseFlowRate", out Telbezo.Palplus.Integration.Driver.Entities.Quantity value)) return value; else return null; } set { this["DispenseFlowRate"] = value; } }
         /// <summary>
         /// Definition for the rate kept under "DispenseFlowRate".
         /// </summary>
-        public Telbezo.Palplus.Integration.Driver.Entities.IParameterDefinition DispenseFlowRate_Definition { get { return Definition.GetParameterDefinition("DispenseFlowRate"); } }
+        public Telbezo.Palplus.Integration.Driver.IParameterDefinition DispenseFlowRate_Definition { get { return Definition.GetParameterDefinition("DispenseFlowRate"); } }
 
         // Solvent port [integer].
         public int? SolventPort { get { if (TryGetValue("SolventPort", out int value)) return value; else return null; }set { this["SolventPort"] = value; } }
@@ -87,13 +87,13 @@ namespace Telbezo.Palplus.Integration.Driver.Activities
         /// SolventPort and DeliveryPort are separate integer keys, so a port number set for one is
         /// never used for the other.
         /// </summary>
-        public Telbezo.Palplus.Integration.Driver.Entities.IParameterDefinition SolventPort_Definition { get { return Definition.GetParameterDefinition("SolventPort"); } }
+        public Telbezo.Palplus.Integration.Driver.IParameterDefinition SolventPort_Definition { get { return Definition.GetParameterDefinition("SolventPort"); } }
 
         // Delivery port [integer].
         public int? DeliveryPort { get { if (TryGetValue("DeliveryPort", out int value)) return value; else return null; }set { this["DeliveryPort"] = value; } }
         /// <summary>
         /// Reads null when no port is stored rather than defaulting to port 0.
         /// </summary>
-        public Telbezo.Palplus.Integration.Driver.Entities.IParameterDefinition DeliveryPort_Definition { get { return Definition.GetParameterDefinition("DeliveryPort"); } }
+        public Telbezo.Palplus.Integration.Driver.IParameterDefinition DeliveryPort_Definition { get { return Definition.GetParameterDefinition("DeliveryPort"); } }
 	}
 }

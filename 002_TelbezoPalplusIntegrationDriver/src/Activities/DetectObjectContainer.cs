@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using Telbezo.Palplus.Integration.Driver;
 using Telbezo.Palplus.Integration.Driver.Implementation.Objects.Definitions;
-using Telbezo.Palplus.Integration.Driver.GLS;
 
 namespace Telbezo.Palplus.Integration.Driver.Activities
 {

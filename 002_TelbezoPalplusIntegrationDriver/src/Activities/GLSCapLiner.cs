@@ -9,7 +9,7 @@ namespace Telbezo.Palplus.Integration.Driver.Activities
     /// The name in this attribute must match TypeName, as it ties the class to the "GLSCapLiner"
     /// activity.
     /// </summary>
-    [DriverModelObject(DriverModelObjectType.UserActivity, "GLSCapLiner")]
+    [DriverModelObject(DriverModelObjectType.Activity, "GLSCapLiner")]
     public class GLSCapLiner : Activity
     {
         /// <summary>
@@ -43,19 +43,19 @@ namespace Telbezo.Palplus.Integration.Driver.Activities
         static DriverModelObjectAttribute Metadata { get { return (DriverModelObjectAttribute)typeof(GLSCapLiner).GetCustomAttributes(typeof(DriverModelObjectAttribute), false)[0]; } }
 
         // Source [module reference].
-        public Telbezo.Palplus.Integration.Driver.Entities.IModuleReference Source { get { if (TryGetValue("Source", out Telbezo.Palplus.Integration.Driver.Entities.IModuleReference value)) return value; else return null; } set { this["Source"] = value; } }
+        public Telbezo.Palplus.Integration.Driver.IModuleReference Source { get { if (TryGetValue("Source", out Telbezo.Palplus.Integration.Driver.IModuleReference value)) return value; else return null; } set { this["Source"] = value; } }
         /// <summary>
         /// Looks up the definition under "Source", the same key the Source property reads and
         /// writes.
         /// </summary>
-        public Telbezo.Palplus.Integration.Driver.Entities.IParameterDefinition Source_Definition { get { return Definition.GetParameterDefinition("Source"); } }
+        public Telbezo.Palplus.Integration.Driver.IParameterDefinition Source_Definition { get { return Definition.GetParameterDefinition("Source"); } }
 
         // CDCS [module reference].
-        public Telbezo.Palplus.Integration.Driver.Entities.IModuleReference Cdcs { get { if (TryGetValue("Cdcs", out Telbezo.Palplus.Integration.Driver.Entities.IModuleReference value)) return value; else return null; } set { this["Cdcs"] = value; } }
+        public Telbezo.Palplus.Integration.Driver.IModuleReference Cdcs { get { if (TryGetValue("Cdcs", out Telbezo.Palplus.Integration.Driver.IModuleReference value)) return value; else return null; } set { this["Cdcs"] = value; } }
         /// <summary>
         /// Looks up the definition under "Cdcs". The key spelling must match the property exactly,
         /// because the lookup is by string.
         /// </summary>
-        public Telbezo.Palplus.Integration.Driver.Entities.IParameterDefinition Cdcs_Definition { get { return Definition.GetParameterDefinition("Cdcs"); } }
+        public Telbezo.Palplus.Integration.Driver.IParameterDefinition Cdcs_Definition { get { return Definition.GetParameterDefinition("Cdcs"); } }
 	}
 }

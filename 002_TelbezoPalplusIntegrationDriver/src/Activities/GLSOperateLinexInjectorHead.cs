@@ -48,11 +48,11 @@ namespace Telbezo.Palplus.Integration.Driver.Activities
         }
          
 
-        public Telbezo.Palplus.Integration.Driver.Implementation.Objects.Definitions.IModuleReference Target
+        public Telbezo.Palplus.Integration.Driver.IModuleReference Target
         {
             get
             {
-                Telbezo.Palplus.Integration.Driver.Implementation.Objects.Definitions.IModuleReference returnValue;
+                Telbezo.Palplus.Integration.Driver.IModuleReference returnValue;
                 // Returns null when Target is unset.
                 if (this.TryGetValue("Target", out returnValue))
                 {
@@ -69,11 +69,11 @@ namespace Telbezo.Palplus.Integration.Driver.Activities
             }
         }
         
-        public Telbezo.Palplus.Integration.Driver.Implementation.Objects.Definitions.IParameterDefinition Target_Definition
+        public Telbezo.Palplus.Integration.Driver.IParameterDefinition Target_Definition
         {
             get
             {
-                return ((Telbezo.Palplus.Integration.Driver.Implementation.Objects.Definitions.IParameterDefinitionContainer)(this.Definition)).GetParameterDefinition("Target");
+                return ((Telbezo.Palplus.Integration.Driver.IParameterDefinitionContainer)(this.Definition)).GetParameterDefinition("Target");
             }
         }
         
@@ -124,11 +124,11 @@ namespace Telbezo.Palplus.Integration.Driver.Activities
             }
         }
         
-        public Telbezo.Palplus.Integration.Driver.Implementation.Objects.Definitions.IParameterDefinition Position_Definition
+        public Telbezo.Palplus.Integration.Driver.IParameterDefinition Position_Definition
         {
             get
             {
-                return ((Telbezo.Palplus.Integration.Driver.Implementation.Objects.Definitions.IParameterDefinitionContainer)(this.Definition)).GetParameterDefinition("Position");
+                return ((Telbezo.Palplus.Integration.Driver.IParameterDefinitionContainer)(this.Definition)).GetParameterDefinition("Position");
             }
         }
     }

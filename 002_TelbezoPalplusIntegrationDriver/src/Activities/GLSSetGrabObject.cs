@@ -2,9 +2,7 @@ using Telbezo.Palplus.PalPlusApi;
 using Telbezo.Palplus.Integration.Driver.Direct;
 using Telbezo.Palplus.Integration.Driver.Entities;
 using Telbezo.Palplus.Integration.Driver.Implementation.Objects.Activities;
-using Telbezo.Palplus.Integration.Driver.Implementation.Objects.Arguments;
 using Telbezo.Palplus.Integration.Driver.Implementation.Objects.Definitions;
-using Telbezo.Palplus.Integration.Driver.Implementation.Utilities;
 
 namespace Telbezo.Palplus.Integration.Driver.Activities
 {

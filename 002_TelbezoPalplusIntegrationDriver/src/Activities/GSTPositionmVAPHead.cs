@@ -48,11 +48,11 @@ namespace Telbezo.Palplus.Integration.Driver.Activities
         }
          
 
-        public Telbezo.Palplus.Integration.Driver.Implementation.Objects.Definitions.IModuleReference Target
+        public Telbezo.Palplus.Integration.Driver.IModuleReference Target
         {
             get
             {
-                Telbezo.Palplus.Integration.Driver.Implementation.Objects.Definitions.IModuleReference returnValue;
+                Telbezo.Palplus.Integration.Driver.IModuleReference returnValue;
                 // Returns null when Target is unset.
                 if (this.TryGetValue("Target", out returnValue))
                 {
@@ -69,11 +69,11 @@ namespace Telbezo.Palplus.Integration.Driver.Activities
             }
         }
         
-        public Telbezo.Palplus.Integration.Driver.Implementation.Objects.Definitions.IParameterDefinition Target_Definition
+        public Telbezo.Palplus.Integration.Driver.IParameterDefinition Target_Definition
         {
             get
             {
-                return ((Telbezo.Palplus.Integration.Driver.Implementation.Objects.Definitions.IParameterDefinitionContainer)(this.Definition)).GetParameterDefinition("Target");
+                return ((Telbezo.Palplus.Integration.Driver.IParameterDefinitionContainer)(this.Definition)).GetParameterDefinition("Target");
             }
         }
         
@@ -98,11 +98,11 @@ namespace Telbezo.Palplus.Integration.Driver.Activities
             }
         }
         
-        public Telbezo.Palplus.Integration.Driver.Implementation.Objects.Definitions.IParameterDefinition Index_Definition
+        public Telbezo.Palplus.Integration.Driver.IParameterDefinition Index_Definition
         {
             get
             {
-                return ((Telbezo.Palplus.Integration.Driver.Implementation.Objects.Definitions.IParameterDefinitionContainer)(this.Definition)).GetParameterDefinition("Index");
+                return ((Telbezo.Palplus.Integration.Driver.IParameterDefinitionContainer)(this.Definition)).GetParameterDefinition("Index");
             }
         }
         
@@ -128,12 +128,12 @@ namespace Telbezo.Palplus.Integration.Driver.Activities
             }
         }
         
-        public Telbezo.Palplus.Integration.Driver.Implementation.Objects.Definitions.IParameterDefinition AddDetectionCurrent_Definition
+        public Telbezo.Palplus.Integration.Driver.IParameterDefinition AddDetectionCurrent_Definition
         {
             get
             {
                 // Throws if Definition is not an IParameterDefinitionContainer.
-                return ((Telbezo.Palplus.Integration.Driver.Implementation.Objects.Definitions.IParameterDefinitionContainer)(this.Definition)).GetParameterDefinition("AddDetectionCurrent");
+                return ((Telbezo.Palplus.Integration.Driver.IParameterDefinitionContainer)(this.Definition)).GetParameterDefinition("AddDetectionCurrent");
             }
         }
     }

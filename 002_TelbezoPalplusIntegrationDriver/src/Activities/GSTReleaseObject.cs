@@ -8,7 +8,7 @@ namespace Telbezo.Palplus.Integration.Driver.Activities
     /// <summary>
     /// The attribute name must stay equal to TypeName, "GSTReleaseObject".
     /// </summary>
-    [DriverModelObject(DriverModelObjectType.UserActivity, "GSTReleaseObject")]
+    [DriverModelObject(DriverModelObjectType.Activity, "GSTReleaseObject")]
     public class GSTReleaseObject : Activity
     {
         /// <summary>
@@ -46,7 +46,7 @@ namespace Telbezo.Palplus.Integration.Driver.Activities
         /// Uses the same "RetractDistanceAfter" key as GenericGripperGrabObject. Each activity
         /// keeps its own value under that key.
         /// </summary>
-        public Telbezo.Palplus.Integration.Driver.Entities.IParameterDefinition RetractDistanceAfter_Definition { get { return Definition.GetParameterDefinition("RetractDistanceAfter"); } }
+        public Telbezo.Palplus.Integration.Driver.IParameterDefinition RetractDistanceAfter_Definition { get { return Definition.GetParameterDefinition("RetractDistanceAfter"); } }
 
         // Magnet delay [quantity].
         public Telbezo.Palplus.Integration.Driver.Entities.Quantity MagnetDelay { get { if (TryGetValue("MagnetDelay", out Telbezo.Palplus.Integration.Driver.Entities.Quantity value)) return value; else return null; } set { this["MagnetDelay"] = value; } }
@@ -54,6 +54,6 @@ namespace Telbezo.Palplus.Integration.Driver.Activities
         /// Definition for the quantity stored under "MagnetDelay". The property reads null when the
         /// value is unset.
         /// </summary>
-        public Telbezo.Palplus.Integration.Driver.Entities.IParameterDefinition MagnetDelay_Definition { get { return Definition.GetParameterDefinition("MagnetDelay"); } }
+        public Telbezo.Palplus.Integration.Driver.IParameterDefinition MagnetDelay_Definition { get { return Definition.GetParameterDefinition("MagnetDelay"); } }
 	}
 }

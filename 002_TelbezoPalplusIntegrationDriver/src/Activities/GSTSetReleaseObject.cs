@@ -1,11 +1,8 @@
 using System;
 using Telbezo.Palplus.PalPlusApi;
 
-using Telbezo.Palplus.Integration.Driver.Device;
 using Telbezo.Palplus.Integration.Driver.Direct;
 using Telbezo.Palplus.Integration.Driver.Entities;
-using Telbezo.Palplus.Integration.Driver.Implementation.Objects.Protocol;
-using Telbezo.Palplus.Integration.Driver.Implementation.Objects.Execution;
 using Telbezo.Palplus.Integration.Driver.Implementation.Objects.Activities;
 using Telbezo.Palplus.Integration.Driver.Implementation.Objects.Definitions;
 

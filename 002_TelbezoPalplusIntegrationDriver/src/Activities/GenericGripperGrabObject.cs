@@ -8,7 +8,7 @@ namespace Telbezo.Palplus.Integration.Driver.Activities
     /// <summary>
     /// The attribute name must stay equal to TypeName, "GenericGripperGrabObject".
     /// </summary>
-    [DriverModelObject(DriverModelObjectType.UserActivity, "GenericGripperGrabObject")]
+    [DriverModelObject(DriverModelObjectType.Activity, "GenericGripperGrabObject")]
     public class GenericGripperGrabObject : Activity
     {
         /// <summary>
@@ -45,14 +45,14 @@ namespace Telbezo.Palplus.Integration.Driver.Activities
         /// Definition under "GrabDistance". Like every property here, the getter and setter use the
         /// same literal key.
         /// </summary>
-        public Telbezo.Palplus.Integration.Driver.Entities.IParameterDefinition GrabDistance_Definition { get { return Definition.GetParameterDefinition("GrabDistance"); } }
+        public Telbezo.Palplus.Integration.Driver.IParameterDefinition GrabDistance_Definition { get { return Definition.GetParameterDefinition("GrabDistance"); } }
 
         // Grab Speed [quantity].
         public Telbezo.Palplus.Integration.Driver.Entities.Quantity GrabSpeed { get { if (TryGetValue("GrabSpeed", out Telbezo.Palplus.Integration.Driver.Entities.Quantity value)) return value; else return null; } set { this["GrabSpeed"] = value; } }
         /// <summary>
         /// Definition under "GrabSpeed".
         /// </summary>
-        public Telbezo.Palplus.Integration.Driver.Entities.IParameterDefinition GrabSpeed_Definition { get { return Definition.GetParameterDefinition("GrabSpeed"); } }
+        public Telbezo.Palplus.Integration.Driver.IParameterDefinition GrabSpeed_Definition { get { return Definition.GetParameterDefinition("GrabSpeed"); } }
 
         // Retract Distance Before [quantity].
         public Telbezo.Palplus.Integration.Driver.Entities.Quantity RetractDistanceBefore { get { if (TryGetValue("RetractDistanceBefore", out Telbezo.Palplus.Integration.Driver.Entities.Quantity value)) return value; else return null; } set { this["RetractDistanceBefore"] = value; } }
@@ -60,14 +60,14 @@ namespace Telbezo.Palplus.Integration.Driver.Activities
         /// The "Before" and "After" retract distances are separate keys, so setting one leaves the
         /// other null.
         /// </summary>
-        public Telbezo.Palplus.Integration.Driver.Entities.IParameterDefinition RetractDistanceBefore_Definition { get { return Definition.GetParameterDefinition("RetractDistanceBefore"); } }
+        public Telbezo.Palplus.Integration.Driver.IParameterDefinition RetractDistanceBefore_Definition { get { return Definition.GetParameterDefinition("RetractDistanceBefore"); } }
 
         // Retract Distance After [quantity].
         public Telbezo.Palplus.Integration.Driver.Entities.Quantity RetractDistanceAfter { get { if (TryGetValue("RetractDistanceAfter", out Telbezo.Palplus.Integration.Driver.Entities.Quantity value)) return value; else return null; } set { this["RetractDistanceAfter"] = value; } }
         /// <summary>
         /// Definition under "RetractDistanceAfter".
         /// </summary>
-        public Telbezo.Palplus.Integration.Driver.Entities.IParameterDefinition RetractDistanceAfter_Definition { get { return Definition.GetParameterDefinition("RetractDistanceAfter"); } }
+        public Telbezo.Palplus.Integration.Driver.IParameterDefinition RetractDistanceAfter_Definition { get { return Definition.GetParameterDefinition("RetractDistanceAfter"); } }
 
 
         // Abs Adapter Distance [quantity].
@@ -75,7 +75,7 @@ namespace Telbezo.Palplus.Integration.Driver.Activities
         /// <summary>
         /// Definition under "AbsAdapterDistance".
         /// </summary>
-        public Telbezo.Palplus.Integration.Driver.Entities.IParameterDefinition AbsAdapterDistance_Definition { get { return Definition.GetParameterDefinition("AbsAdapterDistance"); } }
+        public Telbezo.Palplus.Integration.Driver.IParameterDefinition AbsAdapterDistance_Definition { get { return Definition.GetParameterDefinition("AbsAdapterDistance"); } }
 
         // Grip Force [quantity].
         public Telbezo.Palplus.Integration.Driver.Entities.Quantity GripForce { get { if (TryGetValue("GripForce", out Telbezo.Palplus.Integration.Driver.Entities.Quantity value)) return value; else return null; } set { this["GripForce"] = value; } }
@@ -83,7 +83,7 @@ namespace Telbezo.Palplus.Integration.Driver.Activities
         /// Definition under "GripForce". The key is shared in name with GenericGripperGrip but
         /// stored on each activity separately.
         /// </summary>
-        public Telbezo.Palplus.Integration.Driver.Entities.IParameterDefinition GripForce_Definition { get { return Definition.GetParameterDefinition("GripForce"); } }
+        public Telbezo.Palplus.Integration.Driver.IParameterDefinition GripForce_Definition { get { return Definition.GetParameterDefinition("GripForce"); } }
 
         // Grip direction.
         public GripDirectionOptions GripDirection_Enum { get { return (GripDirectionOptions) System.Enum.Parse(typeof(GripDirectionOptions), GripDirection.ToString()); } set { GripDirection = (int)value; } }
@@ -95,7 +95,7 @@ namespace Telbezo.Palplus.Integration.Driver.Activities
         /// <summary>
         /// Definition for the integer direction. The enum wrapper has no definition of its own.
         /// </summary>
-        public Telbezo.Palplus.Integration.Driver.Entities.IParameterDefinition GripDirection_Definition { get { return Definition.GetParameterDefinition("GripDirection"); } }
+        public Telbezo.Palplus.Integration.Driver.IParameterDefinition GripDirection_Definition { get { return Definition.GetParameterDefinition("GripDirection"); } }
 
         /// <summary>
         /// The numbers are what gets stored, so changing them reinterprets any saved GripDirection.

@@ -8,7 +8,7 @@ namespace Telbezo.Palplus.Integration.Driver.Activities
     /// <summary>
     /// The attribute name must stay equal to TypeName, "GenericGripperGrip".
     /// </summary>
-    [DriverModelObject(DriverModelObjectType.UserActivity, "GenericGripperGrip")]
+    [DriverModelObject(DriverModelObjectType.Activity, "GenericGripperGrip")]
     public class GenericGripperGrip : Activity
     {
         /// <summary>
@@ -44,7 +44,7 @@ namespace Telbezo.Palplus.Integration.Driver.Activities
         /// <summary>
         /// Definition under "GripForce".
         /// </summary>
-        public Telbezo.Palplus.Integration.Driver.Entities.IParameterDefinition GripForce_Definition { get { return Definition.GetParameterDefinition("GripForce"); } }
+        public Telbezo.Palplus.Integration.Driver.IParameterDefinition GripForce_Definition { get { return Definition.GetParameterDefinition("GripForce"); } }
 
         // Grip direction.
         public GripDirectionOptions GripDirection_Enum { get { return (GripDirectionOptions) System.Enum.Parse(typeof(GripDirectionOptions), GripDirection.ToString()); } set { GripDirection = (int)value; } }
@@ -56,7 +56,7 @@ namespace Telbezo.Palplus.Integration.Driver.Activities
         /// <summary>
         /// Definition for the integer direction key.
         /// </summary>
-        public Telbezo.Palplus.Integration.Driver.Entities.IParameterDefinition GripDirection_Definition { get { return Definition.GetParameterDefinition("GripDirection"); } }
+        public Telbezo.Palplus.Integration.Driver.IParameterDefinition GripDirection_Definition { get { return Definition.GetParameterDefinition("GripDirection"); } }
 
         /// <summary>
         /// Declared separately from the enum in GenericGripperGrabObject, but with the same

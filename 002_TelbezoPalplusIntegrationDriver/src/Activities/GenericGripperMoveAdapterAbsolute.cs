@@ -3,8 +3,6 @@ namespace Telbezo.Palplus.Integration.Driver.Activities
 	using Telbezo.Palplus.PalPlusApi;
 	using Telbezo.Palplus.Integration.Driver.Implementation.Objects.Definitions;
 	using Telbezo.Palplus.Integration.Driver.Entities;
-	using Telbezo.Palplus.Integration.Driver.Definitions;
-	using Telbezo.Palplus.Integration.Driver.Attributes;
 	using Telbezo.Palplus.Integration.Driver.Direct;
 	using Telbezo.Palplus.Integration.Driver;
 

@@ -1,13 +1,9 @@
 namespace Telbezo.Palplus.Integration.Driver.Activities {
 	using System;
 	using Telbezo.Palplus.PalPlusApi; //ActivityData
-	using Telbezo.Palplus.PalPlusApi.Parameters;
 	using Telbezo.Palplus.Integration.Driver.Implementation.Objects.Activities; //Activity
 	using Telbezo.Palplus.Integration.Driver.Implementation.Objects.Definitions; //DriverModelObjectAttribute
-	using Telbezo.Palplus.Integration.Driver.Implementation.Objects.Entities;
-	using Telbezo.Palplus.Integration.Driver.Implementation.Objects.ObjectReference;
 	using Telbezo.Palplus.Integration.Driver.Direct; //IDirectExecutionSession
-	using Telbezo.Palplus.Integration.Driver.Implementation.Objects.Methods;
 
 	/// <summary>
 	/// Gets a soft coordinate position of a module relative to a soft coordinate system.

@@ -1,12 +1,8 @@
 namespace Telbezo.Palplus.Integration.Driver.Activities {
 	using Telbezo.Palplus.PalPlusApi; //ActivityData
-	using Telbezo.Palplus.PalPlusApi.Parameters;
 	using Telbezo.Palplus.Integration.Driver.Implementation.Objects.Activities; //Activity
 	using Telbezo.Palplus.Integration.Driver.Implementation.Objects.Definitions; //DriverModelObjectAttribute
-	using Telbezo.Palplus.Integration.Driver.Implementation.Objects.Entities;
-	using Telbezo.Palplus.Integration.Driver.Implementation.Objects.ObjectReference;
 	using Telbezo.Palplus.Integration.Driver.Direct; //IDirectExecutionSession
-	using Telbezo.Palplus.Integration.Driver.Implementation.Objects.Methods;
 	using Telbezo.Palplus.Integration.Driver.Entities; //Quantity
 
 	/// <summary>

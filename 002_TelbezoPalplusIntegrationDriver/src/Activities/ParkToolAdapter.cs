@@ -9,7 +9,7 @@ namespace Telbezo.Palplus.Integration.Driver.Activities
     /// This activity declares no parameters of its own. Its name must still match TypeName for
     /// lookup.
     /// </summary>
-    [DriverModelObject(DriverModelObjectType.UserActivity, "ParkToolAdapter")]
+    [DriverModelObject(DriverModelObjectType.Activity, "ParkToolAdapter")]
     public class ParkToolAdapter : Activity
     {
         /// <summary>

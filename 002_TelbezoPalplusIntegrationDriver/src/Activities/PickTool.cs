@@ -44,11 +44,11 @@ namespace Telbezo.Palplus.Integration.Driver.Activities
         }
          
 
-        public Telbezo.Palplus.Integration.Driver.Implementation.Objects.Definitions.IModuleReference Slot
+        public Telbezo.Palplus.Integration.Driver.IModuleReference Slot
         {
             get
             {
-                Telbezo.Palplus.Integration.Driver.Implementation.Objects.Definitions.IModuleReference returnValue;
+                Telbezo.Palplus.Integration.Driver.IModuleReference returnValue;
                 // The key here is "Slot", not "Target", and it must match Slot_Definition. Returns
                 // null when unset.
                 if (this.TryGetValue("Slot", out returnValue))
@@ -66,12 +66,12 @@ namespace Telbezo.Palplus.Integration.Driver.Activities
             }
         }
         
-        public Telbezo.Palplus.Integration.Driver.Implementation.Objects.Definitions.IParameterDefinition Slot_Definition
+        public Telbezo.Palplus.Integration.Driver.IParameterDefinition Slot_Definition
         {
             get
             {
                 // Throws InvalidCastException if Definition is not a container.
-                return ((Telbezo.Palplus.Integration.Driver.Implementation.Objects.Definitions.IParameterDefinitionContainer)(this.Definition)).GetParameterDefinition("Slot");
+                return ((Telbezo.Palplus.Integration.Driver.IParameterDefinitionContainer)(this.Definition)).GetParameterDefinition("Slot");
             }
         }
     }

@@ -1,10 +1,6 @@
 using System;
 using System.Linq;
-using Telbezo.Palplus.Integration.Driver.Implementation.Validation;
 using Telbezo.Palplus.Integration.Driver.Direct;
-using Telbezo.Palplus.Integration.Driver.Simulation;
-using Telbezo.Palplus.PalPlusApi.Interfaces.Driver;
-using Telbezo.Palplus.PalPlusBaseI;
 using Telbezo.Palplus.PalPlusApi;
 using Telbezo.Palplus.Integration.Driver.Entities;
 using Telbezo.Palplus.Integration.Driver.Implementation.Objects.Activities;
@@ -15,7 +11,7 @@ namespace Telbezo.Palplus.Integration.Driver.Activities
 	/// <summary>
 	/// Type safe activity
 	/// </summary>
-	[DriverModelObjectAttribute(DriverModelObjectType.Action, "ReleasePressure")]
+	[DriverModelObjectAttribute(DriverModelObjectType.Activity, "ReleasePressure")]
 	public class ReleasePressure : Activity
 	{
 		/// <summary>

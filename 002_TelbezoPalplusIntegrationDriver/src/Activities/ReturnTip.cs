@@ -8,7 +8,7 @@ namespace Telbezo.Palplus.Integration.Driver.Activities
     /// <summary>
     /// The attribute name must stay equal to TypeName, "ReturnTip".
     /// </summary>
-    [DriverModelObject(DriverModelObjectType.UserActivity, "ReturnTip")]
+    [DriverModelObject(DriverModelObjectType.Activity, "ReturnTip")]
     public class ReturnTip : Activity
     {
         /// <summary>
@@ -44,14 +44,14 @@ namespace Telbezo.Palplus.Integration.Driver.Activities
         /// <summary>
         /// DropForce and StripForce are separate keys, so each force can be left unset on its own.
         /// </summary>
-        public Telbezo.Palplus.Integration.Driver.Entities.IParameterDefinition DropForce_Definition { get { return Definition.GetParameterDefinition("DropForce"); } }
+        public Telbezo.Palplus.Integration.Driver.IParameterDefinition DropForce_Definition { get { return Definition.GetParameterDefinition("DropForce"); } }
 
         // Strip force [quantity].
         public Telbezo.Palplus.Integration.Driver.Entities.Quantity StripForce { get { if (TryGetValue("StripForce", out Telbezo.Palplus.Integration.Driver.Entities.Quantity value)) return value; else return null; } set { this["StripForce"] = value; } }
         /// <summary>
         /// Definition under "StripForce".
         /// </summary>
-        public Telbezo.Palplus.Integration.Driver.Entities.IParameterDefinition StripForce_Definition { get { return Definition.GetParameterDefinition("StripForce"); } }
+        public Telbezo.Palplus.Integration.Driver.IParameterDefinition StripForce_Definition { get { return Definition.GetParameterDefinition("StripForce"); } }
 
         // Empty tip in waste [boolean].
         public bool? EmptyTipInWaste { get { if (TryGetValue("EmptyTipInWaste", out bool value)) return value; else return null; }set { this["EmptyTipInWaste"] = value; } }
@@ -59,6 +59,6 @@ namespace Telbezo.Palplus.Integration.Driver.Activities
         /// EmptyTipInWaste is a nullable bool. Null means no value is stored, which is not the same
         /// as false.
         /// </summary>
-        public Telbezo.Palplus.Integration.Driver.Entities.IParameterDefinition EmptyTipInWaste_Definition { get { return Definition.GetParameterDefinition("EmptyTipInWaste"); } }
+        public Telbezo.Palplus.Integration.Driver.IParameterDefinition EmptyTipInWaste_Definition { get { return Definition.GetParameterDefinition("EmptyTipInWaste"); } }
 	}
 }

@@ -59,11 +59,11 @@ namespace Telbezo.Palplus.Integration.Driver.Activities
         }
          
 
-        public Telbezo.Palplus.Integration.Driver.Implementation.Objects.Definitions.IModuleReference Target
+        public Telbezo.Palplus.Integration.Driver.IModuleReference Target
         {
             get
             {
-                Telbezo.Palplus.Integration.Driver.Implementation.Objects.Definitions.IModuleReference returnValue;
+                Telbezo.Palplus.Integration.Driver.IModuleReference returnValue;
                 // The key "Target" has to match the parameter name used by Target_Definition. The
                 // getter returns null when the value is absent or cannot be read as the requested
                 // type.
@@ -82,13 +82,13 @@ namespace Telbezo.Palplus.Integration.Driver.Activities
             }
         }
         
-        public Telbezo.Palplus.Integration.Driver.Implementation.Objects.Definitions.IParameterDefinition Target_Definition
+        public Telbezo.Palplus.Integration.Driver.IParameterDefinition Target_Definition
         {
             get
             {
                 // Throws InvalidCastException if Definition does not implement
                 // IParameterDefinitionContainer.
-                return ((Telbezo.Palplus.Integration.Driver.Implementation.Objects.Definitions.IParameterDefinitionContainer)(this.Definition)).GetParameterDefinition("Target");
+                return ((Telbezo.Palplus.Integration.Driver.IParameterDefinitionContainer)(this.Definition)).GetParameterDefinition("Target");
             }
         }
         
@@ -114,11 +114,11 @@ namespace Telbezo.Palplus.Integration.Driver.Activities
             }
         }
         
-        public Telbezo.Palplus.Integration.Driver.Implementation.Objects.Definitions.IParameterDefinition State_Definition
+        public Telbezo.Palplus.Integration.Driver.IParameterDefinition State_Definition
         {
             get
             {
-                return ((Telbezo.Palplus.Integration.Driver.Implementation.Objects.Definitions.IParameterDefinitionContainer)(this.Definition)).GetParameterDefinition("State");
+                return ((Telbezo.Palplus.Integration.Driver.IParameterDefinitionContainer)(this.Definition)).GetParameterDefinition("State");
             }
         }
         
@@ -177,11 +177,11 @@ namespace Telbezo.Palplus.Integration.Driver.Activities
             }
         }
         
-        public Telbezo.Palplus.Integration.Driver.Implementation.Objects.Definitions.IParameterDefinition Mode_Definition
+        public Telbezo.Palplus.Integration.Driver.IParameterDefinition Mode_Definition
         {
             get
             {
-                return ((Telbezo.Palplus.Integration.Driver.Implementation.Objects.Definitions.IParameterDefinitionContainer)(this.Definition)).GetParameterDefinition("Mode");
+                return ((Telbezo.Palplus.Integration.Driver.IParameterDefinitionContainer)(this.Definition)).GetParameterDefinition("Mode");
             }
         }
         
@@ -206,11 +206,11 @@ namespace Telbezo.Palplus.Integration.Driver.Activities
             }
         }
         
-        public Telbezo.Palplus.Integration.Driver.Implementation.Objects.Definitions.IParameterDefinition Offset_Definition
+        public Telbezo.Palplus.Integration.Driver.IParameterDefinition Offset_Definition
         {
             get
             {
-                return ((Telbezo.Palplus.Integration.Driver.Implementation.Objects.Definitions.IParameterDefinitionContainer)(this.Definition)).GetParameterDefinition("Offset");
+                return ((Telbezo.Palplus.Integration.Driver.IParameterDefinitionContainer)(this.Definition)).GetParameterDefinition("Offset");
             }
         }
     }

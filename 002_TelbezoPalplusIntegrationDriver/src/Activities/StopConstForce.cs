@@ -1,7 +1,6 @@
 using System;
 using Telbezo.Palplus.Integration.Driver;
 using Telbezo.Palplus.Integration.Driver.Implementation.Objects.Definitions;
-using Telbezo.Palplus.Integration.Driver.GLS;
 
 namespace Telbezo.Palplus.Integration.Driver.Activities
 {

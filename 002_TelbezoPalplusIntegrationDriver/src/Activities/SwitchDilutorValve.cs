@@ -46,11 +46,11 @@ namespace Telbezo.Palplus.Integration.Driver.Activities
         }
          
 
-        public Telbezo.Palplus.Integration.Driver.Implementation.Objects.Definitions.IModuleReference Dilutor
+        public Telbezo.Palplus.Integration.Driver.IModuleReference Dilutor
         {
             get
             {
-                Telbezo.Palplus.Integration.Driver.Implementation.Objects.Definitions.IModuleReference returnValue;
+                Telbezo.Palplus.Integration.Driver.IModuleReference returnValue;
                 // Returns null when no dilutor has been set.
                 if (this.TryGetValue("Dilutor", out returnValue))
                 {
@@ -67,11 +67,11 @@ namespace Telbezo.Palplus.Integration.Driver.Activities
             }
         }
         
-        public Telbezo.Palplus.Integration.Driver.Implementation.Objects.Definitions.IParameterDefinition Dilutor_Definition
+        public Telbezo.Palplus.Integration.Driver.IParameterDefinition Dilutor_Definition
         {
             get
             {
-                return ((Telbezo.Palplus.Integration.Driver.Implementation.Objects.Definitions.IParameterDefinitionContainer)(this.Definition)).GetParameterDefinition("Dilutor");
+                return ((Telbezo.Palplus.Integration.Driver.IParameterDefinitionContainer)(this.Definition)).GetParameterDefinition("Dilutor");
             }
         }
         
@@ -97,13 +97,13 @@ namespace Telbezo.Palplus.Integration.Driver.Activities
             }
         }
         
-        public Telbezo.Palplus.Integration.Driver.Implementation.Objects.Definitions.IParameterDefinition ValvePosition_Definition
+        public Telbezo.Palplus.Integration.Driver.IParameterDefinition ValvePosition_Definition
         {
             get
             {
                 // Throws InvalidCastException if Definition is not an
                 // IParameterDefinitionContainer.
-                return ((Telbezo.Palplus.Integration.Driver.Implementation.Objects.Definitions.IParameterDefinitionContainer)(this.Definition)).GetParameterDefinition("ValvePosition");
+                return ((Telbezo.Palplus.Integration.Driver.IParameterDefinitionContainer)(this.Definition)).GetParameterDefinition("ValvePosition");
             }
         }
     }

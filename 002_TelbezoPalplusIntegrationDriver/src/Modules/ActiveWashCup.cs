@@ -2,9 +2,7 @@ using System;
 
 using Telbezo.Palplus.Integration;
 using Telbezo.Palplus.Integration.Driver;
-using Telbezo.Palplus.Integration.Driver.Services;
 using Telbezo.Palplus.Integration.Driver.Entities;
-using Telbezo.Palplus.Integration.Driver.Implementation.Connections;
 using Telbezo.Palplus.Integration.Driver.Implementation.Objects;
 using Telbezo.Palplus.Integration.Driver.Implementation.Objects.Modules;
 using Telbezo.Palplus.Integration.Driver.Implementation.Objects.Definitions;

@@ -1,7 +1,6 @@
 using System;
 using Telbezo.Palplus.Integration.Driver.Entities;
 using Telbezo.Palplus.Integration.Driver.Implementation.Objects.Definitions;
-using Telbezo.Palplus.Integration.Driver.Implementation.Objects.Devices.Categories;
 using Telbezo.Palplus.Integration.Driver.Implementation.Objects.Modules;
 
 namespace Telbezo.Palplus.Integration.Driver.Modules
@@ -10,8 +9,8 @@ namespace Telbezo.Palplus.Integration.Driver.Modules
     /// The attribute's type name must stay equal to TypeName, since Metadata finds this attribute
     /// by reflection and indexes [0].
     /// </summary>
-    [Telbezo.Palplus.Integration.Driver.Implementation.Objects.Definitions.DriverModelObjectAttribute(Telbezo.Palplus.Integration.Driver.Implementation.Objects.Definitions.DriverModelObjectType.ModuleDefinitionObject, "AdapterLiquidD8_65Description")]
-    public class AdapterLiquidD8_65 : Telbezo.Palplus.Integration.Driver.Implementation.Objects.Modules.DynamicModule, Telbezo.Palplus.Integration.Driver.Categories.IToolLiquid
+    [Telbezo.Palplus.Integration.Driver.Implementation.Objects.Definitions.DriverModelObjectAttribute(Telbezo.Palplus.Integration.Driver.Implementation.Objects.Definitions.DriverModelObjectType.Module, "AdapterLiquidD8_65Description")]
+    public class AdapterLiquidD8_65 : Telbezo.Palplus.Integration.Driver.Implementation.Objects.Modules.DynamicModule, Telbezo.Palplus.Integration.Driver.Modules.IToolLiquid
     {
         #region static elements
         /// <summary>
@@ -135,7 +134,7 @@ namespace Telbezo.Palplus.Integration.Driver.Modules
         /// 
         /// Identifies the syringe type to the system
         /// </summary>
-        public Telbezo.Palplus.Integration.Driver.Implementation.Objects.Modules.IModuleReference SyringeType { get { Telbezo.Palplus.Integration.Driver.Implementation.Objects.Modules.IModuleReference value; if (TryGetValue<Telbezo.Palplus.Integration.Driver.Implementation.Objects.Modules.IModuleReference>("SyringeType", out value)) { return value; } else { return null; } } }
+        public Telbezo.Palplus.Integration.Driver.IModuleReference SyringeType { get { Telbezo.Palplus.Integration.Driver.IModuleReference value; if (TryGetValue<Telbezo.Palplus.Integration.Driver.IModuleReference>("SyringeType", out value)) { return value; } else { return null; } } }
 
         /// <summary>
         /// Default Value = Unknown

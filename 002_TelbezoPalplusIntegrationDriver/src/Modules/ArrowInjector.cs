@@ -8,7 +8,7 @@ namespace Telbezo.Palplus.Integration.Driver.Modules
     /// The type name in this attribute must match TypeName below, because both identify the same
     /// module description.
     /// </summary>
-    [DriverModelObject(DriverModelObjectType.Interface, "ArrowInjectorDescription")]
+    [DriverModelObject(DriverModelObjectType.Module, "ArrowInjectorDescription")]
     public class ArrowInjector : DynamicModule, ITeachTarget, IModule, IModuleReference, ICapability, IInjector, IMoveTarget, IConditioningStation, IMinPenetrationDepthTarget
     {
         /// <summary>

@@ -8,7 +8,7 @@ namespace Telbezo.Palplus.Integration.Driver.Modules
     /// The typeName here and the TypeName string below must stay identical; this type implements no
     /// extra interface.
     /// </summary>
-    [DriverModelObjectAttribute(DriverModelObjectType.EditableModule, typeName: "CapDescription")]
+    [DriverModelObjectAttribute(DriverModelObjectType.Module, typeName: "CapDescription")]
     public class Cap : DynamicModule
     {    
         internal Cap () { }

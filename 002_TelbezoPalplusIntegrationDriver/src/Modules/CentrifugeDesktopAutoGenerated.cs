@@ -1,7 +1,6 @@
 namespace Telbezo.Palplus.Integration.Driver.Modules
 {
     using System;
-    using Telbezo.Palplus.Integration.Driver.Descriptions;
     using Telbezo.Palplus.Integration.Driver.Entities;
     using Telbezo.Palplus.Integration.Driver.Exceptions;
     using Telbezo.Palplus.Integration.Driver.Implementation.Objects;

@@ -1,16 +1,6 @@
 using Telbezo.Palplus.Integration.Driver.Entities;
-using Telbezo.Palplus.Integration.Driver.Implementation.DataConversion;
-using Telbezo.Palplus.Integration.Driver.Implementation.ExceptionHandler;
-using Telbezo.Palplus.Integration.Driver.Implementation.Communication.Definitions;
-using Telbezo.Palplus.Integration.Driver.Implementation.Communication.Json;
-using Telbezo.Palplus.Integration.Driver.Implementation.Communication.Primitives;
-using Telbezo.Palplus.Integration.Driver.Implementation.Communication.Details;
-using Telbezo.Palplus.Integration.Driver.Implementation.Configuration.Definitions;
-using Telbezo.Palplus.Integration.Driver.Implementation.Diagnostics.Logging;
-using Telbezo.Palplus.Integration.Driver.Implementation.Diagnostics.Trace.Definitions;
 using Telbezo.Palplus.Integration.Driver.Implementation.Objects.Definitions;
 using Telbezo.Palplus.Integration.Driver.Implementation.Objects.Modules;
-using Telbezo.Palplus.Integration.Driver.Models;
 
 namespace Telbezo.Palplus.Integration.Driver.Modules
 {

@@ -7,7 +7,7 @@ namespace Telbezo.Palplus.Integration.Driver.Modules
     /// <summary>
     /// This must match TypeName below.
     /// </summary>
-    [DriverModelObject(DriverModelObjectType.Component, "DeCapperBracketDriveDescription")]
+    [DriverModelObject(DriverModelObjectType.Module, "DeCapperBracketDriveDescription")]
     internal class DeCapperBracketDrive : DynamicModule
     {
         /// <summary>

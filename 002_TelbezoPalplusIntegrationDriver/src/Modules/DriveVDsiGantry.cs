@@ -1,10 +1,7 @@
 using System;
 using Telbezo.Palplus.Integration.Driver.Entities;
-using Telbezo.Palplus.Integration.Driver.Implementation.EntityMap;
 using Telbezo.Palplus.Integration.Driver.Implementation.Objects.Definitions;
 using Telbezo.Palplus.Integration.Driver.Implementation.Objects.Modules;
-using Telbezo.Palplus.Integration.Driver.Implementation.Serializer.PalPlusXml;
-using Telbezo.Palplus.Integration.Driver.Implementation.Serializer.PalPlusXml.Json;
 using NLog;
 
 
@@ -13,7 +10,7 @@ namespace Telbezo.Palplus.Integration.Driver.Modules{
     /// This must match the string returned by TypeName. It also differs from the plain gantry's
     /// description name, so the two models are told apart by it.
     /// </summary>
-    [DriverModelObject(DriverModelObjectType.dynamicModule, "DriveVDsiGantryDescription")]
+    [DriverModelObject(DriverModelObjectType.Module, "DriveVDsiGantryDescription")]
     internal class DriveVDsiGantry : DynamicModule {
         
 		/// <summary>

@@ -1,10 +1,7 @@
 using System;
 using Telbezo.Palplus.Integration.Driver.Entities;
-using Telbezo.Palplus.Integration.Driver.Implementation.EntityMap;
 using Telbezo.Palplus.Integration.Driver.Implementation.Objects.Definitions;
 using Telbezo.Palplus.Integration.Driver.Implementation.Objects.Modules;
-using Telbezo.Palplus.Integration.Driver.Implementation.Serializer.PalPlusXml;
-using Telbezo.Palplus.Integration.Driver.Implementation.Serializer.PalPlusXml.Json;
 using NLog;
 
 
@@ -13,7 +10,7 @@ namespace Telbezo.Palplus.Integration.Driver.Modules{
     /// The description name given here must stay identical to the string returned by TypeName,
     /// since both name the same module type.
     /// </summary>
-    [DriverModelObject(DriverModelObjectType.dynamicModule, "DriveVGantryDescription")]
+    [DriverModelObject(DriverModelObjectType.Module, "DriveVGantryDescription")]
     internal class DriveVGantry : DynamicModule {
         
 		/// <summary>

@@ -9,7 +9,7 @@ namespace Telbezo.Palplus.Integration.Driver.Modules
 /// The name in this attribute must match TypeName below, since both identify this module
 /// description.
 /// </summary>
-[DriverModelObject(DriverModelObjectType.Type, "DriveVDescription")] 
+[DriverModelObject(DriverModelObjectType.Module, "DriveVDescription")] 
      
 		internal class DriveV : DynamicModule
 	{

@@ -9,7 +9,7 @@ namespace Telbezo.Palplus.Integration.Driver.Modules
 /// The name in this attribute must match the string returned by TypeName, because both identify the
 /// same module description.
 /// </summary>
-[DriverModelObject(DriverModelObjectType.Type, "DriveWLsiRsiDescription")] 
+[DriverModelObject(DriverModelObjectType.Module, "DriveWLsiRsiDescription")] 
      
 		internal class DriveWLsiRsi : DynamicModule
 	{

@@ -7,10 +7,6 @@ using Telbezo.Palplus.Integration.Driver.Implementation;
 using Telbezo.Palplus.Integration.Driver.Implementation.Objects;
 using Telbezo.Palplus.Integration.Driver.Entities;
 using Telbezo.Palplus.Integration.Driver.Modules;
-using Telbezo.Palplus.Integration.Driver.Implementation.Objects.Instances;
-using Telbezo.Palplus.Integration.Driver.Modules.SmartObjects;
-using Telbezo.Palplus.Integration.Driver.InterfaceCore.Objects;
-using Telbezo.Palplus.Integration.Driver.InterfaceCore.Resources;
 
 namespace Telbezo.Palplus.Integration.Driver.Modules
 {
@@ -105,7 +101,7 @@ namespace Telbezo.Palplus.Integration.Driver.Modules
 	/// <para>    Encapsulates the tool declared by DriverModelObject description 'AdapterLiquidD7_57Description' </para>
 	/// <para> DriverModelObject documentation:  </para>
 	/// </summary>
-	[DriverModelObjectAttribute(DriverModelObjectType.Description,"AdapterLiquidD7_57Description")]
+	[DriverModelObjectAttribute(DriverModelObjectType.Module,"AdapterLiquidD7_57Description")]
 	public class AdapterLiquidD7_57 : DynamicModule, IToolLiquid
 	{
 		/// <summary>
@@ -518,7 +514,7 @@ namespace Telbezo.Palplus.Integration.Driver.Modules
 	/// <para>    Encapsulates the tool declared by DriverModelObject description 'AdapterLiquidD7_85Description' </para>
 	/// <para> DriverModelObject documentation:  </para>
 	/// </summary>
-	[DriverModelObjectAttribute(DriverModelObjectType.Description,"AdapterLiquidD7_85Description")]
+	[DriverModelObjectAttribute(DriverModelObjectType.Module,"AdapterLiquidD7_85Description")]
 	public class AdapterLiquidD7_85 : DynamicModule, IToolLiquid
 	{
 		/// <summary>
@@ -920,7 +916,7 @@ namespace Telbezo.Palplus.Integration.Driver.Modules
 	/// <para>    Encapsulates the tool declared by DriverModelObject description 'AdapterLiquidD8_57Description' </para>
 	/// <para> DriverModelObject documentation:  </para>
 	/// </summary>
-	[DriverModelObjectAttribute(DriverModelObjectType.Description,"AdapterLiquidD8_57Description")]
+	[DriverModelObjectAttribute(DriverModelObjectType.Module,"AdapterLiquidD8_57Description")]
 	public class AdapterLiquidD8_57 : DynamicModule, IToolLiquid
 	{
 		/// <summary>
@@ -1320,7 +1316,7 @@ namespace Telbezo.Palplus.Integration.Driver.Modules
 	/// <para>    Encapsulates the tool declared by DriverModelObject description 'AdapterLiquidD8_85Description' </para>
 	/// <para> DriverModelObject documentation:  </para>
 	/// </summary>
-	[DriverModelObjectAttribute(DriverModelObjectType.Description,"AdapterLiquidD8_85Description")]
+	[DriverModelObjectAttribute(DriverModelObjectType.Module,"AdapterLiquidD8_85Description")]
 	public class AdapterLiquidD8_85 : DynamicModule, IToolLiquid
 	{
 		/// <summary>
@@ -1720,7 +1716,7 @@ namespace Telbezo.Palplus.Integration.Driver.Modules
 	/// <para>    Encapsulates the tool declared by DriverModelObject description 'AdapterDilutor_93Description' </para>
 	/// <para> DriverModelObject documentation:  </para>
 	/// </summary>
-	[DriverModelObjectAttribute(DriverModelObjectType.Description,"AdapterDilutor_93Description")]
+	[DriverModelObjectAttribute(DriverModelObjectType.Module,"AdapterDilutor_93Description")]
 	public class AdapterDilutor_93 : DynamicModule, IToolDilutor
 	{
 		/// <summary>
@@ -2311,7 +2307,7 @@ namespace Telbezo.Palplus.Integration.Driver.Modules
 	/// <para> Encapsulates the tool declared by DriverModelObject description AttachableDescription </para>
 	/// <para> DriverModelObject documentation: </para>
 	/// </summary>
-	[DriverModelObjectAttribute(DriverModelObjectType.Description,"AttachableDescription")]
+	[DriverModelObjectAttribute(DriverModelObjectType.Module,"AttachableDescription")]
 	public class Attachable : DynamicModule, IAttachable
 	{
 		/// <summary>

@@ -1,6 +1,5 @@
 using Telbezo.Palplus.Integration.Driver.Entities;
 using Telbezo.Palplus.Integration.Driver.Implementation.Objects.Definitions;
-using Telbezo.Palplus.Integration.Driver.Implementation.Objects.Devices.Categories;
 using Telbezo.Palplus.Integration.Driver.Implementation.Objects.Modules;
 
 namespace Telbezo.Palplus.Integration.Driver.Modules
@@ -9,8 +8,8 @@ namespace Telbezo.Palplus.Integration.Driver.Modules
     /// One module serves as teach target, capper and decapper. The attribute's name must equal
     /// TypeName for Metadata to resolve.
     /// </summary>
-    [Telbezo.Palplus.Integration.Driver.Implementation.Objects.Definitions.DriverModelObjectAttribute(Telbezo.Palplus.Integration.Driver.Implementation.Objects.Definitions.DriverModelObjectType.ModuleDefinitionObject, "GLSLinexCDCSDescription")]
-    public class GLSLinexCDCS : Telbezo.Palplus.Integration.Driver.Implementation.Objects.Modules.DynamicModule, Telbezo.Palplus.Integration.Driver.Categories.ITeachTarget, Telbezo.Palplus.Integration.Driver.Categories.ICapper, Telbezo.Palplus.Integration.Driver.Categories.IDecapper
+    [Telbezo.Palplus.Integration.Driver.Implementation.Objects.Definitions.DriverModelObjectAttribute(Telbezo.Palplus.Integration.Driver.Implementation.Objects.Definitions.DriverModelObjectType.Module, "GLSLinexCDCSDescription")]
+    public class GLSLinexCDCS : Telbezo.Palplus.Integration.Driver.Implementation.Objects.Modules.DynamicModule, Telbezo.Palplus.Integration.Driver.Modules.ITeachTarget, Telbezo.Palplus.Integration.Driver.Modules.ICapper, Telbezo.Palplus.Integration.Driver.Modules.IDecapper
     {
         #region static elements
         /// <summary>
@@ -39,23 +38,23 @@ namespace Telbezo.Palplus.Integration.Driver.Modules
         /// <summary>
         /// A reference to another module, or null when no liner type is configured.
         /// </summary>
-        public Telbezo.Palplus.Integration.Driver.Implementation.Objects.Modules.IModuleReference LinerType { get { Telbezo.Palplus.Integration.Driver.Implementation.Objects.Modules.IModuleReference value; if (TryGetValue<Telbezo.Palplus.Integration.Driver.Implementation.Objects.Modules.IModuleReference>("LinerType", out value)) { return value; } else { return null; } } }
+        public Telbezo.Palplus.Integration.Driver.IModuleReference LinerType { get { Telbezo.Palplus.Integration.Driver.IModuleReference value; if (TryGetValue<Telbezo.Palplus.Integration.Driver.IModuleReference>("LinerType", out value)) { return value; } else { return null; } } }
 
         /// <summary>
         /// The decap and cap sequence signals are separate references, and each may be null
         /// independently.
         /// </summary>
-        public Telbezo.Palplus.Integration.Driver.Implementation.Objects.Modules.IModuleReference DecapSeqSignal { get { Telbezo.Palplus.Integration.Driver.Implementation.Objects.Modules.IModuleReference value; if (TryGetValue<Telbezo.Palplus.Integration.Driver.Implementation.Objects.Modules.IModuleReference>("DecapSeqSignal", out value)) { return value; } else { return null; } } }
+        public Telbezo.Palplus.Integration.Driver.IModuleReference DecapSeqSignal { get { Telbezo.Palplus.Integration.Driver.IModuleReference value; if (TryGetValue<Telbezo.Palplus.Integration.Driver.IModuleReference>("DecapSeqSignal", out value)) { return value; } else { return null; } } }
 
         /// <summary>
         /// Null when unset. Nothing here checks it against DecapSeqSignal.
         /// </summary>
-        public Telbezo.Palplus.Integration.Driver.Implementation.Objects.Modules.IModuleReference CapSeqSignal { get { Telbezo.Palplus.Integration.Driver.Implementation.Objects.Modules.IModuleReference value; if (TryGetValue<Telbezo.Palplus.Integration.Driver.Implementation.Objects.Modules.IModuleReference>("CapSeqSignal", out value)) { return value; } else { return null; } } }
+        public Telbezo.Palplus.Integration.Driver.IModuleReference CapSeqSignal { get { Telbezo.Palplus.Integration.Driver.IModuleReference value; if (TryGetValue<Telbezo.Palplus.Integration.Driver.IModuleReference>("CapSeqSignal", out value)) { return value; } else { return null; } } }
 
         /// <summary>
         /// Stored as a reference and read separately from the Ready flag below.
         /// </summary>
-        public Telbezo.Palplus.Integration.Driver.Implementation.Objects.Modules.IModuleReference ReadySignal { get { Telbezo.Palplus.Integration.Driver.Implementation.Objects.Modules.IModuleReference value; if (TryGetValue<Telbezo.Palplus.Integration.Driver.Implementation.Objects.Modules.IModuleReference>("ReadySignal", out value)) { return value; } else { return null; } } }
+        public Telbezo.Palplus.Integration.Driver.IModuleReference ReadySignal { get { Telbezo.Palplus.Integration.Driver.IModuleReference value; if (TryGetValue<Telbezo.Palplus.Integration.Driver.IModuleReference>("ReadySignal", out value)) { return value; } else { return null; } } }
 
         /// <summary>
         /// Null means no stored state, which must not be read as not ready. This value is not

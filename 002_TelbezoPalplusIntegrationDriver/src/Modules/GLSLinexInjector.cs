@@ -1,7 +1,6 @@
 using System;
 using Telbezo.Palplus.Integration.Driver.Entities;
 using Telbezo.Palplus.Integration.Driver.Implementation.Objects.Definitions;
-using Telbezo.Palplus.Integration.Driver.Implementation.Objects.Devices.Categories;
 using Telbezo.Palplus.Integration.Driver.Implementation.Objects.Modules;
 
 namespace Telbezo.Palplus.Integration.Driver.Modules
@@ -10,8 +9,8 @@ namespace Telbezo.Palplus.Integration.Driver.Modules
     /// The description string must match TypeName exactly. Metadata takes the first attribute of
     /// this type, so exactly one must be applied.
     /// </summary>
-    [Telbezo.Palplus.Integration.Driver.Implementation.Objects.Definitions.DriverModelObjectAttribute(Telbezo.Palplus.Integration.Driver.Implementation.Objects.Definitions.DriverModelObjectType.ModuleDefinitionObject, "GLSLinexInjectorDescription")]
-    public class GLSLinexInjector : Telbezo.Palplus.Integration.Driver.Implementation.Objects.Modules.DynamicModule, Telbezo.Palplus.Integration.Driver.Categories.ILinerInjector
+    [Telbezo.Palplus.Integration.Driver.Implementation.Objects.Definitions.DriverModelObjectAttribute(Telbezo.Palplus.Integration.Driver.Implementation.Objects.Definitions.DriverModelObjectType.Module, "GLSLinexInjectorDescription")]
+    public class GLSLinexInjector : Telbezo.Palplus.Integration.Driver.Implementation.Objects.Modules.DynamicModule, Telbezo.Palplus.Integration.Driver.Modules.ILinerInjector
     {
         #region static elements
         /// <summary>
@@ -59,13 +58,13 @@ namespace Telbezo.Palplus.Integration.Driver.Modules
         /// Default Value = Undefined
         /// Identifies the Liner type to the system (must be as device reference)
         /// </summary>
-        public Telbezo.Palplus.Integration.Driver.Implementation.Objects.Modules.IModuleReference LinerType { get { Telbezo.Palplus.Integration.Driver.Implementation.Objects.Modules.IModuleReference value; if (TryGetValue<Telbezo.Palplus.Integration.Driver.Implementation.Objects.Modules.IModuleReference>("LinerType", out value)) { return value; } else { return null; } } }
+        public Telbezo.Palplus.Integration.Driver.IModuleReference LinerType { get { Telbezo.Palplus.Integration.Driver.IModuleReference value; if (TryGetValue<Telbezo.Palplus.Integration.Driver.IModuleReference>("LinerType", out value)) { return value; } else { return null; } } }
 
         /// <summary>
         /// Default Value = Undefined
         /// 
         /// </summary>
-        public Telbezo.Palplus.Integration.Driver.Implementation.Objects.Modules.IModuleReference ControlSignal { get { Telbezo.Palplus.Integration.Driver.Implementation.Objects.Modules.IModuleReference value; if (TryGetValue<Telbezo.Palplus.Integration.Driver.Implementation.Objects.Modules.IModuleReference>("ControlSignal", out value)) { return value; } else { return null; } } }
+        public Telbezo.Palplus.Integration.Driver.IModuleReference ControlSignal { get { Telbezo.Palplus.Integration.Driver.IModuleReference value; if (TryGetValue<Telbezo.Palplus.Integration.Driver.IModuleReference>("ControlSignal", out value)) { return value; } else { return null; } } }
 
         /// <summary>
         /// 3 mm (09/2016)

@@ -3,7 +3,6 @@ using System.ComponentModel;
 
 using Telbezo.Palplus.Integration.Driver.Implementation.Objects.Definitions;
 using Telbezo.Palplus.Integration.Driver.Implementation.Objects.Modules;
-using Telbezo.Palplus.Integration.Driver.Implementation.Structures.Parameters;
 using Telbezo.Palplus.Integration.Driver.Entities;
 
 namespace Telbezo.Palplus.Integration.Driver.Modules

@@ -2,7 +2,6 @@ namespace Telbezo.Palplus.Integration.Driver.Modules
 {  
     using Telbezo.Palplus.Integration.Driver.Implementation.Objects;
     using Telbezo.Palplus.Integration.Driver.Objects;
-    using Telbezo.Palplus.Integration.Driver.Capabilities;
     using Telbezo.Palplus.Integration.Driver.Entities;
     using System;
 

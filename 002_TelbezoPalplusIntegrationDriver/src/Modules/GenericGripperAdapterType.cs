@@ -14,7 +14,7 @@ namespace Telbezo.Palplus.Integration.Driver.Modules
 	/// see the corresponding provider's documentation.
 	/// </para>
 	/// </summary>
-	[DriverModelObject(DriverModelObjectType.Dynamic, "GenericGripperAdapterTypeDescription")]
+	[DriverModelObject(DriverModelObjectType.Module, "GenericGripperAdapterTypeDescription")]
 	public class GenericGripperAdapterType:
 		DynamicModule
 	{

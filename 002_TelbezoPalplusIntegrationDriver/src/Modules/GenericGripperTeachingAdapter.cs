@@ -7,7 +7,7 @@ namespace Telbezo.Palplus.Integration.Driver.Modules
 	/// <summary>
 	/// Tag object, provides teaching and programming interface for a <code>GenericGripperAdapter</code>.
 	/// </summary>
-	[DriverModelObject(DriverModelObjectType.Dynamic, "GenericGripperTeachingAdapterDescription")]
+	[DriverModelObject(DriverModelObjectType.Module, "GenericGripperTeachingAdapterDescription")]
 	public class GenericGripperTeachingAdapter:
 		DynamicModule
 	{

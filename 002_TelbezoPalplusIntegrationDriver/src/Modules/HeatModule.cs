@@ -14,7 +14,7 @@ namespace Telbezo.Palplus.Integration.Driver.Modules
 	/// see the corresponding provider's documentation.
 	/// </para>
 	/// </summary>
-	[DriverModelObject(DriverModelObjectType.Dynamic, "HeatModuleDescription")]
+	[DriverModelObject(DriverModelObjectType.Module, "HeatModuleDescription")]
 	public class HeatModule:
 		DynamicModule,
 		ITemperatureControl,

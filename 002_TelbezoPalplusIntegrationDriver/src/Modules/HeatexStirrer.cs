@@ -7,7 +7,7 @@ namespace Telbezo.Palplus.Integration.Driver.Modules
     /// This must match TypeName below. Unlike the heater and the bracket drive, this class is
     /// public.
     /// </summary>
-    [DriverModelObject(DriverModelObjectType.Component, "HeatexStirrerDescription")]
+    [DriverModelObject(DriverModelObjectType.Module, "HeatexStirrerDescription")]
     public class HeatexStirrer : DynamicModule, ITeachTarget, IVolatileObjectFactory, IStirrer, IRotator
     {
         /// <summary>

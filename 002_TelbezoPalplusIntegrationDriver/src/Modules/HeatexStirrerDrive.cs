@@ -19,7 +19,7 @@ namespace Telbezo.Palplus.Integration.Driver.Modules
 	/// see the corresponding provider's documentation.
 	/// </para>
 	/// </summary>
-	[DriverModelObject(DriverModelObjectType.Dynamic, "HeatexStirrerDriveDescription")]
+	[DriverModelObject(DriverModelObjectType.Module, "HeatexStirrerDriveDescription")]
 	internal class HeatexStirrerDrive:
 		DynamicModule
 	{

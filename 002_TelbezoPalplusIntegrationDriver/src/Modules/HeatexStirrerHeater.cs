@@ -8,7 +8,7 @@ namespace Telbezo.Palplus.Integration.Driver.Modules
     /// The name given here must match the string returned by TypeName below, since both identify
     /// the same description.
     /// </summary>
-    [DriverModelObject(DriverModelObjectType.Component, "HeatexStirrerHeaterDescription")]
+    [DriverModelObject(DriverModelObjectType.Module, "HeatexStirrerHeaterDescription")]
     internal class HeatexStirrerHeater : DynamicModule, ITemperatureControl
     {
         /// <summary>

@@ -6,7 +6,7 @@ namespace Telbezo.Palplus.Integration.Driver.Modules
 	/// <summary>
 	/// Module with a height, usable as a move target.
 	/// </summary>
-	[DriverModelObject(DriverModelObjectType.Module, ModuleCapabilities.IAttachable)]
+	[DriverModelObject(DriverModelObjectType.Capability, ModuleCapabilities.IAttachable)]
 	public interface IAttachable : IModule, IMoveTarget
 	{
 		Quantity Height { get; }

@@ -6,7 +6,7 @@ namespace Telbezo.Palplus.Integration.Driver.Modules
 	/// <summary>
 	/// Centrifuge that holds objects, rotates and can be moved to; reports live readings.
 	/// </summary>
-	[DriverModelObject(DriverModelObjectType.Module, ModuleCapabilities.ICentrifuge)]
+	[DriverModelObject(DriverModelObjectType.Capability, ModuleCapabilities.ICentrifuge)]
 	public interface ICentrifuge : IModule, IObjectContainer, IMoveTarget, IRotator
 	{
 		Quantity ActualSpeed { get; }

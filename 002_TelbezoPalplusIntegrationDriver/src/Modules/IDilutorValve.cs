@@ -6,7 +6,7 @@ namespace Telbezo.Palplus.Integration.Driver.Modules
 	/// <summary>
 	/// Dilutor valve whose port properties are port numbers, each null when not set.
 	/// </summary>
-	[DriverModelObject(DriverModelObjectType.Module, ModuleCapabilities.IDilutorValve)]
+	[DriverModelObject(DriverModelObjectType.Capability, ModuleCapabilities.IDilutorValve)]
 	public interface IDilutorValve : IModule
 	{
 		/// <summary>

@@ -5,7 +5,7 @@ namespace Telbezo.Palplus.Integration.Driver.Modules
 	/// <summary>
 	/// Move target carrying a type string.
 	/// </summary>
-	[DriverModelObject(DriverModelObjectType.Module, ModuleCapabilities.IInjector)]
+	[DriverModelObject(DriverModelObjectType.Capability, ModuleCapabilities.IInjector)]
 	public interface IInjector : IModule, IMoveTarget
 	{
 		string Type { get; }

@@ -6,7 +6,7 @@ namespace Telbezo.Palplus.Integration.Driver.Modules
 	/// <summary>
 	/// Module that states a minimum needle penetration depth.
 	/// </summary>
-	[DriverModelObject(DriverModelObjectType.Module, ModuleCapabilities.IMinPenetrationDepthTarget)]
+	[DriverModelObject(DriverModelObjectType.Capability, ModuleCapabilities.IMinPenetrationDepthTarget)]
 	public interface IMinPenetrationDepthTarget : IModule
 	{
 		Quantity MinNdlPenetrDepth { get; }

@@ -5,7 +5,7 @@ namespace Telbezo.Palplus.Integration.Driver.Modules
 	/// <summary>
 	/// Base for modules the arm can be sent to.
 	/// </summary>
-	[DriverModelObject(DriverModelObjectType.Module, ModuleCapabilities.IMoveTarget)]
+	[DriverModelObject(DriverModelObjectType.Capability, ModuleCapabilities.IMoveTarget)]
 	public interface IMoveTarget : IModule
 	{
 		/// <summary>

@@ -9,7 +9,7 @@ namespace Telbezo.Palplus.Integration.Driver.Modules
     /// This class is internal, unlike the injector views, so it cannot be used outside this
     /// assembly.
     /// </summary>
-    [DriverModelObject(DriverModelObjectType.Interface, "IOInterfaceDescription")]
+    [DriverModelObject(DriverModelObjectType.Module, "IOInterfaceDescription")]
     internal class IOInterface : DynamicModule
     {
         /// <summary>

@@ -5,7 +5,7 @@ namespace Telbezo.Palplus.Integration.Driver.Modules
 	/// <summary>
 	/// Slot in a park station that may hold a tool.
 	/// </summary>
-	[DriverModelObject(DriverModelObjectType.Module, ModuleCapabilities.IParkSlot)]
+	[DriverModelObject(DriverModelObjectType.Capability, ModuleCapabilities.IParkSlot)]
 	public interface IParkSlot : IModule
 	{
 		string ParkStationName { get; }

@@ -6,7 +6,7 @@ namespace Telbezo.Palplus.Integration.Driver.Modules
 	/// <summary>
 	/// Multi-port selector valve with a port count and switch time.
 	/// </summary>
-	[DriverModelObject(DriverModelObjectType.Module, ModuleCapabilities.ISelectorValve)]
+	[DriverModelObject(DriverModelObjectType.Capability, ModuleCapabilities.ISelectorValve)]
 	public interface ISelectorValve : IModule
 	{
 		int? NumberOfPorts { get; }

@@ -6,7 +6,7 @@ namespace Telbezo.Palplus.Integration.Driver.Modules
 	/// <summary>
 	/// Smart fiber tool; adds fiber, phase and conditioning data to the smart object fields.
 	/// </summary>
-	[DriverModelObject(DriverModelObjectType.Module, ModuleCapabilities.ISmartSpme)]
+	[DriverModelObject(DriverModelObjectType.Capability, ModuleCapabilities.ISmartSpme)]
 	public interface ISmartSpme : IToolSmartObject
 	{
 		int? SpmeStatus { get; }

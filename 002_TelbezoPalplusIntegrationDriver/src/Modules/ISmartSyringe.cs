@@ -6,7 +6,7 @@ namespace Telbezo.Palplus.Integration.Driver.Modules
 	/// <summary>
 	/// Smart syringe tool; adds syringe geometry, motion defaults and usage counters.
 	/// </summary>
-	[DriverModelObject(DriverModelObjectType.Module, ModuleCapabilities.ISmartSyringe)]
+	[DriverModelObject(DriverModelObjectType.Capability, ModuleCapabilities.ISmartSyringe)]
 	public interface ISmartSyringe : IToolSmartObject
 	{
 		int? SyringeStatus { get; }

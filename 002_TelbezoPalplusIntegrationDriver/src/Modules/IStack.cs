@@ -5,7 +5,7 @@ namespace Telbezo.Palplus.Integration.Driver.Modules
 	/// <summary>
 	/// Stack module reporting whether drawer sensors are present.
 	/// </summary>
-	[DriverModelObject(DriverModelObjectType.Module, ModuleCapabilities.IStack)]
+	[DriverModelObject(DriverModelObjectType.Capability, ModuleCapabilities.IStack)]
 	public interface IStack : IModule
 	{
 		bool? DrawerSensors { get; }

@@ -6,7 +6,7 @@ namespace Telbezo.Palplus.Integration.Driver.Modules
 	/// <summary>
 	/// Temperature unit; the setpoint and standby values are expected between Min and Max.
 	/// </summary>
-	[DriverModelObject(DriverModelObjectType.Module, ModuleCapabilities.ITemperatureControl)]
+	[DriverModelObject(DriverModelObjectType.Capability, ModuleCapabilities.ITemperatureControl)]
 	public interface ITemperatureControl : IModule
 	{
 		Quantity MaxTemperature { get; }

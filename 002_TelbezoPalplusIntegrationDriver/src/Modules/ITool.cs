@@ -6,8 +6,8 @@ namespace Telbezo.Palplus.Integration.Driver.Modules
 	/// <summary>
 	/// Base for tools, with volume, length, type and location.
 	/// </summary>
-	[DriverModelObject(DriverModelObjectType.Module, ModuleCapabilities.ITool)]
-	public interface ITool : IModule
+	[DriverModelObject(DriverModelObjectType.Capability, ModuleCapabilities.ITool)]
+	public interface ITool : IModule, ICapability
 	{
 		Quantity Volume { get; }
 		Quantity Length { get; }

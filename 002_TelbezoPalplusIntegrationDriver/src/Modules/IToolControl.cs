@@ -5,7 +5,7 @@ namespace Telbezo.Palplus.Integration.Driver.Modules
 	/// <summary>
 	/// Reports tool memory access, smart interface support and mounting state.
 	/// </summary>
-	[DriverModelObject(DriverModelObjectType.Module, ModuleCapabilities.IToolControl)]
+	[DriverModelObject(DriverModelObjectType.Capability, ModuleCapabilities.IToolControl)]
 	public interface IToolControl : IModule
 	{
 		bool? ToolEepromAccess { get; }

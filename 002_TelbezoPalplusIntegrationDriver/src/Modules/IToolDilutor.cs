@@ -6,7 +6,7 @@ namespace Telbezo.Palplus.Integration.Driver.Modules
 	/// <summary>
 	/// Needle tool with the volume of its transfer tube.
 	/// </summary>
-	[DriverModelObject(DriverModelObjectType.Module, ModuleCapabilities.IToolDilutor)]
+	[DriverModelObject(DriverModelObjectType.Capability, ModuleCapabilities.IToolDilutor)]
 	public interface IToolDilutor : IToolNeedle
 	{
 		/// <summary>

@@ -10,7 +10,7 @@ namespace Telbezo.Palplus.Integration.Driver.Modules
 	/// This interface is valid for objects with Object Type Id APLR3_OBJECTSV8_SEC:FIBER. This object type is defined in the following insight file(s):
 	/// insight_33_current.xml
 	/// </summary>
-	[DriverModelObject(DriverModelObjectType.Module, ModuleCapabilities.IToolFiber)]
+	[DriverModelObject(DriverModelObjectType.Capability, ModuleCapabilities.IToolFiber)]
 	public interface IToolFiber : ITool
 	{
 		/// <summary>

@@ -10,7 +10,7 @@ namespace Telbezo.Palplus.Integration.Driver.Modules
 	/// This interface is valid for objects with Object Type Id APLR3_OBJECTSV8_SEC:GAS_TOOL. This object type is defined in the following insight file(s):
 	/// insight_33_current.xml
 	/// </summary>
-	[DriverModelObject(DriverModelObjectType.Module, ModuleCapabilities.IToolGas)]
+	[DriverModelObject(DriverModelObjectType.Capability, ModuleCapabilities.IToolGas)]
 	public interface IToolGas : IToolFluid, IPurgeable
 	{
 		/// <summary>

@@ -17,7 +17,7 @@ namespace Telbezo.Palplus.Integration.Driver.Modules
     /// N-port Valves with 2 working positions. 
     /// Examples: Colum Valve, Detector Valve, Bypass Valve, Trap Valve. 
     /// </summary>
-    [DriverModelObject(DriverModelObjectType.Module, ModuleCapabilities.ITwoPositionNPortValve)]
+    [DriverModelObject(DriverModelObjectType.Capability, ModuleCapabilities.ITwoPositionNPortValve)]
     public interface ITwoPositionNPortValve : IModule
     {
         /// <summary>

@@ -5,7 +5,7 @@ namespace Telbezo.Palplus.Integration.Driver.Modules
 	/// <summary>
 	/// Wash station that is a move target, wash source and waste target.
 	/// </summary>
-	[DriverModelObject(DriverModelObjectType.Module, ModuleCapabilities.IWashStation)]
+	[DriverModelObject(DriverModelObjectType.Capability, ModuleCapabilities.IWashStation)]
 	public interface IWashStation : IModule, IMoveTarget, IWashSource, IWasteTarget
 	{
 		string Type { get; }

@@ -9,7 +9,7 @@ namespace Telbezo.Palplus.Integration.Driver.Modules
     /// The typeName here and the TypeName string below must stay identical; removing a property can
     /// break any of the listed interfaces that expects it.
     /// </summary>
-    [DriverModelObjectAttribute(DriverModelObjectType.EditableModule, typeName: "InjectorDescription")]
+    [DriverModelObjectAttribute(DriverModelObjectType.Module, typeName: "InjectorDescription")]
     public class Injector : DynamicModule, ITeachTarget, IInjector, IMoveTarget, IConditioningStation, IMinPenetrationDepthTarget
     {    
         /// <summary>

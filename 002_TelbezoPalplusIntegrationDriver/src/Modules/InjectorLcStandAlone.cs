@@ -8,7 +8,7 @@ namespace Telbezo.Palplus.Integration.Driver.Modules
     /// The type name in this attribute must match TypeName below. The settings mirror LcInjector's,
     /// and LcInjectorType adds a reference to a type module.
     /// </summary>
-    [DriverModelObject(DriverModelObjectType.Interface, "InjectorLcStandAloneDescription")]
+    [DriverModelObject(DriverModelObjectType.Module, "InjectorLcStandAloneDescription")]
     public class InjectorLcStandAlone : DynamicModule, INeedleGuideDependentTeachTarget, IModule, IModuleReference, ICapability, ITeachTarget, IConstForceInjector, IInjector, IMoveTarget
     {
         /// <summary>

@@ -3,14 +3,13 @@ using System;
 using Telbezo.Palplus.Integration.Driver.Entities;
 using Telbezo.Palplus.Integration.Driver.Implementation.Objects.Definitions;
 using Telbezo.Palplus.Integration.Driver.Implementation.Objects.Modules;
-using Telbezo.Palplus.Integration.Driver.ServiceBased.Clients.V2;
 
 namespace Telbezo.Palplus.Integration.Driver.Modules
 {
     /// <summary>
     /// Item position; it also serves as an ITeachTarget.
     /// </summary>
-    [DriverModelObject(DriverModelObjectType.ModelObjectV2, "ItemPositionDescription")]
+    [DriverModelObject(DriverModelObjectType.Module, "ItemPositionDescription")]
     public class ItemPosition : DynamicModule, ITeachTarget
     {
         /// <summary>

@@ -8,7 +8,7 @@ namespace Telbezo.Palplus.Integration.Driver.Modules
     /// The type name in this attribute must match TypeName below. The class exposes the same
     /// settings as InjectorLcStandAlone but has no link to an LcInjectorType.
     /// </summary>
-    [DriverModelObject(DriverModelObjectType.Interface, "LcInjectorDescription")]
+    [DriverModelObject(DriverModelObjectType.Module, "LcInjectorDescription")]
     public class LcInjector : DynamicModule, INeedleGuideDependentTeachTarget, IModule, IModuleReference, ICapability, ITeachTarget, IConstForceInjector, IInjector, IMoveTarget
     {
         /// <summary>

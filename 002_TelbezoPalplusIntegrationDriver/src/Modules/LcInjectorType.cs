@@ -8,7 +8,7 @@ namespace Telbezo.Palplus.Integration.Driver.Modules
     /// LcInjectorType implements none of the capability interfaces. It is a plain settings view,
     /// and InjectorLcStandAlone refers to it.
     /// </summary>
-    [DriverModelObject(DriverModelObjectType.Interface, "LcInjectorTypeDescription")]
+    [DriverModelObject(DriverModelObjectType.Module, "LcInjectorTypeDescription")]
     public class LcInjectorType : DynamicModule
     {
         /// <summary>

@@ -11,7 +11,7 @@ namespace Telbezo.Palplus.Integration.Driver.Modules
 	{
 		internal LiquidClass() { }
 
-		public static string TypeName => "LiquidClassDescription";
+		public const string TypeName = "LiquidClassDescription";
 
 		private static DriverModelObjectAttribute Metadata => (typeof(LiquidClass).GetCustomAttributes(typeof(DriverModelObjectAttribute), false)[0] as DriverModelObjectAttribute);
 

@@ -13,7 +13,7 @@ namespace Telbezo.Palplus.Integration.Driver.Modules
 	{
 		internal LiquidClassGeneralParameter() { }
 
-		public static string TypeName => "LiquidClassGeneralParameterDescription";
+		public const string TypeName = "LiquidClassGeneralParameterDescription";
 
 		private static DriverModelObjectAttribute Metadata => (typeof(LiquidClassGeneralParameter).GetCustomAttributes(typeof(DriverModelObjectAttribute), false)[0] as DriverModelObjectAttribute);
 

@@ -13,7 +13,7 @@ namespace Telbezo.Palplus.Integration.Driver.Modules
 	{
 		internal LiquidClassProcessingParameter() { }
 
-		public static string TypeName => "LiquidClassProcessingParameterDescription";
+		public const string TypeName = "LiquidClassProcessingParameterDescription";
 
 		private static DriverModelObjectAttribute Metadata => (typeof(LiquidClassProcessingParameter).GetCustomAttributes(typeof(DriverModelObjectAttribute), false)[0] as DriverModelObjectAttribute);
 

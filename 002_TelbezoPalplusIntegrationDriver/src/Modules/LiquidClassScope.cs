@@ -13,7 +13,7 @@ namespace Telbezo.Palplus.Integration.Driver.Modules
 	{
 		internal LiquidClassScope() { }
 
-		public static string TypeName => "LiquidClassScopeDescription";
+		public const string TypeName = "LiquidClassScopeDescription";
 
 		private static DriverModelObjectAttribute Metadata => (typeof(LiquidClassScope).GetCustomAttributes(typeof(DriverModelObjectAttribute), false)[0] as DriverModelObjectAttribute);
 

@@ -7,7 +7,7 @@ namespace Telbezo.Palplus.Integration.Driver.Modules
     /// <summary>
     /// The typeName here and the TypeName string below must stay identical.
     /// </summary>
-    [DriverModelObjectAttribute(DriverModelObjectType.EditableModule, typeName: "LiquidContainerDescription")]
+    [DriverModelObjectAttribute(DriverModelObjectType.Module, typeName: "LiquidContainerDescription")]
     public class LiquidContainer : DynamicModule, IVial
     {    
         /// <summary>

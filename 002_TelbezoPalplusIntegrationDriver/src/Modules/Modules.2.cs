@@ -3,13 +3,9 @@
 
 using System;
 using Telbezo.Palplus.Integration.Driver.Entities;
-using Telbezo.Palplus.Integration.Driver.Faults.Entities;
 using Telbezo.Palplus.Integration.Driver.Implementation.Objects;
 using Telbezo.Palplus.Integration.Driver.Implementation.Objects.Definitions;
-using Telbezo.Palplus.Integration.Driver.Implementation.Objects.Interfaces;
 using Telbezo.Palplus.Integration.Driver.Implementation.Objects.Modules;
-using Telbezo.Palplus.Integration.Driver.Implementation.Objects.Utils.IndexeTemplate;
-using Telbezo.Palplus.Types;
 
 namespace Telbezo.Palplus.Integration.Driver.Modules
 {
@@ -17,7 +13,7 @@ namespace Telbezo.Palplus.Integration.Driver.Modules
     /// Wraps a sample position that can be taught. Each property reads one named value from the
     /// generic device model and returns null when TryGetValue finds none.
     /// </summary>
-    [DriverModelObject(DriverModelObjectType.DynamicModule, "BRUmicroESRPositionDescription")]
+    [DriverModelObject(DriverModelObjectType.Module, "BRUmicroESRPositionDescription")]
     public class BRUmicroESRPosition : DynamicModule, ITeachTarget
     {
         /// <summary>
@@ -105,7 +101,7 @@ namespace Telbezo.Palplus.Integration.Driver.Modules
     /// <summary>
     /// Same shape as BRUmicroESRPosition, but without PositionCount or ResetTeaching.
     /// </summary>
-    [DriverModelObject(DriverModelObjectType.DynamicModule, "ELVORIAFourier80PositionDescription")]
+    [DriverModelObject(DriverModelObjectType.Module, "ELVORIAFourier80PositionDescription")]
     public class ELVORIAFourier80Position : DynamicModule, ITeachTarget
     {
         internal ELVORIAFourier80Position() { }
@@ -139,7 +135,7 @@ namespace Telbezo.Palplus.Integration.Driver.Modules
     /// Wraps a reference rack. It exposes the same tray and slot values as BRUNMRRack, minus
     /// RackType and PositionCount.
     /// </summary>
-    [DriverModelObject(DriverModelObjectType.DynamicModule, "ELVORIAFourier80ReferenceRackDescription")]
+    [DriverModelObject(DriverModelObjectType.Module, "ELVORIAFourier80ReferenceRackDescription")]
     public class ELVORIAFourier80ReferenceRack : DynamicModule, IRack
     {
         internal ELVORIAFourier80ReferenceRack() { }
@@ -288,7 +284,7 @@ namespace Telbezo.Palplus.Integration.Driver.Modules
     /// <summary>
     /// Exposes only MaxIndex on top of DynamicModule and IVolatileObjectFactory.
     /// </summary>
-    [DriverModelObject(DriverModelObjectType.DynamicModule, "ELVORIAFourier80ReferenceRackRecoveryDescription")]
+    [DriverModelObject(DriverModelObjectType.Module, "ELVORIAFourier80ReferenceRackRecoveryDescription")]
     public class ELVORIAFourier80ReferenceRackRecovery : DynamicModule, IVolatileObjectFactory
     {
         internal ELVORIAFourier80ReferenceRackRecovery() { }
@@ -311,7 +307,7 @@ namespace Telbezo.Palplus.Integration.Driver.Modules
     /// <summary>
     /// Exposes only MaxIndex on top of DynamicModule and IMoveTarget.
     /// </summary>
-    [DriverModelObject(DriverModelObjectType.DynamicModule, "ELVORIAFourier80ReferenceRackBumperDescription")]
+    [DriverModelObject(DriverModelObjectType.Module, "ELVORIAFourier80ReferenceRackBumperDescription")]
     public class ELVORIAFourier80ReferenceRackBumper : DynamicModule, IMoveTarget
     {
         internal ELVORIAFourier80ReferenceRackBumper() { }
@@ -335,7 +331,7 @@ namespace Telbezo.Palplus.Integration.Driver.Modules
     /// Wraps a rack. Every getter returns null independently, so callers must check each value and
     /// not assume a rack is either fully described or not described at all.
     /// </summary>
-    [DriverModelObject(DriverModelObjectType.DynamicModule, "BRUNMRRackDescription")]
+    [DriverModelObject(DriverModelObjectType.Module, "BRUNMRRackDescription")]
     public class BRUNMRRack : DynamicModule, IRack
     {
         internal BRUNMRRack() { }
@@ -503,7 +499,7 @@ namespace Telbezo.Palplus.Integration.Driver.Modules
     /// factors, with live status, such as ActualTemperature, DeviceState and DeviceError. Every
     /// value is fetched fresh on each get.
     /// </summary>
-    [DriverModelObject(DriverModelObjectType.DynamicModule, "BRUNMRHeaterDescription")]
+    [DriverModelObject(DriverModelObjectType.Module, "BRUNMRHeaterDescription")]
     public class BRUNMRHeater : DynamicModule, IAgitator
     {
         internal BRUNMRHeater() { }

@@ -2,7 +2,7 @@ namespace Telbezo.Palplus.Integration.Driver.Modules {
 
 
     [Telbezo.Palplus.Integration.Driver.Implementation.Objects.Definitions.DriverModelObjectAttribute(
-        Telbezo.Palplus.Integration.Driver.Implementation.Objects.Definitions.DriverModelObjectType.Object,
+        Telbezo.Palplus.Integration.Driver.Implementation.Objects.Definitions.DriverModelObjectType.Module,
         "DeCapperJawChuckDriveDescription")]
     internal partial class DeCapperJawChuckDrive : Telbezo.Palplus.Integration.Driver.Implementation.Objects.Modules.DynamicModule {
         #region Constructors
@@ -484,7 +484,7 @@ namespace Telbezo.Palplus.Integration.Driver.Modules {
     }
 
     [Telbezo.Palplus.Integration.Driver.Implementation.Objects.Definitions.DriverModelObjectAttribute(
-        Telbezo.Palplus.Integration.Driver.Implementation.Objects.Definitions.DriverModelObjectType.Object,
+        Telbezo.Palplus.Integration.Driver.Implementation.Objects.Definitions.DriverModelObjectType.Module,
         "DeCapperDescription")]
     public partial class DeCapper : Telbezo.Palplus.Integration.Driver.Implementation.Objects.Modules.DynamicModule, ITeachTarget, IModule, IModuleReference, ICapability, IAttachable, IMoveTarget, ICapper, IObjectContainer, IDecapper {
         #region Constructors
@@ -635,10 +635,10 @@ namespace Telbezo.Palplus.Integration.Driver.Modules {
         /// Returns the stored module reference as is, or null when absent. The other arm is read
         /// the same way.
         /// </summary>
-        public Telbezo.Palplus.Integration.Driver.Modules.IModuleReference CalibratedRobotArmLeft {
+        public Telbezo.Palplus.Integration.Driver.IModuleReference CalibratedRobotArmLeft {
             get {
-                Telbezo.Palplus.Integration.Driver.Modules.IModuleReference o;
-                if (this.TryGetValue<Telbezo.Palplus.Integration.Driver.Modules.IModuleReference>("CalibratedRobotArmLeft", out o)) {
+                Telbezo.Palplus.Integration.Driver.IModuleReference o;
+                if (this.TryGetValue<Telbezo.Palplus.Integration.Driver.IModuleReference>("CalibratedRobotArmLeft", out o)) {
                     return o;
                 }
                 return null;
@@ -665,10 +665,10 @@ namespace Telbezo.Palplus.Integration.Driver.Modules {
             }
         }
 
-        public Telbezo.Palplus.Integration.Driver.Modules.IModuleReference CalibratedRobotArmRight {
+        public Telbezo.Palplus.Integration.Driver.IModuleReference CalibratedRobotArmRight {
             get {
-                Telbezo.Palplus.Integration.Driver.Modules.IModuleReference o;
-                if (this.TryGetValue<Telbezo.Palplus.Integration.Driver.Modules.IModuleReference>("CalibratedRobotArmRight", out o)) {
+                Telbezo.Palplus.Integration.Driver.IModuleReference o;
+                if (this.TryGetValue<Telbezo.Palplus.Integration.Driver.IModuleReference>("CalibratedRobotArmRight", out o)) {
                     return o;
                 }
                 return null;
@@ -878,7 +878,7 @@ namespace Telbezo.Palplus.Integration.Driver.Modules {
     }
 
     [Telbezo.Palplus.Integration.Driver.Implementation.Objects.Definitions.DriverModelObjectAttribute(
-        Telbezo.Palplus.Integration.Driver.Implementation.Objects.Definitions.DriverModelObjectType.Object,
+        Telbezo.Palplus.Integration.Driver.Implementation.Objects.Definitions.DriverModelObjectType.Module,
         "Centrifuge8x2mLDescription")]
     public partial class Centrifuge8x2mL : Telbezo.Palplus.Integration.Driver.Implementation.Objects.Modules.DynamicModule, ICentrifuge, IModule, IModuleReference, ICapability, IObjectContainer, IMoveTarget, IRotator, ITeachTarget {
         #region Constructors

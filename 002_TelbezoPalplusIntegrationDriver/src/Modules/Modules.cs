@@ -10,7 +10,7 @@ namespace Telbezo.Palplus.Integration.Driver.Modules
     /// <summary>
     /// Type definition of a StepperAxis pallet module.
     /// </summary>
-    [DriverModelObject(DriverModelObjectType.Description, TypeName)]
+    [DriverModelObject(DriverModelObjectType.Module, TypeName)]
     public class StepperAxis : DynamicModule
     {
         // This constructor should not be called from user code.
@@ -21,7 +21,7 @@ namespace Telbezo.Palplus.Integration.Driver.Modules
         /// This string is also the second argument of the DriverModelObject attribute on this
         /// class, so changing it changes the name the type is registered under.
         /// </summary>
-        public static string TypeName => "StepperAxisDescription";
+        public const string TypeName = "StepperAxisDescription";
 
         /// <summary>
         /// Metadata information of the module.
@@ -71,14 +71,14 @@ namespace Telbezo.Palplus.Integration.Driver.Modules
     /// <summary>
     /// Type definition of a BarcodeReader pallet module.
     /// </summary>
-    [DriverModelObject(DriverModelObjectType.Description, TypeName)]
+    [DriverModelObject(DriverModelObjectType.Module, TypeName)]
     public class BarcodeReader : DynamicModule, ITeachTarget
     {
         // This constructor should not be called from user code.
         internal BarcodeReader()
         {}
     
-        public static string TypeName => "BarcodeReaderDescription";
+        public const string TypeName = "BarcodeReaderDescription";
 
         /// <summary>
         /// Metadata information of the module.
@@ -111,14 +111,14 @@ namespace Telbezo.Palplus.Integration.Driver.Modules
     /// <summary>
     /// Type definition of a BarcodeScanner pallet module.
     /// </summary>
-    [DriverModelObject(DriverModelObjectType.Description, TypeName)]
+    [DriverModelObject(DriverModelObjectType.Module, TypeName)]
     internal class BarcodeScanner : DynamicModule
     {
         // This constructor should not be called from user code.
         internal BarcodeScanner()
         {}
     
-        public static string TypeName => "BarcodeScannerDescription";
+        public const string TypeName = "BarcodeScannerDescription";
 
         /// <summary>
         /// Metadata information of the module.
@@ -207,7 +207,7 @@ namespace Telbezo.Palplus.Integration.Driver.Modules
     /// <summary>
     /// Type definition of a GC pallet module.
     /// </summary>
-    [DriverModelObject(DriverModelObjectType.Description, TypeName)]
+    [DriverModelObject(DriverModelObjectType.Module, TypeName)]
     public class GasChromatograph : DynamicModule
     {
         // This constructor should not be called from user code.
@@ -218,7 +218,7 @@ namespace Telbezo.Palplus.Integration.Driver.Modules
         /// The registered name is "GCDescription", not the class name, so lookups by class name
         /// will not find this type.
         /// </summary>
-        public static string TypeName => "GCDescription";
+        public const string TypeName = "GCDescription";
 
         /// <summary>
         /// Metadata information of the module.
@@ -245,7 +245,7 @@ namespace Telbezo.Palplus.Integration.Driver.Modules
     /// <summary>
     /// Type definition of a LC pallet module.
     /// </summary>
-    [DriverModelObject(DriverModelObjectType.Description, TypeName)]
+    [DriverModelObject(DriverModelObjectType.Module, TypeName)]
     public class LC : DynamicModule
     {
         // This constructor should not be called from user code.
@@ -256,7 +256,7 @@ namespace Telbezo.Palplus.Integration.Driver.Modules
         /// This name must stay equal to the string passed to the attribute above, and it is the
         /// class's only tie to the driver's description type.
         /// </summary>
-        public static string TypeName => "LCDescription";
+        public const string TypeName = "LCDescription";
 
         /// <summary>
         /// Metadata information of the module.
@@ -281,7 +281,7 @@ namespace Telbezo.Palplus.Integration.Driver.Modules
     /// <summary>
     /// Type definition of a Obstacle pallet module.
     /// </summary>
-    [DriverModelObject(DriverModelObjectType.Description, TypeName)]
+    [DriverModelObject(DriverModelObjectType.Module, TypeName)]
     // This class should not be instantiated from user code
     internal class Obstacle : DynamicModule, ITeachTarget
     {
@@ -289,7 +289,7 @@ namespace Telbezo.Palplus.Integration.Driver.Modules
         internal Obstacle()
         {}
     
-        public static string TypeName => "ObstacleDescription";
+        public const string TypeName = "ObstacleDescription";
 
         /// <summary>
         /// Metadata information of the module.
@@ -309,7 +309,7 @@ namespace Telbezo.Palplus.Integration.Driver.Modules
     /// <summary>
     /// Type definition of a PreTaughtObstacle pallet module.
     /// </summary>
-    [DriverModelObject(DriverModelObjectType.Description, TypeName)]
+    [DriverModelObject(DriverModelObjectType.Module, TypeName)]
     // This class should not be instantiated from user code
     internal class PreTaughtObstacle : DynamicModule
     {
@@ -317,7 +317,7 @@ namespace Telbezo.Palplus.Integration.Driver.Modules
         internal PreTaughtObstacle()
         {}
     
-        public static string TypeName => "PreTaughtObstacleDescription";
+        public const string TypeName = "PreTaughtObstacleDescription";
 
         /// <summary>
         /// Metadata information of the module.
@@ -341,7 +341,7 @@ namespace Telbezo.Palplus.Integration.Driver.Modules
     /// <summary>
     /// Type definition of a Position pallet module.
     /// </summary>
-    [DriverModelObject(DriverModelObjectType.Description, TypeName)]
+    [DriverModelObject(DriverModelObjectType.Module, TypeName)]
     public class Position : DynamicModule, ITeachTarget
     {
         // This constructor should not be called from user code.
@@ -352,7 +352,7 @@ namespace Telbezo.Palplus.Integration.Driver.Modules
         /// Position declares no settings of its own and only carries the type name and the
         /// ITeachTarget marker.
         /// </summary>
-        public static string TypeName => "PositionDescription";
+        public const string TypeName = "PositionDescription";
 
         /// <summary>
         /// Metadata information of the module.
@@ -365,7 +365,7 @@ namespace Telbezo.Palplus.Integration.Driver.Modules
     /// <summary>
     /// Type definition of a CollisionAvoidanceSystem pallet module.
     /// </summary>
-    [DriverModelObject(DriverModelObjectType.Description, TypeName)]
+    [DriverModelObject(DriverModelObjectType.Module, TypeName)]
     // This class should not be instantiated from user code
     internal class CollisionAvoidanceSystem : DynamicModule
     {
@@ -373,7 +373,7 @@ namespace Telbezo.Palplus.Integration.Driver.Modules
         internal CollisionAvoidanceSystem()
         {}
     
-        public static string TypeName => "CollisionAvoidanceSystemDescription";
+        public const string TypeName = "CollisionAvoidanceSystemDescription";
 
         /// <summary>
         /// Metadata information of the module.

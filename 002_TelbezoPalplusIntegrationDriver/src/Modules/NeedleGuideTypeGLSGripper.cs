@@ -1,6 +1,5 @@
 using Telbezo.Palplus.Integration.Driver.Entities;
 using Telbezo.Palplus.Integration.Driver.Implementation.Objects.Definitions;
-using Telbezo.Palplus.Integration.Driver.Implementation.Objects.Devices.Categories;
 using Telbezo.Palplus.Integration.Driver.Implementation.Objects.Modules;
 
 namespace Telbezo.Palplus.Integration.Driver.Modules
@@ -9,7 +8,7 @@ namespace Telbezo.Palplus.Integration.Driver.Modules
     /// The attribute's type name must equal TypeName so the reflection-based Metadata finds the
     /// matching description.
     /// </summary>
-    [Telbezo.Palplus.Integration.Driver.Implementation.Objects.Definitions.DriverModelObjectAttribute(Telbezo.Palplus.Integration.Driver.Implementation.Objects.Definitions.DriverModelObjectType.ModuleDefinitionObject, "NeedleGuideTypeGLSGripperDescription")]
+    [Telbezo.Palplus.Integration.Driver.Implementation.Objects.Definitions.DriverModelObjectAttribute(Telbezo.Palplus.Integration.Driver.Implementation.Objects.Definitions.DriverModelObjectType.Module, "NeedleGuideTypeGLSGripperDescription")]
     public class NeedleGuideTypeGLSGripper : Telbezo.Palplus.Integration.Driver.Implementation.Objects.Modules.DynamicModule
     {
         #region static elements

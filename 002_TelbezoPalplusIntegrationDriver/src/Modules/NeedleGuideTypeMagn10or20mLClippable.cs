@@ -7,7 +7,7 @@ namespace Telbezo.Palplus.Integration.Driver.Modules
 	/// <summary>
 	/// Generated tag, represents a <code>NeedleGuide</code> object.
 	/// </summary>
-	[DriverModelObject(DriverModelObjectType.Dynamic, "NeedleGuideTypeMagn10or20mLClippableDescription")]
+	[DriverModelObject(DriverModelObjectType.Module, "NeedleGuideTypeMagn10or20mLClippableDescription")]
 	public class NeedleGuideTypeMagn10or20mLClippable:
 		DynamicModule
 	{

@@ -7,7 +7,7 @@ namespace Telbezo.Palplus.Integration.Driver.Modules
 	/// <summary>
 	/// Generated tag, represents a <code>NeedleGuide</code> object.
 	/// </summary>
-	[DriverModelObject(DriverModelObjectType.Dynamic, "NeedleGuideTypeMagn40mLClippableDescription")]
+	[DriverModelObject(DriverModelObjectType.Module, "NeedleGuideTypeMagn40mLClippableDescription")]
 	public class NeedleGuideTypeMagn40mLClippable:
 		DynamicModule
 	{

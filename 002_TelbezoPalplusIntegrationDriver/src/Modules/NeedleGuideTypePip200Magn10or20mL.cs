@@ -7,7 +7,7 @@ namespace Telbezo.Palplus.Integration.Driver.Modules
 	/// <summary>
 	/// Generated tag, represents a <code>NeedleGuide</code> object.
 	/// </summary>
-	[DriverModelObject(DriverModelObjectType.Dynamic, "NeedleGuideTypePip200Magn10or20mLDescription")]
+	[DriverModelObject(DriverModelObjectType.Module, "NeedleGuideTypePip200Magn10or20mLDescription")]
 	public class NeedleGuideTypePip200Magn10or20mL:
 		DynamicModule
 	{

@@ -9,7 +9,7 @@ namespace Telbezo.Palplus.Integration.Driver.Modules
     /// The type name in this attribute must match TypeName below, because both identify the same
     /// module description.
     /// </summary>
-    [DriverModelObject(DriverModelObjectType.Interface, "OcInjectorDescription")]
+    [DriverModelObject(DriverModelObjectType.Module, "OcInjectorDescription")]
     public class OcInjector : DynamicModule, ITeachTarget, IModule, IModuleReference, ICapability, IInjector, IMoveTarget
     {
         internal OcInjector() { }

@@ -10,7 +10,7 @@ namespace Telbezo.Palplus.Integration.Driver.Modules
     /// The name in the attribute must match TypeName, so that this class and the TypeName lookup
     /// refer to the same module description.
     /// </summary>
-    [DriverModelObject(DriverModelObjectType.ModuleDescription, "PalbusMasterEthernetDescription")]
+    [DriverModelObject(DriverModelObjectType.Module, "PalbusMasterEthernetDescription")]
     internal class PalbusMasterEthernet : DynamicModule
     {
         /// <summary>

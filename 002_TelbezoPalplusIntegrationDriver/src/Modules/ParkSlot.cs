@@ -11,7 +11,7 @@ namespace Telbezo.Palplus.Integration.Driver.Modules
    /// The description name here must stay identical to the one returned by TypeName and to the key
    /// the driver model uses for this module type.
    /// </summary>
-   [DriverModelObject(DriverModelObjectType.PALModule, "ParkSlotDescription")]  
+   [DriverModelObject(DriverModelObjectType.Module, "ParkSlotDescription")]  
    public class ParkSlot : DynamicModule, IParkSlot
    {  
        #region Internal constructors

@@ -11,7 +11,7 @@ namespace Telbezo.Palplus.Integration.Driver.Modules
    /// The description name here must stay identical to the one returned by TypeName and to the key
    /// the driver model uses for this module type, since both identify the same description.
    /// </summary>
-   [DriverModelObject(DriverModelObjectType.PALModule, "PeltierStack12MT2TDescription")]  
+   [DriverModelObject(DriverModelObjectType.Module, "PeltierStack12MT2TDescription")]  
    public class PeltierStack12MT2T : DynamicModule, ITemperatureControlStack
    {  
        #region Internal constructors

@@ -2,7 +2,6 @@ namespace Telbezo.Palplus.Integration.Driver.Modules {
     using System;
     using Telbezo.Palplus.Integration.Driver;
     using Telbezo.Palplus.Integration.Driver.Entities;
-    using Telbezo.Palplus.Integration.Driver.Constraints;
     using Telbezo.Palplus.Integration.Driver.Implementation.Objects.Modules;
     using Telbezo.Palplus.Integration.Driver.Implementation.Objects.Definitions;
 

@@ -21,7 +21,7 @@ namespace Telbezo.Palplus.Integration.Driver.Modules
 		/// Type name in the attribute above; the module type is keyed on this string, so renaming
 		/// it changes which module maps here.
 		/// </summary>
-		public static string TypeName => "PlugInMachineObjectItemPositionDescription";
+		public const string TypeName = "PlugInMachineObjectItemPositionDescription";
 
 		/// <summary>
 		/// Indexes element 0 without a check, so it relies on the DriverModelObject attribute

@@ -3,14 +3,13 @@ using System;
 using Telbezo.Palplus.Integration.Driver.Entities;
 using Telbezo.Palplus.Integration.Driver.Implementation.Objects.Definitions;
 using Telbezo.Palplus.Integration.Driver.Implementation.Objects.Modules;
-using Telbezo.Palplus.Integration.Driver.ServiceBased.Clients.V2;
 
 namespace Telbezo.Palplus.Integration.Driver.Modules
 {
     /// <summary>
     /// Rack module; "RackDescription" must match TypeName below.
     /// </summary>
-    [DriverModelObject(DriverModelObjectType.ModelObjectV2, "RackDescription")]
+    [DriverModelObject(DriverModelObjectType.Module, "RackDescription")]
     public class Rack : DynamicModule, IRack
     {
         /// <summary>

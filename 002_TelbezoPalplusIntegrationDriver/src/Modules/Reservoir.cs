@@ -7,7 +7,7 @@ namespace Telbezo.Palplus.Integration.Driver.Modules
     /// <summary>
     /// The typeName here and the TypeName string below must stay identical.
     /// </summary>
-    [DriverModelObjectAttribute(DriverModelObjectType.EditableModule, typeName: "ReservoirDescription")]
+    [DriverModelObjectAttribute(DriverModelObjectType.Module, typeName: "ReservoirDescription")]
     public class Reservoir : DynamicModule, IVial
     {    
         /// <summary>

@@ -1,23 +1,16 @@
 using System;
-using Telbezo.Palplus.Integration.Driver.Api.Interfaces;
-using Telbezo.Palplus.Integration.Driver.Api.Modules.Interfaces;
-using Telbezo.Palplus.Integration.Driver.Implementation.DriverUtility;
 using Telbezo.Palplus.Integration.Driver.Implementation.Objects.Definitions;
 using Telbezo.Palplus.Integration.Driver.Implementation.Objects.Modules;
 using Telbezo.Palplus.Integration.Driver.Entities;
-using Telbezo.Palplus.Integration.Driver.Implementation.Objects.Entity;
 using Telbezo.Palplus.Integration.Driver.Implementation;
 using System.Reflection;
-using Telbezo.Palplus.Integration.Driver.Implementation.Objects.MapWriteObjects;
-using Telbezo.Palplus.Integration.Driver.Api.Util;
-using Telbezo.Palplus.Integration.Driver.Implementation.Parameters;
 
 namespace Telbezo.Palplus.Integration.Driver.Modules
 {
     /// <summary>
     /// The registered name here must stay identical to TypeName.
     /// </summary>
-    [DriverModelObject(DriverModelObjectType.Option, "RobotArmDescription")]
+    [DriverModelObject(DriverModelObjectType.Module, "RobotArmDescription")]
     public class RobotArm : DynamicModule, IRobotArm
     {
         #region constructor/overrides

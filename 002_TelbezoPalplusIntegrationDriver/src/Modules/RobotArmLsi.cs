@@ -4,9 +4,7 @@ namespace Telbezo.Palplus.Integration.Driver.Modules
     using System.Linq;
     using Telbezo.Palplus.Integration.Driver.Implementation.Objects.Definitions;
     using Telbezo.Palplus.Integration.Driver.Implementation.Objects.Modules;
-    using Telbezo.Palplus.Integration.Driver.Implementation.Objects.General;
     using Telbezo.Palplus.Integration.Driver.Entities;
-    using Telbezo.Palplus.Model.Deployment.Model.Compilation.Contract.Symbols.ControlDescriptor.Basic;
 
     /// <summary>
     /// LISA robot arm module 

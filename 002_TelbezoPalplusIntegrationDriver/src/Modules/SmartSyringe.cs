@@ -1,9 +1,6 @@
 using Telbezo.Palplus.Integration.Driver.Entities;
-using Telbezo.Palplus.Integration.Driver.Implementation.AppContracts;
-using Telbezo.Palplus.Integration.Driver.Implementation.AppContracts.Description;
 using Telbezo.Palplus.Integration.Driver.Implementation.Objects.Definitions;
 using Telbezo.Palplus.Integration.Driver.Implementation.Objects.Modules;
-using Telbezo.Palplus.Integration.Driver.Interfaces;
 using System;
 using System.Linq;
 

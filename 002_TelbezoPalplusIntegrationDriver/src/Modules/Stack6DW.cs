@@ -3,14 +3,13 @@ using System;
 using Telbezo.Palplus.Integration.Driver.Entities;
 using Telbezo.Palplus.Integration.Driver.Implementation.Objects.Definitions;
 using Telbezo.Palplus.Integration.Driver.Implementation.Objects.Modules;
-using Telbezo.Palplus.Integration.Driver.ServiceBased.Clients.V2;
 
 namespace Telbezo.Palplus.Integration.Driver.Modules
 {
     /// <summary>
     /// Drawer stack module that implements IStack.
     /// </summary>
-    [DriverModelObject(DriverModelObjectType.ModelObjectV2, "Stack6DWDescription")]
+    [DriverModelObject(DriverModelObjectType.Module, "Stack6DWDescription")]
     public class Stack6DW : DynamicModule, IStack
     {
         /// <summary>

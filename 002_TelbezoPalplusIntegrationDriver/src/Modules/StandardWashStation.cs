@@ -11,7 +11,7 @@ namespace Telbezo.Palplus.Integration.Driver.Modules
    /// This class is both a teach target and a wash station. The description name must stay
    /// identical to the one returned by TypeName.
    /// </summary>
-   [DriverModelObject(DriverModelObjectType.PALModule, "StandardWashStationDescription")]  
+   [DriverModelObject(DriverModelObjectType.Module, "StandardWashStationDescription")]  
    public class StandardWashStation : DynamicModule, ITeachTarget, IWashStation
    {  
        #region Internal constructors

@@ -10,7 +10,7 @@ namespace Telbezo.Palplus.Integration.Driver.Modules
 	/// Binds this class to the model description named "SyringeTypeLiquidD7_57Description";
 	/// TypeName must keep the same text.
 	/// </summary>
-	[DriverModelObjectAttribute(DriverModelObjectType.Modules, "SyringeTypeLiquidD7_57Description")]
+	[DriverModelObjectAttribute(DriverModelObjectType.Module, "SyringeTypeLiquidD7_57Description")]
     public class SyringeTypeLiquidD7_57 : DynamicModule
     {
         /// <summary>

@@ -4,7 +4,7 @@ using Telbezo.Palplus.Integration.Driver.Implementation.Objects.Definitions;
 using Telbezo.Palplus.Integration.Driver.Implementation.Objects.Modules;
 namespace Telbezo.Palplus.Integration.Driver.Modules
 {
-	[DriverModelObject(DriverModelObjectType.Dynamic, "SyringeTypeLiquidD7_65Description")]
+	[DriverModelObject(DriverModelObjectType.Module, "SyringeTypeLiquidD7_65Description")]
 	public partial class SyringeTypeLiquidD7_65 : DynamicModule
 	{
 		/// <summary>

@@ -1,9 +1,7 @@
 using Telbezo.Palplus.Integration.Driver.Implementation.Objects.Definitions;
 using Telbezo.Palplus.Integration.Driver.Implementation.Objects.Modules;
 using Telbezo.Palplus.Integration.Driver.Entities;
-using Telbezo.Palplus.Integration.Driver.Interfaces.Objects;
 using Telbezo.Palplus.Integration.Driver.Implementation.Objects;
-using Telbezo.Palplus.Integration.Driver.Implementation.Services;
 
 namespace Telbezo.Palplus.Integration.Driver.Modules
 {

@@ -1,7 +1,6 @@
 using System;
 using Telbezo.Palplus.Integration.Driver.Entities;
 using Telbezo.Palplus.Integration.Driver.Implementation.Objects.Definitions;
-using Telbezo.Palplus.Integration.Driver.Implementation.Objects.Expressions;
 using Telbezo.Palplus.Integration.Driver.Implementation.Objects.Modules;
 namespace Telbezo.Palplus.Integration.Driver.Modules
 {

@@ -4,16 +4,7 @@ using System.Xml.Serialization;
 using System.Xml.Schema;
 using Telbezo.Palplus.Integration.Driver.Implementation.Objects.Definitions;
 using Telbezo.Palplus.Integration.Driver.Entities;
-using Telbezo.Palplus.Integration.Driver.ApplicationInterfaces.Frontend;
 using Telbezo.Palplus.Integration.Driver.Implementation.Objects.Modules;
-using Telbezo.Palplus.Integration.Driver.ApplicationInterfaces.Device;
-using Telbezo.Palplus.Integration.Driver.ApplicationInterfaces.Device.Backend;
-using Telbezo.Palplus.Integration.Driver.Implementation.Objects.Modules.Instructions;
-using Telbezo.Palplus.Integration.Driver.Implementation.Objects.Modules.Instructions.Streams;
-using Telbezo.Palplus.Integration.Driver.Implementation.Objects.Modules.Instructions.Results;
-using Telbezo.Palplus.Integration.Driver.Implementation.Objects.Modules.Instructions.Traits;
-using Telbezo.Palplus.Integration.Driver.Implementation.Objects.Diagnostics;
-using Telbezo.Palplus.Integration.Driver.Implementation.Objects.Modules.Instructions.Properties;
 
 
 namespace Telbezo.Palplus.Integration.Driver.Modules {

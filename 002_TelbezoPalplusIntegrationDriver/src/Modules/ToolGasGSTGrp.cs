@@ -4,7 +4,7 @@ using Telbezo.Palplus.Integration.Driver.Implementation.Objects.Definitions;
 using Telbezo.Palplus.Integration.Driver.Implementation.Objects.Modules;
 namespace Telbezo.Palplus.Integration.Driver.Modules
 {
-	[DriverModelObject(DriverModelObjectType.Dynamic, "ToolGasGSTGrpDescription")]
+	[DriverModelObject(DriverModelObjectType.Module, "ToolGasGSTGrpDescription")]
 	public partial class ToolGasGSTGrp : DynamicModule, IToolGSTGripper
 	{
 		/// <summary>

@@ -15,7 +15,7 @@ namespace Telbezo.Palplus.Integration.Driver.Modules
 
 	/// <summary>Class for tool LC in driver object model</summary>
 	/// <seealso cref="IToolLc" />
-	[DriverModelObject(DriverModelObjectType.Dynamic, "ToolLcDescription")]
+	[DriverModelObject(DriverModelObjectType.Module, "ToolLcDescription")]
 		
 		public class ToolLc : DynamicModule , IToolLc 
 		{

@@ -15,7 +15,7 @@ namespace Telbezo.Palplus.Integration.Driver.Modules
 
 	/// <summary>Class for tool LC (P) in driver object model</summary>
 	/// <seealso cref="IToolLcP" />
-	[DriverModelObject(DriverModelObjectType.Dynamic, "ToolLcPDescription")]
+	[DriverModelObject(DriverModelObjectType.Module, "ToolLcPDescription")]
 		
 		public class ToolLcP : DynamicModule , IToolLcP 
 		{

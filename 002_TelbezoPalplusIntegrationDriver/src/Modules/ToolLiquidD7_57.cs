@@ -1,19 +1,8 @@
 #region Imports
 
 using Telbezo.Palplus.Integration.Driver;
-using Telbezo.Palplus.Integration.Driver.Commands;
-using Telbezo.Palplus.Integration.Driver.Core;
-using Telbezo.Palplus.Integration.Driver.Core.Communication;
-using Telbezo.Palplus.Integration.Driver.Core.Communication.Client;
-using Telbezo.Palplus.Integration.Driver.Core.Communication.Client.RemoteInfoItems;
-using Telbezo.Palplus.Integration.Driver.Core.Communication.DataMember;
-using Telbezo.Palplus.Integration.Driver.Core.Framework;
 using Telbezo.Palplus.Integration.Driver.Entities;
-using Telbezo.Palplus.Integration.Driver.Implementation.Commands;
-using Telbezo.Palplus.Integration.Driver.Implementation.Framework;
 using Telbezo.Palplus.Integration.Driver.Implementation.Objects;
-using Telbezo.Palplus.Integration.Driver.Implementation.Objects.Base;
-using Telbezo.Palplus.Integration.Driver.Implementation.Objects.Core;
 using Telbezo.Palplus.Integration.Driver.Implementation.Objects.Definitions;
 using Telbezo.Palplus.Integration.Driver.Implementation.Objects.Modules;
 using System.Xml.Serialization;

@@ -5,13 +5,10 @@ namespace Telbezo.Palplus.Integration.Driver.Modules
     using System.ComponentModel;
     using System.Linq;
     using System.Runtime.CompilerServices;
-    using Telbezo.Palplus.Api;
-    using Telbezo.Palplus.Api.Core;
     using Telbezo.Palplus.Integration.Driver.Entities;
     using Telbezo.Palplus.Integration.Driver.Implementation.Objects.Definitions;
     using Telbezo.Palplus.Integration.Driver.Implementation.Objects.Modules;
     using D = Telbezo.Palplus.Integration.Driver.Modules;
-    using T = Telbezo.Palplus.Integration.Driver.Types;
     
     
     /// <summary>

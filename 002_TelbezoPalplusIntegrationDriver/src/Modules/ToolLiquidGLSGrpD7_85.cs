@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using Telbezo.Palplus.Integration.Driver.Entities;
 using Telbezo.Palplus.Integration.Driver.Implementation.Objects.Definitions;
-using Telbezo.Palplus.Integration.Driver.Implementation.Objects.Devices.Categories;
 using Telbezo.Palplus.Integration.Driver.Implementation.Objects.Modules;
 
 namespace Telbezo.Palplus.Integration.Driver.Modules
@@ -12,8 +11,8 @@ namespace Telbezo.Palplus.Integration.Driver.Modules
     /// name the same module description. Metadata reads element [0] of this attribute, so removing
     /// it breaks that lookup.
     /// </summary>
-    [Telbezo.Palplus.Integration.Driver.Implementation.Objects.Definitions.DriverModelObjectAttribute(Telbezo.Palplus.Integration.Driver.Implementation.Objects.Definitions.DriverModelObjectType.ModuleDefinitionObject, "ToolLiquidGLSGrpD7_85Description")]
-    public class ToolLiquidGLSGrpD7_85 : Telbezo.Palplus.Integration.Driver.Implementation.Objects.Modules.DynamicModule, Telbezo.Palplus.Integration.Driver.Categories.IToolGLSGripper
+    [Telbezo.Palplus.Integration.Driver.Implementation.Objects.Definitions.DriverModelObjectAttribute(Telbezo.Palplus.Integration.Driver.Implementation.Objects.Definitions.DriverModelObjectType.Module, "ToolLiquidGLSGrpD7_85Description")]
+    public class ToolLiquidGLSGrpD7_85 : Telbezo.Palplus.Integration.Driver.Implementation.Objects.Modules.DynamicModule, Telbezo.Palplus.Integration.Driver.Modules.IToolGLSGripper
     {
         #region static elements
         /// <summary>
@@ -342,7 +341,7 @@ namespace Telbezo.Palplus.Integration.Driver.Modules
         /// Default Value = Undefined
         /// Identifies the syringe type to the system (must be as device reference)
         /// </summary>
-        public Telbezo.Palplus.Integration.Driver.Implementation.Objects.Modules.IModuleReference SyringeType { get { Telbezo.Palplus.Integration.Driver.Implementation.Objects.Modules.IModuleReference value; if (TryGetValue<Telbezo.Palplus.Integration.Driver.Implementation.Objects.Modules.IModuleReference>("SyringeType", out value)) { return value; } else { return null; } } }
+        public Telbezo.Palplus.Integration.Driver.IModuleReference SyringeType { get { Telbezo.Palplus.Integration.Driver.IModuleReference value; if (TryGetValue<Telbezo.Palplus.Integration.Driver.IModuleReference>("SyringeType", out value)) { return value; } else { return null; } } }
 
         /// <summary>
         /// Default Value = Unknown
@@ -354,7 +353,7 @@ namespace Telbezo.Palplus.Integration.Driver.Modules
         /// Display Name = ControlSignal
         /// Digital Output Signal which drives the Gripper
         /// </summary>
-        public Telbezo.Palplus.Integration.Driver.Implementation.Objects.Modules.IModuleReference ControlSignal { get { Telbezo.Palplus.Integration.Driver.Implementation.Objects.Modules.IModuleReference value; if (TryGetValue<Telbezo.Palplus.Integration.Driver.Implementation.Objects.Modules.IModuleReference>("ControlSignal", out value)) { return value; } else { return null; } } }
+        public Telbezo.Palplus.Integration.Driver.IModuleReference ControlSignal { get { Telbezo.Palplus.Integration.Driver.IModuleReference value; if (TryGetValue<Telbezo.Palplus.Integration.Driver.IModuleReference>("ControlSignal", out value)) { return value; } else { return null; } } }
 
         /// <summary>
         /// Stored status integers map by number, for example 2 to Grip. 0 is Unknown, the

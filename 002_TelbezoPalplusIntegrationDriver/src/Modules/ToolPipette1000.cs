@@ -15,7 +15,7 @@ namespace Telbezo.Palplus.Integration.Driver.Modules
 	/// Binds this class to the model description named "ToolPipette1000Description"; TypeName below
 	/// repeats the same string, so both must change together.
 	/// </summary>
-	[DriverModelObjectAttribute(DriverModelObjectType.Modules, "ToolPipette1000Description")]
+	[DriverModelObjectAttribute(DriverModelObjectType.Module, "ToolPipette1000Description")]
     public class ToolPipette1000 : DynamicModule, IToolPipette, IModule, IModuleReference, ICapability, ITool
     {
         /// <summary>

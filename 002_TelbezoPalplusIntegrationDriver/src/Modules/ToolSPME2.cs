@@ -9,7 +9,7 @@ namespace Telbezo.Palplus.Integration.Driver.Modules
     /// <summary>
     /// Model object DynamicModuleDescription with the type name 'ToolSPME2Description'.
     /// </summary>
-    [DriverModelObject(DriverModelObjectType.DynamicModule, "ToolSPME2Description")]
+    [DriverModelObject(DriverModelObjectType.Module, "ToolSPME2Description")]
     public class ToolSPME2 : DynamicModule, IToolFiber, IModule, IModuleReference, ICapability, ITool, IClipHolder
     {
         #region Enumeration declarations

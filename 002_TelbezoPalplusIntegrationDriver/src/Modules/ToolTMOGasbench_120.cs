@@ -1,11 +1,6 @@
 using Telbezo.Palplus.Integration.Driver.Entities;
-using Telbezo.Palplus.Integration.Driver.Implementation.Attributes;
 using Telbezo.Palplus.Integration.Driver.Implementation.Objects.Definitions;
 using Telbezo.Palplus.Integration.Driver.Implementation.Objects.Modules;
-using Telbezo.Palplus.Integration.Driver.Interface.IO;
-using Telbezo.Palplus.Integration.Driver.Interface.Objects.Definitions;
-using Telbezo.Palplus.Integration.Driver.Interface.Objects.Modules;
-using Telbezo.Palplus.Integration.Driver.Interface.Services;
 using NLog;
 using System;
 using System.Linq;

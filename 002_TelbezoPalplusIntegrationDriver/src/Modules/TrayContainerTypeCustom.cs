@@ -1,7 +1,6 @@
 using Telbezo.Palplus.Integration.Driver.Entities;
 using Telbezo.Palplus.Integration.Driver.Implementation.Objects.Definitions;
 using Telbezo.Palplus.Integration.Driver.Implementation.Objects.Modules;
-using Telbezo.Palplus.Integration.Driver.ServiceBased.Clients.V2;
 
 namespace Telbezo.Palplus.Integration.Driver.Modules
 {
@@ -9,7 +8,7 @@ namespace Telbezo.Palplus.Integration.Driver.Modules
     /// Marks this class as a version 2 model object whose description name matches TypeName; keep
     /// the two strings identical.
     /// </summary>
-    [DriverModelObject(DriverModelObjectType.ModelObjectV2, "TrayContainerTypeCustomDescription")]
+    [DriverModelObject(DriverModelObjectType.Module, "TrayContainerTypeCustomDescription")]
     public class TrayContainerTypeCustom : DynamicModule
     {
         /// <summary>

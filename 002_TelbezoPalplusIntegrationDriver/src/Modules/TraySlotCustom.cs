@@ -1,14 +1,13 @@
 using Telbezo.Palplus.Integration.Driver.Entities;
 using Telbezo.Palplus.Integration.Driver.Implementation.Objects.Definitions;
 using Telbezo.Palplus.Integration.Driver.Implementation.Objects.Modules;
-using Telbezo.Palplus.Integration.Driver.ServiceBased.Clients.V2;
 
 namespace Telbezo.Palplus.Integration.Driver.Modules
 {
     /// <summary>
     /// A tray slot whose type is held as a module reference under the "SlotType" key.
     /// </summary>
-    [DriverModelObject(DriverModelObjectType.ModelObjectV2, "TraySlotCustomDescription")]
+    [DriverModelObject(DriverModelObjectType.Module, "TraySlotCustomDescription")]
     public class TraySlotCustom : DynamicModule, ITraySlot
     {
         /// <summary>

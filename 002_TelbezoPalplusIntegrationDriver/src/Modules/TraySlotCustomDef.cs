@@ -1,7 +1,6 @@
 using Telbezo.Palplus.Integration.Driver.Entities;
 using Telbezo.Palplus.Integration.Driver.Implementation.Objects.Definitions;
 using Telbezo.Palplus.Integration.Driver.Implementation.Objects.Modules;
-using Telbezo.Palplus.Integration.Driver.ServiceBased.Clients.V2;
 
 namespace Telbezo.Palplus.Integration.Driver.Modules
 {
@@ -9,7 +8,7 @@ namespace Telbezo.Palplus.Integration.Driver.Modules
     /// Ties this class to "TraySlotCustomDefDescription". Renaming the class does not change the
     /// model name; only the attribute string does.
     /// </summary>
-    [DriverModelObject(DriverModelObjectType.ModelObjectV2, "TraySlotCustomDefDescription")]
+    [DriverModelObject(DriverModelObjectType.Module, "TraySlotCustomDefDescription")]
     public class TraySlotCustomDef : DynamicModule
     {
         /// <summary>

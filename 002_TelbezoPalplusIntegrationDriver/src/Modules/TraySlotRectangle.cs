@@ -1,14 +1,13 @@
 using Telbezo.Palplus.Integration.Driver.Entities;
 using Telbezo.Palplus.Integration.Driver.Implementation.Objects.Definitions;
 using Telbezo.Palplus.Integration.Driver.Implementation.Objects.Modules;
-using Telbezo.Palplus.Integration.Driver.ServiceBased.Clients.V2;
 
 namespace Telbezo.Palplus.Integration.Driver.Modules
 {
     /// <summary>
     /// Exposes no settings of its own beyond what DynamicModule and ITraySlot supply.
     /// </summary>
-    [DriverModelObject(DriverModelObjectType.ModelObjectV2, "TraySlotRectangleDescription")]
+    [DriverModelObject(DriverModelObjectType.Module, "TraySlotRectangleDescription")]
     public class TraySlotRectangle : DynamicModule, ITraySlot
     {
         /// <summary>

@@ -1,14 +1,13 @@
 using Telbezo.Palplus.Integration.Driver.Entities;
 using Telbezo.Palplus.Integration.Driver.Implementation.Objects.Definitions;
 using Telbezo.Palplus.Integration.Driver.Implementation.Objects.Modules;
-using Telbezo.Palplus.Integration.Driver.ServiceBased.Clients.V2;
 
 namespace Telbezo.Palplus.Integration.Driver.Modules
 {
     /// <summary>
     /// Implements ITraySlotType as well, so instances can be used wherever a slot type is expected.
     /// </summary>
-    [DriverModelObject(DriverModelObjectType.ModelObjectV2, "TraySlotTypeCustomDescription")]
+    [DriverModelObject(DriverModelObjectType.Module, "TraySlotTypeCustomDescription")]
     public class TraySlotTypeCustom : DynamicModule, ITraySlotType
     {
         /// <summary>

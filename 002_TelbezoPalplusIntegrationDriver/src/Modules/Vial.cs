@@ -8,7 +8,7 @@ namespace Telbezo.Palplus.Integration.Driver.Modules
     /// The typeName in this attribute must match the string returned by TypeName, since both name
     /// the same stored description type.
     /// </summary>
-    [DriverModelObjectAttribute(DriverModelObjectType.EditableModule, typeName: "VialDescription")]
+    [DriverModelObjectAttribute(DriverModelObjectType.Module, typeName: "VialDescription")]
     public class Vial : DynamicModule, IVolatileVial
     {    
         /// <summary>

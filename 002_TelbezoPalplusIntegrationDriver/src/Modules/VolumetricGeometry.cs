@@ -11,7 +11,7 @@ namespace Telbezo.Palplus.Integration.Driver.Modules
 	{
 		internal VolumetricGeometry() { }
 
-		public static string TypeName => "VolumetricGeometryDescription";
+		public const string TypeName = "VolumetricGeometryDescription";
 
 		private static DriverModelObjectAttribute Metadata => (typeof(VolumetricGeometry).GetCustomAttributes(typeof(DriverModelObjectAttribute), false)[0] as DriverModelObjectAttribute);
 

@@ -12,7 +12,7 @@ namespace Telbezo.Palplus.Integration.Driver.Modules
 	{
 		internal VolumetricGeometrySegment() { }
 
-		public static string TypeName => "VolumetricGeometrySegmentDescription";
+		public const string TypeName = "VolumetricGeometrySegmentDescription";
 
 		private static DriverModelObjectAttribute Metadata => (typeof(VolumetricGeometrySegment).GetCustomAttributes(typeof(DriverModelObjectAttribute), false)[0] as DriverModelObjectAttribute);
 

@@ -1,16 +1,9 @@
 using System;
-using Telbezo.Palplus.Integration.Driver.Api.Interfaces;
-using Telbezo.Palplus.Integration.Driver.Api.Modules.Interfaces;
-using Telbezo.Palplus.Integration.Driver.Implementation.DriverUtility;
 using Telbezo.Palplus.Integration.Driver.Implementation.Objects.Definitions;
 using Telbezo.Palplus.Integration.Driver.Implementation.Objects.Modules;
 using Telbezo.Palplus.Integration.Driver.Entities;
-using Telbezo.Palplus.Integration.Driver.Implementation.Objects.Entity;
 using Telbezo.Palplus.Integration.Driver.Implementation;
 using System.Reflection;
-using Telbezo.Palplus.Integration.Driver.Implementation.Objects.MapWriteObjects;
-using Telbezo.Palplus.Integration.Driver.Api.Util;
-using Telbezo.Palplus.Integration.Driver.Implementation.Parameters;
 
 namespace Telbezo.Palplus.Integration.Driver.Modules
 {
@@ -18,7 +11,7 @@ namespace Telbezo.Palplus.Integration.Driver.Modules
     /// The registered name here must stay identical to TypeName, since both identify this module
     /// type.
     /// </summary>
-    [DriverModelObject(DriverModelObjectType.Option, "VortexMixerDescription")]
+    [DriverModelObject(DriverModelObjectType.Module, "VortexMixerDescription")]
     public class VortexMixer : DynamicModule, ITeachTarget
     {
         #region constructor/overrides

@@ -7,7 +7,7 @@ namespace Telbezo.Palplus.Integration.Driver.Modules
     /// <summary>
     /// The typeName here and the TypeName string below must stay identical.
     /// </summary>
-    [DriverModelObjectAttribute(DriverModelObjectType.EditableModule, typeName: "WashVialDescription")]
+    [DriverModelObjectAttribute(DriverModelObjectType.Module, typeName: "WashVialDescription")]
     public class WashVial : DynamicModule, IWashSource
     {    
         /// <summary>

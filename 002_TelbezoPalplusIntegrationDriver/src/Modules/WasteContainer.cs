@@ -1,14 +1,7 @@
 using Telbezo.Palplus.Integration.Driver.Entities;
-using Telbezo.Palplus.Integration.Driver.Entities.Messages;
-using Telbezo.Palplus.Integration.Driver.Implementation.Common;
-using Telbezo.Palplus.Integration.Driver.Implementation.Entities.Communication;
-using Telbezo.Palplus.Integration.Driver.Implementation.Messages.Messages.Common;
-using Telbezo.Palplus.Integration.Driver.Implementation.Objects.Behaviors;
 using Telbezo.Palplus.Integration.Driver.Implementation.Objects.Definitions;
 using Telbezo.Palplus.Integration.Driver.Implementation.Objects.Modules;
-using Telbezo.Palplus.Integration.Driver.Implementation.Objects.Parameters;
 using Telbezo.Palplus.Integration.Driver.Objects;
-using Telbezo.Palplus.Integration.Driver.Objects.Parameters;
 
 namespace Telbezo.Palplus.Integration.Driver.Modules
 {

@@ -7,7 +7,7 @@ namespace Telbezo.Palplus.Integration.Driver.Modules
     /// <summary>
     /// The typeName here and the TypeName string below must stay identical.
     /// </summary>
-    [DriverModelObjectAttribute(DriverModelObjectType.EditableModule, typeName: "WasteVialDescription")]
+    [DriverModelObjectAttribute(DriverModelObjectType.Module, typeName: "WasteVialDescription")]
     public class WasteVial : DynamicModule, IWaste
     {    
         /// <summary>

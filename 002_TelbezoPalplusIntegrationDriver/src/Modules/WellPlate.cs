@@ -1,14 +1,13 @@
 using Telbezo.Palplus.Integration.Driver.Entities;
 using Telbezo.Palplus.Integration.Driver.Implementation.Objects.Definitions;
 using Telbezo.Palplus.Integration.Driver.Implementation.Objects.Modules;
-using Telbezo.Palplus.Integration.Driver.ServiceBased.Clients.V2;
 
 namespace Telbezo.Palplus.Integration.Driver.Modules
 {
     /// <summary>
     /// Well plate module; the attribute string must equal TypeName.
     /// </summary>
-    [DriverModelObject(DriverModelObjectType.ModelObjectV2, "WellPlateDescription")]
+    [DriverModelObject(DriverModelObjectType.Module, "WellPlateDescription")]
     public class WellPlate : DynamicModule, IWellPlate
     {
         /// <summary>

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Runtime.Serialization;
 using Telbezo.Palplus.Base;
-using Telbezo.Palplus.Integration.Driver.Data;
 using Telbezo.Palplus.Integration.Driver.Implementation.Controls;
 using Telbezo.Palplus.PalPlusApi.Remote;
 

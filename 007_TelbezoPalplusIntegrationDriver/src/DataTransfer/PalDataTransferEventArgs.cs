@@ -1,7 +1,6 @@
 using System;
 using Telbezo.Palplus.PalPlusApi;
 using Telbezo.Palplus.Integration.Driver.DataTransfer;
-using Telbezo.Palplus.Integration.Driver.Implementation.Objects.ParameterFramework.CollectionEnforcements;
 
 
 namespace Telbezo.Palplus.Integration.Driver.DataTransfer

@@ -5,7 +5,6 @@ using Telbezo.Palplus.Base.ParameterFramework;
 using Telbezo.Palplus.Integration.Driver.Exceptions;
 using Telbezo.Palplus.Integration.Driver.Implementation.Direct;
 using Telbezo.Palplus.Integration.Driver.Implementation.Objects.Activities;
-using Telbezo.Palplus.Integration.Driver.Mapping;
 using Telbezo.Palplus.PalPlusApi;
 using NLog;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using Telbezo.Palplus.Base;
-using Telbezo.Palplus.Base.Enumerations;
 using Telbezo.Palplus.Integration.Driver.Direct;
 using Telbezo.Palplus.Integration.Driver.Exceptions;
 using Telbezo.Palplus.Integration.Driver.Implementation;
@@ -10,6 +9,7 @@ using Telbezo.Palplus.Integration.Driver.Implementation.Objects.Modules;
 using Telbezo.Palplus.Integration.Driver.Modules;
 using Telbezo.Palplus.PalPlusObjects.Specialized.PalSystem;
 using Telbezo.Palplus.Resources;
+using RobotArm = Telbezo.Palplus.PalPlusObjects.Specialized.PalSystem.RobotArm;
 
 namespace Telbezo.Palplus.Integration.Driver.Helper
 {
@@ -21,7 +21,7 @@ namespace Telbezo.Palplus.Integration.Driver.Helper
         private readonly PalPlusDriver _driver;
         private readonly PalPlusConfigurationService _configuration;
         private readonly RobotArm _arm;
-        private readonly PalPlusResourceLockType _resource;
+        private readonly PalPlusResourceType _resource;
 
         /// <summary>
         /// Defaults to true; set to false when the caller already holds the lock, so that this
@@ -83,7 +83,7 @@ namespace Telbezo.Palplus.Integration.Driver.Helper
                 {
                     // The return value of Lock is ignored, so the move runs even if the lock is
                     // not granted.
-                    directService.Lock(_resource);
+                    directService.Lock((PalPlusResourceLockType)_resource);
                 }
                 try
                 {
@@ -110,7 +110,7 @@ namespace Telbezo.Palplus.Integration.Driver.Helper
 
                 if (ManageLocking)
                 {
-                    directService.Lock(_resource);
+                    directService.Lock((PalPlusResourceLockType)_resource);
                 }
                 try
                 {

@@ -1,6 +1,5 @@
 using Telbezo.Palplus.Integration.Driver.Implementation.Configuration;
 using Telbezo.Palplus.Integration.Driver.Modules;
-using Telbezo.Palplus.Integration.Driver.Mapping;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;

@@ -21,10 +21,8 @@ using Telbezo.Palplus.Integration.Driver.Implementation.Configuration;
 using Telbezo.Palplus.Integration.Driver.Implementation.Direct;
 using Telbezo.Palplus.Integration.Driver.Implementation.InformationCenter;
 using Telbezo.Palplus.Integration.Driver.Implementation.Scheduler;
-using Telbezo.Palplus.Integration.Driver.PalPlusDataAbstractionService;
 using Telbezo.Palplus.Integration.Driver.Scheduled;
 using Telbezo.Palplus.Integration.Driver.Settings;
-using Telbezo.Palplus.Integration.Driver.Simulation;
 using Telbezo.Palplus.PalPlusApi;
 using Telbezo.Palplus.PalPlusApi.Offline;
 using Telbezo.Palplus.PalPlusApi.PalPlusWebservice;
@@ -597,7 +595,7 @@ namespace Telbezo.Palplus.Integration.Driver.Implementation
     /// </summary>
     /// <param name="sender">The sender.</param>
     /// <param name="e">The <see cref="NotificationEventArgs"/> instance containing the event data.</param>
-    private void HandleNotificationReceived(object sender, NotificationEventArgs e)
+    private void HandleNotificationReceived(object sender, Telbezo.Palplus.Base.NotificationEventArgs e)
     {
       if (disposed) return;
 

@@ -1,5 +1,6 @@
 using Telbezo.Palplus.Base.Exceptions;
 using Telbezo.Palplus.Integration.Driver.Exceptions;
+using Telbezo.Palplus.PalPlusApi;
 using Telbezo.Palplus.PalPlusApi.Remote;
 using Telbezo.Palplus.PalPlusApi.Remote.Utils;
 using NLog;

@@ -11,6 +11,12 @@ namespace Telbezo.Palplus.Integration.Driver.DataExchange
         Result,
         Update,
         Post,
+        /// <summary>
+        /// A package freshly built by an export.
+        /// </summary>
+        Create,
+        ResultRequest = Request,
+        ResultExchange = Result,
         Custom = 100
     }
 }

@@ -15,7 +15,20 @@ namespace Telbezo.Palplus.Integration.Driver.Direct
         /// <summary>
         /// Default equals 0x000E, i.e. 0x2 | 0x4 | 0x8.
         /// </summary>
-        Default =  AllowNoneVolatileResources | LateResolveVolatileSource | ReuseVialsByItsOriginLocation
+        Default =  AllowNoneVolatileResources | LateResolveVolatileSource | ReuseVialsByItsOriginLocation,
+
+        /// <summary>
+        /// A module that creates no volatile objects gets a plain tray and index reference.
+        /// </summary>
+        CheckModuleSupportsVolatileObjectFactory = AllowNoneVolatileResources,
+        /// <summary>
+        /// The vial is only recorded by tray and index; the robot creates it when an activity uses it.
+        /// </summary>
+        AllocateShallowVolatileVial = LateResolveVolatileSource,
+        /// <summary>
+        /// The same tray and index give the vial allocated before.
+        /// </summary>
+        ReuseReturnedVial = ReuseVialsByItsOriginLocation
 
     }
 }

@@ -1,4 +1,3 @@
-using PalPlusObjects.Spezialized;
 
 namespace Telbezo.Palplus.Integration.Driver.Direct
 {

@@ -1,8 +1,6 @@
 using Telbezo.Palplus.Integration.Driver.Exceptions;
 using Telbezo.Palplus.Integration.Driver.Implementation.Direct;
 using Telbezo.Palplus.Integration.Driver.Implementation.Objects.Modules;
-using Telbezo.Palplus.Integration.Driver.Implementation.Objects.Resources;
-using PalPlusObjects.Spezialized;
 using System;
 using System.Collections.Generic;
 

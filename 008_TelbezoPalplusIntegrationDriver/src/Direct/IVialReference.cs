@@ -1,5 +1,3 @@
-using PalPlusObjects.BaseObjects;
-using PalPlusObjects.Spezialized;
 
 namespace Telbezo.Palplus.Integration.Driver.Direct
 {

@@ -19,7 +19,7 @@ namespace Telbezo.Palplus.Integration.Driver.Exceptions
             // The inner exception must not be null, but base is called with it before this check
             // runs.
             this.ErrorCodeId = (int) innerException.Reason;
-            this.ErrorCode = innerException.ErrorCategory;
+            this.ErrorCode = (ActivityRuntimeErrorCodes)innerException.ErrorCategory;
         }
 
         /// <summary>

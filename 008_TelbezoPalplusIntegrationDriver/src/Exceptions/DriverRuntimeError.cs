@@ -25,7 +25,7 @@ namespace Telbezo.Palplus.Integration.Driver.Exceptions
             ErrorCodeId = errorCode;
             // The category is derived from the numeric code, so ErrorCode and ErrorCodeId always
             // describe the same error.
-            ErrorCode = PalActivityRuntimeError.InitCategory(errorCode);
+            ErrorCode = (ActivityRuntimeErrorCodes)PalActivityRuntimeError.InitCategory(errorCode);
         }
 
         public string FormattedErrorCodeId

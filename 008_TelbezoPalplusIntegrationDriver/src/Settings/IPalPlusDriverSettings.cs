@@ -25,7 +25,12 @@ namespace Telbezo.Palplus.Integration.Driver.Settings
         Disabled,
         WithoutPopUp,
         WithPopUp,
-        WithPopUpOnErrorOnly
+        WithPopUpOnErrorOnly,
+        Default = WithPopUp,
+        NewItemsOnly = WithPopUp,
+        OnlyWhenThereAreErrors = WithPopUpOnErrorOnly,
+        Hide = Disabled,
+        Never = Disabled
     }
 
 }

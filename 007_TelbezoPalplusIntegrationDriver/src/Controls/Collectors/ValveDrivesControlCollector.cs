@@ -55,7 +55,7 @@ namespace Telbezo.Palplus.Integration.Driver.Controls.Collectors
 		{
 			// Only valve drives that define ShowLocation are forwarded; other module updates are
 			// ignored.
-			if (e != null && e.Module.ModuleTypeName.Equals(ValveDrive.TypeName) && e.Module.Parameters.HasParameter("ShowLocation"))
+			if (e != null && e.Module.ModuleTypeName.Equals(ModuleNames.ValveDrive) && e.Module.Parameters.HasParameter("ShowLocation"))
 			{
 				Dictionary<string, string> dictionary = new Dictionary<string, string>();
 				dictionary.Add("GUID", Convert.ToString(e.Module.ObjectId));

@@ -2,8 +2,6 @@ using Telbezo.Palplus.Base;
 using Telbezo.Palplus.Integration.Driver.Apps;
 using Telbezo.Palplus.Integration.Driver.DataTransfer;
 using Telbezo.Palplus.Integration.Driver.Implementation.InformationCenter;
-using Telbezo.Palplus.Integration.Driver.Text;
-using Telbezo.Palplus.Logging;
 using Telbezo.Palplus.PalPlusApi;
 using Telbezo.Palplus.Resources;
 using NLog;

@@ -10,7 +10,6 @@ using System.IO;
 using Telbezo.Palplus.PalPlusApi;
 using Telbezo.Palplus.Base;
 using Telbezo.Palplus.Base.ParameterFramework;
-using Telbezo.Palplus.Integration.Driver.Implementation.Objects.ParameterFramework;
 
 
 namespace Telbezo.Palplus.Integration.Driver.Implementation.Compare

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Telbezo.Palplus.Integration.Driver.DataExchange;
-using Telbezo.Palplus.Integration.Driver.Utilities;
 using System.IO;
 
 namespace Telbezo.Palplus.Integration.Driver.Implementation.Compare

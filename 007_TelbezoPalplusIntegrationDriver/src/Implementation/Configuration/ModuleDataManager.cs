@@ -10,7 +10,6 @@ using Telbezo.Palplus.PalPlusApi.Remote;
 using Telbezo.Palplus.PalPlusApi.Serialization;
 using Telbezo.Palplus.PalPlusApi.Task;
 using Telbezo.Palplus.PalPlusObjects;
-using Telbezo.Palplus.PalPlusObjects.MachineObjects;
 using Telbezo.Palplus.PalPlusObjects.Spezialized;
 using Telbezo.Palplus.PalPlusObjects.Specialized.PalSystem;
 using Telbezo.Palplus.Integration.Driver.Entities;
@@ -22,6 +21,7 @@ using Telbezo.Palplus.Integration.Driver.Modules;
 using Telbezo.Palplus.Integration.Driver.Modules.Updateable;
 using NLog;
 using Telbezo.Palplus.Base.ParameterFramework;
+using RobotArm = Telbezo.Palplus.PalPlusObjects.Specialized.PalSystem.RobotArm;
 
 namespace Telbezo.Palplus.Integration.Driver.Implementation.Configuration
 {
@@ -580,7 +580,7 @@ namespace Telbezo.Palplus.Integration.Driver.Implementation.Configuration
 
                 switch(objectAttr.ObjectType)
                 {
-                    case DriverModelObjectType.MachineObjectDescription:
+                    case DriverModelObjectType.Module:
                         IMachineObjectDescriptionData machineObjectDescription = machineDataService.GetMachineObjectDescription(objectAttr.Name);
                         if(machineObjectDescription == null)
                         {
@@ -588,7 +588,7 @@ namespace Telbezo.Palplus.Integration.Driver.Implementation.Configuration
                         }
                         reference = machineObjectDescription.GetReference();
                         break;
-                    case DriverModelObjectType.MachineCapability:
+                    case DriverModelObjectType.Capability:
                         reference = MachineObjectReference.FromCapability(objectAttr.Name);
                         break;
                     default:

@@ -34,6 +34,9 @@ using Telbezo.Palplus.PalPlusApi.Remote;
 using Telbezo.Palplus.PalPlusObjects.Specialized.PalSystem;
 using Telbezo.Palplus.PalPlusObjects.Spezialized;
 using NLog;
+using Module = Telbezo.Palplus.Integration.Driver.Implementation.Objects.Modules.Module;
+using RobotArm = Telbezo.Palplus.PalPlusObjects.Specialized.PalSystem.RobotArm;
+using TrayContainer = Telbezo.Palplus.PalPlusObjects.Spezialized.TrayContainer;
 
 namespace Telbezo.Palplus.Integration.Driver.Implementation.Configuration
 {
@@ -918,7 +921,7 @@ namespace Telbezo.Palplus.Integration.Driver.Implementation.Configuration
                 var args = new HeadToolChangeEventArgs()
                 {
                     ObjectId = toolModule.ObjectId,
-                    Head = arm.Orientation,
+                    Head = (PalPlusResourceType)arm.Orientation,
                     Tool = (ITool)arm.DriverToolModule
                 };
 
@@ -984,7 +987,7 @@ namespace Telbezo.Palplus.Integration.Driver.Implementation.Configuration
                 var args = new HeadToolChangeEventArgs()
                 {
                     ObjectId = toolModule.ObjectId,
-                    Head = arm.Orientation,
+                    Head = (PalPlusResourceType)arm.Orientation,
                     Tool = (ITool)arm.DriverToolModule
                 };
 
@@ -1957,16 +1960,16 @@ namespace Telbezo.Palplus.Integration.Driver.Implementation.Configuration
             const double doubleBound = 0.002; // confidence band
 
             var myTrayType = TraySystem.GetTrayKind(rackTypeMachineObjectData.GetReference());
-            // NA, Spot and Index96 racks take no vial type, so they yield no vial types.
-            if (myTrayType == TrayKind.NA)
+            // Unknown types and well plates take no vial type, so they yield no vial types.
+            if (myTrayType == TrayKind.None)
             {
                 yield break;
             }
-            if (myTrayType == TrayKind.Spot)
+            if (myTrayType == TrayKind.WellplateCustom)
             {
                 yield break;
             }
-            if (myTrayType == TrayKind.Index96)
+            if (myTrayType == TrayKind.Wellplate)
             {
                 yield break;
             }
@@ -1974,7 +1977,7 @@ namespace Telbezo.Palplus.Integration.Driver.Implementation.Configuration
 
             foreach (MachineObjectData vialType in TrayConfiguration.TraySystem.VialTypeObjects)
             {
-                Quantity diameter;
+                Telbezo.Palplus.Base.Units.Quantity diameter;
                 if (vialType.TryGetQuantity("Diameter", out diameter) &&
                     Math.Abs(rackItemSpanInMM.ValueSI - diameter.ValueSI) < doubleBound)
                 {
@@ -2032,9 +2035,9 @@ namespace Telbezo.Palplus.Integration.Driver.Implementation.Configuration
                 : null;
             switch (TraySystem.GetTrayKind(newTrayObjReference))
             {
-                case TrayKind.Wellplate:
-                case TrayKind.TubeRack:
-                    // Wellplates and tube racks need a vial type that matches the rack's cavity
+                case TrayKind.Rack:
+                case TrayKind.RackCustom:
+                    // Racks need a vial type that matches the rack's cavity
                     // diameter. With a null vial type, building the error message throws
                     // NullReferenceException.
                     if (!GetRackVialTypes(newRackType).Contains(racksVialType))
@@ -2042,14 +2045,14 @@ namespace Telbezo.Palplus.Integration.Driver.Implementation.Configuration
                                                     racksVialType.Name);
                     //found
                     break;
-                case TrayKind.Spot:
-                case TrayKind.Index96:
-                    // Spot and Index96 racks reject any vial type.
+                case TrayKind.Wellplate:
+                case TrayKind.WellplateCustom:
+                    // Well plates reject any vial type.
                     if (newVialObjReference != null)
                         throw new ArgumentException("The specified Wellpalte cannot have a rackVialType!");
                     break;
                 default:
-                case TrayKind.NA:
+                case TrayKind.None:
                     //No need to check! (all available)
                     break;
             }
@@ -2185,7 +2188,7 @@ namespace Telbezo.Palplus.Integration.Driver.Implementation.Configuration
                 // null and is not treated as an error.
                 if (traySlot.TrayTypeObject == null || traySlot.BinCount < 1)
                     return null;
-                if (traySlot.TrayKind == TrayKind.TubeRack && traySlot.VialTypeObject == null)
+                if ((traySlot.TrayKind == TrayKind.Rack || traySlot.TrayKind == TrayKind.RackCustom) && traySlot.VialTypeObject == null)
                     return null;
                 return
                     (ITray)

@@ -17,6 +17,7 @@ using Telbezo.Palplus.PalPlusObjects.Specialized.PalSystem;
 using Telbezo.Palplus.Resources;
 using Telbezo.Palplus.Integration.Driver.Entities;
 using NLog;
+using RobotArm = Telbezo.Palplus.PalPlusObjects.Specialized.PalSystem.RobotArm;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -342,7 +343,7 @@ namespace Telbezo.Palplus.Integration.Driver.Implementation.Configuration
                                         var args = new HeadToolChangeEventArgs
                                         {
                                             ObjectId = controller.ObjectId,
-                                            Head = head.Orientation,
+                                            Head = (PalPlusResourceType)head.Orientation,
                                             Tool = (ITool)head.DriverToolModule
                                         };
                                         FireToolOnHeadChanged(args);
@@ -454,7 +455,9 @@ namespace Telbezo.Palplus.Integration.Driver.Implementation.Configuration
                 {
                     var validationMessage = new ValidationMessage(null, null,
                         message.GetLocalizedMessage(),
-                        message.MessageSeverity);
+                        message.MessageSeverity == SystemMessageSeverity.Warning ? MessageSeverity.Warning
+                            : message.MessageSeverity == SystemMessageSeverity.Error || message.MessageSeverity == SystemMessageSeverity.Fatal ? MessageSeverity.Error
+                            : MessageSeverity.Info);
                     validationMessages.Add(validationMessage);
                 }
 

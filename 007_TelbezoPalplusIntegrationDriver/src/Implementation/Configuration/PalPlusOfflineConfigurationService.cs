@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Telbezo.Palplus.Base.Modules;
 using Telbezo.Palplus.Integration.Driver.Implementation;
-using Telbezo.Palplus.Integration.Driver.Modules.OpticalModule;
 using Telbezo.Palplus.PalPlusApi;
 using Telbezo.Palplus.PalPlusApi.Remote;
 using Telbezo.Palplus.PalPlusApi.Offline;

@@ -5,6 +5,7 @@ namespace Telbezo.Palplus.Integration.Driver.Implementation.Configuration
   using Telbezo.Palplus.Integration.Driver;
   using Telbezo.Palplus.PalPlusApi;
   using Telbezo.Palplus.PalPlusObjects.Specialized.PalSystem;
+  using ISystemInformation = Telbezo.Palplus.Integration.Driver.ISystemInformation;
 
   using NLog;
 

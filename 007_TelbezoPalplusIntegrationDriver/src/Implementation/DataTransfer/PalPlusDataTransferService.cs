@@ -3,6 +3,7 @@ namespace Telbezo.Palplus.Integration.Driver.Implementation.DataTransfer
   using System.ServiceModel;
 
   using Telbezo.Palplus.Integration.Driver.DataTransfer;
+  using Telbezo.Palplus.PalPlusApi;
   using Telbezo.Palplus.PalPlusApi.Remote;
 
   [ServiceBehavior(

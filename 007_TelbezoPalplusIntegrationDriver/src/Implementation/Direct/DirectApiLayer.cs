@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.ExceptionServices;
 using NLog;
-using Telbezo.Palplus.Integration.Driver.Api;
 using Telbezo.Palplus.Integration.Driver.Direct;
 
 namespace Telbezo.Palplus.Integration.Driver.Implementation.Direct

@@ -8,10 +8,8 @@ using NLog;
 
 using Telbezo.Palplus.Base;
 using Telbezo.Palplus.Base.Exceptions;
-using Telbezo.Palplus.Base.IO;
 using Telbezo.Palplus.Base.Mathematics;
 using Telbezo.Palplus.Base.ParameterFramework;
-using Telbezo.Palplus.Base.Serialization;
 
 using Telbezo.Palplus.PalPlusApi;
 using Telbezo.Palplus.PalPlusApi.Serialization;
@@ -22,9 +20,6 @@ using Telbezo.Palplus.Integration.Driver.Implementation.Objects;
 using Telbezo.Palplus.Integration.Driver.Implementation.Objects.Activities;
 using Telbezo.Palplus.Integration.Driver.Implementation.Objects.Definitions;
 using Telbezo.Palplus.Integration.Driver.Implementation.Objects.Modules;
-using Telbezo.Palplus.Integration.Driver.Implementation.Objects.Objects;
-using Telbezo.Palplus.Integration.Driver.Implementation.RobotAccess;
-using Telbezo.Palplus.Integration.Driver.Implementation.Serialization;
 
 using Telbezo.Palplus.Integration.Driver;
 using Telbezo.Palplus.Integration.Driver.Entities;
@@ -79,7 +74,7 @@ namespace Telbezo.Palplus.Integration.Driver.Implementation.Direct
         { 
             get
             {
-                return _resources;
+                return (PalPlusResourceType)_resources;
             }
         }
 

@@ -168,11 +168,11 @@ namespace Telbezo.Palplus.Integration.Driver.Implementation.Direct
 
 		internal static RobotResources ToRobotResources(PalPlusResourceType resources)
 		{
-			return resources;
+			return (RobotResources)resources;
 		}
 		internal static RobotResources ToRobotResources(PalPlusResourceLockType lockResources)
 		{
-			return lockResources;
+			return (RobotResources)lockResources;
             
 		}
 
@@ -357,7 +357,7 @@ namespace Telbezo.Palplus.Integration.Driver.Implementation.Direct
 		internal bool LockAgainWithCurrentResources()
 		{
 			// After a plain Unlock this passes None, since a successful unlock resets the record.
-			return Lock(_currentLockedResources);
+			return Lock((PalPlusResourceLockType)_currentLockedResources);
 		}
 
 		public bool EnableAutomaticAcquireLockOfTimedOutActivityInDebugSession
@@ -419,7 +419,7 @@ namespace Telbezo.Palplus.Integration.Driver.Implementation.Direct
 		{
 			lock (lockingSync)
 			{
-				return (_currentLockedResources & lockType) == lockType;
+				return ((PalPlusResourceLockType)_currentLockedResources & lockType) == lockType;
 			}
 		}
 

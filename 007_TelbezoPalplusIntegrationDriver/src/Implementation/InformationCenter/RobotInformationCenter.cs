@@ -12,14 +12,10 @@ using Telbezo.Palplus.Integration.Driver.Controls;
 using Telbezo.Palplus.Integration.Driver.Implementation.InformationCenter.Forms;
 using Telbezo.Palplus.Integration.Driver.Implementation.Apps;
 using Telbezo.Palplus.Integration.Driver.Settings;
-using Telbezo.Palplus.Integration.Driver.Implementation.ServiceHost.Diagnostics;
-using Telbezo.Palplus.Integration.Driver.Log;
 using Telbezo.Palplus.PalPlusApi;
 using Telbezo.Palplus.PalPlusApi.Task;
 using System.Windows.Media.Imaging;
 using System.Windows.Threading;
-using Telbezo.Palplus.Integration.Driver.Log.Views;
-using Telbezo.Palplus.Integration.Driver.Historian;
 using System.Threading;
 using Telbezo.Palplus.Resources;
 

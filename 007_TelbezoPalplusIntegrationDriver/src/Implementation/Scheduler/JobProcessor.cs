@@ -5,8 +5,6 @@ using System.Linq;
 using System.Text;
 using System.Threading;
 using Telbezo.Palplus.Base.Exceptions;
-using Telbezo.Palplus.Base.System;
-using Telbezo.Palplus.IntegrationInterface.OrchestratorInterface;
 using Telbezo.Palplus.Integration.Driver.Scheduled;
 using Telbezo.Palplus.PalPlusApi;
 using Telbezo.Palplus.PalPlusApi.Task;

@@ -9,7 +9,6 @@ using System.Xml.Linq;
 
 using Telbezo.Palplus.Integration.Driver.Exceptions;
 using Telbezo.Palplus.Integration.Driver.Implementation.Configuration;
-using Telbezo.Palplus.Integration.Driver.Implementation.Modules;
 using Telbezo.Palplus.Integration.Driver.Implementation.Scheduler.Validation;
 using Telbezo.Palplus.Integration.Driver.Modules;
 using Telbezo.Palplus.Integration.Driver.Scheduled;

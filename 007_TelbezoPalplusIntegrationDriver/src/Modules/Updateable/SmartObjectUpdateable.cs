@@ -1,5 +1,4 @@
 using System;
-using Telbezo.Palplus.Base.IndustrialModules;
 using Telbezo.Palplus.Integration.Driver;
 
 namespace Telbezo.Palplus.Integration.Driver.Modules.Updateable

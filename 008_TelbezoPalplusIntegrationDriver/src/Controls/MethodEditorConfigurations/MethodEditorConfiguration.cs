@@ -4,7 +4,6 @@ using System.Linq;
 using System.Runtime.Serialization;
 using Telbezo.Palplus.Base;
 using Telbezo.Palplus.Base.ParameterFramework;
-using Telbezo.Palplus.Base.Resources;
 using Telbezo.Palplus.Integration.Driver.Implementation.Controls;
 
 namespace Telbezo.Palplus.Integration.Driver.Controls.MethodEditorConfigurations

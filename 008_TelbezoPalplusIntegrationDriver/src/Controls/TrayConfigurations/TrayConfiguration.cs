@@ -12,6 +12,7 @@ using Telbezo.Palplus.Base;
 using Telbezo.Palplus.Base.ParameterFramework;
 using Telbezo.Palplus.PalPlusObjects.Spezialized;
 using Telbezo.Palplus.PalPlusObjects.MachineObjects;
+using TrayContainer = Telbezo.Palplus.PalPlusObjects.MachineObjects.TrayContainer;
 
 namespace Telbezo.Palplus.Integration.Driver.Controls.TrayConfigurations
 {

@@ -1,10 +1,7 @@
 using Telbezo.Palplus.Base;
 using Telbezo.Palplus.Integration.Driver.Implementation.Objects.Activities;
 using Telbezo.Palplus.Integration.Driver.Implementation.Objects.Definitions;
-using Telbezo.Palplus.Integration.Driver.Implementation.Safety;
 using Telbezo.Palplus.Integration.Driver.Direct;
-using PalPlusObjects.BaseObjects;
-using Telbezo.Palplus.Integration.Driver.Implementation.Safety.Failures;
 
 namespace Telbezo.Palplus.Integration.Driver.Implementation.Direct
 {

@@ -4,8 +4,6 @@ namespace Telbezo.Palplus.Integration.Driver.Implementation.DataTransfer.Tcp
   using System.Net.Sockets;
 
   using Telbezo.Palplus.Integration.Driver.DataTransfer;
-  using Telbezo.Palplus.Integration.Driver.Implementation.Properties;
-  using Telbezo.Palplus.PalPlusApi.Logging;
 
   using NLog;
 

@@ -5,8 +5,6 @@ namespace Telbezo.Palplus.Integration.Driver.Implementation.DataTransfer.Tcp
   using System.Net.Sockets;
 
   using Telbezo.Palplus.Integration.Driver.DataTransfer;
-  using Telbezo.Palplus.Integration.Driver.Implementation.Properties;
-  using Telbezo.Palplus.PalPlusApi.Logging;
 
   /// <summary>
   /// Defines a TCP server that communicates via stream buffers

@@ -4,7 +4,6 @@ using System.Windows.Controls;
 using System.Windows.Data;
 using System.Globalization;
 using Telbezo.Palplus.Integration.Driver.Implementation.InformationCenter;
-using Telbezo.Palplus.Integration.Driver.Implementation.ServiceHost.Diagnostics;
 using Telbezo.Palplus.Resources;
 
 namespace Telbezo.Palplus.Integration.Driver.Implementation.InformationCenter.WPF {

@@ -9,10 +9,8 @@ using Telbezo.Palplus.Base;
 using Telbezo.Palplus.Base.Exceptions;
 using Telbezo.Palplus.Base.ParameterFramework;
 using Telbezo.Palplus.Base.Units;
-using Telbezo.Palplus.Integration.Driver.Implementation.PalPlusSchedulerWrapper;
 using Telbezo.Palplus.Integration.Driver.Implementation.Objects.Modules;
 using Telbezo.Palplus.PalPlusApi;
-using Telbezo.Palplus.PalPlusScheduler;
 using Telbezo.Palplus.Resources;
 
 namespace Telbezo.Palplus.Integration.Driver.Implementation.Scheduler.Validation

@@ -16,7 +16,15 @@ namespace Telbezo.Palplus.Integration.Driver.Implementation.Scheduler.Validation
         /// <summary>
         /// Full validation.
         /// </summary>
-        Full
+        Full,
+        /// <summary>
+        /// Checks the parameter values (local validation).
+        /// </summary>
+        ValueValidation = Local,
+        /// <summary>
+        /// Also checks the objects the parameters name, through the data service (full validation).
+        /// </summary>
+        ObjectValidation = Full
     }
 
     /// <summary>

@@ -183,7 +183,7 @@ namespace Telbezo.Palplus.Integration.Driver.Implementation.Objects.Definitions
                     loggerIssues.Debug("Capability Parameter ["+capabilityContainer.Name+"."+parameterDescription.Name+"] is already mapped");
                     continue;
                 }
-                var definition = new DriverParameterDefinition(parameterDescription, valueHandling);
+                var definition = new DriverParameterDefinition(parameterDescription, valueHandling, parameterDescription.Visibility);
                 // A unitless double on the capability borrows the unit declared by an implementing
                 // module, so values are not passed on without one.
                 if (parameterDescription.ValueType == typeof (double) && !parameterDescription.HasUnit)
@@ -192,7 +192,7 @@ namespace Telbezo.Palplus.Integration.Driver.Implementation.Objects.Definitions
                     var mappedDescription = GetDescriptionOfImplementedParameter(capabilityContainer.Name, parameterDescription.Name);
                     if (mappedDescription != null && mappedDescription.HasUnit)
                     {
-                        definition = new DriverParameterDefinition(mappedDescription, valueHandling);
+                        definition = new DriverParameterDefinition(mappedDescription, valueHandling, mappedDescription.Visibility);
                         loggerIssues.Debug("Correcting Capability [{0}.{1}] using the Unit={2}", capabilityContainer.Name, parameterDescription.Name, definition.UnitSymbol);
                     }
                 }

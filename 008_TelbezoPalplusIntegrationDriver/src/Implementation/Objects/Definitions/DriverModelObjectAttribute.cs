@@ -7,10 +7,10 @@ namespace Telbezo.Palplus.Integration.Driver.Implementation.Objects.Definitions
     /// </summary>
     public class DriverModelObjectAttribute : Attribute
     {
-        public DriverModelObjectAttribute(DriverModelObjectType objectType, string name)
+        public DriverModelObjectAttribute(DriverModelObjectType objectType, string typeName)
         {
             this.ObjectType = objectType;
-            this.Name = name;
+            this.Name = typeName;
         }
 
         public DriverModelObjectType ObjectType

@@ -80,8 +80,8 @@ namespace Telbezo.Palplus.Integration.Driver.Implementation.Objects.Definitions
                 case MapParameterBehavior.OverrideIfNotDriverCalculated:
                     IParameterDefinition existingDefinition = null;
                     if (this.definitions.TryGetValue(definition.Name, out existingDefinition)
-                        && ((DriverParameterDefinition)existingDefinition).ValueHandling == DriverParameterValueHandling.DriverCalculated
-                        && definition.ValueHandling != DriverParameterValueHandling.DriverCalculated)
+                        && ((DriverParameterDefinition)existingDefinition).ValueHandling == DriverParameterValueHandling.DriverCalculatedValue
+                        && definition.ValueHandling != DriverParameterValueHandling.DriverCalculatedValue)
                     {
                         return;
                     }

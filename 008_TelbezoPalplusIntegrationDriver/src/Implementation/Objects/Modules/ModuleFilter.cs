@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Telbezo.Palplus.Base;
-using PalPlusObjects.BaseObjects;
-using Telbezo.Palplus.Integration.Driver.Impact.ModuleSets;
 
 namespace Telbezo.Palplus.Integration.Driver.Implementation.Objects.Modules
 {
@@ -31,7 +29,11 @@ namespace Telbezo.Palplus.Integration.Driver.Implementation.Objects.Modules
     internal enum ModuleFilter
     {
         Client,
-        None
+        None,
+        ApplyClientFilter = Client,
+        PostLoadParameters = None,
+        InstanceOnly = None,
+        Null = None
 
     }
 }

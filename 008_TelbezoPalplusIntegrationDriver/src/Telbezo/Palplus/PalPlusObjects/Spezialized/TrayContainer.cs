@@ -7,7 +7,6 @@ namespace Telbezo.Palplus.PalPlusObjects.Spezialized
 
     using Telbezo.Palplus.Base;
     using Telbezo.Palplus.Base.Exceptions;
-    using Telbezo.Palplus.Base.Logic;
     using Telbezo.Palplus.Base.ParameterFramework;
     using Telbezo.Palplus.PalPlusApi;
     using Telbezo.Palplus.PalPlusObjects.MachineObjects;

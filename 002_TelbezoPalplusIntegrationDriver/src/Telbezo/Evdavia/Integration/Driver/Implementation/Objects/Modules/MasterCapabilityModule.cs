@@ -1,8 +1,8 @@
 using System;
-using Telbezo.Evdavia.Integration.Driver.Entities;
-using Telbezo.Evdavia.Integration.Driver.Modules;
+using Telbezo.Palplus.Integration.Driver.Entities;
+using Telbezo.Palplus.Integration.Driver.Modules;
 
-namespace Telbezo.Evdavia.Integration.Driver.Implementation.Objects.Modules
+namespace Telbezo.Palplus.Integration.Driver.Implementation.Objects.Modules
 {
     /// <summary>
     /// One object answers for every listed capability interface. Each explicitly implemented

@@ -1,0 +1,31 @@
+namespace Telbezo.Palplus.Integration.Driver.Apps
+{
+    /// <summary>
+    /// Arguments of the terminal: the address of the robot it connects to.
+    /// </summary>
+    public class VirtualTerminalArguments : PalAppArguments
+    {
+        internal VirtualTerminalArguments()
+            : base(TerminalAppInfo.Name)
+        {
+        }
+
+        /// <summary>
+        /// The address of the robot (a service URI or "host:port:transport").
+        /// </summary>
+        public string RemoteHost { get; set; }
+
+        internal override void Init(IPalAppArgumentInitializer initializer)
+        {
+            initializer.Init(this);
+        }
+
+        /// <summary>
+        /// The command line: the robot address.
+        /// </summary>
+        public override string ToString()
+        {
+            return string.IsNullOrEmpty(this.RemoteHost) ? string.Empty : Quote(this.RemoteHost);
+        }
+    }
+}
