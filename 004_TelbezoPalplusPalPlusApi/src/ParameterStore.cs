@@ -14,7 +14,7 @@ namespace Telbezo.Palplus.PalPlusApi
 	/// </summary>
 	internal sealed class ParameterStore
 	{
-		private readonly Dictionary<string, IParameter> parameters = new Dictionary<string, IParameter>();
+		private readonly Dictionary<string, IParameter> parameters = new Dictionary<string, IParameter>(StringComparer.OrdinalIgnoreCase);
 
 		/// <summary>
 		/// A snapshot of the parameters that have a value.

@@ -11,7 +11,7 @@ namespace Telbezo.Palplus.Base
     public abstract class ParameterDescriptionContainerBase : IParameterDescriptionContainer
     {
         private readonly Dictionary<string, IParameterDescription> parameterDescriptions =
-            new Dictionary<string, IParameterDescription>();
+            new Dictionary<string, IParameterDescription>(StringComparer.OrdinalIgnoreCase);
 
         public abstract string DescriptionName { get; }
 

@@ -14,5 +14,10 @@ namespace Telbezo.Palplus.SampleLibrary
         SkipBarcodeError,
         OnBarcodeErrorAbortSampleAndContinueSequence,
         OnBarcodeAndMissingVialErrorAbortSampleAndContinueSequence,
+
+        // Other names for stopping all samples on an error.
+        StopExecution = OnErrorAbortAllSamples,
+        StopProgram = OnErrorAbortAllSamples,
+        StopRobot = OnErrorAbortAllSamples,
     }
 }

@@ -3,7 +3,6 @@ namespace Telbezo.Palplus.SampleLibrary
     using System;
     using System.Collections.Generic;
     using Telbezo.Palplus.Base;
-    using Telbezo.Palplus.Base.EventManagement;
     using Telbezo.Palplus.Base.ParameterFramework;
     using Telbezo.Palplus.PalPlusApi;
     using Telbezo.Palplus.SampleLibrary.Implementation;
@@ -174,7 +173,7 @@ namespace Telbezo.Palplus.SampleLibrary
         /// Emits a keyed status message for a client, with format arguments, and also hands over
         /// the execution log to use.
         /// </summary>
-        void EmitStatusMessage(string messageKey, string clientId, ILogger executionLog, object[] args);
+        void EmitStatusMessage(string messageKey, string clientId, ILogger executionLog, params object[] args);
 
         /// <summary>
         /// Returns an id identifying the subscription; pass it to RemoveDataLoggingSubscription to

@@ -101,5 +101,11 @@ namespace Telbezo.Palplus.SampleLibrary
         /// Ends the execution of this sample.
         /// </summary>
         void EndExecution();
+
+        /// <summary>
+        /// Puts the sample into the given state directly, without the checks of the state's
+        /// transitions (used where samples are run in simulation).
+        /// </summary>
+        void SetSampleState(SampleState newState);
     }
 }

@@ -3,7 +3,6 @@ namespace Telbezo.Palplus.SampleLibrary
 	using System;
 
 	using Telbezo.Palplus.Base;
-	using Telbezo.Palplus.Base.PacketHelpers;
 	using System.Xml.Serialization;
 
 	/// <summary>

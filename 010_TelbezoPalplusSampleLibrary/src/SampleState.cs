@@ -20,7 +20,37 @@ namespace Telbezo.Palplus.SampleLibrary
         Refused = 6,
         Deleted = 7,
         Aborted = 8,
-        Error = 9
+        Error = 9,
+
+        // States that no status object of this library enters; schedulers and clients name them.
+        Waiting = 10,
+        Interlocked = 11,
+        Blocked = 12,
+        Stopped = 13,
+        Terminated = 14,
+        Initialized = 15,
+        Discarded = 16,
+        EmergencyStop = 17,
+        Abort = 18,
+
+        // Other names that callers use for the states above.
+        Unknown = NotAssigned,
+        Planned = Created,
+        Received = Queued,
+        QueuedForExecution = Queued,
+        Ready = Parsed,
+        Startable = Parsed,
+        Pending = Parsed,
+        SelectedForExecution = Parsed,
+        SampleExecutionReady = Parsed,
+        Executing = Running,
+        SampleExecutionStarted = Running,
+        Completed = Done,
+        Finished = Done,
+        StatFinished = Done,
+        Removed = Deleted,
+        Failed = Error,
+        FaultStop = Error
     }
 
 }

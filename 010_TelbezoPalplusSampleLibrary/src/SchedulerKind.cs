@@ -12,6 +12,14 @@ namespace Telbezo.Palplus.SampleLibrary
         /// <summary>
         /// The scheduler for overlapping execution.
         /// </summary>
-        OverlappingScheduler
+        OverlappingScheduler,
+        /// <summary>
+        /// No scheduler.
+        /// </summary>
+        None,
+        /// <summary>
+        /// The scheduler of an automatic batch run.
+        /// </summary>
+        Auto
     }
 }

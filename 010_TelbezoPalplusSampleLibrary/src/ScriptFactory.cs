@@ -258,10 +258,10 @@ namespace Telbezo.Palplus.SampleLibrary
             }
             if (procedureParameterValues.Count > 0)
             {
-                // AppendLine writes ",\r\n" on .NET Framework, so starting 3 back lands on the
-                // last comma; removing 2 drops the comma and the carriage return, and the closing
-                // parenthesis then starts on the next line.
-                builder.Remove(builder.Length - 3, 2);
+                // The last argument line ends with "," and a line break (\r\n on Windows, \n on
+                // Mono/Linux); the comma and all but the final character of the line break are
+                // removed, so the closing parenthesis starts on the next line.
+                builder.Remove(builder.Length - Environment.NewLine.Length - 1, Environment.NewLine.Length);
             }
             builder.AppendLine(")");
             builder.AppendLine("end");
@@ -370,9 +370,9 @@ namespace Telbezo.Palplus.SampleLibrary
                         printedParameterNames.Add(procedureParameter.Name);
                     }
                 }
-                // Each parameter line ends with ",\r\n"; removing those 3 characters leaves the
+                // Each parameter line ends with "," and a line break; removing both leaves the
                 // last declaration directly followed by the closing parenthesis.
-                enclosingProcedureScriptBuilder.Remove(enclosingProcedureScriptBuilder.Length - 3, 3);
+                enclosingProcedureScriptBuilder.Remove(enclosingProcedureScriptBuilder.Length - Environment.NewLine.Length - 1, Environment.NewLine.Length + 1);
             }
             enclosingProcedureScriptBuilder.Append(")");
             if (returnValueType.HasReturnValue())
@@ -507,9 +507,9 @@ namespace Telbezo.Palplus.SampleLibrary
                         printedParameterNames.Add(procedureParameter.Name);
                     }
                 }
-                // Removes the ",\r\n" written after the last declared parameter, as in
-                // CreateEnclosingProcedureScript.
-                procedureScriptBuilder.Remove(procedureScriptBuilder.Length - 3, 3);
+                // Removes the "," and line break written after the last declared parameter, as
+                // in CreateEnclosingProcedureScript.
+                procedureScriptBuilder.Remove(procedureScriptBuilder.Length - Environment.NewLine.Length - 1, Environment.NewLine.Length + 1);
             }
             procedureScriptBuilder.Append(")");
             var i = 0;
@@ -1122,10 +1122,10 @@ namespace Telbezo.Palplus.SampleLibrary
             }
             if (procedureParameterValues.Count > 0)
             {
-                // Same trim as in CreateSampleFromProcedure: Length - 3 is the last comma of
-                // ",\r\n", and the comma and the carriage return are removed so the argument list
-                // stays valid script syntax.
-                generatedScript.Remove(generatedScript.Length - 3, 2);
+                // Same trim as in CreateSampleFromProcedure: the last comma (and a carriage
+                // return before the final line feed) is removed so the argument list stays valid
+                // script syntax.
+                generatedScript.Remove(generatedScript.Length - Environment.NewLine.Length - 1, Environment.NewLine.Length);
             }
             generatedScript.AppendLine(")");
             generatedScript.AppendLine("end");

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Telbezo.Palplus.Base;
 using Telbezo.Palplus.Base.ParameterFramework;
 
 namespace Telbezo.Palplus.PalPlusApi.Offline
@@ -28,6 +29,13 @@ namespace Telbezo.Palplus.PalPlusApi.Offline
 		/// Copies the configuration of a connected machine.
 		/// </summary>
 		void ReadConfiguration(IMachineDataService dataService, IMachineMaintenanceService maintenanceService);
+
+		/// <summary>
+		/// Copies only the referenced objects (with their children) and the given objects of a connected machine,
+		/// each below its parents; null for none.
+		/// </summary>
+		void ReadConfiguration(IMachineDataService dataService, IMachineMaintenanceService maintenanceService,
+			IEnumerable<MachineObjectReference> objects, IEnumerable<IMachineObjectData> additionalObjects);
 
 		/// <summary>
 		/// Writes the configuration to offline data.

@@ -138,14 +138,6 @@ namespace Telbezo.Palplus.PalPlusApi.Offline
 			get { return clientId; }
 		}
 
-		/// <summary>
-		/// The features suspended while the session runs.
-		/// </summary>
-		internal SystemFeature SuspendedFeatures
-		{
-			get { lock (syncRoot) { return suspendedFeatures; } }
-		}
-
 		#region Execution
 
 		public IAsyncResult BeginExecuteActivity(IActivityData activity, AsyncCallback callback)
@@ -402,12 +394,47 @@ namespace Telbezo.Palplus.PalPlusApi.Offline
 			}
 			var vial = machine.Create(vialDescription, name, container.GetReference());
 			simulator.RegisterVial(vial.ObjectId, index);
+			InitializeFromVialType(vial, container, index);
 			lock (syncRoot)
 			{
 				volatileObjects.Add(vial.ObjectId);
 			}
 			service.Log("Session {0}: vial {1} created at position {2} of {3}.", sessionId, name, index, container.Name);
 			return vial.GetReference();
+		}
+
+		/// <summary>
+		/// Gives a new vial the data of the vial type of its position (the container's RackItemType, VialType or
+		/// Pos&lt;i&gt;VialType): the vial refers to the type and takes over the values of the parameters both have.
+		/// </summary>
+		private void InitializeFromVialType(MachineObjectData vial, MachineObjectData container, int index)
+		{
+			var machine = service.Machine;
+			MachineObjectReference typeReference = null;
+			foreach (var name in new[] { "Pos" + index + "VialType", "RackItemType", "VialType" })
+			{
+				if (container.MachineObjectDescription.HasParameter(name) && container.TryGetValue(name, out typeReference) && typeReference != null)
+				{
+					break;
+				}
+				typeReference = null;
+			}
+			var vialType = typeReference != null ? machine.Find(typeReference) : null;
+			if (vialType == null)
+			{
+				return;
+			}
+			var values = vialType.Parameters.Where(p => p.ParameterDescription != null && vial.MachineObjectDescription.HasParameter(p.Name)
+				&& vial.MachineObjectDescription.GetParameterDescription(p.Name).ValueType == p.ParameterDescription.ValueType)
+				.ToDictionary(p => p.Name, p => p.Value);
+			if (vial.MachineObjectDescription.HasParameter("VialType"))
+			{
+				values["VialType"] = vialType.GetReference();
+			}
+			if (values.Count > 0)
+			{
+				machine.SetValues(vial.ObjectId, values);
+			}
 		}
 
 		public IMachineObjectData GetVolatileObject(MachineObjectReference reference)
@@ -429,20 +456,24 @@ namespace Telbezo.Palplus.PalPlusApi.Offline
 
 		public void SuspendSystemFeatures(SystemFeature features)
 		{
+			SystemFeature suspended;
 			lock (syncRoot)
 			{
 				suspendedFeatures |= features;
+				suspended = suspendedFeatures;
 			}
-			service.Log("Session {0}: {1} suspended.", sessionId, features);
+			service.Log("Session {0}: {1} suspended (now suspended: {2}).", sessionId, features, suspended);
 		}
 
 		public void ResumeSystemFeatures(SystemFeature features)
 		{
+			SystemFeature suspended;
 			lock (syncRoot)
 			{
 				suspendedFeatures &= ~features;
+				suspended = suspendedFeatures;
 			}
-			service.Log("Session {0}: {1} resumed.", sessionId, features);
+			service.Log("Session {0}: {1} resumed (still suspended: {2}).", sessionId, features, suspended);
 		}
 
 		#endregion

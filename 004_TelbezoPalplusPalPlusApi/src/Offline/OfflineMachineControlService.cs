@@ -60,7 +60,6 @@ namespace Telbezo.Palplus.PalPlusApi.Offline
 		private readonly object syncRoot = new object();
 		private readonly Dictionary<RobotResources, Guid> locks = new Dictionary<RobotResources, Guid>();
 		private readonly Dictionary<Guid, Guid> teaching = new Dictionary<Guid, Guid>();
-		private readonly Dictionary<Guid, TeachingMode> teachingModes = new Dictionary<Guid, TeachingMode>();
 		private readonly HashSet<Guid> toolEepromAccess = new HashSet<Guid>();
 		private readonly List<ISystemMessage> systemMessages = new List<ISystemMessage>();
 		private readonly Dictionary<Guid, ClientSession> clients = new Dictionary<Guid, ClientSession>();
@@ -113,14 +112,6 @@ namespace Telbezo.Palplus.PalPlusApi.Offline
 			get { lock (syncRoot) { return collisionAvoidance; } }
 		}
 
-		/// <summary>
-		/// The machine this service controls.
-		/// </summary>
-		internal OfflineMachine Machine
-		{
-			get { return machine; }
-		}
-
 		#region Operation modes and access
 
 		public void EnterActivityExecutionMode(Guid clientId)
@@ -154,7 +145,6 @@ namespace Telbezo.Palplus.PalPlusApi.Offline
 				if (mode != OperationMode.OperationSetup)
 				{
 					teaching.Clear();
-					teachingModes.Clear();
 				}
 				operationMode = mode;
 				logger.Info("Client {0} changed the operation mode to {1}.", client, mode);
@@ -343,18 +333,6 @@ namespace Telbezo.Palplus.PalPlusApi.Offline
 			}
 		}
 
-		/// <summary>
-		/// Gets the client holding the lock of the resource, null if it is not locked.
-		/// </summary>
-		internal Guid? GetLockOwner(RobotResources resource)
-		{
-			lock (syncRoot)
-			{
-				Guid owner;
-				return locks.TryGetValue(resource, out owner) ? owner : (Guid?)null;
-			}
-		}
-
 		private static IEnumerable<RobotResources> Split(RobotResources resources)
 		{
 			return lockableResources.Where(r => (resources & r) != 0);
@@ -455,7 +433,6 @@ namespace Telbezo.Palplus.PalPlusApi.Offline
 				locks.Clear();
 				exclusiveClient = null;
 				teaching.Clear();
-				teachingModes.Clear();
 				toolEepromAccess.Clear();
 				operationMode = OperationMode.ActivityExecution;
 				collisionAvoidance = true;
@@ -602,7 +579,7 @@ namespace Telbezo.Palplus.PalPlusApi.Offline
 				ClientSession session;
 				if (clients.TryGetValue(client, out session))
 				{
-					logger.Info("Client session {0} ({1}) closed.", client, session.Label);
+					logger.Info("Client session {0} ({1}, {2}) closed.", client, session.Label, session.Location);
 				}
 				clients.Remove(client);
 				foreach (var resource in locks.Where(l => l.Value == client).Select(l => l.Key).ToList())
@@ -616,7 +593,6 @@ namespace Telbezo.Palplus.PalPlusApi.Offline
 				foreach (var taught in teaching.Where(t => t.Value == client).Select(t => t.Key).ToList())
 				{
 					teaching.Remove(taught);
-					teachingModes.Remove(taught);
 				}
 			}
 			RaiseOperationModeChanged();
@@ -650,7 +626,6 @@ namespace Telbezo.Palplus.PalPlusApi.Offline
 					throw new PalAccessDeniedException(string.Format("The object {0} is taught by another client.", target.Name));
 				}
 				teaching[target.ObjectId] = clientId;
-				teachingModes[target.ObjectId] = teachingMode;
 			}
 			logger.Info("Teaching of {0} ({1}) enabled for client {2}.", target.Name, teachingMode, clientId);
 		}
@@ -674,7 +649,6 @@ namespace Telbezo.Palplus.PalPlusApi.Offline
 					throw new PalAccessDeniedException(string.Format("The object {0} is taught by another client.", target.Name));
 				}
 				teaching.Remove(target.ObjectId);
-				teachingModes.Remove(target.ObjectId);
 			}
 		}
 

@@ -20,18 +20,12 @@ namespace Telbezo.Palplus.PalPlusApi.Offline
 	{
 		private static readonly Logger logger = LogManager.GetLogger(typeof(OfflineMachineExecutionService).FullName);
 
-		/// <summary>
-		/// The number of lines the execution log keeps.
-		/// </summary>
-		private const int ExecutionLogLength = 1000;
-
 		private readonly OfflineMachine machine;
 		private readonly OfflineMachineControlService controlService;
 		private readonly OfflineMachineStatusService statusService;
 		private readonly ActivitySimulator simulator;
 		private readonly object syncRoot = new object();
 		private readonly Dictionary<uint, OfflineActivitySession> sessions = new Dictionary<uint, OfflineActivitySession>();
-		private readonly LinkedList<string> executionLog = new LinkedList<string>();
 		private uint nextSessionId = 1;
 
 		/// <summary>
@@ -54,7 +48,7 @@ namespace Telbezo.Palplus.PalPlusApi.Offline
 			this.machine = machine;
 			this.controlService = controlService;
 			this.statusService = statusService;
-			simulator = new ActivitySimulator(machine, controlService, statusService);
+			simulator = new ActivitySimulator(machine);
 			controlService.Stopping += (sender, e) => AbortActivities();
 		}
 
@@ -152,33 +146,13 @@ namespace Telbezo.Palplus.PalPlusApi.Offline
 		}
 
 		/// <summary>
-		/// Adds a line to the execution log of the machine.
+		/// Writes a line of the execution (sessions, activities, events) to the log of the machine.
 		/// </summary>
 		internal void Log(string format, params object[] args)
 		{
-			var line = string.Format("{0:yyyy-MM-dd HH:mm:ss.fff} {1}", AppEnvironment.CurrentTime, string.Format(format, args));
-			logger.Debug(line);
-			lock (executionLog)
+			if (logger.IsDebugEnabled)
 			{
-				executionLog.AddLast(line);
-				while (executionLog.Count > ExecutionLogLength)
-				{
-					executionLog.RemoveFirst();
-				}
-			}
-		}
-
-		/// <summary>
-		/// The last lines of the execution log.
-		/// </summary>
-		internal IList<string> ExecutionLog
-		{
-			get
-			{
-				lock (executionLog)
-				{
-					return executionLog.ToList();
-				}
+				logger.Debug(string.Format(format, args));
 			}
 		}
 
@@ -204,11 +178,9 @@ namespace Telbezo.Palplus.PalPlusApi.Offline
 		{
 			var arm = PrepareManualMove(clientId, robotArm);
 			var distance = position.ValueSI - simulator.AxisPosition(arm, axis, part);
-			if (simulator.DriveOf(arm, synchronizedAxis) == null && synchronizedAxis != RobotAxis.X && synchronizedAxis != RobotAxis.Y && synchronizedAxis != RobotAxis.Z)
-			{
-				throw new PalInvalidResourceException(string.Format("The robot arm {0} has no {1} axis.", arm.Name, ActivitySimulator.LetterOf(synchronizedAxis)));
-			}
 			var synchronizedTarget = simulator.AxisPosition(arm, synchronizedAxis, part) + distance;
+			CheckAxisTarget(arm, axis, part, position.ValueSI);
+			CheckAxisTarget(arm, synchronizedAxis, part, synchronizedTarget);
 			MoveAxis(arm, axis, part, position.ValueSI);
 			MoveAxis(arm, synchronizedAxis, part, synchronizedTarget);
 		}
@@ -248,27 +220,38 @@ namespace Telbezo.Palplus.PalPlusApi.Offline
 		}
 
 		/// <summary>
+		/// Throws if the part of the arm cannot reach the position (SI) on the axis.
+		/// </summary>
+		private void CheckAxisTarget(MachineObjectData arm, RobotAxis axis, RobotPart part, double targetSI)
+		{
+			if (axis == RobotAxis.X || axis == RobotAxis.Y || axis == RobotAxis.Z)
+			{
+				targetSI -= simulator.AxisPosition(arm, axis, part) - simulator.AxisPosition(arm, axis, RobotPart.Head);
+			}
+			else if (simulator.DriveOf(arm, axis) == null)
+			{
+				throw new PalInvalidResourceException(string.Format("The robot arm {0} has no {1} axis.", arm.Name, ActivitySimulator.LetterOf(axis)));
+			}
+			simulator.CheckAxisLimit(arm, axis, targetSI);
+		}
+
+		/// <summary>
 		/// Moves an axis so that the part reaches the position (SI); X, Y and Z move the head by the same distance.
 		/// </summary>
 		private void MoveAxis(MachineObjectData arm, RobotAxis axis, RobotPart part, double targetSI)
 		{
+			CheckAxisTarget(arm, axis, part, targetSI);
 			if (axis == RobotAxis.X || axis == RobotAxis.Y || axis == RobotAxis.Z)
 			{
 				var head = simulator.HeadPosition(arm);
 				var offset = simulator.AxisPosition(arm, axis, part) - simulator.AxisPosition(arm, axis, RobotPart.Head);
 				var headTarget = targetSI - offset;
-				simulator.CheckAxisLimit(arm, axis, headTarget);
 				var destination = axis == RobotAxis.X ? new Vector(headTarget, head.Y, head.Z)
 					: axis == RobotAxis.Y ? new Vector(head.X, headTarget, head.Z) : new Vector(head.X, head.Y, headTarget);
 				simulator.MoveHead(arm, destination, null);
 			}
 			else
 			{
-				if (simulator.DriveOf(arm, axis) == null)
-				{
-					throw new PalInvalidResourceException(string.Format("The robot arm {0} has no {1} axis.", arm.Name, ActivitySimulator.LetterOf(axis)));
-				}
-				simulator.CheckAxisLimit(arm, axis, targetSI);
 				simulator.SetAxis(arm, axis, targetSI);
 			}
 		}

@@ -425,7 +425,8 @@ namespace Telbezo.Palplus.PalPlusApi.Offline
 			var report = new StringBuilder();
 			report.AppendLine(machine.SystemInformation.ToString());
 			var state = controlService.GetStateDescription();
-			report.AppendFormat(CultureInfo.InvariantCulture, "Idle: {0}, activity execution: {1}, reservation: {2}", state.IsMachineIdle, state.IsActivityExecution, state.ReservationMode).AppendLine();
+			report.AppendFormat(CultureInfo.InvariantCulture, "Idle: {0}, activity execution: {1}, reservation: {2}, collision avoidance: {3}", state.IsMachineIdle,
+				state.IsActivityExecution, state.ReservationMode, controlService.IsCollisionAvoidanceEnabled).AppendLine();
 			report.AppendLine("System messages:");
 			foreach (var message in controlService.GetSystemMessages())
 			{

@@ -56,15 +56,10 @@ namespace Telbezo.Palplus.PalPlusApi.Offline
 			{
 				throw new ArgumentNullException("dataService");
 			}
-			var information = dataService.GetSystemInformation();
 			var copy = new OfflineMachine();
 			lock (copy.SyncRoot)
 			{
-				copy.Reset(information.Name, information.SerialNumber, information.ProductId, information.ProductVersion,
-					information.SoftwareVersion, information.ChangeSet, information.Edition, information.Encryption,
-					dataService.GetMachineObjectDescriptions().Select(d => (IMachineObjectDescriptionData)OfflineConfigurationXml.ToSerializable(d)).ToList(),
-					dataService.GetCapabilityDescriptions().Select(OfflineConfigurationXml.ToLocal).ToList(),
-					dataService.GetActivityDescriptions(true).Select(d => (IActivityDescriptionData)OfflineConfigurationXml.ToSerializable(d)).ToList());
+				Reset(dataService, copy);
 				foreach (var tree in dataService.GetMachineObjectTrees())
 				{
 					CopyTree(dataService, copy, tree, null);
@@ -83,16 +78,34 @@ namespace Telbezo.Palplus.PalPlusApi.Offline
 		}
 
 		/// <summary>
-		/// Copies an object with its children, and what the connected machine tells about the object's kind: the
-		/// objects that may be the values of its reference parameters and the objects that may be created below it.
+		/// Copies an object with its children (keeping those the copy already has), and what the connected machine
+		/// tells about the object's kind: the objects that may be the values of its reference parameters and the
+		/// objects that may be created below it.
 		/// </summary>
 		private void CopyTree(IMachineDataService dataService, OfflineMachine copy, MachineObjectTree tree, Guid? parentId)
 		{
-			var source = dataService.GetMachineObject(tree.Node, synchronizedParameterFragment);
-			if (source == null)
+			IMachineObjectData added = copy.Find(tree.Node.ObjectId);
+			if (added == null)
 			{
-				return;
+				var source = dataService.GetMachineObject(tree.Node, synchronizedParameterFragment);
+				if (source == null)
+				{
+					return;
+				}
+				added = CopyObject(dataService, copy, source, parentId);
 			}
+			foreach (MachineObjectTree child in tree.Children)
+			{
+				CopyTree(dataService, copy, child, added.ObjectId);
+			}
+		}
+
+		/// <summary>
+		/// Copies an object (without its children), and what the connected machine tells about the object's kind:
+		/// the objects that may be the values of its reference parameters and the objects that may be created below it.
+		/// </summary>
+		private static MachineObjectData CopyObject(IMachineDataService dataService, OfflineMachine copy, IMachineObjectData source, Guid? parentId)
+		{
 			var added = copy.AddCopy(source, parentId);
 			var descriptionName = source.DescriptionName;
 			foreach (var parameterDescription in source.MachineObjectDescription.ParameterDescriptions.OfType<IParameterDescription<MachineObjectReference>>())
@@ -110,10 +123,122 @@ namespace Telbezo.Palplus.PalPlusApi.Offline
 			{
 				copy.AddChildRule(descriptionName, child.Name);
 			}
+			return added;
+		}
+
+		/// <summary>
+		/// Copies only some objects of a connected machine, each where it sits on the machine (below the copies of
+		/// its parents), with the identity and the descriptions: the given objects as they are, and the objects the
+		/// references match, each with its children (read with <see cref="SynchronizedParameterFragment"/>).
+		/// </summary>
+		/// <param name="dataService">The data service of the connected machine.</param>
+		/// <param name="maintenanceService">Not needed to copy a configuration; may be null.</param>
+		/// <param name="objects">References to the objects to copy with their children; null for none.</param>
+		/// <param name="additionalObjects">Objects to copy as they are; null for none.</param>
+		public void ReadConfiguration(IMachineDataService dataService, IMachineMaintenanceService maintenanceService,
+			IEnumerable<MachineObjectReference> objects, IEnumerable<IMachineObjectData> additionalObjects)
+		{
+			if (dataService == null)
+			{
+				throw new ArgumentNullException("dataService");
+			}
+			var given = new Dictionary<Guid, IMachineObjectData>();
+			foreach (var machineObject in additionalObjects ?? Enumerable.Empty<IMachineObjectData>())
+			{
+				if (machineObject != null && !given.ContainsKey(machineObject.ObjectId))
+				{
+					given.Add(machineObject.ObjectId, machineObject);
+				}
+			}
+			var copy = new OfflineMachine();
+			lock (copy.SyncRoot)
+			{
+				Reset(dataService, copy);
+				foreach (var machineObject in given.Values)
+				{
+					if (copy.Find(machineObject.ObjectId) == null)
+					{
+						CopyObject(dataService, copy, machineObject, CopyParents(dataService, copy, machineObject, given));
+					}
+				}
+				if (objects != null)
+				{
+					var trees = dataService.GetMachineObjectTrees().ToList();
+					foreach (var reference in objects)
+					{
+						foreach (var source in dataService.GetMachineObjects(reference, synchronizedParameterFragment, true))
+						{
+							var tree = trees.Select(t => FindTree(t, source.ObjectId)).FirstOrDefault(t => t != null);
+							if (tree != null)
+							{
+								CopyTree(dataService, copy, tree, CopyParents(dataService, copy, source, given));
+							}
+						}
+					}
+				}
+			}
+			machine.Load(copy.Save());
+		}
+
+		/// <summary>
+		/// Copies the parents of an object that the copy lacks, from the root down (a given object as it is, else
+		/// read from the connected machine), and returns the id of the object's parent; null for a root object.
+		/// </summary>
+		private Guid? CopyParents(IMachineDataService dataService, OfflineMachine copy, IMachineObjectData child,
+			IDictionary<Guid, IMachineObjectData> given)
+		{
+			if (!child.HasParent)
+			{
+				return null;
+			}
+			if (copy.Find(child.Parent.ObjectId) != null)
+			{
+				return child.Parent.ObjectId;
+			}
+			IMachineObjectData parent;
+			if (!given.TryGetValue(child.Parent.ObjectId, out parent))
+			{
+				parent = dataService.GetMachineObjectParent(child, synchronizedParameterFragment);
+			}
+			if (parent == null)
+			{
+				return null;
+			}
+			if (copy.Find(parent.ObjectId) == null)
+			{
+				CopyObject(dataService, copy, parent, CopyParents(dataService, copy, parent, given));
+			}
+			return parent.ObjectId;
+		}
+
+		private static MachineObjectTree FindTree(MachineObjectTree tree, Guid objectId)
+		{
+			if (tree.Node.ObjectId == objectId)
+			{
+				return tree;
+			}
 			foreach (MachineObjectTree child in tree.Children)
 			{
-				CopyTree(dataService, copy, child, added.ObjectId);
+				var found = FindTree(child, objectId);
+				if (found != null)
+				{
+					return found;
+				}
 			}
+			return null;
+		}
+
+		/// <summary>
+		/// Clears the copy and sets the identity and the descriptions of the connected machine.
+		/// </summary>
+		private static void Reset(IMachineDataService dataService, OfflineMachine copy)
+		{
+			var information = dataService.GetSystemInformation();
+			copy.Reset(information.Name, information.SerialNumber, information.ProductId, information.ProductVersion,
+				information.SoftwareVersion, information.ChangeSet, information.Edition, information.Encryption,
+				dataService.GetMachineObjectDescriptions().Select(d => (IMachineObjectDescriptionData)OfflineConfigurationXml.ToSerializable(d)).ToList(),
+				dataService.GetCapabilityDescriptions().Select(OfflineConfigurationXml.ToLocal).ToList(),
+				dataService.GetActivityDescriptions(true).Select(d => (IActivityDescriptionData)OfflineConfigurationXml.ToSerializable(d)).ToList());
 		}
 
 		public void WriteConfiguration(IPalPlusDataProvider provider)

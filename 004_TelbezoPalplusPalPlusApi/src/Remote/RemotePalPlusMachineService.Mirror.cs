@@ -11,7 +11,7 @@ namespace Telbezo.Palplus.PalPlusApi.Remote
 	/// Configuration mirroring (<see cref="ConfigurationMirroringMode.Full"/>): the client keeps the configuration
 	/// of the robot in an offline machine (<see cref="PalPlusMachineServiceFactory.CreateOffline"/>), reads from it,
 	/// and keeps it up to date from the change events of the robot. The configuration is read from the robot when
-	/// connecting and kept in a file per host, from which <see cref="PreConnect(string)"/> loads it before connecting.
+	/// connecting and kept in a file per host (<see cref="RecentConnectionsHelper"/>), from which <see cref="PreConnect(string)"/> loads it before connecting.
 	/// </summary>
 	public partial class RemotePalPlusMachineService
 	{
@@ -68,7 +68,8 @@ namespace Telbezo.Palplus.PalPlusApi.Remote
 			}
 			try
 			{
-				string path = GetConfigurationCacheFile(host);
+				string path = RecentConnectionsHelper.GetRecentConfigurationsFilePath(RecentConnectionsHelper.GetRecentConfigurationFileName(
+					host, Open(p => p.GetSystemSettings()).DeviceName, Open(p => p.GetSystemInformation()).ProductVersion));
 				Directory.CreateDirectory(Path.GetDirectoryName(path));
 				File.WriteAllBytes(path, configuration);
 			}
@@ -124,16 +125,6 @@ namespace Telbezo.Palplus.PalPlusApi.Remote
 				mirrorData = null;
 				mirrorOffline = null;
 			}
-		}
-
-		/// <summary>
-		/// Gets the file in which the configuration of a host is kept.
-		/// </summary>
-		private static string GetConfigurationCacheFile(string host)
-		{
-			string name = new string(host.Select(c => Path.GetInvalidFileNameChars().Contains(c) || c == ':' ? '_' : c).ToArray());
-			return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData),
-				"Telbezo", "Palplus", "RemoteConfigurations", name + ".xml.gz");
 		}
 	}
 }

@@ -240,12 +240,16 @@ namespace Telbezo.Palplus.PalPlusApi.Remote
 			{
 				throw new ArgumentNullException("host");
 			}
-			string path = GetConfigurationCacheFile(host);
-			if (!File.Exists(path))
+			Stream stream;
+			try
+			{
+				stream = RecentConnectionsHelper.GetRecentlyConnectedHostConfiguration(host);
+			}
+			catch (FileNotFoundException)
 			{
 				return false;
 			}
-			using (var stream = File.OpenRead(path))
+			using (stream)
 			{
 				return PreConnect(stream);
 			}

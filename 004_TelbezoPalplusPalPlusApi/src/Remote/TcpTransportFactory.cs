@@ -47,6 +47,12 @@ namespace Telbezo.Palplus.PalPlusApi.Remote
 
 		public Uri GetEndpointUri(string host, int port, string serviceName)
 		{
+			// Each net.tcp endpoint needs its own port: the scheduler's web service listens on the port after the
+			// machine web service's.
+			if (serviceName == "PalPlusSchedulerWebservice")
+			{
+				port++;
+			}
 			return new Uri(string.Format(CultureInfo.InvariantCulture, "net.tcp://{0}:{1}/{2}", host, port, serviceName));
 		}
 

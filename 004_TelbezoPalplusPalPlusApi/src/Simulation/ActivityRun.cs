@@ -17,8 +17,7 @@ namespace Telbezo.Palplus.PalPlusApi.Simulation
 		internal sealed class ActivityRun
 		{
 			private readonly ActivitySimulator simulator;
-			private readonly Dictionary<string, object> arguments = new Dictionary<string, object>();
-			private readonly Dictionary<string, object> outputs = new Dictionary<string, object>();
+			private readonly Dictionary<string, object> arguments = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
 			private MachineObjectData arm;
 			private bool armResolved;
 			private bool timeParametersCounted;
@@ -77,7 +76,8 @@ namespace Telbezo.Palplus.PalPlusApi.Simulation
 			/// </summary>
 			internal void CheckArguments()
 			{
-				var given = Activity.Parameters.Where(p => p != null).GroupBy(p => p.Name).ToDictionary(g => g.Key, g => g.First().Value);
+				var given = Activity.Parameters.Where(p => p != null).GroupBy(p => p.Name, StringComparer.OrdinalIgnoreCase)
+					.ToDictionary(g => g.Key, g => g.First().Value, StringComparer.OrdinalIgnoreCase);
 				foreach (var name in given.Keys)
 				{
 					if (!Description.HasParameter(name))
@@ -278,29 +278,16 @@ namespace Telbezo.Palplus.PalPlusApi.Simulation
 			}
 
 			/// <summary>
-			/// Sets the value of an output parameter.
-			/// </summary>
-			internal void Output(string name, object value)
-			{
-				outputs[name] = value;
-			}
-
-			/// <summary>
 			/// Creates the output parameters the description declares: "ReturnValue" gets the value the activity
-			/// computed, others a value set with <see cref="Output"/>, else the parameter of the same name of the
-			/// object worked on, the robot arm, its tool, or the activity; else their default, else the empty value of
-			/// their type.
+			/// computed, others the parameter of the same name of the object worked on, the robot arm, its tool, or the
+			/// activity; else their default, else the empty value of their type.
 			/// </summary>
 			internal IEnumerable<IParameter> CreateOutputs(object returnValue)
 			{
 				var result = new List<IParameter>();
 				foreach (var description in Description.OutputParameterDescriptions)
 				{
-					object value;
-					if (!outputs.TryGetValue(description.Name, out value))
-					{
-						value = description.Name == "ReturnValue" ? returnValue : FindValue(description.Name);
-					}
+					var value = description.Name == "ReturnValue" ? returnValue : FindValue(description.Name);
 					if (value == null && description.HasDefault)
 					{
 						value = description.DefaultValue;

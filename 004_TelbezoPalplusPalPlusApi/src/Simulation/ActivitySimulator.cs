@@ -80,8 +80,6 @@ namespace Telbezo.Palplus.PalPlusApi.Simulation
 		}
 
 		private readonly OfflineMachine machine;
-		private readonly OfflineMachineControlService controlService;
-		private readonly OfflineMachineStatusService statusService;
 		private readonly object stateLock = new object();
 		private readonly Dictionary<Guid, ArmState> arms = new Dictionary<Guid, ArmState>();
 		private readonly Dictionary<Guid, double> syringeContents = new Dictionary<Guid, double>();
@@ -95,11 +93,9 @@ namespace Telbezo.Palplus.PalPlusApi.Simulation
 		/// <summary>
 		/// Initializes the simulation of a machine.
 		/// </summary>
-		internal ActivitySimulator(OfflineMachine machine, OfflineMachineControlService controlService, OfflineMachineStatusService statusService)
+		internal ActivitySimulator(OfflineMachine machine)
 		{
 			this.machine = machine;
-			this.controlService = controlService;
-			this.statusService = statusService;
 			machine.Loaded += (sender, e) => Clear();
 			machine.MachineObjectChanged += (sender, e) =>
 			{
@@ -116,14 +112,6 @@ namespace Telbezo.Palplus.PalPlusApi.Simulation
 		internal OfflineMachine Machine
 		{
 			get { return machine; }
-		}
-
-		/// <summary>
-		/// The time of the simulated clock: the wall clock plus the simulated durations that were not waited for.
-		/// </summary>
-		internal DateTime Now
-		{
-			get { lock (stateLock) { return DateTime.Now + virtualOffset; } }
 		}
 
 		/// <summary>

@@ -142,6 +142,12 @@ namespace Telbezo.Palplus.PalPlusApi.Simulation
 			offlineService.ReadConfiguration(dataService, maintenanceService);
 		}
 
+		public void ReadConfiguration(IMachineDataService dataService, IMachineMaintenanceService maintenanceService,
+			IEnumerable<MachineObjectReference> objects, IEnumerable<IMachineObjectData> additionalObjects)
+		{
+			offlineService.ReadConfiguration(dataService, maintenanceService, objects, additionalObjects);
+		}
+
 		public void WriteConfiguration(IPalPlusDataProvider provider)
 		{
 			offlineService.WriteConfiguration(provider);

@@ -58,6 +58,11 @@ namespace Telbezo.Palplus.Base.Messaging
         /// Default action of the message
         /// </summary>
         MessageAction DefaultAction{ get;}        
+
+        /// <summary>
+        /// Gets the text of the localization key formatted with the arguments, or else the plain text
+        /// </summary>
+        string GetLocalizedMessage();
         
     }
 

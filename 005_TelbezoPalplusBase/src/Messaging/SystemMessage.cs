@@ -208,6 +208,14 @@ namespace Telbezo.Palplus.Base.Messaging
         }
 
         /// <summary>
+        /// Gets the text of the localization key formatted with the arguments, or else the key as plain text.
+        /// </summary>
+        public string GetLocalizedMessage()
+        {
+            return ModelTranslations.FormatMessage(localizationKey, arguments ?? new object[0]) ?? localizationKey;
+        }
+
+        /// <summary>
         /// This method is reserved and should not be used.
         /// </summary>
         void IXmlSerializable.ReadXml(XmlReader reader)

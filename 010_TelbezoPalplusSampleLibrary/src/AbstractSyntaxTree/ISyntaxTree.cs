@@ -2,7 +2,6 @@ namespace Telbezo.Palplus.SampleLibrary.AbstractSyntaxTree
 {
     using System;
 
-    using Telbezo.Palplus.SampleLibrary.AbstractSyntaxTree.Interface;
     using Telbezo.Palplus.SampleLibrary.Visitors;
 
     /// <summary>

@@ -1,4 +1,3 @@
-using Telbezo.Palplus.Sample;
 
 namespace Telbezo.Palplus.SampleLibrary.AbstractSyntaxTree
 {

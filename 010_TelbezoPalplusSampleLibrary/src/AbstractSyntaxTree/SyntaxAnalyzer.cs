@@ -3,6 +3,7 @@ using System.Diagnostics;
 using System.Globalization;
 using System.IO;
 using GoldParser;
+using Telbezo.Palplus.SampleLibrary.Implementation;
 using NLog;
 using ParseMessage = GoldParser.ParseMessage;
 

@@ -30,10 +30,7 @@ namespace Telbezo.Palplus.SampleLibrary.AbstractSyntaxTree
         /// </summary>
         public TypeDenoter(string dataType) : base(new SourceBounds())
         {
-            Denoter = new ListNode<Identifier>
-            {
-                new Identifier(new Token(dataType, 0, 0, 0, null))
-            };
+            Denoter = new ListNode<Identifier>(new Identifier(new Token(dataType, 0, 0, 0, null)));
             DataType = dataType;
         }
 

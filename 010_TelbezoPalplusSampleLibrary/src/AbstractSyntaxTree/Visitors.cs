@@ -62,10 +62,16 @@ namespace Telbezo.Palplus.SampleLibrary.AbstractSyntaxTree
     [Flags]
     enum CallType
     {
+        /// <summary>
+        /// No kind could be resolved for the call.
+        /// </summary>
+        Error = 0x00,
         Procedure = 0x01,
         Activity = 0x02,
         BuiltIn = 0x04,
-        Function = 0x08
+        Function = 0x08,
+        FunctionProcedure = Procedure | Function,
+        FunctionActivity = Activity | Function
     }
  
     /// <summary>

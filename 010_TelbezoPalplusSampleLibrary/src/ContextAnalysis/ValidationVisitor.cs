@@ -4,7 +4,6 @@ using System.Globalization;
 using System.Linq;
 using System.Text;
 using Telbezo.Palplus.Base;
-using Telbezo.Palplus.Base.ActivityState;
 using Telbezo.Palplus.Base.Exceptions;
 using Telbezo.Palplus.Base.Mathematics;
 using Telbezo.Palplus.Base.ParameterFramework;

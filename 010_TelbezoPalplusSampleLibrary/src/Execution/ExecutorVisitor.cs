@@ -8,7 +8,6 @@ using Telbezo.Palplus.Resources;
 using Telbezo.Palplus.SampleLibrary.AbstractSyntaxTree;
 using Telbezo.Palplus.SampleLibrary.ContextAnalysis;
 using Telbezo.Palplus.SampleLibrary.Implementation;
-using Telbezo.Palplus.SampleLibrary.MetaData;
 using Telbezo.Palplus.SampleLibrary.TimingInformation;
 using Telbezo.Palplus.SampleLibrary.Visitors;
 using NLog;
@@ -187,7 +186,7 @@ namespace Telbezo.Palplus.SampleLibrary.Execution
         {
             // Returns null both when the error strategy produced no result and when the activity
             // has no output.
-            if (returnData == null || !returnData.ActivityDescription.HasOutput)
+            if (returnData == null || !returnData.ActivityDescription.OutputParameterDescriptions.Any())
             {
                 return null;
             }

@@ -44,11 +44,11 @@ namespace Telbezo.Palplus.SampleLibrary.Helper
                 {
                     // A missing value counts as zero, which suppresses the message that depends on
                     // it.
-                    maximumStrokesCount = smartSyringe.MaximumStrokesCount ?? 0;
-                    strokesAboveMaximum = smartSyringe.StrokesAboveMaximum ?? 0;
-                    expiredDays = smartSyringe.ExpiredDays ?? 0;
-                    expiryDuration = smartSyringe.ExpiryDuration ?? 0;
-                    smartSyringeStatus = smartSyringe.SyringeStatus ?? 0;
+                    maximumStrokesCount = smartSyringe.MaximumStrokesCount.ValueOrDefault;
+                    strokesAboveMaximum = smartSyringe.StrokesAboveMaximum.ValueOrDefault;
+                    expiredDays = smartSyringe.ExpiredDays.ValueOrDefault;
+                    expiryDuration = smartSyringe.ExpiryDuration.ValueOrDefault;
+                    smartSyringeStatus = smartSyringe.SyringeStatus.ValueOrDefault;
                     smartSyringeType = "Syringe";
                 }
                 else
@@ -61,14 +61,14 @@ namespace Telbezo.Palplus.SampleLibrary.Helper
 
                     if (spme != null)
                     {
-                        maximumStrokesCount = spme.MaximumStrokesCount ?? 0;
-                        strokesAboveMaximum = spme.StrokesAboveMaximum ?? 0;
-                        expiredDays = spme.ExpiredDays ?? 0;
-                        expiryDuration = spme.ExpiryDuration ?? 0;
+                        maximumStrokesCount = spme.MaximumStrokesCount.ValueOrDefault;
+                        strokesAboveMaximum = spme.StrokesAboveMaximum.ValueOrDefault;
+                        expiredDays = spme.ExpiredDays.ValueOrDefault;
+                        expiryDuration = spme.ExpiryDuration.ValueOrDefault;
                         // The fiber status goes into the same variable as the syringe status; the
                         // type word ("Syringe" or "Fiber") is what tells them apart in the
                         // message.
-                        smartSyringeStatus = spme.SpmeStatus ?? 0;
+                        smartSyringeStatus = spme.SpmeStatus.ValueOrDefault;
                         smartSyringeType = "Fiber";
                     }
                 }

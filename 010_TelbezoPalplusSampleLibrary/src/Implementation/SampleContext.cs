@@ -8,6 +8,7 @@ namespace Telbezo.Palplus.SampleLibrary.Implementation
     using Visitors;
     using Base;
     using Resources;
+    using Telbezo.Palplus.Resources;
 
     /// <summary>
     /// Class that represents a container for all infomation about a sample.

@@ -10,6 +10,7 @@ namespace Telbezo.Palplus.SampleLibrary.Implementation
     using Base.Exceptions;
     using Resources;
     using Xml;
+    using Type = System.Type;
 
     public class SchedulerDeclaration<T> : ISchedulerDeclaration
     {

@@ -1,5 +1,7 @@
 using System;
 using Telbezo.Palplus.Base;
+using Telbezo.Palplus.Base.Exceptions;
+using Telbezo.Palplus.PalPlusApi;
 using Telbezo.Palplus.PalPlusObjects;
 using Telbezo.Palplus.PalPlusObjects.Activities;
 using Telbezo.Palplus.PalPlusObjects.MachineObjects;

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Telbezo.Palplus.Base;
+using Telbezo.Palplus.PalPlusApi;
 using Telbezo.Palplus.PalPlusObjects;
 using Telbezo.Palplus.PalPlusObjects.Activities;
 using Telbezo.Palplus.PalPlusObjects.MachineObjects;

@@ -8,6 +8,15 @@ namespace Telbezo.Palplus.SampleLibrary.TimingInformation
         Pending,
         Running,
         Finished, 
-        Done
+        Done,
+        /// <summary>
+        /// Due, but held back until a condition is met (e.g. a buffer before a robot action).
+        /// </summary>
+        Waiting,
+        /// <summary>
+        /// No state is known, e.g. for timing information that is not bound to a running job.
+        /// </summary>
+        Undefined,
+        InProgress = Running
     }
 }

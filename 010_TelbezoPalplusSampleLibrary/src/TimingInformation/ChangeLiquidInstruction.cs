@@ -2,7 +2,6 @@ namespace Telbezo.Palplus.SampleLibrary.TimingInformation
 {
     using Telbezo.Palplus.Base.ParameterFramework;
     using Telbezo.Palplus.Base;
-    using Telbezo.Palplus.SampleLibrary.ExpressionEvaluation;
     
     
     /// <summary>

@@ -9,6 +9,16 @@ namespace Telbezo.Palplus.SampleLibrary.TimingInformation
         OverlappingResource,
         Analyzer,
         DataSystem,
-        Other
+        Other,
+        Pump,
+        Module,
+        Manual,
+
+        // Other names that callers use for the types above.
+        RobotResource = Robot,
+        PalletRobot = Robot,
+        Lbb = Robot,
+        Incubator = OverlappingResource,
+        Lc = Analyzer
     }
 }

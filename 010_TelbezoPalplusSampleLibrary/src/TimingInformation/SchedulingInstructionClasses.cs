@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using Telbezo.Palplus.Objects;
 using Telbezo.Palplus.Base.Exceptions;
 
 namespace Telbezo.Palplus.SampleLibrary.TimingInformation

@@ -62,7 +62,7 @@ namespace Telbezo.Palplus.Scheduler.DtoImplementation
 		    }
 
             // verify resource compatability to robot actionblock type
-		    if (Extensions.IsRobotActionBlock(Type))
+		    if (Type.IsRobotActionBlock())
 		    {
 		        // This assignment overrides the result of the switch for any type that counts as a
 		        // robot block, so the robot rule takes precedence.

@@ -20,7 +20,7 @@ namespace Telbezo.Palplus.Scheduler.DtoImplementation
         ///     Initializes a new instance of the <see cref="ResourceDescription" /> class.
         /// </summary>
         public ResourceDescription(string resourceId,
-            TimingInformation.ResourceType resourceType, int positionCount)
+            Telbezo.Palplus.SampleLibrary.TimingInformation.ResourceType resourceType, int positionCount)
         {
             ResourceId = resourceId;
             ResourceType = resourceType;
@@ -42,7 +42,7 @@ namespace Telbezo.Palplus.Scheduler.DtoImplementation
         /// <summary>
         ///     Gets the resource type.
         /// </summary>
-        public TimingInformation.ResourceType ResourceType { get; private set; }
+        public Telbezo.Palplus.SampleLibrary.TimingInformation.ResourceType ResourceType { get; private set; }
 
         /// <summary>
         ///     Gets the count of supported positions, e.g. number of ports of machine and of samples rack;
@@ -73,7 +73,7 @@ namespace Telbezo.Palplus.Scheduler.DtoImplementation
             // The type is written by name, so renaming an enum member breaks reading stored XML;
             // an unknown name makes Enum.Parse throw.
             ResourceType =
-                (TimingInformation.ResourceType)Enum.Parse(typeof(TimingInformation.ResourceType), reader.ReadContentAsString());
+                (Telbezo.Palplus.SampleLibrary.TimingInformation.ResourceType)Enum.Parse(typeof(Telbezo.Palplus.SampleLibrary.TimingInformation.ResourceType), reader.ReadContentAsString());
             if (!reader.MoveToAttribute("positionCount"))
                 throw new XmlException("missing attribute 'positionCount'");
             // ReadXml leaves the reader on the last attribute and does not advance past the

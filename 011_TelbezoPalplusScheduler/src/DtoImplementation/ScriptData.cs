@@ -6,8 +6,6 @@ using System.Globalization;
 using System.Reflection;
 using Telbezo.Palplus.Base;
 using Telbezo.Palplus.Base.Extensions;
-using Telbezo.Palplus.CommonObjects.TypeExtenders;
-using Telbezo.Palplus.Crypt;
 using Telbezo.Palplus.SampleLibrary;
 using Telbezo.Palplus.Scheduler.DtoImplementation;
 

@@ -5,8 +5,6 @@ using System.Xml;
 using System.Xml.Schema;
 using System.Xml.Serialization;
 using Telbezo.Palplus.Base;
-using Telbezo.Palplus.CommonObjects.TypeExtenders;
-using Telbezo.Palplus.CommonObjects.XML_Serialization;
 using Telbezo.Palplus.SampleLibrary;
 
 #endregion

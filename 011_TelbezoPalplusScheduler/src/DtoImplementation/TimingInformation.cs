@@ -7,7 +7,6 @@ using System.Xml;
 using System.Xml.Schema;
 using System.Xml.Serialization;
 using Telbezo.Palplus.Base;
-using Telbezo.Palplus.CommonObjects.TypeExtenders;
 using Telbezo.Palplus.Resources;
 using Telbezo.Palplus.SampleLibrary;
 using Telbezo.Palplus.Scheduler.DtoImplementation;

@@ -47,7 +47,7 @@ namespace Telbezo.Palplus.Scheduler.Execution
             activitySession = machineAccess.BeginActivitySession(MachineAccessHelper.SchedulerClientId, RobotResources.All, "ActivityScheduler session");
 
             // use polling for now because samples are not signalled now
-            clock = new Clock("ActivityScheduler", periodicTimer: true, interval_ms: 500);
+            clock = new Clock("ActivityScheduler", allowReentrance: false, tickInterval: 500);
             // The timer is wired up here but not started; it starts only when Run is reached
             // through Add.
             clock.Tick += OnTimeIntervalElapsed;

@@ -2,9 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Telbezo.Palplus.Base;
-using Telbezo.Palplus.Base.CellSupervision.Events;
-using Telbezo.Palplus.Base.CellSupervision.Signals;
-using Telbezo.Palplus.Base.Custom;
 using Telbezo.Palplus.Base.Exceptions;
 using Telbezo.Palplus.Base.Types;
 using Telbezo.Palplus.SampleLibrary;
@@ -37,7 +34,7 @@ namespace Telbezo.Palplus.Scheduler.Execution
         /// Shared marker batch: NonScheduled with empty client and no samples, which is exactly
         /// what IsEmptyBatch tests for.
         /// </summary>
-        public static Batch EmptyBatch = new Batch(string.Empty, new Sample[0],ExecutionMode.NonScheduled);
+        public static Batch EmptyBatch = new Batch(string.Empty, new ISample[0],ExecutionMode.NonScheduled);
         /// <summary>
         /// Shared marker compared by reference in IsTerminateRequest; its contents carry no
         /// meaning.

@@ -1,10 +1,8 @@
 using System;
-using Telbezo.Palplus.Base.CellSupervision.Requests;
 using Telbezo.Palplus.SampleLibrary.Implementation;
 using Telbezo.Palplus.Scheduler.DtoImplementation;
 using Telbezo.Palplus.Scheduler.Implementation;
 using NLog;
-using Telbezo.Palplus.Base.Diagnostic;
 using Telbezo.Palplus.Base.Exceptions;
 
 namespace Telbezo.Palplus.Scheduler.Execution

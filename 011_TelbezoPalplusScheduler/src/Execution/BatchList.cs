@@ -8,7 +8,7 @@ namespace Telbezo.Palplus.Scheduler.Execution
     /// <summary>
     /// Repräsentiert eine Liste von Batches.
     /// </summary>
-    internal class BatchList : ICollectionChanged, ISampleSequence
+    internal class BatchList : ICollectionChanged, ISampleSequence, IEnumerable<Batch>
     {
         /// <summary>
         /// The lock object is static, so every BatchList instance shares one lock.

@@ -12,7 +12,6 @@ using Telbezo.Palplus.Scheduler.DtoImplementation;
 using Telbezo.Palplus.Scheduler.Implementation;
 using Telbezo.Palplus.SampleLibrary.Resources;
 using Telbezo.Palplus.SampleLibrary.TimingInformation;
-using Telbezo.Palplus.Scheduler.Messages;
 using NLog;
 
 namespace Telbezo.Palplus.Scheduler.Execution

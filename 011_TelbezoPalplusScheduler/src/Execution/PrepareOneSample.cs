@@ -1,10 +1,8 @@
 using Telbezo.Palplus.Base;
-using Telbezo.Palplus.Base.Diagnostics;
 using Telbezo.Palplus.Base.Exceptions;
 using Telbezo.Palplus.Base.Units;
 using Telbezo.Palplus.Scheduler.Implementation;
 using Telbezo.Palplus.SampleLibrary;
-using Telbezo.Palplus.SampleLibrary.DataMachine;
 using Telbezo.Palplus.SampleLibrary.Implementation;
 using Telbezo.Palplus.SampleLibrary.Resources;
 using Telbezo.Palplus.SampleLibrary.Visitors;

@@ -1,4 +1,3 @@
-using Telbezo.Palplus.Base.Diagnostics;
 using Telbezo.Palplus.SampleLibrary;
 using System;
 using System.Diagnostics;

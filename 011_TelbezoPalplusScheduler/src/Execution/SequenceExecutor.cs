@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using JetBrains.Annotations;
 using Telbezo.Palplus.Base;
 using Telbezo.Palplus.Scheduler.Implementation;
 using Telbezo.Palplus.SampleLibrary;

@@ -114,7 +114,8 @@ namespace Telbezo.Palplus.Scheduler.Implementation
             var machineObject =
                 MachineAccess.GetMachineObjects(
                     MachineObjectReference.FromCapability("ICentrifuge"),
-                    ParameterFragment.AllPersistedParameter).
+                    ParameterFragment.AllPersistedParameter,
+                    true).
                     FirstOrDefault();
 
             if (machineObject != null)
@@ -138,7 +139,8 @@ namespace Telbezo.Palplus.Scheduler.Implementation
             var machineObject =
                 MachineAccess.GetMachineObjects(
                     MachineObjectReference.FromCapability("ICentrifuge"),
-                    ParameterFragment.AllPersistedParameter).
+                    ParameterFragment.AllPersistedParameter,
+                    true).
                     FirstOrDefault();
 
             if (machineObject != null)
@@ -245,7 +247,7 @@ namespace Telbezo.Palplus.Scheduler.Implementation
         /// <param name="executionLogger">
         /// The execution logger.
         /// </param>
-        private void HandleException(PalException palException, string scopeName, string activityName, ILogger executionLogger)
+        private void HandleException(PalException palException, string scopeName, string activityName, SampleLibrary.ILogger executionLogger)
         {
             string message;
             // A missing resource, such as an absent service chassis, is logged as a warning only,

@@ -25,6 +25,10 @@ namespace Telbezo.Palplus.Scheduler.Implementation
         [EnumMember]
         ActionBlockJitters = 2,
         /// <summary>
+        /// Synonym of <see cref="ActionBlockJitters"/>.
+        /// </summary>
+        ActionBlockJitter = ActionBlockJitters,
+        /// <summary>
         /// Marks execution starting.
         /// </summary>
         [EnumMember]

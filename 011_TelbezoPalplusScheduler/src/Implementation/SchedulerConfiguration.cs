@@ -24,7 +24,7 @@ namespace Telbezo.Palplus.Scheduler.Implementation
         private const int BufferTimeLowerLimit = 0;
         private const int BufferTimeUpperLimit = 3600;
 
-        private readonly string settingsFilename = Path.Combine(AppEnvironment.ObjectDataStorePath, "Scheduler.config");
+        private readonly string settingsFilename = Path.Combine(SchedulerConfiguration.Instance.StorageDirectory, "Scheduler.config");
         private static readonly Logger logger = LogManager.GetLogger(typeof(SchedulerSettingsProvider).FullName);
         private static readonly XmlSerializer settingsSerializer = XmlSerialization.GetXmlSerializer<SchedulerSettingsData>();
         private ISchedulerSettings _schedulerSettings;
@@ -46,6 +46,7 @@ namespace Telbezo.Palplus.Scheduler.Implementation
 
         private void Initialize()
         {
+            Directory.CreateDirectory(Path.GetDirectoryName(settingsFilename));
             // A missing file is written with defaults and then read back through the same path
             // below.
             if (!File.Exists(settingsFilename))

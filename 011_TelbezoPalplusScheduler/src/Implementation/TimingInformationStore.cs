@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using Telbezo.Palplus.Api;
 using Telbezo.Palplus.Base.Exceptions;
 using Telbezo.Palplus.PalPlusObjects;
 using Telbezo.Palplus.SampleLibrary;

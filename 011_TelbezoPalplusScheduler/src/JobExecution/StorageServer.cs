@@ -37,8 +37,8 @@ namespace Telbezo.Palplus.Scheduler.JobExecution
         /// Methods, jobs and the job queue share this one directory and are kept apart only by
         /// their file extension.
         /// </summary>
-        private readonly string methodStorageDirectory = Path.Combine(AppEnvironment.ObjectDataStorePath, "MethodStorage");
-        private readonly string scriptStorageDirectory = AppEnvironment.ScriptPath;
+        private readonly string methodStorageDirectory = SchedulerConfiguration.Instance.MethodStorageDirectory;
+        private readonly string scriptStorageDirectory = SchedulerConfiguration.Instance.ScriptStorageDirectory;
         /// <summary>
         /// Relative path, so it is resolved against the process working directory when the USB
         /// store touches the disk.

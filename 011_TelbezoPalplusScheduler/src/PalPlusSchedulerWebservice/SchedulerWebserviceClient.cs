@@ -13,7 +13,7 @@ namespace Telbezo.Palplus.Scheduler.PalPlusSchedulerWebservice
 
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
     [System.ServiceModel.ServiceContractAttribute(Namespace="http://telbezo.ch/pal3/api/v1/", ConfigurationName="PalPlusSchedulerWebservice.PalPlusSchedulerWebserviceSoap")]
-    public interface PalPlusSchedulerWebserviceSoap
+    public partial interface PalPlusSchedulerWebserviceSoap
     {
 
         [System.ServiceModel.OperationContractAttribute(Action="http://telbezo.ch/pal3/api/v1/GetConnectedCds", ReplyAction="*")]

@@ -1,17 +1,12 @@
 using Telbezo.Palplus.Base;
-using Telbezo.Palplus.Base.Diagnostics;
 using Telbezo.Palplus.Base.Exceptions;
 using Telbezo.Palplus.PalPlusApi;
-using Telbezo.Palplus.PalPlusApi.ScriptFactories;
 using Telbezo.Palplus.PalPlusApi.Simulation;
 using Telbezo.Palplus.SampleLibrary;
 using Telbezo.Palplus.SampleLibrary.DtoImplementation;
 using Telbezo.Palplus.SampleLibrary.Implementation;
-using Telbezo.Palplus.SampleLibrary.Implementation.Builders.Jobs;
-using Telbezo.Palplus.SampleLibrary.ScriptFactories;
 using Telbezo.Palplus.Scheduler.DtoImplementation;
 using Telbezo.Palplus.Scheduler.Implementation;
-using Telbezo.Palplus.Scheduler.Parsing;
 using NLog;
 using System;
 using System.Collections.Generic;

@@ -6,11 +6,11 @@ using System.Globalization;
 
 using Telbezo.Palplus.Base;
 using Telbezo.Palplus.Base.Exceptions;
+using Telbezo.Palplus.PalPlusApi;
 using Telbezo.Palplus.PalPlusApi.Remote;
 using Telbezo.Palplus.Resources;
 using Telbezo.Palplus.SampleLibrary;
 using Telbezo.Palplus.Scheduler.Implementation;
-using Telbezo.Palplus.SampleLibrary.Exceptions;
 using Dto = Telbezo.Palplus.Scheduler.DtoImplementation;
 using Telbezo.Palplus.Scheduler.JobExecution;
 using Telbezo.Palplus.Scheduler.PalPlusSchedulerWebservice;

@@ -102,6 +102,10 @@ namespace Telbezo.Palplus.PalPlusObjects.Specialized.PalSystem
 		/// </summary>
 		LSI,
 		/// <summary>
+		/// Same as <see cref="LSI"/>; the robot reports no separate type for it.
+		/// </summary>
+		LSI1 = LSI,
+		/// <summary>
 		/// For future use
 		/// </summary>
 		DualHead,

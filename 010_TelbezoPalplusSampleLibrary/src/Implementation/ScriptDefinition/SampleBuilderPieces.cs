@@ -2,7 +2,6 @@ using Telbezo.Palplus.Base;
 using Telbezo.Palplus.Base.Exceptions;
 using Telbezo.Palplus.Base.ParameterFramework;
 using Telbezo.Palplus.Resources;
-using Telbezo.Palplus.Resources.Implementation;
 
 namespace Telbezo.Palplus.SampleLibrary.Implementation.ScriptDefinition
 {

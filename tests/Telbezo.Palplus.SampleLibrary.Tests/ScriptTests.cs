@@ -1,0 +1,53 @@
+using System.IO;
+using Telbezo.Palplus.PalPlusApi;
+using Telbezo.Palplus.PalPlusApi.Offline;
+using Telbezo.Palplus.SampleLibrary;
+using Xunit;
+
+namespace Telbezo.Palplus.SampleLibrary.Tests
+{
+    public class ScriptTests
+    {
+        private static ISample Load(string script)
+        {
+            ScriptFactory.LoadGrammar();
+            IServiceFactory robot = PalPlusMachineServiceFactory.CreateSimulatedOffline();
+            string path = Path.Combine(Path.GetDirectoryName(typeof(ScriptTests).Assembly.Location), "PalMachine.small.config");
+            using (var provider = new FilePalPlusDataProvider(path))
+            {
+                robot.GetService<IMachineOfflineService>().ReadConfiguration(provider);
+            }
+            var access = new MachineLayerAccess(robot.GetService<IMachineDataService>(), robot.GetService<IMachineExecutionService>(), robot.GetService<IMachineStatusService>(), null);
+            ISample sample = ScriptFactory.CreateSampleFromScript("S1", script, "Test");
+            sample.Context.MachineLayerAccess = access;
+            sample.Context.Environment.MachineAccess = access;
+            return sample;
+        }
+
+        [Fact]
+        public void ASampleScriptParsesAndValidates()
+        {
+            ISample sample = Load("program Test()\nbegin\n   MoveToObject(target = pal.Tray1, index = 1)\n   Wait(time = 2 s)\nend\n");
+            Assert.True(sample.Script.Parse(sample.Context), sample.Context.ErrorLogger.LastErrorReason);
+            Assert.True(sample.Script.Validate(sample.Context), sample.Context.ErrorLogger.LastErrorReason);
+        }
+
+        [Fact]
+        public void AWrongActivityIsReportedWithItsPosition()
+        {
+            ISample sample = Load("program Test()\nbegin\n   Wait(time = 2 s)\n   Wiat(time = 2 s)\nend\n");
+            Assert.True(sample.Script.Parse(sample.Context));
+            Assert.False(sample.Script.Validate(sample.Context));
+            Assert.Contains("Line 4", sample.Context.ErrorLogger.LastErrorReason);
+            Assert.Contains("Wiat", sample.Context.ErrorLogger.LastErrorReason);
+        }
+
+        [Fact]
+        public void ASyntaxErrorIsReportedWithItsPosition()
+        {
+            ISample sample = Load("program Test()\nbegin\n   Wait(time = 2 s duration = 1 s)\nend\n");
+            Assert.False(sample.Script.Parse(sample.Context));
+            Assert.Contains("Line 3", sample.Context.ErrorLogger.LastErrorReason);
+        }
+    }
+}
