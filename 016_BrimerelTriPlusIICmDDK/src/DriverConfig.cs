@@ -12,7 +12,6 @@ using Brimerel.TriPlusII.Managers;
 using Brimerel.TriPlusII.Utilities;
 using Brimerel.TriPlusII.Definitions;
 using System.Diagnostics;
-using Brimerel.TriPlusII.Views.Common;
 
 
 namespace Brimerel.TriPlusII.CmDDK
@@ -197,7 +196,7 @@ namespace Brimerel.TriPlusII.CmDDK
             Cursor.Current = Cursors.WaitCursor;
             try
             {
-                cmdValue.Type = (int)Enumeration.SendReceiveParam.Disconnect;
+                cmdValue.Type = (int)SendReceiveCmdValue.CmdType.Disconnect;
                 cmdValue.Data = "";
                 m_SendReceive.SendReceiveEx(cmdValue.ToString(), ref text);
             }
@@ -254,7 +253,7 @@ namespace Brimerel.TriPlusII.CmDDK
                         Cursor.Current = Cursors.WaitCursor;
                         try
                         {
-                            cmdValue.Type = (int)Enumeration.SendReceiveParam.Save;
+                            cmdValue.Type = (int)SendReceiveCmdValue.CmdType.Save;
                             cmdValue.Data = "";
                             // A failed save is only logged; the dialog result is still OK and the
                             // new data stays in m_DataInfo.
@@ -302,7 +301,7 @@ namespace Brimerel.TriPlusII.CmDDK
                 Cursor.Current = Cursors.WaitCursor;
                 try
                 {
-                    cmdValue.Type = (int)Enumeration.SendReceiveParam.GetVirtualInstrumentServerName;
+                    cmdValue.Type = (int)SendReceiveCmdValue.CmdType.GetVirtualInstrumentServerName;
 
                     var dlg = sender as ConfigurationDialog;
                     // Sends the data currently edited in the dialog, which may differ from the
@@ -324,7 +323,7 @@ namespace Brimerel.TriPlusII.CmDDK
                 // catch logs it and the terminal is not opened.
                 if (bool.Parse(text))
                 {
-                    cmdValue.Type = (int)Enumeration.SendReceiveParam.GetServerName;
+                    cmdValue.Type = (int)SendReceiveCmdValue.CmdType.GetServerName;
                     cmdValue.Data = "";
                     // The same text buffer is reused, so after this call it holds the server name
                     // instead of the availability answer.
@@ -361,7 +360,7 @@ namespace Brimerel.TriPlusII.CmDDK
                 LogUtility.LogMessage("*** DriverConfig::GetInstrumentSettings");
                 string text = "";
                 var cmdValue = new SendReceiveCmdValue();
-                cmdValue.Type = (int)Enumeration.SendReceiveParam.GetInstSettings;
+                cmdValue.Type = (int)SendReceiveCmdValue.CmdType.GetInstSettings;
                 cmdValue.Data = m_DataInfo.ToString();
                 m_SendReceive.SendReceiveEx(cmdValue.ToString(), ref text);
 
@@ -393,7 +392,7 @@ namespace Brimerel.TriPlusII.CmDDK
                 LogUtility.LogMessage("*** DriverConfig::CheckAvailability");
                 string text = "";
                 var cmdValue = new SendReceiveCmdValue();
-                cmdValue.Type = (int)Enumeration.SendReceiveParam.CheckAvailibility;
+                cmdValue.Type = (int)SendReceiveCmdValue.CmdType.CheckAvailibility;
                 // args.Data must be TriPlusIIConfigurationData; any other type throws, is logged,
                 // and leaves OutData untouched.
                 cmdValue.Data = ((TriPlusIIConfigurationData)args.Data).ToString();

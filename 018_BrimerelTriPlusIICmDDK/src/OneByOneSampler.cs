@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using Telbezo.Integration;
 using Dionex.Chromeleon.DDK;
 using Dionex.Chromeleon.Symbols;
 using Brimerel.TriPlusII.DataObjects;
@@ -12,7 +11,6 @@ using Brimerel.TriPlusII.Managers;
 using Brimerel.TriPlusII.Services;
 using Brimerel.TriPlusII.Utilities;
 using TriPlusII.CmDDK.Common;
-using TriPlusII.CmDDK.Exceptions;
 using Telbezo.Palplus.Integration.Driver;
 using Telbezo.Palplus.Integration.Driver.Modules;
 using System.Globalization;
@@ -1375,7 +1373,7 @@ namespace Brimerel.TriPlusII.CmDDK
             foreach (string containerName in m_VirtualInstrumentManager.VirInstService.GetTrayContainerNames())
             {
                 // get the tray list for the container
-                IList<ITray> trayList = m_VirtualInstrumentManager.VirInstService.GetTraysForContainerName(containerName);
+                IEnumerable<ITray> trayList = m_VirtualInstrumentManager.VirInstService.GetTraysForContainerName(containerName);
                 // loop through all trayholder
 
                 foreach (ITray module in trayList)

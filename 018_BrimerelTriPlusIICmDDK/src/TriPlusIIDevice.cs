@@ -9,7 +9,6 @@ using Brimerel.TriPlusII.Managers;
 using Brimerel.TriPlusII.Utilities;
 using Dionex.Chromeleon.DDK;
 using Dionex.Chromeleon.Symbols;
-using Dionex.Chromeleon.Symbols.Extensions;
 using Brimerel.TriPlusII.Services;
 using TriPlusII.CmDDK.Common;
 
@@ -188,7 +187,7 @@ namespace Brimerel.TriPlusII.CmDDK
             m_VirtualInstrumentManager.TriPlusIIVirtualInstrumentServiceProxy.SetConfiguration(m_TriPlusIIConfigurationData);
 
             string message = string.Empty;
-            bool ok = m_VirtualInstrumentManager.TriPlusIIVirtualInstrumentServiceProxy.Initialize(ref message);
+            bool ok = m_VirtualInstrumentManager.TriPlusIIVirtualInstrumentServiceProxy.Initialize(out message);
 
             // The service text is compared after lowercasing and removing spaces, so spacing or
             // case differences in the "role [LC1] is already taken" reply still map to the

@@ -17,7 +17,6 @@ using Brimerel.TriPlusII.CmDDK.Properties;
 using Brimerel.TriPlusII.Services;
 using Brimerel.TriPlusII.Managers;
 using Brimerel.TriPlusII.ServiceServer;
-using Brimerel.TriPlusII.ServiceProxy;
 using Brimerel.TriPlusII.DataObjects;
 using Brimerel.TriPlusII.Definitions;
 using TriPlusII.CmDDK.Common;
@@ -472,7 +471,7 @@ namespace Brimerel.TriPlusII.CmDDK
                                 if (cmd.DataByte != null)
                                 {
                                     CommandParameters dataInfoInput = MethodUtility.Deserialize<CommandParameters>(cmd.DataByte);
-                                    IDictionary<string, string> auditDataInfos = dataInfoInput.GetAuditDataInfos();
+                                    var auditDataInfos = dataInfoInput.GetAuditDataInfos();
 
                                     var data = Common.CmDDKUtilities.ConvertToCmFormattedDataValue(auditDataInfos);
 
@@ -644,7 +643,7 @@ namespace Brimerel.TriPlusII.CmDDK
                 // Services are started on demand, so availability can be checked before Init. Any
                 // failure is reported as NotAvailable rather than thrown.
                 InitServices();
-                result = UIUtility.CheckAvailability(this.m_AppEnvironment, dataInfo, m_VirtualInstrumentManager, true, ref information);
+                result = UIUtility.CheckAvailability(this.m_AppEnvironment, dataInfo, m_VirtualInstrumentManager, true, out information);
             }
             catch (System.Exception err)
             {
@@ -718,7 +717,7 @@ namespace Brimerel.TriPlusII.CmDDK
                 string message = string.Empty;
                 // The initialization message is not used. Success is judged only by IsConnected
                 // below.
-                this.m_VirInst.Initialize(ref message);
+                this.m_VirInst.Initialize(out message);
                 
             }
 

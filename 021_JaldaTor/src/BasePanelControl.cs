@@ -1,12 +1,10 @@
 using System;
 using System.Windows.Forms;
 
-using BrimerelLCTriPlusRSHViews;
 using Brimerel.TriPlusII.Views;
 using Brimerel.TriPlusII.Managers;
 using Brimerel.TriPlusII.DataObjects;
 using Brimerel.TriPlusII.Utilities;
-using Brimerel.TriPlusII.Views.Commands;
 
 using Dionex.Chromeleon.DDK.V2.Panels;
 

@@ -1,11 +1,7 @@
 using System;
 using System.Windows.Forms;
 
-using Brimerel.TriPlusII.Infrastructure;
 
-using Dionex.DDK.V2.Panels.Common;
-using Dionex.DDK.V2.Panels.Helper;
-using BrimerelLCTriPlusRSHViews;
 
 namespace JaldaTor
 {

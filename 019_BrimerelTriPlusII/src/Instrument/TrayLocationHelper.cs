@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Telbezo.Palplus.Integration.Driver.Enumerations;
 using Telbezo.Palplus.Integration.Driver;
 using Brimerel.TriPlusII.Utilities;
 using System.ComponentModel;

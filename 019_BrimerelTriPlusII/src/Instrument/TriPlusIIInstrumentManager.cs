@@ -3013,7 +3013,7 @@ namespace Brimerel.TriPlusII.Instrument
         /// locations. The list is cleared first and stays empty when begin &lt; 1, end &gt; count,
         /// or begin &gt; end. A null strVials means a fresh query.
         /// </summary>
-        public void GetVialStrings(int beginVial, int endVial, ref List<string> vialList, IEnumerable<ISamplePosition> strVials)
+        public void GetVialStrings(int beginVial, int endVial, ref List<string> vialList, IEnumerable<ISamplePosition> strVials = null)
         {
             if (vialList == null)
                 vialList = new List<string>();
@@ -3065,7 +3065,7 @@ namespace Brimerel.TriPlusII.Instrument
         /// A numeric string is treated as a 1-based position and an out-of-range number gives "".
         /// Anything else is returned unchanged.
         /// </summary>
-        public string GetVialString(string vial, IEnumerable<ISamplePosition> strVials)
+        public string GetVialString(string vial, IEnumerable<ISamplePosition> strVials = null)
         {
             string retVal = "";
             lock (m_Lock)

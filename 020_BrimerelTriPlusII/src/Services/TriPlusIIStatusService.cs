@@ -1,8 +1,6 @@
 using System;
 using System.Linq;
 using System.ServiceModel;
-using Brimerel.TriPlusII.DataServices;
-using Brimerel.TriPlusII.ExceptionHandler;
 using Brimerel.TriPlusII.DataObjects;
 using Brimerel.TriPlusII.Utilities;
 using System.Timers;

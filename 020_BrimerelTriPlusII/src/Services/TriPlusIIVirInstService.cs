@@ -14,10 +14,8 @@ using Brimerel.TriPlusII.Instrument;
 using Brimerel.TriPlusII.Utilities;
 using Telbezo.Palplus.Integration.Driver;
 using Telbezo.Palplus.Integration.Driver.Modules;
-using Telbezo.Palplus.Integration.Driver.Axes;
 using Telbezo.Palplus.Integration.Driver.Controls;
 using Telbezo.Palplus.Integration.Driver.DataExchange;
-using Telbezo.Palplus.Integration.Driver.Linq;
 using Brimerel.GCMS.Services;
 using Brimerel.GCMS.Xcalibur;
 
@@ -1452,7 +1450,7 @@ namespace Brimerel.TriPlusII.Services
         {
             try
             {
-                return m_instrument.ReadMethodScript(methodName, fileName, out cycleName, out methodDescription);
+                return m_instrument.ReadMethodScript(methodName, fileName, ref cycleName, ref methodDescription);
             }
             catch (Exception ex)
             {
@@ -1465,7 +1463,7 @@ namespace Brimerel.TriPlusII.Services
         {
             try
             {
-                return m_instrument.ReadMethodEditorData(methodName, fileName, out cycleName, out methodDescription);
+                return m_instrument.ReadMethodEditorData(methodName, fileName, ref cycleName, ref methodDescription);
             }
             catch (Exception ex)
             {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
@@ -114,7 +113,7 @@ namespace Brimerel.TriPlusII.Managers
                 // The edited layout is read back from the dialog's control and sent as
                 // configuration packets.
                 UserControlDataPacket upacket = ((Telbezo.Palplus.Integration.Driver.Controls.ControlConfiguration)trayDlg.MainControl.Configuration).SaveResult();
-                var isOperationOk = m_virtualInstrumentManager.SetConfigurationPackets(upacket);
+                m_virtualInstrumentManager.SetConfigurationPackets(upacket);
             }
         }
 

@@ -3,7 +3,6 @@ using System.Windows.Forms;
 
 using Brimerel.TriPlusII.Definitions;
 using Brimerel.TriPlusII.Managers;
-using Brimerel.TriPlusII.ViewModels;
 using Brimerel.TriPlusII.Views;
 using Brimerel.TriPlusII.DataObjects;
 using Brimerel.TriPlusII.Utilities;

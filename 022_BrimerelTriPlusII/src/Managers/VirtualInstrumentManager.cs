@@ -6,13 +6,11 @@ using System.ServiceModel;
 
 using Brimerel.GCMS.Xcalibur;
 
-using Brimerel.TriPlusII.ViewModels;
 using Brimerel.TriPlusII.DataObjects;
 using Brimerel.TriPlusII.Services;
 using Brimerel.TriPlusII.Definitions;
 using Brimerel.TriPlusII.Utilities;
 using Brimerel.TriPlusII.Controls;
-using Brimerel.TriPlusII.Controls.Commands;
 
 
 namespace Brimerel.TriPlusII.Managers
@@ -216,7 +214,7 @@ namespace Brimerel.TriPlusII.Managers
                     string methodName = "";
                     if (this.TriPlusIIVirtualInstrumentServiceProxy != null)
                     {
-                        parameterDefinitions = TriPlusIIVirtualInstrumentServiceProxy.ReadMethodScript(scriptName, "", out methodPath, out methodName);
+                        parameterDefinitions = TriPlusIIVirtualInstrumentServiceProxy.ReadMethodScript(scriptName, "", ref methodPath, ref methodName);
                     }
                 }
             }
@@ -314,7 +312,7 @@ namespace Brimerel.TriPlusII.Managers
             {
                 if (IsInstrumentAlive())
                 {
-                    return this.TriPlusIIVirtualInstrumentServiceProxy.GetNextVial(out strNextVial, strCurrentVial, strTrayName);
+                    return this.TriPlusIIVirtualInstrumentServiceProxy.GetNextVial(ref strNextVial, strCurrentVial, strTrayName);
                 }
             }
             catch (Exception ee)
@@ -413,7 +411,7 @@ namespace Brimerel.TriPlusII.Managers
                             TriPlusIIVirtualInstrumentServiceProxy.SetClientAlive(m_parentID);
                         }
 
-                        processEnded = TriPlusIIVirtualInstrumentServiceProxy.RunFinish(out validateErrorMsg, out arrResult);
+                        processEnded = TriPlusIIVirtualInstrumentServiceProxy.RunFinish(ref validateErrorMsg, ref arrResult);
                         // The pause comes after each poll, so the loop waits one second more after
                         // the finish is seen.
                         Thread.Sleep(1000);

@@ -597,11 +597,11 @@ namespace Brimerel.TriPlusII.Utilities
                         m_instrument.AppEnvironment = appEnvironment;
                         m_instrument.TriPlusType = configData.TriPlusType;
                         m_instrument.Startup();
-                        result = m_instrument.CheckAvailability(configData.IPAddress, configData.TCPPort, routerAddress, checkAutosamplerEditionCheck, ref information);
+                        result = m_instrument.CheckAvailability(configData.IPAddress, configData.TCPPort, routerAddress, checkAutosamplerEditionCheck, out information);
                     }
                     else
                     {
-                        result = virtualInstrumentManager.TriPlusIIVirtualInstrumentServiceProxy.CheckAvailability(configData.IPAddress.ToString(), configData.TCPPort, routerAddress, checkAutosamplerEditionCheck, ref information);
+                        result = virtualInstrumentManager.TriPlusIIVirtualInstrumentServiceProxy.CheckAvailability(configData.IPAddress.ToString(), configData.TCPPort, routerAddress, checkAutosamplerEditionCheck, out information);
                     }
                 }
                 else
@@ -612,7 +612,7 @@ namespace Brimerel.TriPlusII.Utilities
                     m_instrument.AppEnvironment = appEnvironment;
                     m_instrument.TriPlusType = configData.TriPlusType;
                     m_instrument.Startup();
-                    result = m_instrument.CheckAvailability(configData.IPAddress, configData.TCPPort, routerAddress, checkAutosamplerEditionCheck, ref information);
+                    result = m_instrument.CheckAvailability(configData.IPAddress, configData.TCPPort, routerAddress, checkAutosamplerEditionCheck, out information);
                 }
             }
             catch (Exception ex)

@@ -93,7 +93,7 @@ namespace Brimerel.GCMS.Win32
 		/// <param name="pstatstg">A pointer to a STATSTG structure where this method places information about this open object.</param>
 		/// <param name="grfStatFlag">Values taken from the STATFLAG enumeration, indicating that this method does not return some of
 		/// the fields in the STATSTG structure, thus saving a memory allocation operation.</param>
-		void Stat(out STATSTG pstatstg, StatFlag grfStatFlag);
+		void Stat(out System.Runtime.InteropServices.ComTypes.STATSTG pstatstg, StatFlag grfStatFlag);
 		/// <summary>
 		/// Creates a new stream object that references the same bytes as the original stream
 		/// but provides a separate seek pointer to those bytes.

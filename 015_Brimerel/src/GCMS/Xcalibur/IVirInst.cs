@@ -167,7 +167,11 @@ namespace Brimerel.GCMS.Xcalibur
 		/// <summary>
 		/// Standby.
 		/// </summary>
-		Standby = 3
+		Standby = 3,
+		/// <summary>
+		/// Same value as On.
+		/// </summary>
+		OnLine = On
 	}
 
 	/// <summary>
@@ -243,6 +247,46 @@ namespace Brimerel.GCMS.Xcalibur
 		/// <summary>
 		/// Under direct control.
 		/// </summary>
-		DirectControl
+		DirectControl,
+		/// <summary>
+		/// Waiting for the start of a sample before it is prepared.
+		/// </summary>
+		WaitToStart,
+		/// <summary>
+		/// An offline run before the injection (e.g. reading a barcode) was started.
+		/// </summary>
+		PreInjection,
+		/// <summary>
+		/// Same value as Initializing: initialized, not yet ready to download.
+		/// </summary>
+		Ready = Initializing,
+		/// <summary>
+		/// Same value as Running: a sample cycle runs and must not be interrupted.
+		/// </summary>
+		RunningCycle_Do_Not_Close_Request = Running,
+		/// <summary>
+		/// Same value as DirectControl: an offline command runs.
+		/// </summary>
+		OfflineCommand = DirectControl,
+		/// <summary>
+		/// Same value as Error: the communication with the instrument is lost.
+		/// </summary>
+		CommLost = Error,
+		/// <summary>
+		/// Same value as NotConnected.
+		/// </summary>
+		NOT_CONNECTED = NotConnected,
+		/// <summary>
+		/// Same value as Off.
+		/// </summary>
+		POWER_OFF = Off,
+		/// <summary>
+		/// Same value as ServerFailed: the status could not be read.
+		/// </summary>
+		UNKNOWN = ServerFailed,
+		/// <summary>
+		/// Same value as ServerFailed: the service (the extension module) failed.
+		/// </summary>
+		ExtensionModuleError = ServerFailed
 	}
 }

@@ -5,7 +5,27 @@ namespace Brimerel.TriPlusII.DataObjects
 	/// <summary>
 	/// Main or virtual instrument.
 	/// </summary>
-	public enum eInstrumentMode { Main, Virtual };
+	public enum eInstrumentMode
+	{
+		Main,
+		Virtual,
+		/// <summary>
+		/// The main instrument, by the name the configuration dialog offers.
+		/// </summary>
+		Normal = Main,
+		/// <summary>
+		/// The main instrument: it connects to the robot in the client role LC1.
+		/// </summary>
+		LC1 = Main,
+		/// <summary>
+		/// The main instrument, driven by the data-system driver (its client role).
+		/// </summary>
+		LiquidChromatography = Main,
+		/// <summary>
+		/// The virtual instrument, driven through the sequences of the other data system (role LC2).
+		/// </summary>
+		UsingSequence = Virtual
+	};
 
 	/// <summary>
 	/// Audit trail options; the values are fixed from 0 to 4.
@@ -157,7 +177,15 @@ namespace Brimerel.TriPlusII.DataObjects
 		/// <summary>
 		/// Gas.
 		/// </summary>
-		Gas
+		Gas,
+		/// <summary>
+		/// Gas chromatograph (same value as Gas).
+		/// </summary>
+		GC = Gas,
+		/// <summary>
+		/// Liquid chromatograph (same value as Liquid).
+		/// </summary>
+		LC = Liquid
 	};
 
 	/// <summary>
@@ -191,7 +219,23 @@ namespace Brimerel.TriPlusII.DataObjects
 		/// <summary>
 		/// Stop.
 		/// </summary>
-		Stop
+		Stop,
+		/// <summary>
+		/// The robot pauses on an error and waits for the user.
+		/// </summary>
+		AlwaysPause,
+		/// <summary>
+		/// Same value as AlwaysPause: the error needs a task of the user.
+		/// </summary>
+		RequireUserTask = AlwaysPause,
+		/// <summary>
+		/// Same value as AlwaysPause: the error is shown to the user.
+		/// </summary>
+		ShowMessageToUser = AlwaysPause,
+		/// <summary>
+		/// Same value as Stop: the run stops and the error is returned to the caller.
+		/// </summary>
+		ReturnError = Stop
 	};
 
 	/// <summary>
@@ -282,7 +326,15 @@ namespace Brimerel.TriPlusII.DataObjects
 		/// <summary>
 		/// LC.
 		/// </summary>
-		LC
+		LC,
+		/// <summary>
+		/// Same value as LC: an LC injector.
+		/// </summary>
+		LiquidInjector = LC,
+		/// <summary>
+		/// Same value as None: no injector.
+		/// </summary>
+		NullInjector = None
 	};
 
 	/// <summary>
@@ -322,7 +374,35 @@ namespace Brimerel.TriPlusII.DataObjects
 		/// <summary>
 		/// Active wash cup.
 		/// </summary>
-		Active_Wash_Cup
+		Active_Wash_Cup,
+		/// <summary>
+		/// Weak solvent wash station; no robot module is reported as this type.
+		/// </summary>
+		Weak,
+		/// <summary>
+		/// Same value as Large_Volume.
+		/// </summary>
+		LargeVolume = Large_Volume,
+		/// <summary>
+		/// Same value as Fast_Wash.
+		/// </summary>
+		Fast = Fast_Wash,
+		/// <summary>
+		/// Same value as HF_Fast_Wash.
+		/// </summary>
+		HFFast = HF_Fast_Wash,
+		/// <summary>
+		/// Same value as LcMs_Wash.
+		/// </summary>
+		LcMs = LcMs_Wash,
+		/// <summary>
+		/// Same value as LcMs80_Wash.
+		/// </summary>
+		LcMs80 = LcMs80_Wash,
+		/// <summary>
+		/// Same value as Active_Wash_Cup.
+		/// </summary>
+		ActiveWashCup = Active_Wash_Cup
 	};
 
 	/// <summary>
@@ -404,6 +484,34 @@ namespace Brimerel.TriPlusII.DataObjects
 		/// <summary>
 		/// Unknown.
 		/// </summary>
-		Unknown
+		Unknown,
+		/// <summary>
+		/// LC PAL flex license: only TAXI syringes are offered.
+		/// </summary>
+		LCPALFlexLicense,
+		/// <summary>
+		/// Same value as LCMS_P_Tool.
+		/// </summary>
+		LCMS_Tool = LCMS_P_Tool,
+		/// <summary>
+		/// Same value as LCMS_P_Tool (the cooled LCMS P-tool methods).
+		/// </summary>
+		ChemCool = LCMS_P_Tool,
+		/// <summary>
+		/// Same value as Universal_Syringe_Liquid_Tool (the EQuan methods).
+		/// </summary>
+		Equan = Universal_Syringe_Liquid_Tool,
+		/// <summary>
+		/// Same value as Universal_Syringe_Liquid_Tool (the heated liquid syringe tool).
+		/// </summary>
+		Heated = Universal_Syringe_Liquid_Tool,
+		/// <summary>
+		/// Same value as Unknown.
+		/// </summary>
+		Undefined = Unknown,
+		/// <summary>
+		/// Same value as Unknown.
+		/// </summary>
+		NotUsed = Unknown
 	};
 }

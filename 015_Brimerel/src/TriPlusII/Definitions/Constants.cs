@@ -1,4 +1,3 @@
-using PalPlusDriver;
 using Brimerel.TriPlusII.Services;
 
 namespace Brimerel.TriPlusII.Definitions

@@ -41,7 +41,15 @@ namespace Brimerel.TriPlusII.Definitions
 		/// <summary>
 		/// Abort.
 		/// </summary>
-		Abort = 3
+		Abort = 3,
+		/// <summary>
+		/// Same value as Normal: general entries.
+		/// </summary>
+		General = Normal,
+		/// <summary>
+		/// Same value as Advanced: detail entries.
+		/// </summary>
+		Detail = Advanced
 	};
 
 	/// <summary>

@@ -17,7 +17,11 @@ namespace Brimerel.TriPlusII.Services
     {
         Available,
         Not_Available,
-        Not_Autosampler_BrimerelEdition
+        Not_Autosampler_BrimerelEdition,
+        Success = Available,
+        NotAvailable = Not_Available,
+        Fail = Not_Available,
+        WrongAutosamplerEdition = Not_Autosampler_BrimerelEdition
     }
 
     /// <summary>
@@ -31,6 +35,13 @@ namespace Brimerel.TriPlusII.Services
         ReadyToDownload,
         WaitInputReady = 17,
         Running = 255,
+        /// <summary>
+        /// The sample run is over (also reported after an error).
+        /// </summary>
+        SampleRunDone = 3,
+        Active = Initializing,
+        DownloadDone = ReadyToDownload,
+        RunningWaitHasEnded = Running,
     }
 
     /// <summary>

@@ -67,6 +67,9 @@ namespace Brimerel.TriPlusII.Utilities
                 Failure       = 2, // used when instrument failed something.
                 Warning       = 3, // warn user instrument performance is degraded, etc.
                 Error         = 4, // Instrument has problem with hardware.
+                Verbose       = Informational, // detailed informational messages.
+                Debug         = Informational, // informational messages for debugging.
+                NoError       = Informational, // informational messages that report no instrument error.
             }
             // RecordMessage() is the starting point for recording Message 
             // and should be implemented in derived classes.

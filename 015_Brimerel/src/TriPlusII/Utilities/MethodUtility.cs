@@ -449,7 +449,7 @@ namespace Brimerel.TriPlusII.Utilities
         /// <typeparam name="T">the type of the serialized object.</typeparam>
         /// <param name="fileName">the input file.</param>
         /// <param name="isSucceeded">flag indicates whether it succeeds or not.</param>		
-        public static T Load<T>(string fileName, ref bool isSucceeded) where T : class, new()
+        public static T Load<T>(string fileName, out bool isSucceeded) where T : class, new()
         {
             T result = new T();
             // isSucceeded starts true and is cleared on any exception or a null result; the

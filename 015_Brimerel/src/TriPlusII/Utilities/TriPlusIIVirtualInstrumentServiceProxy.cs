@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Threading;
 
-using PAL;
 using System.Collections;
 using System.Net;
 

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Windows.Forms;
 using Brimerel.TriPlusII.Utilities;
 using Brimerel.TriPlusII.DataObjects;
-using Brimerel.PAL.Utilities;
 using System.IO;
 
 
@@ -22,7 +21,10 @@ namespace Brimerel.TriPlusII.Controls
             None = 0,
             MethodName,
             SystemTemplate,
-            UserTemplate
+            UserTemplate,
+            Method = MethodName,
+            Template = SystemTemplate,
+            File = UserTemplate
         };
 
         public TemplateCtrl()
