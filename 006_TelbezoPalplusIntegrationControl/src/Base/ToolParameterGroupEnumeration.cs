@@ -10,6 +10,7 @@ namespace Telbezo.Palplus.Integration.Controls.Base
     {
         None = 0,
         General = 1,
+        Normal = General,
         Details = 2,
         All = 3
     }

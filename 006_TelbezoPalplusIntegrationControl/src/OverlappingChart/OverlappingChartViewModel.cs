@@ -192,7 +192,7 @@ namespace Telbezo.Palplus.Integration.Controls.OverlappingChart
             {
                 return;
             }
-            jobViewModel.State = e.NewState;
+            jobViewModel.State = e.NewState.ToJobState();
             OnPropertyChanged(ScheduleProperty);
             logger.Debug(string.Format("{0} {1}.{2} state changed", DateTime.Now, jobViewModel.Id, jobViewModel.State));
         }
@@ -348,7 +348,7 @@ namespace Telbezo.Palplus.Integration.Controls.OverlappingChart
                 }
                 else if (resDescr.ResourceType == ResourceType.Robot)
                 {
-                    resources.Add(new RobotArm(resDescr.ResourceId, Base.RobotResources.Arm));
+                    resources.Add(new RobotArm(resDescr.ResourceId, Telbezo.Palplus.Base.RobotResources.Arm));
                 }
                 else
                 {

@@ -6,6 +6,7 @@ namespace Telbezo.Palplus.Integration.Controls.ToolControls
     public enum WizardButtonEnum
     {
         CancelOrClose,
+        Cancel = CancelOrClose,
         Next,
         Previous
     }

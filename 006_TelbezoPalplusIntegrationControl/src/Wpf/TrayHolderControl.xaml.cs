@@ -11,8 +11,6 @@ namespace Telbezo.Palplus.Integration.Controls.Wpf
     using System.Windows.Shapes;
 
     using Telbezo.Palplus.Integration.Controls.TrayControls.ViewModel;
-    using Telbezo.Palplus.Interface;
-    using Telbezo.Palplus.Integration.Interface;
     using System.Text;
 
     /// <summary>
@@ -491,7 +489,7 @@ namespace Telbezo.Palplus.Integration.Controls.Wpf
 
             // Switching back to point mode makes the next hover draw a tooltip instead of the drag
             // area.
-            this.selectionRectangle.Mode = SelectionMode.Point;
+            this.selectionRectangle.Mode = Integration.Controls.SelectionMode.Point;
             this.selectionRectangle.InvalidateVisual();
         }
 
@@ -560,7 +558,7 @@ namespace Telbezo.Palplus.Integration.Controls.Wpf
                 // Draw the point of area selection.
                 var x = (this.startDrag.X < p1.X) ? this.startDrag.X : p1.X;
                 var y = (this.startDrag.Y < p1.Y) ? this.startDrag.Y : p1.Y;
-                this.selectionRectangle.Mode = SelectionMode.Area;
+                this.selectionRectangle.Mode = Integration.Controls.SelectionMode.Area;
                 Rect relRect = new Rect(x, y, 0, 0);
                 var p2 = e.GetPosition(this.canvas);
                 relRect.Width = Math.Abs(p2.X - this.startDrag.X);

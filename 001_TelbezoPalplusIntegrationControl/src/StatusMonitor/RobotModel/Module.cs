@@ -7,7 +7,6 @@ using global::System.Windows.Media.Media3D;
 using Telbezo.Palplus.Base;
 using Telbezo.Palplus.Base.Mathematics;
 using Telbezo.Palplus.Base.ParameterFramework;
-using Telbezo.Palplus.Base.State;
 using Telbezo.Palplus.Base.Units;
 using Telbezo.Palplus.PalPlusApi;
 using NLog;

@@ -7,8 +7,8 @@ namespace Telbezo.Palplus.Integration.Controls.StatusMonitor.RobotModel
     using System.Windows.Controls;
     using System.Windows.Media.Media3D;
 
-    using Base;
-    using Base.Exceptions;
+    using Telbezo.Palplus.Base;
+    using Telbezo.Palplus.Base.Exceptions;
 
     using Interaction;
 
@@ -18,7 +18,7 @@ namespace Telbezo.Palplus.Integration.Controls.StatusMonitor.RobotModel
 
     using PalPlusObjects.Spezialized;
 
-    using ParameterFragment = Base.ParameterFramework.ParameterFragment;
+    using ParameterFragment = Telbezo.Palplus.Base.ParameterFramework.ParameterFragment;
 
     ///<summary>Represents a robot in the Pal3DVIewer.</summary>
     internal class Robot : Spatial, IStateObserver
@@ -65,7 +65,7 @@ namespace Telbezo.Palplus.Integration.Controls.StatusMonitor.RobotModel
         /// Arm models passed to Initialize. The first one with IsRobotArmLeft becomes the left head
         /// and the first without it becomes the right head, so any further arms get no head.
         /// </summary>
-        private readonly List<ViewModel.RobotModel.RobotArmModel> robotArms = new List<ViewModel.RobotModel.RobotArmModel>();
+        private readonly List<Controls.ViewModel.RobotModel.RobotArmModel> robotArms = new List<Controls.ViewModel.RobotModel.RobotArmModel>();
 
         /// <summary>
         /// Container showing the 3D visualization.
@@ -155,7 +155,7 @@ namespace Telbezo.Palplus.Integration.Controls.StatusMonitor.RobotModel
         /// <param name="interactionModel">The interaction model.</param>
         /// <param name="robotArms">The robot arms.</param>
         /// <param name="dataService">The data service.</param>
-        public void Initialize(Viewport3D viewport, Integration.Controls.Interaction.InteractionModel interactionModel, IEnumerable<ViewModel.RobotModel.RobotArmModel> robotArms, IMachineDataService dataService)
+        public void Initialize(Viewport3D viewport, Integration.Controls.Interaction.InteractionModel interactionModel, IEnumerable<Controls.ViewModel.RobotModel.RobotArmModel> robotArms, IMachineDataService dataService)
         {
             // Both are needed before base initialization, because InitializeSpatial calls Attach,
             // which adds the main visual to this viewport, and Reload, which reads from this data
@@ -626,7 +626,7 @@ namespace Telbezo.Palplus.Integration.Controls.StatusMonitor.RobotModel
         /// <returns>The <see cref="bool"/>.</returns>
         bool IStateObserver.ConsumeUpdatePacket(DataLoggingPacket packet)
         {
-            foreach (ViewModel.RobotModel.RobotArmModel robotArm in this.robotArms)
+            foreach (Controls.ViewModel.RobotModel.RobotArmModel robotArm in this.robotArms)
             {
                 // An arm without a tool control makes the whole packet count as not consumed, and
                 // any later arms are not checked.

@@ -5,7 +5,7 @@ namespace Telbezo.Palplus.Integration.Controls.StatusMonitor.RobotModel
 
     using Interaction;
 
-    using ViewModel.RobotModel;
+    using Telbezo.Palplus.Integration.Controls.ViewModel.RobotModel;
 
     /// <summary>Represents a robot arm of the robot.</summary>
     internal class RobotHead : Part

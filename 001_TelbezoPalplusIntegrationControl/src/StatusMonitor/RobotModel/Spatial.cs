@@ -4,7 +4,7 @@ namespace Telbezo.Palplus.Integration.Controls.StatusMonitor.RobotModel
     using System.ServiceModel;
     using System.Windows.Media.Media3D;
 
-    using Base.Exceptions;
+    using Telbezo.Palplus.Base.Exceptions;
 
     using Interaction;
 

@@ -4,6 +4,7 @@ using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using System.Windows.Media.Media3D;
 using Telbezo.Palplus.Base;
+using Telbezo.Palplus.Base.ParameterFramework;
 using Telbezo.Palplus.PalPlusApi;
 using Telbezo.Palplus.PalPlusObjects.Spezialized;
 
@@ -40,7 +41,7 @@ namespace Telbezo.Palplus.Integration.Controls.StatusMonitor.RobotModel
                 
             }
 
-            var machineObject = Robot.GetMachineObject(machineObjectReference);
+            var machineObject = Robot.GetMachineObject(machineObjectReference, ParameterFragment.Basic);
             if (machineObject != null)
             {
                 var drawerObjs = machineObject.Children.ToArray();

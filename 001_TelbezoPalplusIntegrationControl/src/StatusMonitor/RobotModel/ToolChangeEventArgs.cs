@@ -2,7 +2,7 @@ namespace Telbezo.Palplus.Integration.Controls.StatusMonitor.RobotModel
 {
     using System;
 
-    using Base;
+    using Telbezo.Palplus.Base;
 
     /// <summary>The tool change event args.</summary>
     public class ToolChangeEventArgs : EventArgs

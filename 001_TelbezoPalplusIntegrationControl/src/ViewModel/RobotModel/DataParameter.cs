@@ -126,7 +126,7 @@ namespace Telbezo.Palplus.Integration.Controls.ViewModel.RobotModel
                 // are not picked up.
                 if (icon == null)
                 {
-                    string imageIdentifier = string.Format("Icon{0}",dataLogger.MachineObjectDescription.Name.ToTypeName()); 
+                    string imageIdentifier = string.Format("Icon{0}",MachineObjectReference.ToTypeName(dataLogger.MachineObjectDescription.Name)); 
 
                     // A tool parent overrides the data logger's own icon name.
                     if (parentTool != null && parentTool.MachineObjectDescription.HasCapability("ITool"))

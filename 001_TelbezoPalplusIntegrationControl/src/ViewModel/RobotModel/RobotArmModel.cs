@@ -4,7 +4,6 @@ using global::System;
 using global::System.Linq;
 using Telbezo.Palplus.Base;
 using Telbezo.Palplus.Base.Mathematics;
-using Telbezo.Palplus.Base.State;
 using Telbezo.Palplus.PalPlusApi;
 
 #endregion

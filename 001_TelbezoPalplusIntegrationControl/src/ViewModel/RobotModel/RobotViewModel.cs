@@ -1079,7 +1079,7 @@ namespace Telbezo.Palplus.Integration.Controls.ViewModel.RobotModel
                 }
 
                 var instrument = serviceFactory.GetService(typeof(IMachineRemoteService)) as IMachineRemoteService;
-                return instrument != null && instrument.ConnectionState != MachineConnectionState.Disconnected;
+                return instrument != null && instrument.ConnectionState != ConnectionState.Disconnected;
             }
         }
 

@@ -5,7 +5,6 @@ using Telbezo.Palplus.Integration.Controls.Base.Interface;
 using Telbezo.Palplus.Integration.Driver.Controls;
 using System.ComponentModel;
 using System.Text.RegularExpressions;
-using Telbezo.Palplus.Integration.Driver.Controls.MethodEditorControl;
 
 namespace Telbezo.Palplus.Integration.Controls.Base.Parameter
 {

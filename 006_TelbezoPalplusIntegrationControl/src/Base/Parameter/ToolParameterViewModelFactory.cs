@@ -151,8 +151,8 @@ namespace Telbezo.Palplus.Integration.Controls.Base.Parameter
         {           
             // Visible only when every visibility flag in All is set and the access level includes
             // some ReadWrite bit.
-            if (((parameterDescription.Visibility & ParameterVisibility.All) == ParameterVisibility.All)
-                && ((parameterDescription.AccessLevel & ParameterAccess.ReadWrite) > 0))
+            if (((parameterDescription.Visibility & VisibilityLevels.Public) == VisibilityLevels.Public)
+                && ((parameterDescription.AccessLevel & AccessLevels.All) > 0))
             {
                 return true;
             }

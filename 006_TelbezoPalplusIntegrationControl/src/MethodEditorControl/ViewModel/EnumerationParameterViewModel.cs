@@ -128,7 +128,7 @@ namespace Telbezo.Palplus.Integration.Controls.MethodEditorControl.ViewModel
             // always returned.
             if (this.HasUnit)
                 return
-                    new Base.Units.Quantity(
+                    new Telbezo.Palplus.Base.Units.Quantity(
                         (double)this.parameterDescription.EnumValues.GetValueByOptionName((string)paramValue),
                                         this.parameterDescription.Unit);
             return this.parameterDescription.EnumValues.GetValueByOptionName((string)paramValue);

@@ -13,11 +13,8 @@ using Telbezo.Palplus.Base.ParameterFramework;
 using Telbezo.Palplus.Base.Units;
 using Telbezo.Palplus.Base;
 using System.Resources;
-using Telbezo.Palplus.Base.PalPlusData;
-using Telbezo.Palplus.Base.StateObjectModel;
 using Telbezo.Palplus.Resources.Controls.MethodEditor.ViewModel;
 using NLog;
-using Telbezo.Palplus.Integration.Controls.Units.Views;
 using Telbezo.Palplus.Resources;
 
 namespace Telbezo.Palplus.Integration.Controls.MethodEditorControl.ViewModel
@@ -710,6 +707,7 @@ namespace Telbezo.Palplus.Integration.Controls.MethodEditorControl.ViewModel
             // DelegateCommand's CanExecute is re-queried only when WPF is told to, so without this
             // call the OK button would keep a stale state.
             CommandManager.InvalidateRequerySuggested();
+            ((DelegateCommand)okCommand).RaiseCanExecuteChanged();
         }
 
         private void CloseMethodEditor(DelegateCommand arg1, object arg2)

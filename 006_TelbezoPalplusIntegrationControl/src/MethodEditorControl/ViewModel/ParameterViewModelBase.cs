@@ -290,7 +290,7 @@ namespace Telbezo.Palplus.Integration.Controls.MethodEditorControl.ViewModel
         /// <value>
         /// The unit.
         /// </value>
-        public Base.Units.Unit Unit
+        public Telbezo.Palplus.Base.Units.Unit Unit
         {
             get { return this.ParameterDescription.Unit; }
         }

@@ -2,16 +2,12 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 using Telbezo.Palplus.Base;
-using Telbezo.Palplus.Base.DataStructures;
 using Telbezo.Palplus.Base.Exceptions;
-using Telbezo.Palplus.Integration.Controls.Communication.View;
-using Telbezo.Palplus.Integration.Controls.ToolControls.Commands;
 using Telbezo.Palplus.Integration.Controls.ToolControls.ViewModel;
 using Telbezo.Palplus.Integration.Controls.Wpf;
 using Telbezo.Palplus.Integration.Driver.Controls;
 using Telbezo.Palplus.Integration.Driver.Controls.ToolConfigurations;
 using Telbezo.Palplus.PalPlusApi;
-using ITool = Telbezo.Palplus.Driver.Tools.ITool;
 
 namespace Telbezo.Palplus.Integration.Controls.ToolControls.Forms
 {

@@ -1,15 +1,12 @@
 using System;
 using Telbezo.Palplus.Base;
-using Telbezo.Palplus.Base.DataStructures;
 using Telbezo.Palplus.Base.ParameterFramework;
 using Telbezo.Palplus.Base.Units;
 using Telbezo.Palplus.Integration.Controls.Wpf;
 using Telbezo.Palplus.PalPlusApi;
 using Telbezo.Palplus.Integration.Driver.Controls;
-using Telbezo.Palplus.Sample;
 using Telbezo.Palplus.Resources;
-using Telbezo.Palplus.Resources.ResourcesWpfMapper;
-using Telbezo.Palplus.JsonConfigurator.UserManagement;
+using static Telbezo.Palplus.Resources.ResourcesWpfMapper;
 
 namespace Telbezo.Palplus.Integration.Controls.ToolControls.ViewModel
 {

@@ -4,7 +4,7 @@ using Telbezo.Palplus.Base;
 using Telbezo.Palplus.Base.Units;
 using Telbezo.Palplus.Integration.Driver.Controls;
 using Telbezo.Palplus.Resources;
-using Telbezo.Palplus.Resources.ResourcesWpfMapper;
+using static Telbezo.Palplus.Resources.ResourcesWpfMapper;
 
 using Telbezo.Palplus.PalPlusApi;
 
@@ -17,8 +17,9 @@ namespace Telbezo.Palplus.Integration.Controls.ToolControls.ViewModel
     public class Tool : ViewModelBase
     {
         private readonly IMachineObjectData machineObject;
-        private BitmapSource icon;
-        private BitmapSource iconToolRobot;
+        // BitmapSources, kept as object so that the tool loads without the WPF assemblies.
+        private object icon;
+        private object iconToolRobot;
 
         internal IMachineObjectData MachineObject { 
             get
@@ -88,9 +89,9 @@ namespace Telbezo.Palplus.Integration.Controls.ToolControls.ViewModel
                         imageKey = "IconToolTMOGasbench";
                     }
                     
-                    icon = TerminalImages.GetBitmapSource(imageKey);
+                    icon = ResourcesWpfMapper.TerminalImages.GetBitmapSource(imageKey);
                 }
-                return icon;
+                return (BitmapSource)icon;
             }
         }
 
@@ -150,7 +151,7 @@ namespace Telbezo.Palplus.Integration.Controls.ToolControls.ViewModel
                     
                     iconToolRobot = ControlImages.GetBitmapSource(imageKey);
                 }
-                return iconToolRobot;
+                return (BitmapSource)iconToolRobot;
             }
         }
 

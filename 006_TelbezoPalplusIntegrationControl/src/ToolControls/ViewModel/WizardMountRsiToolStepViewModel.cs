@@ -5,7 +5,6 @@ using Telbezo.Palplus.Base;
 using Telbezo.Palplus.Base.Exceptions;
 using Telbezo.Palplus.Integration.Controls.Wizards.ViewModel;
 using Telbezo.Palplus.Resources;
-using Telbezo.Palplus.Resources.Properties;
 using NLog;
 
 namespace Telbezo.Palplus.Integration.Controls.ToolControls.ViewModel

@@ -6,7 +6,6 @@ using Telbezo.Palplus.Integration.Controls.Wizards.ViewModel;
 using Telbezo.Palplus.PalPlusObjects;
 using Telbezo.Palplus.PalPlusObjects.Activities;
 using Telbezo.Palplus.Resources;
-using Telbezo.Palplus.Resources.Properties;
 using NLog;
 
 namespace Telbezo.Palplus.Integration.Controls.ToolControls.ViewModel

@@ -7,7 +7,6 @@ using Telbezo.Palplus.Base.ParameterFramework;
 using Telbezo.Palplus.Base.Units;
 using Telbezo.Palplus.Integration.Controls.Base;
 using Telbezo.Palplus.Integration.Controls.Base.Interface;
-using Telbezo.Palplus.Integration.Controls.Base.Object;
 using Telbezo.Palplus.Integration.Controls.Base.Parameter;
 using Telbezo.Palplus.Integration.Controls.Base.ViewModel;
 using Telbezo.Palplus.Integration.Controls.Interaction;

@@ -7,7 +7,6 @@ using Telbezo.Palplus.Integration.Driver.Controls;
 using Telbezo.Palplus.Integration.Driver.Controls.Collectors;
 using Telbezo.Palplus.Integration.Driver.Controls.ToolConfigurations;
 using Telbezo.Palplus.PalPlusApi;
-using Telbezo.Palplus.PalPlusApi.Objects;
 using NLog;
 
 namespace Telbezo.Palplus.Integration.Controls.ToolStatusControl.WPF

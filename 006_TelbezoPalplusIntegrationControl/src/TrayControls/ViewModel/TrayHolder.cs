@@ -23,7 +23,8 @@ namespace Telbezo.Palplus.Integration.Controls.TrayControls.ViewModel
 		private bool updating;
 		private double slotSize = 0.2571;
 		private readonly TrayContainer modelObject;
-		private BitmapSource icon;
+		// A BitmapSource, kept as object so that the holder loads without the WPF assemblies.
+		private object icon;
 		private Tray _selectedTray;
 
 		public TrayHolder(TrayViewModelBase traySourceViewModel, TrayContainer modelObject)
@@ -77,7 +78,7 @@ namespace Telbezo.Palplus.Integration.Controls.TrayControls.ViewModel
 					this.icon = Telbezo.Palplus.Resources.ResourcesWpfMapper.TerminalImages.GetBitmapSource(trimedName);
 				}
 
-				return this.icon;
+				return (BitmapSource)this.icon;
 			}
 		}
 

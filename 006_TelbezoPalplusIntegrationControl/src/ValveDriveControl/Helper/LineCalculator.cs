@@ -7,7 +7,6 @@ using System.Windows;
 using System.Windows.Media;
 using System.Windows.Media.Imaging;
 using Telbezo.Palplus.Integration.Controls.ValveDriveControl.Model;
-using Telbezo.Palplus.Integration.Controls.ValveDriveControl.Model.ValveTypes;
 using Telbezo.Palplus.Integration.Controls.ValveDriveControl.ViewModel;
 using NLog;
 using Color = System.Windows.Media.Color;

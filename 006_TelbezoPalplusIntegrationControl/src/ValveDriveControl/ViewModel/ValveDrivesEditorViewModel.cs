@@ -13,7 +13,7 @@ using Telbezo.Palplus.Integration.Controls.ValveDriveControl.Model;
 using Telbezo.Palplus.Integration.Controls.ValveDriveControl.XML;
 using System.Windows.Media.Imaging;
 using Telbezo.Palplus.Resources;
-using Telbezo.Palplus.Resources.ResourcesWpfMapper;
+using static Telbezo.Palplus.Resources.ResourcesWpfMapper;
 
 namespace Telbezo.Palplus.Integration.Controls.ValveDriveControl.ViewModel
 {

@@ -1,8 +1,6 @@
 using Telbezo.Palplus.Integration.Controls.ToolControls.ViewModel;
 using Telbezo.Palplus.Integration.Driver.Controls.ToolConfigurations;
 using Telbezo.Palplus.PalPlusObjects.Specialized.PalSystem;
-using Telbezo.Palplus.Base.General;
-using Telbezo.Palplus.Integration.Controls.ToolControls.ViewModel.Validation;
 using Telbezo.Palplus.Resources;
 using System;
 using System.Collections.Generic;

@@ -1,17 +1,13 @@
 namespace Telbezo.Palplus.Integration.Controls.Pal3DViewerDesktop.Source.ViewModel
 {
     using Telbezo.Palplus.Base;
-    using Telbezo.Palplus.Base.LogbookFramework;
     using Telbezo.Palplus.Base.ParameterFramework;
-    using Telbezo.Palplus.Base.TerminalFramework;
     using Telbezo.Palplus.Base.Units;
     using Telbezo.Palplus.Integration.Controls.Base;
     using Telbezo.Palplus.Integration.Controls.Base.Interface;
     using Telbezo.Palplus.Integration.Controls.Base.Parameter;
     using Telbezo.Palplus.Integration.Controls.Interaction;
     using Telbezo.Palplus.Integration.Driver.Controls;
-    using Telbezo.Palplus.Integration.Driver.Controls.Extension;
-    using Telbezo.Palplus.Integration.Utils;
     using Telbezo.Palplus.PalPlusApi;
     using Telbezo.Palplus.Resources;
     using NLog;

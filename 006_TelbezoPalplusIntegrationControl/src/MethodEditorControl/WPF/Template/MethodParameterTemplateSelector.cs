@@ -27,9 +27,9 @@ namespace Telbezo.Palplus.Integration.Controls.MethodEditorControl.WPF.Template
             {
                 if (parameterItem.ParameterDescription.ValueType == typeof(bool))
                     usedTemplate = BooleanParameterTemplate;
-                else if (parameterItem.ParameterDescription.ValueType == typeof (Base.Mathematics.Vector))
+                else if (parameterItem.ParameterDescription.ValueType == typeof (Telbezo.Palplus.Base.Mathematics.Vector))
                     usedTemplate = TextParameterTemplate;
-                else if (parameterItem.ParameterDescription.ValueType == typeof (Base.MachineObjectReference))
+                else if (parameterItem.ParameterDescription.ValueType == typeof (Telbezo.Palplus.Base.MachineObjectReference))
                     usedTemplate = MachineObjectReferenceTemplate;
                 else if (parameterItem.ParameterDescription.IsEnumeration)
                     usedTemplate = EnumParameterTemplate;
