@@ -57,6 +57,11 @@ namespace Telbezo.Palplus.Resources
         public const string MessageChangedNetworkSettings = "MessageChangedNetworkSettings";
 
         /// <summary>
+        ///   Key of the message similar to Changing the tool failed.
+        /// </summary>
+        public const string MessageChangeToolFailed = "MessageChangeToolFailed";
+
+        /// <summary>
         ///   Key of the message similar to Checking the calibration failed.
         /// </summary>
         public const string MessageCheckCalibrationFailed = "MessageCheckCalibrationFailed";
@@ -175,6 +180,11 @@ namespace Telbezo.Palplus.Resources
         ///   Key of the message similar to The drives are not homed.
         /// </summary>
         public const string MessageDrivesNotHomed = "MessageDrivesNotHomed";
+
+        /// <summary>
+        ///   Key of the message similar to Changing the tool {0} on the robot arm {1} failed.
+        /// </summary>
+        public const string MessageDualHeadChangeToolFailed = "MessageDualHeadChangeToolFailed";
 
         /// <summary>
         ///   Key of the message similar to The eject position is outside the limits of the X axis.

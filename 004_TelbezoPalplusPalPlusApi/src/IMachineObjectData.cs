@@ -74,6 +74,12 @@ namespace Telbezo.Palplus.PalPlusApi
 		IMachineObjectData CreateUpdateObject();
 
 		/// <summary>
+		/// Creates an update copy of this object (see <see cref="CreateUpdateObject()"/>) that carries a new name;
+		/// IMachineDataService.SaveMachineObject then saves the object under that name.
+		/// </summary>
+		IMachineObjectData CreateUpdateObject(string name);
+
+		/// <summary>
 		/// True if a value has been set for the parameter (a parameter that only has a default returns false).
 		/// </summary>
 		bool IsSet(string parameterName);

@@ -30,6 +30,11 @@ namespace Telbezo.Palplus.PalPlusApi
 		VisibilityLevels Visibility { get; }
 
 		/// <summary>
+		/// The module category of the described objects, e.g. "Tools" or "Trays"; "Unknown" when it has none.
+		/// </summary>
+		string Category { get; }
+
+		/// <summary>
 		/// True if the described objects have the capability.
 		/// </summary>
 		bool HasCapability(string capability);
@@ -43,5 +48,10 @@ namespace Telbezo.Palplus.PalPlusApi
 		/// Gets the display name of the description, or null if it has none.
 		/// </summary>
 		string GetDisplayName();
+
+		/// <summary>
+		/// Gets the display text of the category (see <see cref="Category"/>), or the category itself if it has none.
+		/// </summary>
+		string GetDisplayCategoryName();
 	}
 }

@@ -280,6 +280,16 @@ namespace Telbezo.Palplus.PalPlusApi
 			return copy;
 		}
 
+		/// <summary>
+		/// Creates an update copy (see <see cref="CreateUpdateObject()"/>) that carries a new name for the object.
+		/// </summary>
+		public IMachineObjectData CreateUpdateObject(string name)
+		{
+			var copy = (MachineObjectData)CreateUpdateObject();
+			copy.data.Name = name;
+			return copy;
+		}
+
 		public bool IsSet(string parameterName)
 		{
 			return data.Parameters.IsSet(data.Description, parameterName);

@@ -18,6 +18,7 @@ namespace Telbezo.Palplus.PalPlusApi
 	{
 		private string name;
 		private string displayName;
+		private string category;
 		private readonly List<string> capabilities = new List<string>();
 		private AccessLevels accessLevel = AccessLevels.All;
 		private VisibilityLevels visibility = VisibilityLevels.Public;
@@ -31,8 +32,10 @@ namespace Telbezo.Palplus.PalPlusApi
 		/// <param name="accessLevel">The access level needed to change the described objects.</param>
 		/// <param name="visibility">Where the described objects are shown.</param>
 		/// <param name="displayName">The display name of the description, null if it has none.</param>
+		/// <param name="category">The module category of the described objects, null if it has none.</param>
 		public MachineObjectDescriptionData(string name, IEnumerable<string> capabilities, IEnumerable<IParameterDescription> parameterDescriptions,
-			AccessLevels accessLevel = AccessLevels.All, VisibilityLevels visibility = VisibilityLevels.Public, string displayName = null)
+			AccessLevels accessLevel = AccessLevels.All, VisibilityLevels visibility = VisibilityLevels.Public, string displayName = null,
+			string category = null)
 		{
 			if (string.IsNullOrEmpty(name))
 			{
@@ -40,6 +43,7 @@ namespace Telbezo.Palplus.PalPlusApi
 			}
 			this.name = name;
 			this.displayName = displayName;
+			this.category = category;
 			this.accessLevel = accessLevel;
 			this.visibility = visibility;
 			if (capabilities != null)
@@ -92,6 +96,11 @@ namespace Telbezo.Palplus.PalPlusApi
 			get { return visibility; }
 		}
 
+		public string Category
+		{
+			get { return category ?? "Unknown"; }
+		}
+
 		public bool HasCapability(string capability)
 		{
 			return capabilities.Contains(capability);
@@ -105,6 +114,11 @@ namespace Telbezo.Palplus.PalPlusApi
 		public string GetDisplayName()
 		{
 			return displayName;
+		}
+
+		public string GetDisplayCategoryName()
+		{
+			return ModelTranslations.ResolveText(Resources.CoreMachineObjectResources.ResourceManager, "MOCategories", Category, null) ?? Category;
 		}
 
 		public override string ToString()
@@ -124,6 +138,7 @@ namespace Telbezo.Palplus.PalPlusApi
 			var element = DataObjectXml.ReadElement(reader);
 			name = (string)element.Attribute("name");
 			displayName = (string)element.Attribute("displayName");
+			category = (string)element.Attribute("category");
 			Namespace = (string)element.Attribute("namespace");
 			accessLevel = (AccessLevels)Enum.ToObject(typeof(AccessLevels), XmlConvert.ToInt64((string)element.Attribute("accessLevel") ?? "0"));
 			visibility = (VisibilityLevels)Enum.ToObject(typeof(VisibilityLevels), XmlConvert.ToInt64((string)element.Attribute("visibility") ?? "0"));
@@ -142,6 +157,10 @@ namespace Telbezo.Palplus.PalPlusApi
 			if (displayName != null)
 			{
 				writer.WriteAttributeString("displayName", displayName);
+			}
+			if (category != null)
+			{
+				writer.WriteAttributeString("category", category);
 			}
 			if (Namespace != null)
 			{

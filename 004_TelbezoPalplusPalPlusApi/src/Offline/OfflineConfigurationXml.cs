@@ -273,7 +273,7 @@ namespace Telbezo.Palplus.PalPlusApi.Offline
 		{
 			return description as MachineObjectDescriptionData
 				?? new MachineObjectDescriptionData(description.Name, description.Capabilities, description.ParameterDescriptions,
-					description.AccessLevel, description.Visibility, description.GetDisplayName());
+					description.AccessLevel, description.Visibility, description.GetDisplayName(), description.Category);
 		}
 
 		/// <summary>

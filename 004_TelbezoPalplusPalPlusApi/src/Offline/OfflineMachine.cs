@@ -548,7 +548,8 @@ namespace Telbezo.Palplus.PalPlusApi.Offline
 		/// <param name="descriptionName">The description of the new object.</param>
 		/// <param name="objectName">The name of the new object; null or empty for a generated name.</param>
 		/// <param name="parent">The parent of the new object; null for a root object.</param>
-		internal MachineObjectData Create(string descriptionName, string objectName, MachineObjectReference parent)
+		/// <param name="objectId">The id of the new object; Guid.Empty for a new id.</param>
+		internal MachineObjectData Create(string descriptionName, string objectName, MachineObjectReference parent, Guid objectId = default(Guid))
 		{
 			var events = new List<MachineObjectEventArgs>();
 			MachineObjectData created;
@@ -565,7 +566,11 @@ namespace Telbezo.Palplus.PalPlusApi.Offline
 					objectName = GenerateName(description.Name);
 				}
 				CheckNameIsFree(objectName, parentNode, null);
-				created = Insert(description, Guid.NewGuid(), objectName, Enumerable.Empty<IParameter>(), null, null, parentNode);
+				if (nodes.ContainsKey(objectId))
+				{
+					throw new PalInvalidOperationException(string.Format("An object with the id '{0}' already exists.", objectId));
+				}
+				created = Insert(description, objectId == Guid.Empty ? Guid.NewGuid() : objectId, objectName, Enumerable.Empty<IParameter>(), null, null, parentNode);
 				events.Add(new MachineObjectEventArgs(created.CreateUpdateObject(), ParentReferenceOf(created.ObjectId), MachineObjectChangedType.Created));
 			}
 			Raise(events);
@@ -574,7 +579,7 @@ namespace Telbezo.Palplus.PalPlusApi.Offline
 
 		/// <summary>
 		/// Applies the changes of an object (an update object carries only what was changed on it) to the stored
-		/// object with the same id.
+		/// object with the same id; an update with another name renames the object.
 		/// </summary>
 		internal void Save(IMachineObjectData update)
 		{
@@ -590,6 +595,11 @@ namespace Telbezo.Palplus.PalPlusApi.Offline
 				{
 					throw new PalInvalidOperationException(string.Format("The machine object '{0}' does not exist.", update.Name));
 				}
+				if (update.Name != null)
+				{
+					RenameNode(stored.ObjectId, update.Name);
+				}
+				stored = Find(stored.ObjectId);
 				stored.ApplyUpdates(update);
 				events.Add(ModifiedEvent(stored.ObjectId));
 			}
@@ -651,25 +661,37 @@ namespace Telbezo.Palplus.PalPlusApi.Offline
 			lock (syncRoot)
 			{
 				FindOrThrow(objectId);
-				var node = nodes[objectId];
-				if (node.Name == newName)
+				if (!RenameNode(objectId, newName))
 				{
 					return;
-				}
-				CheckNameIsFree(newName, node.ParentId.HasValue ? nodes[node.ParentId.Value] : null, objectId);
-				node.Name = newName;
-				Rebuild(objectId);
-				if (node.ParentId.HasValue)
-				{
-					Rebuild(node.ParentId.Value);
-				}
-				foreach (var childId in node.ChildIds)
-				{
-					Rebuild(childId);
 				}
 				events.Add(ModifiedEvent(objectId));
 			}
 			Raise(events);
+		}
+
+		/// <summary>
+		/// Renames the object (under the lock); false if it already has the name.
+		/// </summary>
+		private bool RenameNode(Guid objectId, string newName)
+		{
+			var node = nodes[objectId];
+			if (node.Name == newName)
+			{
+				return false;
+			}
+			CheckNameIsFree(newName, node.ParentId.HasValue ? nodes[node.ParentId.Value] : null, objectId);
+			node.Name = newName;
+			Rebuild(objectId);
+			if (node.ParentId.HasValue)
+			{
+				Rebuild(node.ParentId.Value);
+			}
+			foreach (var childId in node.ChildIds)
+			{
+				Rebuild(childId);
+			}
+			return true;
 		}
 
 		/// <summary>

@@ -445,7 +445,7 @@ namespace Telbezo.Palplus.PalPlusApi.Offline
 			{
 				throw new PalInvalidOperationException("An object cannot be created from a capability.");
 			}
-			var created = machine.Create(reference.DescriptionName, reference.ObjectName, parent);
+			var created = machine.Create(reference.DescriptionName, reference.ObjectName, parent, reference.ObjectId);
 			return machine.Snapshot(created.ObjectId);
 		}
 

@@ -628,13 +628,18 @@ namespace Telbezo.Palplus.PalPlusApi.Remote
 			var handler = ConnectionStateChanged;
 			if (handler != null)
 			{
-				try
+				var args = new ConnectionStateEventArgs(state, previous);
+				// Each handler on its own, so one that fails does not keep the others from running.
+				foreach (EventHandler<ConnectionStateEventArgs> each in handler.GetInvocationList())
 				{
-					handler(this, new ConnectionStateEventArgs(state, previous));
-				}
-				catch (Exception e)
-				{
-					logger.ErrorException("A handler of ConnectionStateChanged failed.", e);
+					try
+					{
+						each(this, args);
+					}
+					catch (Exception e)
+					{
+						logger.ErrorException("A handler of ConnectionStateChanged failed.", e);
+					}
 				}
 			}
 		}
@@ -644,13 +649,17 @@ namespace Telbezo.Palplus.PalPlusApi.Remote
 			var handler = ConnectionProgressUpdated;
 			if (handler != null)
 			{
-				try
+				var args = new ConnectionProgressEventArgs(statusText, completed, totalTasks);
+				foreach (EventHandler<ConnectionProgressEventArgs> each in handler.GetInvocationList())
 				{
-					handler(this, new ConnectionProgressEventArgs(statusText, completed, totalTasks));
-				}
-				catch (Exception e)
-				{
-					logger.ErrorException("A handler of ConnectionProgressUpdated failed.", e);
+					try
+					{
+						each(this, args);
+					}
+					catch (Exception e)
+					{
+						logger.ErrorException("A handler of ConnectionProgressUpdated failed.", e);
+					}
 				}
 			}
 		}

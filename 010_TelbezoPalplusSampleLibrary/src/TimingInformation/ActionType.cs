@@ -92,6 +92,7 @@ namespace Telbezo.Palplus.SampleLibrary.TimingInformation
 		Analysis = SetBusy,
 		Buffer = BufferTime,
 		Overlap = WaitOverlapped,
-		Injection = InjectSample
+		Injection = InjectSample,
+		B2FTransfer = Transfer
     }
 }
