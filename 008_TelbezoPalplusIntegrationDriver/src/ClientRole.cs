@@ -24,6 +24,12 @@ namespace Telbezo.Palplus.Integration.Driver
       /// <summary>
       /// A client that only follows another one, such as the controller of an offline simulation.
       /// </summary>
-      Slave = 0
+      Slave = 0,
+
+      // Names the partner integration uses for the roles above.
+      RemoteLca = LC1,
+      RemoteLcb = LC2,
+      LcTriPlusIIDriver = LC1,
+      LcTriPlusIIXcalDriver = LC2
    }
 }

@@ -63,6 +63,7 @@ namespace Telbezo.Palplus.Integration.Driver
       Connected = Ready,
       Idle = Ready,
       Processing = Running,
-      Inactive = Interrupted
+      Inactive = Interrupted,
+      GoingInactive = Interrupted
    }
 }

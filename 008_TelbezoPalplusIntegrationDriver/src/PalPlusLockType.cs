@@ -7,7 +7,13 @@ namespace Telbezo.Palplus.Integration.Driver
    {
       None,
       Maintenance,
-      Operation
+      Operation,
+      /// <summary>
+      /// The scheduler lock: only samples may be submitted.
+      /// </summary>
+      Sample,
 
+      // Another name the partner integration uses.
+      Sequence = Operation
    }
 }

@@ -8,6 +8,10 @@ namespace Telbezo.Palplus.Integration.Driver
       Service,
       Error,
       ActiveLoadPosition,
-      StandbyInjectPosition
+      StandbyInjectPosition,
+
+      // Names the valve drive controls use for the positions above.
+      ActiveLoad = ActiveLoadPosition,
+      Standby = StandbyInjectPosition
    }
 }

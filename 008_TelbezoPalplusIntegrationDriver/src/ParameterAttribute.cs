@@ -7,6 +7,11 @@ namespace Telbezo.Palplus.Integration.Driver
    {
       Min,
       Max,
-      Default
+      Default,
+      Minimum = Min,
+      Maximum = Max,
+      MinValue = Min,
+      MaxValue = Max,
+      DefaultValue = Default
    }
 }

@@ -113,9 +113,36 @@ namespace PalMachine
 			eventsHost.AddServiceEndpoint(typeof(PalPlusMachineEventsSoap), TcpTransportFactory.CreateDuplexBinding(), Endpoints[1]);
 			Open(eventsHost);
 
-			// The scheduler's webservice (PalPlusSchedulerWebservice, part 011) is added here by its own issue: a
-			// service host at GetEndpointUri(Host, Port, "PalPlusSchedulerWebservice") over the same robot, whose
-			// events go to the clients through PublishEvent.
+			// The scheduler's webservice (PalPlusSchedulerWebservice, part 011) over the robot's local scheduler: HTTP
+			// on the port of the machine web service, net.tcp on the port after TcpPort; its events go to the clients
+			// through PublishEvent. The scheduler keeps its files (settings, scripts, methods, jobs, timing
+			// information, execution logs) in the folder of the environment variable PAL_MACHINE_DATA, else in the one
+			// set in SchedulerConfiguration.Instance.StorageDirectory, else in ObjectDataStore beside the program.
+			var schedulerDirectory = Environment.GetEnvironmentVariable("PAL_MACHINE_DATA");
+			if (!string.IsNullOrEmpty(schedulerDirectory))
+			{
+				Telbezo.Palplus.Scheduler.Implementation.SchedulerConfiguration.Instance.StorageDirectory = Path.GetFullPath(schedulerDirectory);
+			}
+			var scheduler = new Telbezo.Palplus.Scheduler.Local.LocalSchedulerServiceFactory(robot);
+			var schedulerApplication = scheduler.GetService<Telbezo.Palplus.Base.IApplicationService>();
+			schedulerApplication.Start();
+			var schedulerHost = new ServiceHost(new SchedulerWebservice(scheduler, PublishEvent));
+			var schedulerEndpoints = new[]
+			{
+				new HttpTransportFactory().GetEndpointUri(Host, Port, "PalPlusSchedulerWebservice"),
+				new TcpTransportFactory().GetEndpointUri(Host, TcpPort, "PalPlusSchedulerWebservice"),
+			};
+			schedulerHost.AddServiceEndpoint(typeof(Telbezo.Palplus.Scheduler.PalPlusSchedulerWebservice.PalPlusSchedulerWebserviceSoap), new HttpTransportFactory().CreateBinding(), schedulerEndpoints[0]);
+			schedulerHost.AddServiceEndpoint(typeof(Telbezo.Palplus.Scheduler.PalPlusSchedulerWebservice.PalPlusSchedulerWebserviceSoap), new TcpTransportFactory().CreateBinding(), schedulerEndpoints[1]);
+			schedulerHost.Closed += (sender, e) => schedulerApplication.Stop();
+			Open(schedulerHost);
+			foreach (var endpoint in schedulerEndpoints)
+			{
+				var binding = endpoint.Scheme == Uri.UriSchemeHttp ? new HttpTransportFactory().CreateBinding() : new TcpTransportFactory().CreateBinding();
+				var schedulerFactory = new ChannelFactory<Telbezo.Palplus.Scheduler.PalPlusSchedulerWebservice.PalPlusSchedulerWebserviceSoap>(binding, new EndpointAddress(endpoint));
+				schedulerFactory.CreateChannel().GetMaximumScriptSize();
+				schedulerFactory.Abort();
+			}
 
 			WarmUp();
 			Robot = robot;

@@ -45,7 +45,7 @@ namespace Telbezo.Palplus.PalPlusApi.Offline
 
 		public ChannelState ChannelState
 		{
-			get { return IsConnected ? ChannelState.Open : ChannelState.Closed; }
+			get { return ChannelState.Open; }
 		}
 
 		/// <summary>

@@ -1,4 +1,5 @@
 using System;
+using System.Threading;
 using System.ServiceModel;
 using NLog;
 using Telbezo.Palplus.Base.Exceptions;
@@ -82,6 +83,10 @@ namespace Telbezo.Palplus.PalPlusApi.Remote
 				throw new ArgumentNullException("call");
 			}
 
+			// Under Mono a synchronous WCF call completes through continuations posted to the captured
+			// context, so a call made on a UI thread would wait for itself: it runs without one.
+			SynchronizationContext context = SynchronizationContext.Current;
+			SynchronizationContext.SetSynchronizationContext(null);
 			try
 			{
 				return call();
@@ -94,6 +99,10 @@ namespace Telbezo.Palplus.PalPlusApi.Remote
 			{
 				ReopenProxy();
 				throw;
+			}
+			finally
+			{
+				SynchronizationContext.SetSynchronizationContext(context);
 			}
 		}
 

@@ -63,6 +63,16 @@ namespace Telbezo.Palplus.Integration.Driver.Scheduled
         /// A barcode or missing vial error aborts the sample but the sequence continues.
         /// </summary>
         OnBarcodeAndMissingVialErrorAbortSampleAndContinueSequence,
+
+        // Names the partner integration uses for the modes above: stopping the sequence, aborting
+        // and always pausing on an error all stop every sample; executing on automatically
+        // continues; skipping a missing vial continues with the next sample.
+        OnErrorStopSequence = OnErrorAbortAllSamples,
+        OnErrorAbort = OnErrorAbortAllSamples,
+        AlwaysPause = OnErrorAbortAllSamples,
+        AutoExecute = OnErrorContinue,
+        OnMissingVialSkip = OnMissingVialContinue,
+        OnMissingVialContinueStepResult = OnMissingVialContinue,
     }
     
     /// <summary>
@@ -342,6 +352,10 @@ namespace Telbezo.Palplus.Integration.Driver.Scheduled
         /// A fake injection was done instead of the real one.
         /// </summary>
         FakeInjected,
+
+        // Other names callers use for the results above.
+        None = Unknown,
+        Unsuccessful = Failed,
     }
 
     /// <summary>
@@ -376,7 +390,10 @@ namespace Telbezo.Palplus.Integration.Driver.Scheduled
         /// <summary>
         /// Sample was aborted.
         /// </summary>
-        Aborted
+        Aborted,
+
+        // Another name callers use for the state above.
+        None = Unknown
     }
 
     /// <summary>

@@ -13,7 +13,7 @@ namespace Telbezo.Palplus.Scheduler.DtoImplementation
 	/// Contains information about the timing scheduling of an individual actionblock.
 	/// </summary>
     [XmlSchemaProvider("GenerateSchema")]
-    [XmlRoot(ElementName = "ActionBlock", Namespace = "http://scheduler.example/pal3/api/v1/")]
+    [XmlRoot(ElementName = "ActionBlock", Namespace = "http://telbezo.ch/pal3/api/v1/")]
     public class ActionBlockTimingInformation : IActionBlockTimingInformation, IXmlSerializable
     {
         public static readonly XmlSerializer XmlSerializer = XmlSerialization.GetXmlSerializer<ActionBlockTimingInformation>();
@@ -136,7 +136,7 @@ namespace Telbezo.Palplus.Scheduler.DtoImplementation
         public static XmlQualifiedName GenerateSchema(XmlSchemaSet schemaSet)
         {
             XmlSerialization.ApplyXmlSchemaSet(schemaSet);
-            return new XmlQualifiedName("ActionBlockTimingInformationDataType", "http://scheduler.example/pal3/api/v1/");
+            return new XmlQualifiedName("ActionBlockTimingInformationDataType", "http://telbezo.ch/pal3/api/v1/");
         }
 
         public XmlSchema GetSchema()

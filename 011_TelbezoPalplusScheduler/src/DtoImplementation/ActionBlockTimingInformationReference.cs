@@ -13,7 +13,7 @@ namespace Telbezo.Palplus.Scheduler.DtoImplementation
     /// timing values are those of the referenced block.
     /// </summary>
     [XmlSchemaProvider("GenerateSchema")]
-    [XmlRoot(ElementName = "ActionBlockRef", Namespace = "http://scheduler.example/pal3/api/v1/")]
+    [XmlRoot(ElementName = "ActionBlockRef", Namespace = "http://telbezo.ch/pal3/api/v1/")]
     public class ActionBlockTimingInformationReference : IActionBlockTimingInformation, IXmlSerializable
     {
         public static readonly XmlSerializer XmlSerializer = XmlSerialization.GetXmlSerializer<ActionBlockTimingInformationReference>();
@@ -128,7 +128,7 @@ namespace Telbezo.Palplus.Scheduler.DtoImplementation
         public static XmlQualifiedName GenerateSchema(XmlSchemaSet schemaSet)
         {
             XmlSerialization.ApplyXmlSchemaSet(schemaSet);
-            return new XmlQualifiedName("ActionBlockReferenceDataType", "http://scheduler.example/pal3/api/v1/");
+            return new XmlQualifiedName("ActionBlockReferenceDataType", "http://telbezo.ch/pal3/api/v1/");
         }
 
         public XmlSchema GetSchema()

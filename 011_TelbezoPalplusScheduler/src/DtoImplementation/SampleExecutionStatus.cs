@@ -15,7 +15,7 @@ namespace Telbezo.Palplus.Scheduler.DtoImplementation
     /// attributes and the lists as child elements.
     /// </summary>
     [XmlSchemaProvider("GenerateSchema")]
-    [XmlRoot(ElementName = "SampleExecutionStatus", Namespace = "http://lab.example/pal3/api/v1/")]
+    [XmlRoot(ElementName = "SampleExecutionStatus", Namespace = "http://telbezo.ch/pal3/api/v1/")]
     public class SampleExecutionStatus : IXmlSerializable
     {
         internal SampleExecutionStatus()
@@ -58,7 +58,7 @@ namespace Telbezo.Palplus.Scheduler.DtoImplementation
         public static XmlQualifiedName GenerateSchema(XmlSchemaSet schemaSet)
         {
             XmlSerialization.ApplyXmlSchemaSet(schemaSet);
-            return new XmlQualifiedName("SampleExecutionStatusDataType", @"http://lab.example/pal3/api/v1/");
+            return new XmlQualifiedName("SampleExecutionStatusDataType", @"http://telbezo.ch/pal3/api/v1/");
         }
 
         public XmlSchema GetSchema()

@@ -13,7 +13,7 @@ namespace Telbezo.Palplus.Scheduler.DtoImplementation
     /// Identity and state of one sample, with its start and end times; written as attributes only.
     /// </summary>
     [XmlSchemaProvider("GenerateSchema")]
-    [XmlRoot(ElementName = "SampleState", Namespace = "http://lab.example/pal3/api/v1/")]
+    [XmlRoot(ElementName = "SampleState", Namespace = "http://telbezo.ch/pal3/api/v1/")]
     public class SampleStateInfo : IXmlSerializable, IEquatable<SampleStateInfo>
     {
         public static readonly XmlSerializer XmlSerializer = XmlSerialization.GetXmlSerializer<SampleStateInfo>();
@@ -167,7 +167,7 @@ namespace Telbezo.Palplus.Scheduler.DtoImplementation
         public static XmlQualifiedName GenerateSchema(XmlSchemaSet schemaSet)
         {
             XmlSerialization.ApplyXmlSchemaSet(schemaSet);
-            return new XmlQualifiedName("SampleStateInfoDataType", @"http://lab.example/pal3/api/v1/");
+            return new XmlQualifiedName("SampleStateInfoDataType", @"http://telbezo.ch/pal3/api/v1/");
         }
 
         public XmlSchema GetSchema()

@@ -16,7 +16,7 @@ namespace Telbezo.Palplus.Scheduler.DtoImplementation
 	/// This object is expected to be de-/serialized from/to XML.
 	/// </remarks>
     [XmlSchemaProvider("GenerateSchema")]
-    [XmlRoot(ElementName = "SampleTimingInformation", Namespace = "http://scheduler.example/pal3/api/v1/")]
+    [XmlRoot(ElementName = "SampleTimingInformation", Namespace = "http://telbezo.ch/pal3/api/v1/")]
     public class SampleTimingInformation : ISampleTimingInformation, IDisposable, IXmlSerializable
     {
         public static readonly XmlSerializer XmlSerializer =
@@ -107,7 +107,7 @@ namespace Telbezo.Palplus.Scheduler.DtoImplementation
         public static XmlQualifiedName GenerateSchema(XmlSchemaSet schemaSet)
         {
             XmlSerialization.ApplyXmlSchemaSet(schemaSet);
-            return new XmlQualifiedName("SampleTimingInformationDataType", "http://scheduler.example/pal3/api/v1/");
+            return new XmlQualifiedName("SampleTimingInformationDataType", "http://telbezo.ch/pal3/api/v1/");
         }
 
         public XmlSchema GetSchema()

@@ -13,7 +13,7 @@ namespace Telbezo.Palplus.Scheduler.DtoImplementation
     /// Wraps an ISampleTimingInformation and adds a method hash and optional sample metadata for
     /// XML transfer.
     /// </summary>
-    [XmlRoot(ElementName = "SampleTimingInformationDecorator", Namespace = "http://lab.example/pal3/api/v1/")]
+    [XmlRoot(ElementName = "SampleTimingInformationDecorator", Namespace = "http://telbezo.ch/pal3/api/v1/")]
 
     public class SampleTimingInformationDecorator : ISampleTimingInformation, IDisposable, IXmlSerializable
     {
@@ -126,7 +126,7 @@ namespace Telbezo.Palplus.Scheduler.DtoImplementation
         {
             // Requires the reader on a SampleTimingInfoEntity start element in this namespace and
             // a methodHash attribute; either missing throws XmlException.
-            string nsUri = "http://lab.example/pal3/api/v1/";
+            string nsUri = "http://telbezo.ch/pal3/api/v1/";
             if (!reader.IsStartElement("SampleTimingInfoEntity", nsUri))
             {
                 throw new XmlException("Element SampleTimingInfoEntity is missing.");
@@ -171,7 +171,7 @@ namespace Telbezo.Palplus.Scheduler.DtoImplementation
         {
             // Writes the full SampleTimingInfoEntity element; timingInformation must be a
             // SampleTimingInformationDecorator or the cast throws.
-            string nsUri = "http://lab.example/pal3/api/v1/";
+            string nsUri = "http://telbezo.ch/pal3/api/v1/";
             writer.WriteStartElement("SampleTimingInfoEntity", nsUri);
             ((SampleTimingInformationDecorator)timingInformation).WriteXml(writer);
             // Metadata is optional; without it only the timing content is written.
@@ -208,7 +208,7 @@ namespace Telbezo.Palplus.Scheduler.DtoImplementation
             // Returns empty when the reader is not on the expected element or the attribute is
             // absent, instead of throwing.
             string methodhash = string.Empty;
-            string nsUri = "http://lab.example/pal3/api/v1/";
+            string nsUri = "http://telbezo.ch/pal3/api/v1/";
             if (reader.IsStartElement("SampleTimingInfoEntity", nsUri))
             {
                 if (reader.MoveToAttribute("methodHash"))

@@ -14,7 +14,7 @@ namespace Telbezo.Palplus.Scheduler.DtoImplementation
     /// Scheduler settings in both the web service form and the XML form of this API.
     /// </summary>
     [XmlSchemaProvider("GenerateSchema")]
-    [XmlRoot("SchedulerSettingsType", Namespace = @"http://lab.example/pal3/api/v1/")]
+    [XmlRoot("SchedulerSettingsType", Namespace = @"http://telbezo.ch/pal3/api/v1/")]
     public sealed class SchedulerSettingsData : ISchedulerSettings, IXmlSerializable
     {
         public int BufferTime
@@ -147,11 +147,11 @@ namespace Telbezo.Palplus.Scheduler.DtoImplementation
             // The base schema is added only when no schema for that namespace is already in the
             // set, so it is not added twice.
             schemaSet.Add(XmlSerialization.PalPlusApiSchema);
-            if(schemaSet.Schemas("http://lab.example/pal3/base/v1/").Count == 0)
+            if(schemaSet.Schemas("http://telbezo.ch/pal3/base/v1/").Count == 0)
             {
                 schemaSet.Add(XmlSerialization.PalPlusApiBaseSchema);
             }
-            return new XmlQualifiedName("SchedulerSettingsType", @"http://lab.example/pal3/api/v1/");
+            return new XmlQualifiedName("SchedulerSettingsType", @"http://telbezo.ch/pal3/api/v1/");
         }
 
         public XmlSchema GetSchema()

@@ -369,8 +369,10 @@ namespace Telbezo.Palplus.Scheduler.Execution
 
             if (sample.State.IsFinal() && !robotOfJobRuns)
             {
-                // The script has ended (done, aborted or failed): the blocks that did not run are dropped.
-                foreach (var ab in blocks.Where(ab => !ab.IsFinished))
+                // The script has ended. When it failed or was aborted, the blocks that did not run are dropped;
+                // when it is done, only its robot blocks are, and the others (e.g. the analysis) run on.
+                var failed = sample.State != SampleState.Done;
+                foreach (var ab in blocks.Where(ab => !ab.IsFinished && (failed || ab is RobotActionBlock)))
                 {
                     if (ab.State == ActionBlockState.Running)
                     {
@@ -382,7 +384,10 @@ namespace Telbezo.Palplus.Scheduler.Execution
                     }
                 }
 
-                return true;
+                if (failed)
+                {
+                    return true;
+                }
             }
 
             var index = blocks.FindIndex(ab => !ab.IsFinished);

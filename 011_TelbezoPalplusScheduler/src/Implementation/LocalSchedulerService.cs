@@ -124,7 +124,7 @@ namespace Telbezo.Palplus.Scheduler.Implementation
             context.SchedulerSettings = controller.SettingsProvider.ReadSettings();
             errorLogger = context.ErrorLogger;
             InjectMachineAccess(context);
-            context.Environment.AvailableOverlappingResources = controller.GetOverlappingTargets().Cast<IOverlappingResource>();
+            context.Environment.AvailableOverlappingResources = controller.ResourceAccess.GetOverlappingTargets().Cast<IOverlappingResource>();
 
             if (!sampleToValidate.Script.IsParsed && !sampleToValidate.Script.Parse(context))
             {

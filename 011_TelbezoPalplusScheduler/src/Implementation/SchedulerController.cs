@@ -3,17 +3,11 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
-using System.Threading;
 using Telbezo.Palplus.Base;
 using Telbezo.Palplus.Base.Exceptions;
-using Telbezo.Palplus.Base.ParameterFramework;
 using Telbezo.Palplus.PalPlusApi;
-using Telbezo.Palplus.PalPlusObjects;
-using Telbezo.Palplus.PalPlusObjects.MachineObjects;
 using Telbezo.Palplus.SampleLibrary;
 using Telbezo.Palplus.SampleLibrary.Implementation;
-using Telbezo.Palplus.SampleLibrary.Resources;
-using Telbezo.Palplus.SampleLibrary.TimingInformation;
 using Telbezo.Palplus.Scheduler.Configuration;
 using Telbezo.Palplus.Scheduler.DtoImplementation;
 using Telbezo.Palplus.Scheduler.Execution;
@@ -27,14 +21,9 @@ namespace Telbezo.Palplus.Scheduler.Implementation
     /// the clients, the resources of the robot (robot arm, analyzers, overlapping targets), the execution
     /// logs, and raises the events of the scheduler.
     /// </summary>
-    internal sealed class SchedulerController : ISchedulerController, IResourceAccess, IFakeInjectionControl, IApplicationService, IDisposable
+    internal sealed class SchedulerController : ISchedulerController, IFakeInjectionControl, IApplicationService, IDisposable
     {
         private static readonly Logger logger = LogManager.GetLogger(typeof(SchedulerController).FullName);
-
-        /// <summary>
-        /// The name of the robot arm resource that the timing calculation assigns the robot blocks to.
-        /// </summary>
-        private const string RobotArmResourceName = "RobotArmLeft";
 
         private readonly object syncRoot = new object();
         private readonly IMachineControlService controlService;
@@ -42,12 +31,11 @@ namespace Telbezo.Palplus.Scheduler.Implementation
         private readonly BatchProcessor batchProcessor;
         private readonly LocalSampleList localSampleList;
         private readonly SampleListExecutor sampleListExecutor;
-        private readonly Dictionary<string, DataSystem> dataSystems = new Dictionary<string, DataSystem>();
         private readonly List<ISample> samples = new List<ISample>();
         private readonly Dictionary<string, FileInfo> executionLogs = new Dictionary<string, FileInfo>();
         private readonly HashSet<ISample> stepwiseSamples = new HashSet<ISample>();
         private readonly List<Batch> heldBatches = new List<Batch>();
-        private List<Resource> resources;
+        private readonly MachineResources machineResources;
         private bool executorEnabled = true;
 
         public SchedulerController(IMachineDataService machineData, IMachineExecutionService machineExecution, IMachineStatusService machineStatus,
@@ -67,6 +55,7 @@ namespace Telbezo.Palplus.Scheduler.Implementation
             controlService = machineControl;
             SettingsProvider = settingsProvider;
             machineLayerAccess = new MachineLayerAccess(machineData, machineExecution, machineStatus, machineLocal);
+            machineResources = new MachineResources(machineLayerAccess);
             Cleanup = new CleanupController(machineLayerAccess);
             Locking = new RobotResoureLockController(machineControl, settingsProvider);
             LockManager = new LockAndRoleManager(settingsProvider);
@@ -74,7 +63,7 @@ namespace Telbezo.Palplus.Scheduler.Implementation
 
             localSampleList = new LocalSampleList();
             sampleListExecutor = new SampleListExecutor(localSampleList, this);
-            batchProcessor = new BatchProcessor(this, LockManager, localSampleList, sampleListExecutor, machineLayerAccess, this, SchedulerConfiguration.Instance, settingsProvider);
+            batchProcessor = new BatchProcessor(this, LockManager, localSampleList, sampleListExecutor, machineLayerAccess, machineResources, SchedulerConfiguration.Instance, settingsProvider);
             batchProcessor.BatchExecuting += OnBatchExecuting;
             batchProcessor.BatchFinished += OnBatchFinished;
             ScriptFactory.LoadGrammar();
@@ -102,7 +91,7 @@ namespace Telbezo.Palplus.Scheduler.Implementation
 
         public IResourceAccess ResourceAccess
         {
-            get { return this; }
+            get { return machineResources; }
         }
 
         public IConfigurationAccess Configuration { get; private set; }
@@ -182,107 +171,6 @@ namespace Telbezo.Palplus.Scheduler.Implementation
 
         #endregion
 
-        #region IResourceAccess
-
-        public DataSystem AddDataSystem(string clientId)
-        {
-            lock (dataSystems)
-            {
-                DataSystem dataSystem;
-                if (!dataSystems.TryGetValue(clientId, out dataSystem))
-                {
-                    dataSystem = new DataSystem(clientId);
-                    dataSystems.Add(clientId, dataSystem);
-                }
-
-                return dataSystem;
-            }
-        }
-
-        public DataSystem GetDataSystem(string clientId)
-        {
-            return AddDataSystem(clientId ?? string.Empty);
-        }
-
-        public IEnumerable<Resource> GetAvailableResources()
-        {
-            lock (syncRoot)
-            {
-                if (resources == null)
-                {
-                    resources = CreateResources();
-                }
-
-                return resources;
-            }
-        }
-
-        [Obsolete("See GetOverlappingTargets()")]
-        public IEnumerable<Resource> GetAvailableIncubators()
-        {
-            return GetOverlappingTargets();
-        }
-
-        public IChromatograph GetChromatograph(string name)
-        {
-            return GetAvailableResources().OfType<IChromatograph>().FirstOrDefault(chromatograph => chromatograph.Name == name);
-        }
-
-        public IEnumerable<Resource> GetOverlappingTargets()
-        {
-            return GetAvailableResources().OfType<OverlappingResource>().Cast<Resource>().ToList();
-        }
-
-        /// <summary>
-        /// The resources of the robot: its arm, an analyzer for each chromatograph and injector, and the
-        /// overlapping targets (objects that hold several samples at a time).
-        /// </summary>
-        private List<Resource> CreateResources()
-        {
-            var result = new List<Resource> { new SampleLibrary.Resources.RobotArm(RobotArmResourceName, RobotResources.Robot1) };
-            foreach (var gc in GetObjects(MachineObjectReference.FromDescription("GCDescription")))
-            {
-                result.Add(new GasChromatograph(gc.Name, MachineObjectFactory.Create<PalPlusObjects.MachineObjects.GC>(gc), machineLayerAccess));
-            }
-
-            foreach (var lc in GetObjects(MachineObjectReference.FromDescription("LCDescription")))
-            {
-                result.Add(new LiquidChromatograph(lc.Name, MachineObjectFactory.Create<LC>(lc), machineLayerAccess));
-            }
-
-            foreach (var injector in GetObjects(MachineObjectReference.FromCapability("IInjector")))
-            {
-                if (!result.Any(resource => resource.Identifier == injector.Name))
-                {
-                    result.Add(new Resource(injector.Name, Telbezo.Palplus.SampleLibrary.TimingInformation.ResourceType.Analyzer, 1));
-                }
-            }
-
-            foreach (var target in GetObjects(MachineObjectReference.FromCapability("IOverlappingTarget")))
-            {
-                result.Add(new OverlappingResource(target));
-            }
-
-            logger.Info("Resources of the scheduler: {0}", string.Join(", ", result.Select(resource => resource.Identifier + " (" + resource.ResourceType + ")")));
-            return result;
-        }
-
-        private IEnumerable<IMachineObjectData> GetObjects(MachineObjectReference reference)
-        {
-            try
-            {
-                return machineLayerAccess.GetMachineObjects(reference, ParameterFragment.All, true) ?? new IMachineObjectData[0];
-            }
-            catch (PalException ex)
-            {
-                // A robot without such objects answers with an error; it has no such resources then.
-                logger.Debug("No machine objects for {0}: {1}", reference, ex.Message);
-                return new IMachineObjectData[0];
-            }
-        }
-
-        #endregion
-
         #region IFakeInjectionControl
 
         public bool DoFakeInjectionAtAppropriateTime(ISampleContext sampleContext)
@@ -292,7 +180,7 @@ namespace Telbezo.Palplus.Scheduler.Implementation
                 return false;
             }
 
-            var chromatograph = GetChromatograph(sampleContext.ClientRoleName);
+            var chromatograph = machineResources.GetChromatograph(sampleContext.ClientRoleName);
             if (chromatograph == null)
             {
                 logger.Warn("Sample.{0}: no chromatograph '{1}' for the fake injection.", sampleContext.Sample.SampleId, sampleContext.ClientRoleName);
@@ -602,7 +490,7 @@ namespace Telbezo.Palplus.Scheduler.Implementation
             var sampleTimings = jobs.Select(job => TimingInformationFactory.CreateDtoFromJob(job)).ToList();
             var actionBlocks = sampleTimings.SelectMany(timing => timing.ActionBlocks).ToList();
             var resourceDescriptions = includeResources
-                ? GetAvailableResources().Select(resource => (IResourceDescription)new ResourceDescription(resource.Identifier, resource.ResourceType, resource.PositionCount)).ToList()
+                ? machineResources.GetAvailableResources().Select(resource => (IResourceDescription)new ResourceDescription(resource.Identifier, resource.ResourceType, resource.PositionCount)).ToList()
                 : null;
             return new DtoImplementation.TimingInformation(resourceDescriptions, sampleTimings, actionBlocks);
         }
@@ -652,8 +540,7 @@ namespace Telbezo.Palplus.Scheduler.Implementation
                 return new SampleExecutionInformation(clientId, string.Empty, string.Empty);
             }
 
-            var executionLogger = running.Context.ExecutionLogger as SampleExecutionLoggerBase;
-            return new SampleExecutionInformation(clientId, running.SampleId, executionLogger != null ? executionLogger.GetDeltaLog() : string.Empty);
+            return new SampleExecutionInformation(clientId, running.SampleId, running.Context.ExecutionLogger.GetDeltaLog());
         }
 
         private static string LogKey(string clientId, string sampleId)

@@ -27,11 +27,11 @@ namespace Telbezo.Palplus.Scheduler.Implementation
         /// Resources and ResourceSet elements are looked up in this namespace. The cycle root must
         /// also be in it when FromXDocument is used.
         /// </summary>
-        private const string IntegrationNamespace = "http://vendor.example/pal3/integration/v1/";
+        private const string IntegrationNamespace = XmlSerialization.PalPlusIntegrationNamespaceURI;
         /// <summary>
         /// MethodParameterGroups sits in this separate namespace, not in IntegrationNamespace.
         /// </summary>
-        private const string DataContractNamespace = "http://vendor.example/pal3/datacontract/v1/";
+        private const string DataContractNamespace = XmlSerialization.PalPlusDataContractNamespaceURI;
 
         /// <summary>
         /// Initializes a new instance of <see cref="ScriptDescription"/>.

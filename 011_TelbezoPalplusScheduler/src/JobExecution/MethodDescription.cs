@@ -164,7 +164,7 @@ namespace Telbezo.Palplus.Scheduler.JobExecution
                 throw new ArgumentNullException("methodDescription");
             }
 
-            var settings = new XmlWriterSettings { Indent = true, CloseOutput = false };
+            var settings = new XmlWriterSettings { Indent = true, CloseOutput = false, Encoding = new System.Text.UTF8Encoding(false) };
             using (var writer = XmlWriter.Create(stream, settings))
             {
                 writer.WriteStartDocument();

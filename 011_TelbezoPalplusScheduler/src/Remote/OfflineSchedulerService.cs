@@ -23,7 +23,7 @@ namespace Telbezo.Palplus.Scheduler.Remote
     /// through Queued, Ready, Executing and Done on a thread-pool thread while timed status
     /// messages and state events are raised. Only one batch may run at a time.
     /// </summary>
-    public class OfflineSchedulerService : ISampleExecutionService, IService, ISampleCreationService, ISchedulerTestingService, ISchedulerAdministrationService
+    public class OfflineSchedulerService : ISampleExecutionService, IService, ISampleCreationService, ISchedulerTestingService, ISchedulerAdministrationService, ISchedulerController
     {
         private static readonly Logger logger = LogManager.GetLogger("Telbezo.Palplus.Scheduler.Remote.OfflineSchedulerService");
 
@@ -43,6 +43,33 @@ namespace Telbezo.Palplus.Scheduler.Remote
         private uint _batchId = 1;
 
         private Dictionary<string, OfflineExecutionLogData> _currentSamples = new Dictionary<string, OfflineExecutionLogData>();
+
+        /// <summary>
+        /// The samples of the latest run, for the execution status.
+        /// </summary>
+        private List<ISample> _currentRun = new List<ISample>();
+
+        /// <summary>
+        /// The access to the offline machine's data for the timing calculation of the schedules.
+        /// </summary>
+        private readonly MachineLayerAccess _machineAccess;
+
+        /// <summary>
+        /// The resources of the offline machine the schedules allocate.
+        /// </summary>
+        private readonly MachineResources _resources;
+
+        /// <summary>
+        /// The latest calculated schedule.
+        /// </summary>
+        private readonly Telbezo.Palplus.SampleLibrary.TimingInformation.JobList _schedule = new Telbezo.Palplus.SampleLibrary.TimingInformation.JobList();
+
+        /// <summary>
+        /// The timing information written by the clients, by method name and hash.
+        /// </summary>
+        private readonly Dictionary<string, ISampleTimingInformation> _timingInformation = new Dictionary<string, ISampleTimingInformation>();
+
+        private bool _executorEnabled = true;
 
         /// <summary>
         /// Held in memory only; ReadSchedulerSettings and the client-id overload of
@@ -75,6 +102,8 @@ namespace Telbezo.Palplus.Scheduler.Remote
 
             this.statusService = statusService;
             this._simulationService = simulationService;
+            this._machineAccess = new MachineLayerAccess(dataService, null, statusService, null);
+            this._resources = new MachineResources(this._machineAccess);
             // Every later CreateMethod, CreateProcedure and script parse goes through
             // ScriptFactory, so this must run before any of them.
             ScriptFactory.LoadGrammar();
@@ -94,7 +123,8 @@ namespace Telbezo.Palplus.Scheduler.Remote
 
         public IEnumerable<string> GetConnectedCds()
         {
-            throw new NotImplementedException();
+            // No data system is connected to the offline scheduler.
+            return new string[0];
         }
 
         public string ClientId 
@@ -145,7 +175,7 @@ namespace Telbezo.Palplus.Scheduler.Remote
 
         public string GetSystemConfigurationInformation()
         {
-            throw new NotImplementedException();
+            return new Configuration.ConfigurationAccess(this._machineAccess, null, null).GetSystemInformation();
         }
 
         public void SetAccessMode(string clientId, SchedulerAccessMode newMode)
@@ -302,6 +332,7 @@ namespace Telbezo.Palplus.Scheduler.Remote
                     this.abort = false;
                     this.executingSamples = true;
                     var samplesList = ((IEnumerable<ISample>)state).ToList();
+                    this._currentRun = samplesList;
 
                     // First pass: every sample gets a log entry and goes Queued, then Ready,
                     // before any sample executes. Only the Queued change raises an event. A
@@ -502,7 +533,7 @@ namespace Telbezo.Palplus.Scheduler.Remote
         /// </summary>
         public bool CanExecuteSample(string clientId)
         {
-            if (executingSamples)
+            if (executingSamples || !_executorEnabled)
             {
                 return false;
             }
@@ -511,12 +542,13 @@ namespace Telbezo.Palplus.Scheduler.Remote
 
         public void ExecuteSampleForTesting(string clientId, ISample sample, bool executeStepwise, bool suppressAnyCleanupAndReset)
         {
-            throw new NotImplementedException();
+            // The simulated run has no steps to stop at and no cleanup, so the sample runs like any other.
+            ExecuteSamplesInternal(clientId, new List<ISample> { sample }, false);
         }
 
         public void ExecuteSampleForTesting(ISample sample, bool executeStepwise, bool suppressAnyCleanupAndReset)
         {
-            throw new NotImplementedException();
+            ExecuteSampleForTesting(ClientId, sample, executeStepwise, suppressAnyCleanupAndReset);
         }
 
         public IExecutionLogData GetExecutionLogAsDto(string sampleId)
@@ -612,43 +644,142 @@ namespace Telbezo.Palplus.Scheduler.Remote
 
         public void DisableStepwiseExecution()
         {
-            throw new NotImplementedException();
+            // The simulated run does not stop before activities, so nothing waits for a step.
+            logger.Debug("DisableStepwiseExecution");
         }
 
         public void StepToNextActivity()
         {
-            throw new NotImplementedException();
+            // The simulated run does not stop before activities, so nothing waits for a step.
+            logger.Debug("StepToNextActivity");
         }
 
         public void DeleteSchedule()
         {
-            throw new NotImplementedException();
+            lock (this._schedule)
+            {
+                this._schedule.Clear();
+            }
+
+            if (this.ScheduleUpdated != null)
+            {
+                this.ScheduleUpdated(this, EventArgs.Empty);
+            }
         }
 
         public void CalculateSchedule(string clientId, IEnumerable<ISample> samples)
         {
+            if (samples == null)
+            {
+                throw new ArgumentNullException("samples");
+            }
+
+            var scheduled = new List<ISample>();
+            foreach (var sample in samples)
+            {
+                if (CalculateTiming(clientId, sample))
+                {
+                    scheduled.Add(sample);
+                }
+            }
+
+            lock (this._schedule)
+            {
+                this._schedule.Clear();
+                Telbezo.Palplus.SampleLibrary.TimingInformation.JobListExtensionMethods.AddToSchedule(this._schedule, scheduled);
+            }
+
+            logger.Debug("Schedule of {0} samples calculated: {1}", scheduled.Count, string.Join(", ", this._schedule.ToList().Select(job => job.ToLogString())));
+            if (this.ScheduleUpdated != null)
+            {
+                this.ScheduleUpdated(this, EventArgs.Empty);
+            }
+        }
+
+        /// <summary>
+        /// Parses and validates the sample and calculates its timing (its job of action blocks) against the
+        /// offline machine; a sample that fails is refused.
+        /// </summary>
+        private bool CalculateTiming(string clientId, ISample sample)
+        {
+            var context = sample.Context;
+            context.ClientId = clientId;
+            context.SchedulerController = this;
+            context.SchedulerSettings = this._settings;
+            context.MachineLayerAccess = this._machineAccess;
+            context.Environment.MachineAccess = this._machineAccess;
+            context.Environment.AvailableOverlappingResources = this._resources.GetOverlappingTargets().Cast<Telbezo.Palplus.SampleLibrary.Resources.IOverlappingResource>();
+            if (context.ScriptCache == null)
+            {
+                context.ScriptCache = new ScriptCache();
+            }
+
+            try
+            {
+                // As on the robot, the sample's script source (the procedure of its method) becomes the runnable
+                // script of the sample with its parameter values.
+                if (!sample.Script.IsParsed && !new Execution.ResolveSampleScript(this._machineAccess).ProcessSample(sample))
+                {
+                    return false;
+                }
+
+                ISampleTimingInformationEx timingInformation;
+                if ((!sample.Script.IsParsed && !sample.Script.Parse(context))
+                    || !sample.Script.Validate(context)
+                    || !sample.Script.CalculateTimingInformation(context, out timingInformation))
+                {
+                    sample.Refuse(context.ErrorLogger.LastErrorReason);
+                    return false;
+                }
+
+                context.Environment.Job = TimingInformationFactory.CreateJobFromEntity(timingInformation, sample, sample.Script.SampleListParameters, this._resources.GetAvailableResources());
+                return !sample.State.IsFinal();
+            }
+            catch (PalException ex)
+            {
+                logger.WarnException(string.Format("Timing of Sample.{0} failed.", sample.SampleId), ex);
+                sample.Refuse(ex.Message);
+                return false;
+            }
         }
 
         public ITimingInformation ReadSchedule(IList<string> sampleIds, bool includeResources)
         {
-            throw new NotImplementedException();
+            List<Telbezo.Palplus.SampleLibrary.TimingInformation.Job> jobs;
+            lock (this._schedule)
+            {
+                jobs = this._schedule.ToList().Where(job => sampleIds == null || sampleIds.Count == 0 || sampleIds.Contains(job.AssociatedSample.SampleId)).ToList();
+            }
+
+            var sampleTimings = jobs.Select(job => TimingInformationFactory.CreateDtoFromJob(job)).ToList();
+            var resourceDescriptions = includeResources
+                ? this._resources.GetAvailableResources().Select(resource => (IResourceDescription)new ResourceDescription(resource.Identifier, resource.ResourceType, resource.PositionCount)).ToList()
+                : null;
+            return new Telbezo.Palplus.Scheduler.DtoImplementation.TimingInformation(resourceDescriptions, sampleTimings, sampleTimings.SelectMany(timing => timing.ActionBlocks).ToList());
         }
 
         public ITimingInformation ReadEntireSchedule()
         {
-            throw new NotImplementedException();
+            return ReadSchedule(null, true);
         }
 
 
         public SampleExecutionStatus GetSampleExecutionStatus()
         {
-            throw new NotImplementedException();
+            return GetSampleExecutionStatus(ClientId);
         }
 
 
         public SampleExecutionStatus GetSampleExecutionStatus(string clientId)
         {
-            throw new NotImplementedException();
+            var samples = this._currentRun.ToList();
+            return new SampleExecutionStatus
+            {
+                IsRunning = this.executingSamples,
+                ExecutionStartTime = this.currentSequenceStatus.StartTime,
+                SampleStates = samples.Select(sample => new SampleStateInfo(clientId, sample.SampleId, sample.State)).ToList(),
+                JitteringActionBlocks = new List<int>()
+            };
         }
 
         public SequenceStatus GetSequenceStatus()
@@ -661,62 +792,87 @@ namespace Telbezo.Palplus.Scheduler.Remote
 
         public void DisableExecutor()
         {
-            throw new NotImplementedException();
+            this._executorEnabled = false;
         }
 
         public void EnableExecutor()
         {
-            throw new NotImplementedException();
+            this._executorEnabled = true;
         }
 
         public int GetTotalNumberOfQueuedSamples()
         {
-            throw new NotImplementedException();
+            return this._currentRun.Count(sample => !sample.State.IsFinal() && sample.State != SampleState.Running);
         }
 
         public int GetNumberOfQueuedSamples(string clientId)
         {
-            throw new NotImplementedException();
+            return GetTotalNumberOfQueuedSamples();
         }
 
         public int GetNumberOfQueuedSamples()
         {
-            throw new NotImplementedException();
+            return GetTotalNumberOfQueuedSamples();
         }
 
         public int GetTotalNumberOfRunningSamples()
         {
-            throw new NotImplementedException();
+            return this._currentRun.Count(sample => sample.State == SampleState.Running);
         }
 
         public ISampleTimingInformation ReadTimingInformationData(string methodName, string methodHash)
         {
-            throw new NotImplementedException();
+            ISampleTimingInformation timingInformation;
+            lock (this._timingInformation)
+            {
+                this._timingInformation.TryGetValue(methodName + "\n" + methodHash, out timingInformation);
+            }
+
+            return timingInformation;
         }
 
         public void WriteTimingInformationData(string methodName, string methodVersion, ISampleTimingInformation sampleTimingInformationData)
         {
-            throw new NotImplementedException();
+            lock (this._timingInformation)
+            {
+                this._timingInformation[methodName + "\n" + methodVersion] = sampleTimingInformationData;
+            }
         }
 
         public void DeleteTimingInformationData(string methodName, string methodHash)
         {
-            throw new NotImplementedException();
+            lock (this._timingInformation)
+            {
+                this._timingInformation.Remove(methodName + "\n" + methodHash);
+            }
         }
 
         public void DeleteAllTimingInformationData()
         {
-            throw new NotImplementedException();
+            lock (this._timingInformation)
+            {
+                this._timingInformation.Clear();
+            }
         }
 
         public int GetNumberOfStoredTimingInfos()
         {
-            throw new NotImplementedException();
+            lock (this._timingInformation)
+            {
+                return this._timingInformation.Count;
+            }
         }
 
         public SampleExecutionInformation CurrentlyRunningSample(string clientId)
         {
-            throw new NotImplementedException();
+            var running = this._currentRun.FirstOrDefault(sample => sample.State == SampleState.Running);
+            OfflineExecutionLogData log = null;
+            if (running != null)
+            {
+                this._currentSamples.TryGetValue(running.SampleId, out log);
+            }
+
+            return new SampleExecutionInformation(clientId, running != null ? running.SampleId : string.Empty, log != null ? log.ExecutionLog : string.Empty);
         }
 
         public IMethod CreateMethod(string methodEntryPoint, string methodScript)
@@ -758,5 +914,43 @@ namespace Telbezo.Palplus.Scheduler.Remote
             this._settings.EnableDebugInExecutionLog = newSettings.EnableDebugInExecutionLog;
             return _settings;
         }
+
+        #region ISchedulerController (the context of the timing calculation)
+
+        IResourceAccess ISchedulerController.ResourceAccess
+        {
+            get { return this._resources; }
+        }
+
+        /// <summary>
+        /// The offline scheduler keeps its settings itself (see <see cref="ReadSchedulerSettings"/>).
+        /// </summary>
+        IConfigurationAccess ISchedulerController.Configuration
+        {
+            get { return null; }
+        }
+
+        IMachineLayerAccess ISchedulerController.MachineAccess
+        {
+            get { return this._machineAccess; }
+        }
+
+        /// <summary>
+        /// The simulated run moves no robot, so there is nothing to clean up.
+        /// </summary>
+        ICleanupControl ISchedulerController.Cleanup
+        {
+            get { return null; }
+        }
+
+        /// <summary>
+        /// The simulated run injects nothing.
+        /// </summary>
+        IFakeInjectionControl ISchedulerController.FakeInjection
+        {
+            get { return null; }
+        }
+
+        #endregion
     }
 }

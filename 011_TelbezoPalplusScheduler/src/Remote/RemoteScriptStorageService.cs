@@ -3,6 +3,9 @@ using System.ServiceModel;
 using System.ServiceModel.Channels;
 using System.Collections.Generic;
 using System.Globalization;
+using System.IO;
+using System.Text;
+using System.Xml.Linq;
 
 using Telbezo.Palplus.Base;
 using Telbezo.Palplus.Base.Exceptions;
@@ -214,12 +217,12 @@ namespace Telbezo.Palplus.Scheduler.Remote
 
         public IEnumerable<string> AllStoredScriptNames
         {
-            get { throw new NotImplementedException(); }
+            get { return GetAllStoredScriptNames(); }
         }
 
         public IEnumerable<string> AllStoredMethodNames
         {
-            get { throw new NotImplementedException(); }
+            get { return GetAllStoredMethodNames(); }
         }
         #endregion
         #region IScriptStorageService Members
@@ -236,42 +239,51 @@ namespace Telbezo.Palplus.Scheduler.Remote
 
         public bool HasScript(Guid clientId, string scriptName)
         {
-            throw new NotImplementedException();
+            CheckConnected();
+            return Call(() => ClientProxy.HasScript(clientId.ToString(), scriptName));
         }
 
         public bool HasMethod(Guid clientId, string methodName)
         {
-            throw new NotImplementedException();
+            CheckConnected();
+            return Call(() => ClientProxy.HasMethod(clientId.ToString(), methodName));
         }
 
         public bool HasJob(Guid clientId, string jobName)
         {
-            throw new NotImplementedException();
+            CheckConnected();
+            return Call(() => ClientProxy.HasJob(clientId.ToString(), jobName));
         }
 
         public bool CanDeleteScript(string clientId, string scriptName)
         {
-            throw new NotImplementedException();
+            CheckConnected();
+            return Call(() => ClientProxy.CanDeleteScript(clientId, scriptName));
         }
 
         public bool CanDeleteMethod(string clientId, string methodName)
         {
-            throw new NotImplementedException();
+            CheckConnected();
+            return Call(() => ClientProxy.CanDeleteMethod(clientId, methodName));
         }
 
         public bool CanDeleteJob(string clientId, string jobName)
         {
-            throw new NotImplementedException();
+            CheckConnected();
+            return Call(() => ClientProxy.CanDeleteJob(clientId, jobName));
         }
 
         public ScriptDescription GetScript(string scriptName)
         {
-            throw new NotImplementedException();
+            CheckConnected();
+            var scriptXml = Call(() => ClientProxy.GetScript(scriptName));
+            return ScriptDescription.FromXDocument(XDocument.Parse(scriptXml), scriptName);
         }
 
         public MethodDescription GetMethod(string methodName)
         {
-            throw new NotImplementedException();
+            CheckConnected();
+            return ToMethodDescription(Call(() => ClientProxy.GetMethod(methodName)));
         }
 
         public void DeleteScript(string clientId, string scriptName, string version)
@@ -281,87 +293,102 @@ namespace Telbezo.Palplus.Scheduler.Remote
 
         public IEnumerable<string> GetAllStoredScriptNames()
         {
-            throw new NotImplementedException();
+            CheckConnected();
+            return Call(() => ClientProxy.GetAllStoredScriptNames());
         }
 
         public IEnumerable<string> GetAllStoredMethodNames()
         {
-            throw new NotImplementedException();
+            return GetAllStoredMethodNames(true);
         }
 
         public IEnumerable<string> GetAllStoredJobNames()
         {
-            throw new NotImplementedException();
+            CheckConnected();
+            return Call(() => ClientProxy.GetAllStoredJobNames());
         }
 
         public void CreateMethod(string scriptName, string methodName)
         {
-            throw new NotImplementedException();
+            CheckConnected();
+            Call(() => ClientProxy.CreateMethod(scriptName, methodName));
         }
 
         public void CopyMethod(string sourceMethodName, string destinationMethodName)
         {
-            throw new NotImplementedException();
+            CheckConnected();
+            Call(() => ClientProxy.CopyMethod(sourceMethodName, destinationMethodName));
         }
 
         public void DeleteMethod(string methodName)
         {
-            throw new NotImplementedException();
+            CheckConnected();
+            Call(() => ClientProxy.DeleteMethod(methodName));
         }
 
         public void CreateJob(string methodName, string jobName)
         {
-            throw new NotImplementedException();
+            CheckConnected();
+            Call(() => ClientProxy.CreateJob(methodName, jobName));
         }
 
         public JobDescription GetJob(string jobName)
         {
-            throw new NotImplementedException();
+            CheckConnected();
+            return Call(() => ClientProxy.GetJob(jobName));
         }
 
         public void MoveJob(string jobName, int desiredIndex)
         {
-            throw new NotImplementedException();
+            CheckConnected();
+            Call(() => ClientProxy.MoveJob(jobName, desiredIndex));
         }
 
         public void SaveJob(JobDescription jobDescription)
         {
-            throw new NotImplementedException();
+            CheckConnected();
+            Call(() => ClientProxy.SaveJob(jobDescription));
         }
 
         public void DeleteJob(string jobName)
         {
-            throw new NotImplementedException();
+            CheckConnected();
+            Call(() => ClientProxy.DeleteJob(jobName));
         }
 
         public void CopyJob(string sourceJobName, string destinationJobName)
         {
-            throw new NotImplementedException();
+            CheckConnected();
+            Call(() => ClientProxy.CopyJob(sourceJobName, destinationJobName));
         }
 
         public IEnumerable<string> GetJobQueue()
         {
-            throw new NotImplementedException();
+            CheckConnected();
+            return Call(() => ClientProxy.GetJobQueue());
         }
 
         public IEnumerable<string> GetScriptFilesOnUsbDisk()
         {
-            throw new NotImplementedException();
+            CheckConnected();
+            return Call(() => ClientProxy.GetScriptFilesOnUsbDisk());
         }
 
         public void ImportScriptFile(string fileName)
         {
-            throw new NotImplementedException();
+            CheckConnected();
+            Call(() => ClientProxy.ImportScriptFile(fileName));
         }
 
         public void ImportScriptXml(string scriptName, string scriptXml)
         {
-            throw new NotImplementedException();
+            ((IScriptStorageService)this).ImportScriptXml(scriptName, scriptXml);
         }
 
         public void DeleteScript(string scriptName)
         {
-            throw new NotImplementedException();
+            CheckConnected();
+            Call(() => ClientProxy.DeleteScript(scriptName));
         }
 
         public void SetJobQueue(IEnumerable<string> jobQueue)
@@ -371,7 +398,14 @@ namespace Telbezo.Palplus.Scheduler.Remote
 
         public void SaveMethod(MethodDescription methodDescription)
         {
-            throw new NotImplementedException();
+            if (methodDescription == null)
+            {
+                throw new ArgumentNullException("methodDescription");
+            }
+
+            CheckConnected();
+            var method = MethodDataType.FromMethodDescription(methodDescription);
+            Call(() => ClientProxy.SaveMethod(method));
         }
 
         public void DeleteAllMethods()
@@ -428,19 +462,38 @@ namespace Telbezo.Palplus.Scheduler.Remote
         #region Not implemented functions
         public IEnumerable<string> GetAllStoredMethodNames(bool containsScriptNames)
         {
-            throw new NotImplementedException();
+            CheckConnected();
+            return Call(() => ClientProxy.GetAllStoredMethodNames(containsScriptNames));
         }
 
         #endregion
 
 
         /// <summary>
+        /// Creates the method from its wire form: its script comes with it.
+        /// </summary>
+        private static MethodDescription ToMethodDescription(MethodDataType method)
+        {
+            if (method == null)
+            {
+                return null;
+            }
+
+            var script = ScriptDescription.FromXDocument(XDocument.Parse(method.Script), method.scriptName);
+            using (var stream = new MemoryStream(Encoding.UTF8.GetBytes(method.Method)))
+            {
+                return MethodDescription.FromXmlStream(stream, script);
+            }
+        }
+
+        /// <summary>
         /// This explicit implementation is reached only through an IScriptStorageService reference,
         /// and it returns a string, unlike the public void overload.
         /// </summary>
-        string IScriptStorageService.ImportScriptXml(string name, string scriptXml) 
+        string IScriptStorageService.ImportScriptXml(string name, string scriptXml)
         {
-            throw new NotImplementedException();
+            CheckConnected();
+            return Call(() => ClientProxy.ImportScriptXml(name, scriptXml));
         }   
 
     }

@@ -69,14 +69,15 @@ namespace Telbezo.Palplus.Integration.Driver.Controls.Collectors
 
 		/// <summary>
 		/// A finished job is a success unless it failed or has an error; refused and aborted jobs
-		/// count as failed.
+		/// count as failed. A queued job shows as in process like a running one (the tray controls
+		/// have no colour for queued).
 		/// </summary>
 		private static VialStates ToVialState(IJobInfo job)
 		{
 			switch (job.JobState)
 			{
 				case PalPlusSampleState.Queued:
-					return VialStates.Queued;
+					return VialStates.InProcess;
 				case PalPlusSampleState.Running:
 					return VialStates.Running;
 				case PalPlusSampleState.Done:

@@ -645,7 +645,7 @@ namespace Telbezo.Palplus.Integration.Driver.Implementation.Configuration
                 throw new DriverException("The specified method name is unknown.");
             var method = apiLayer.MethodStore.GetMethodConfiguration(methodName);
             methodEditConfiguration.MethodParameters =
-                method.Definition.MethodParameters.Select(d => ((ParameterDefinition) d).ParameterDescription)
+                method.Definition.MethodParameters.Select(d => (IParameterDescription)((ParameterDefinition) d).ParameterDescription)
                     .ToList();
             methodEditConfiguration.MethodValues =
                 method.Parameters.ToPalPlusDictionaryValues();
@@ -1267,8 +1267,8 @@ namespace Telbezo.Palplus.Integration.Driver.Implementation.Configuration
                             _networkInformation.SubnetMask = systemSettings.Network.SubnetMask.ToString();
                             _networkInformation.DefaultGateway = systemSettings.Network.DefaultGateway.ToString();
                             _networkInformation.MacAddress = systemSettings.Network.MacAddress;
-                            _networkInformation.NameServer1 = systemSettings.Network.NameServer1.ToString();
-                            _networkInformation.NameServer2 = systemSettings.Network.NameServer2.ToString();
+                            _networkInformation.NameServer1 = Convert.ToString(systemSettings.Network.NameServer1);
+                            _networkInformation.NameServer2 = Convert.ToString(systemSettings.Network.NameServer2);
                             _networkInformation.UseDynamicNameservers = systemSettings.Network.UseDynamicNameservers;
                         }
                     }

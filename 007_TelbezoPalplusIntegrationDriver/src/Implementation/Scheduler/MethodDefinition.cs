@@ -10,6 +10,8 @@ using Telbezo.Palplus.Integration.Driver.Controls.MethodEditorConfigurations;
 using Telbezo.Palplus.Integration.Driver.Scheduled;
 using Telbezo.Palplus.PalPlusApi.Serialization;
 using Telbezo.Palplus.SampleLibrary;
+using Telbezo.Palplus.SampleLibrary.Implementation;
+using Telbezo.Palplus.SampleLibrary.Implementation.ScriptDefinition;
 
 namespace Telbezo.Palplus.Integration.Driver.Implementation.Scheduler
 {
@@ -18,7 +20,7 @@ namespace Telbezo.Palplus.Integration.Driver.Implementation.Scheduler
     /// parameter groups read from an XML document. It also resolves parameter labels as the
     /// translation context.
     /// </summary>
-    internal class MethodDefinition : IMethodDefinition, ITranslationContext
+    internal class MethodDefinition : Scheduled.IMethodDefinition, ITranslationContext
     {
         /// <summary>
         /// Name of the parameter holding the index of the sample within the sample rack used by the specified gas chromatograph.
@@ -166,6 +168,15 @@ namespace Telbezo.Palplus.Integration.Driver.Implementation.Scheduler
             }
             definition.ParameterOptions = options;
             return definition;
+        }
+
+        /// <summary>
+        /// Reads a script definition ("Cycle") document, with its resources and parameter groups.
+        /// </summary>
+        internal static MethodDefinition From(string cycleDefinitionSource, bool builtIn)
+        {
+            ScriptDefinitionImportResult imported = SampleBuilder.From(cycleDefinitionSource, true);
+            return CreateDefinitionInternal((ISampleBuilder)imported.JobBuilder, builtIn, imported.Resources, imported.Document);
         }
 
         internal static MethodDefinition From(ISampleBuilder builder, bool builtIn)

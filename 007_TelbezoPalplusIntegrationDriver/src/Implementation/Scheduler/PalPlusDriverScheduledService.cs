@@ -28,7 +28,6 @@ using Telbezo.Palplus.PalPlusApi.Remote;
 using Telbezo.Palplus.PalPlusApi.Serialization;
 using Telbezo.Palplus.SampleLibrary;
 using Telbezo.Palplus.Scheduler;
-using Telbezo.Palplus.Scheduler.Static;
 
 using NLog;
 
@@ -257,7 +256,7 @@ namespace Telbezo.Palplus.Integration.Driver.Implementation.Scheduler
             configuration.BufferTime = dataContractSettings.BufferTime;
             try
             { 
-                configuration.ErrorReactionMode = dataContractSettings.ErrorReactionMode; 
+                configuration.ErrorReactionMode = (ErrorReactionMode)dataContractSettings.ErrorReactionMode; 
             }
             catch(Exception ex)
             {
@@ -298,7 +297,7 @@ namespace Telbezo.Palplus.Integration.Driver.Implementation.Scheduler
             dataContractSettings.BufferTime = theConfiguration.BufferTime;
             try
             {
-                dataContractSettings.ErrorReactionMode = theConfiguration.ErrorReactionMode;
+                dataContractSettings.ErrorReactionMode = (ErrorReaction)theConfiguration.ErrorReactionMode;
             }
             catch (Exception ex)
             {
@@ -925,7 +924,7 @@ namespace Telbezo.Palplus.Integration.Driver.Implementation.Scheduler
             return Driver.ScriptApi.MethodStore.MethodNames;
         }
 
-        public IMethodDefinition GetMethodDefinition(string methodName)
+        public Scheduled.IMethodDefinition GetMethodDefinition(string methodName)
         {
             if (methodName == null)
             {
@@ -958,7 +957,7 @@ namespace Telbezo.Palplus.Integration.Driver.Implementation.Scheduler
         /// Parses the script without storing it. methodName is only checked for null and is
         /// otherwise unused.
         /// </summary>
-        public IMethodDefinition GetMethodDefinition(string methodName, string script)
+        public Scheduled.IMethodDefinition GetMethodDefinition(string methodName, string script)
         {
             if (methodName == null)
             {
@@ -1502,13 +1501,13 @@ namespace Telbezo.Palplus.Integration.Driver.Implementation.Scheduler
         /// </summary>
         private void CreateMethodInternal(MethodConfiguration methodConfiguration)
         {
-            IMethodDefinition methodDefinition = methodConfiguration.Builder.MethodDefinition;
+            PalPlusSchedulerObjects.IMethodDefinition methodDefinition = methodConfiguration.Builder.MethodDefinition;
 
             foreach (KeyValuePair<string, object> pair in this.ToScriptParameters(methodConfiguration.Definition.MethodParameters, methodConfiguration.Parameters))
             {
                 if (pair.Value is Quantity)
                 {
-                    methodDefinition.SetQuantity(pair.Key, pair.Value as Quantity);
+                    methodDefinition.SetQuantity(pair.Key, (Quantity)pair.Value);
                 }
                 else
                 {
@@ -1581,7 +1580,7 @@ namespace Telbezo.Palplus.Integration.Driver.Implementation.Scheduler
             {
                 if (pair.Value is Quantity)
                 {
-                    sampleDefinition.SetQuantity(pair.Key, pair.Value as Quantity);
+                    sampleDefinition.SetQuantity(pair.Key, (Quantity)pair.Value);
                 }
                 else
                 {

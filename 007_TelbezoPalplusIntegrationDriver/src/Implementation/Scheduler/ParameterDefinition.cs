@@ -14,14 +14,14 @@ namespace Telbezo.Palplus.Integration.Driver.Implementation.Scheduler
     /// </summary>
     internal class ParameterDefinition : IParameterDefinition
     {
-        private readonly IMethodDefinition methodDefinition;
+        private readonly Scheduled.IMethodDefinition methodDefinition;
         private object defaultValue;
         private object minValue;
         private object maxValue;
         private readonly ITranslationContext translationContext;
         private readonly List<IParameterOption> enumerationOptions = new List<IParameterOption>();
 
-        public ParameterDefinition(IMethodDefinition methodDefinition )
+        public ParameterDefinition(Scheduled.IMethodDefinition methodDefinition )
         {
             if (methodDefinition == null)
             {

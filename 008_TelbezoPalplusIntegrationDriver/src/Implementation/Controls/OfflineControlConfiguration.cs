@@ -15,12 +15,13 @@ namespace Telbezo.Palplus.Integration.Driver.Implementation.Controls
     /// <summary>
     /// Base class for control configurations which do require working with an offline machine and its data.
     /// </summary>
+    [DataContract]
     public abstract class OfflineControlConfiguration : ControlConfiguration
     {
         /// <summary>
         /// Provides access to the offline service, can be used in implementation of derived ControlConfigurations.
         /// </summary>
-        protected readonly IMachineOfflineService offlineService = null;
+        protected IMachineOfflineService offlineService = null;
 
         /// <summary>
         /// List of object reference to fetch data for the mock machine. Required to be able to use some modules.
@@ -52,6 +53,18 @@ namespace Telbezo.Palplus.Integration.Driver.Implementation.Controls
             offlineService = machineServices.GetService<IMachineOfflineService>();
 
             // Enable sychronization for all parameters on this mock machine
+            offlineService.SynchronizedParameterFragment = ParameterFragment.AllFragments;
+        }
+
+        /// <summary>
+        /// The serializer does not run the constructor: a received configuration gets its own
+        /// offline machine as well.
+        /// </summary>
+        [OnDeserializing]
+        private void OnDeserializing(StreamingContext context)
+        {
+            machineServices = PalPlusMachineServiceFactory.CreateOffline();
+            offlineService = machineServices.GetService<IMachineOfflineService>();
             offlineService.SynchronizedParameterFragment = ParameterFragment.AllFragments;
         }
 

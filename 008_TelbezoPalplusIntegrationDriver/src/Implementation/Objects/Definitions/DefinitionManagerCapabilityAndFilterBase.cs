@@ -149,7 +149,7 @@ namespace Telbezo.Palplus.Integration.Driver.Implementation.Objects.Definitions
                             {
 
                                 loggerIssues.Debug("Granted BackwardsCompanility Parameter Access <{0}>{1}.{2}", definition.Visability, definition.Name, parameter.Name);
-                                filterDefinition.MapParameterDefinition(paraDef, MapParameterBehavior.SetOnce);
+                                filterDefinition.MapParameterDefinition(paraDef, MapParameterBehavior.DoNothingIfExisting);
                             }
                         }
                     }

@@ -31,7 +31,8 @@ namespace Telbezo.Palplus.Integration.Driver.Implementation.Objects.Modules
         Client,
         None,
         ApplyClientFilter = Client,
-        PostLoadParameters = None,
+        // The public queries: modules the driver cannot see (no client definition) are left out.
+        PostLoadParameters = Client,
         InstanceOnly = None,
         Null = None
 

@@ -13,5 +13,12 @@ namespace Telbezo.Palplus.PalPlusObjects.Spezialized
 
         RackCustom = 4,
         WellplateCustom = 5,
+
+        // Names the tray controls use for the kinds above.
+        RegularTray = Rack,
+        CustomTray = RackCustom,
+        RegularTrayHolder = Wellplate,
+        CustomTrayHolder = WellplateCustom,
+        RegularVial = Unknown,
     }
 }

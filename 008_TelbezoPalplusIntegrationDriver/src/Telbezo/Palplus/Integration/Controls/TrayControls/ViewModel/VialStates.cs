@@ -8,10 +8,27 @@ namespace Telbezo.Palplus.Integration.Controls.TrayControls.ViewModel
    [DataContract]
    public enum VialStates
    {
+      [EnumMember]
       Created = 0,
+      [EnumMember]
       Queued = 1,
+      [EnumMember]
       Running = 2,
+      [EnumMember]
       Success = 3,
-      Failed = 4
+      [EnumMember]
+      Failed = 4,
+      /// <summary>
+      /// Analyzed, but the result is out of specification.
+      /// </summary>
+      [EnumMember]
+      OutOfSpec = 5,
+
+      // Names the tray controls use for the states above (not serialized under these names).
+      Nothing = Created,
+      Unset = Created,
+      Undefined = Created,
+      InProcess = Running,
+      Analyzed = Success
    }
 }
