@@ -22,10 +22,10 @@ namespace Telbezo.Palplus.PalPlusApi.Serialization
 		private static readonly Regex genericTypeName = new Regex(@"^(?<definition>[^\[]+)\[(?<arguments>.*)\]$");
 
 		/// <summary>
-		/// The types of the base library that have their own XML names (schema provider); they are known to every
-		/// serializer, so that their names are understood when reading.
+		/// The types of the base library that have their own XML names (schema provider, data contract); they are known
+		/// to every serializer, so that their names are understood when reading.
 		/// </summary>
-		private static readonly Type[] knownTypes = { typeof(MachineObjectReference), typeof(Telbezo.Palplus.Base.Mathematics.Vector), typeof(Telbezo.Palplus.Base.Mathematics.Cuboid) };
+		private static readonly Type[] knownTypes = { typeof(MachineObjectReference), typeof(Telbezo.Palplus.Base.Mathematics.Vector), typeof(Telbezo.Palplus.Base.Mathematics.Cuboid), typeof(Telbezo.Palplus.Base.Units.Quantity) };
 
 		private readonly string rootName;
 		private readonly Dictionary<string, Type> aliases = new Dictionary<string, Type>();

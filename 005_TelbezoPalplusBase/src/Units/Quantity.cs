@@ -1,5 +1,6 @@
 using System;
 using System.Globalization;
+using System.Runtime.Serialization;
 using System.Text;
 using Telbezo.Palplus.Base.Mathematics;
 namespace Telbezo.Palplus.Base.Units
@@ -10,6 +11,7 @@ namespace Telbezo.Palplus.Base.Units
     /// <remarks>For historic reasons the type was named 'Quantity', though it is a representation 
     /// of Units.
     /// Internally a <see cref="Quantity"/> value is stored in SI units.</remarks>
+    [DataContract]
     public struct Quantity : IEquatable<Quantity>, IComparable<Quantity>, IComparable, IFormattable
     {
 
@@ -20,6 +22,27 @@ namespace Telbezo.Palplus.Base.Units
         /// UnitPool.NoUnit in that case.
         /// </summary>
         private readonly Unit unit;
+
+        /// <summary>
+        /// The unit symbol as written by data contract serialization (none for <see cref="Empty"/>);
+        /// setting it restores the unit, the value follows in <see cref="SerializedValue"/>.
+        /// </summary>
+        [DataMember(Name = "Unit", EmitDefaultValue = false)]
+        private string SerializedUnit
+        {
+            get { return unit != null ? unit.UnitSymbol : null; }
+            set { this = new Quantity(0, value); }
+        }
+
+        /// <summary>
+        /// The value in the quantity's unit as written by data contract serialization.
+        /// </summary>
+        [DataMember(Name = "Value", Order = 1)]
+        private double SerializedValue
+        {
+            get { return ValueUnit; }
+            set { if (unit != null) this = new Quantity(value, unit); }
+        }
 
         #region Constructors
         /// <summary>
