@@ -8,10 +8,12 @@ namespace Telbezo.Palplus.SampleLibrary.Tests
 {
     public class ScriptTests
     {
-        private static ISample Load(string script)
+        internal static IServiceFactory Robot;
+
+        internal static ISample Load(string script)
         {
             ScriptFactory.LoadGrammar();
-            IServiceFactory robot = PalPlusMachineServiceFactory.CreateSimulatedOffline();
+            IServiceFactory robot = Robot = PalPlusMachineServiceFactory.CreateSimulatedOffline();
             string path = Path.Combine(Path.GetDirectoryName(typeof(ScriptTests).Assembly.Location), "PalMachine.small.config");
             using (var provider = new FilePalPlusDataProvider(path))
             {

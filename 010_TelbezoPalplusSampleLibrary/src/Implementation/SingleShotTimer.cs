@@ -24,7 +24,12 @@ namespace Telbezo.Palplus.SampleLibrary.Implementation
             }
 
             this.callback = callback;
-            this.timer = new Timer(this.OnElapsed, null, ToMilliseconds(dueTimeSeconds), Timeout.Infinite);
+            lock (this.syncRoot)
+            {
+                // Started only once it is assigned: a due time of zero fires at once.
+                this.timer = new Timer(this.OnElapsed, null, Timeout.Infinite, Timeout.Infinite);
+                this.timer.Change(ToMilliseconds(dueTimeSeconds), Timeout.Infinite);
+            }
         }
 
         /// <summary>
