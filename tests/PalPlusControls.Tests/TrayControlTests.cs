@@ -1,0 +1,68 @@
+using System.Linq;
+using Telbezo.Palplus.Integration.Controls.TrayControls.ViewModel;
+using Telbezo.Palplus.Integration.Driver.Controls;
+using Telbezo.Palplus.Integration.Driver.Controls.TrayConfigurations;
+using Xunit;
+
+namespace PalPlusControls.Tests
+{
+    public class TrayControlTests
+    {
+        private static TraySlot Slot1(TrayViewModelBase viewModel)
+        {
+            return viewModel.Holders.Single(h => h.Name == "TrayHolder").GetSlot(0);
+        }
+
+        [Fact]
+        public void TraySetupShowsTheRobotsTraysAndSavesTheChangedSlot()
+        {
+            var setup = new TrayViewModel();
+            setup.ControlConfiguration = Robot.Packet(Robot.Open(), new TrayConfiguration()).CreateConfiguration<TrayConfiguration>();
+
+            TraySlot slot = Slot1(setup);
+            Assert.Equal("VT54", slot.TrayType.Name);
+            Assert.Equal("Vial2mL", slot.VialType.Name);
+            Assert.Equal(54, slot.Tray.Positions.Count());
+            Assert.Equal("TrayHolder:Slot1:3", setup.GetPosition("TrayHolder", 1, 3).DisplayName);
+
+            slot.VialType = setup.VialTypes.Single(v => v.Name == "Vial20mL");
+            var saved = new TrayViewModel();
+            saved.ControlConfiguration = Robot.Wire(((ControlConfiguration)setup.ControlConfiguration).SaveResult()).CreateConfiguration<TrayConfiguration>();
+            Assert.Equal("VT54", Slot1(saved).TrayType.Name);
+            Assert.Equal("Vial20mL", Slot1(saved).VialType.Name);
+
+            Slot1(saved).TrayType = TrayType.None;
+            var emptied = new TrayViewModel();
+            emptied.ControlConfiguration = Robot.Wire(((ControlConfiguration)saved.ControlConfiguration).SaveResult()).CreateConfiguration<TrayConfiguration>();
+            Assert.Same(TrayType.None, Slot1(emptied).TrayType);
+            Assert.Null(emptied.GetPosition("TrayHolder", 1, 3));
+        }
+
+        [Fact]
+        public void TrayStatusShowsTheVialStatesOfTheCollectorPackages()
+        {
+            var status = new TrayStatusViewModel();
+            status.ControlConfiguration = Robot.Packet(Robot.Open(), new TrayConfiguration()).CreateConfiguration<TrayConfiguration>();
+
+            status.Update(Robot.Collected(
+                "TrayHolder:Slot1:4", SamplePositionHistory.Create(VialStates.Running, "B7", "J1", "Method1", null, null),
+                "TrayHolder:Slot1:5", SamplePositionHistory.Create(VialStates.Failed, "B7", "J2"),
+                "StatusMessageChanged", "Injecting TrayHolder:Slot1:4"));
+            Position vial4 = status.GetPosition("TrayHolder:Slot1:4");
+            Robot.WaitFor(() => status.StatusMessage != null);
+            Assert.Equal(VialStates.Running, vial4.VialState);
+            Assert.Equal(VialStates.Failed, status.GetPosition("TrayHolder:Slot1:5").VialState);
+            Assert.Equal(VialStates.Created, status.GetPosition("TrayHolder:Slot1:6").VialState);
+            Assert.Equal("Injecting TrayHolder:Slot1:4", status.StatusMessage);
+            Assert.Equal("B7", status.BatchId);
+
+            status.Update(Robot.Collected(
+                "TrayHolder:Slot1:4", SamplePositionHistory.Create(VialStates.Success, "B7", "J1"),
+                "JobBatchCompleted", "B7"));
+            Robot.WaitFor(() => status.StatusMessage == "Batch B7 completed.");
+            Assert.Equal("Batch B7 completed.", status.StatusMessage);
+            Assert.Equal(VialStates.Success, vial4.VialState);
+            Assert.Equal(new[] { VialStates.Running, VialStates.Success }, vial4.History.Select(h => h.State).ToArray());
+        }
+    }
+}
