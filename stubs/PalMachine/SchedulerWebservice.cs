@@ -155,7 +155,8 @@ namespace PalMachine
 				}
 				else if (pathParameter != null)
 				{
-					result.Add(new ScriptParameter<MachineObjectPath>(parameter.name, MachineObjectPath.FromPath(pathParameter.value)));
+					// An empty path is the path of no object (an unset optional object parameter).
+					result.Add(new ScriptParameter<MachineObjectPath>(parameter.name, string.IsNullOrEmpty(pathParameter.value) ? MachineObjectPath.None : MachineObjectPath.FromPath(pathParameter.value)));
 				}
 				else if (referenceParameter != null)
 				{

@@ -2,7 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
+using Telbezo.Palplus.Base;
 using Telbezo.Palplus.Base.Exceptions;
+using Telbezo.Palplus.PalPlusApi;
 using Telbezo.Palplus.SampleLibrary;
 using NLog;
 
@@ -12,7 +14,8 @@ namespace Telbezo.Palplus.Scheduler.Implementation
     /// Keeps the locks that the clients (data systems) reserve on the scheduler and the role each of them
     /// took with its lock (the description it gave, e.g. the name of its chromatography system). In the
     /// access mode <see cref="SchedulerAccessMode.Exclusive"/> only one client can hold a lock; in the other
-    /// modes any number of clients can.
+    /// modes any number of clients can. A client that holds the operation lock of the robot (its
+    /// <see cref="RobotResources.Syringe"/> resource) holds the scheduler as well.
     /// </summary>
     public sealed class LockAndRoleManager
     {
@@ -27,14 +30,22 @@ namespace Telbezo.Palplus.Scheduler.Implementation
 
         private readonly ISchedulerSettingsProvider settingsProvider;
 
-        public LockAndRoleManager(ISchedulerSettingsProvider settingsProvider)
+        private readonly IMachineControlService controlService;
+
+        public LockAndRoleManager(ISchedulerSettingsProvider settingsProvider, IMachineControlService controlService)
         {
             if (settingsProvider == null)
             {
                 throw new ArgumentNullException("settingsProvider");
             }
 
+            if (controlService == null)
+            {
+                throw new ArgumentNullException("controlService");
+            }
+
             this.settingsProvider = settingsProvider;
+            this.controlService = controlService;
         }
 
         /// <summary>
@@ -107,14 +118,29 @@ namespace Telbezo.Palplus.Scheduler.Implementation
         }
 
         /// <summary>
-        /// Gets a value indicating whether the client holds a lock.
+        /// Gets a value indicating whether the client holds a lock, or the operation lock of the robot.
         /// </summary>
         public bool HasLock(string clientId)
         {
             lock (syncRoot)
             {
-                return locks.Any(entry => entry.Key == clientId);
+                return locks.Any(entry => entry.Key == clientId) || HoldsOperationLock(clientId);
             }
+        }
+
+        /// <summary>
+        /// Gets a value indicating whether the client holds the operation lock of the robot: it could lock the
+        /// resource now, while another client could not.
+        /// </summary>
+        private bool HoldsOperationLock(string clientId)
+        {
+            Guid client;
+            if (!Guid.TryParse(clientId, out client) || client == Guid.Empty)
+            {
+                return false;
+            }
+
+            return controlService.CanLockResource(client, RobotResources.Syringe) && !controlService.CanLockResource(Guid.Empty, RobotResources.Syringe);
         }
 
         /// <summary>

@@ -58,7 +58,7 @@ namespace Telbezo.Palplus.Scheduler.Implementation
             machineResources = new MachineResources(machineLayerAccess);
             Cleanup = new CleanupController(machineLayerAccess);
             Locking = new RobotResoureLockController(machineControl, settingsProvider);
-            LockManager = new LockAndRoleManager(settingsProvider);
+            LockManager = new LockAndRoleManager(settingsProvider, machineControl);
             Configuration = new ConfigurationAccess(machineLayerAccess, LockManager, settingsProvider);
 
             localSampleList = new LocalSampleList();
