@@ -18,7 +18,7 @@ namespace PalMachine.Tests
 {
     public class RemoteClientTests
     {
-        private static int FreePort()
+        internal static int FreePort()
         {
             var listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();

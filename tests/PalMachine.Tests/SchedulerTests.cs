@@ -1,0 +1,117 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using Telbezo.Palplus.Base;
+using Telbezo.Palplus.PalPlusApi;
+using Telbezo.Palplus.PalPlusApi.Offline;
+using Telbezo.Palplus.PalPlusApi.Remote;
+using Telbezo.Palplus.PalPlusApi.Simulation;
+using Telbezo.Palplus.SampleLibrary;
+using Telbezo.Palplus.Scheduler;
+using Telbezo.Palplus.Scheduler.Implementation;
+using Telbezo.Palplus.Scheduler.Remote;
+using Xunit;
+
+// The stand-in hosts are started one at a time: WCF under Mono does not open two hosts at once safely.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace PalMachine.Tests
+{
+    public class SchedulerTests
+    {
+        private const string Script = "procedure Test()\nbegin\n   MoveToObject(target = pal.Tray1, index = 1)\n   Wait(time = 2 s)\nend\n";
+
+        private static string Config
+        {
+            get { return Path.Combine(Path.GetDirectoryName(typeof(SchedulerTests).Assembly.Location), "PalMachine.small.config"); }
+        }
+
+        private static string Cycle(string name, string program)
+        {
+            return "<Cycle xmlns=\"http://telbezo.ch/pal3/integration/v1/\" name=\"" + name + "\" scriptVersion=\"1.0\" entryPoint=\"Test\">"
+                + "<ReturnValue />"
+                + "<Metadata><Parameter name=\"Overlappable\" value=\"false\" /><Parameter name=\"WaitForCdsBeforeStart\" value=\"false\" /><Parameter name=\"WaitForChromatographBeforeStart\" value=\"false\" /></Metadata>"
+                + "<Description>Moves to a vial and waits.</Description>"
+                + "<SampleParameters><IntParameterDescription name=\"Index\" mandatory=\"true\" defaultValue=\"1\" minValue=\"1\" maxValue=\"54\" /></SampleParameters>"
+                + "<MethodParameters><DoubleParameterDescription name=\"WaitTime\" defaultValue=\"2\" minValue=\"0\" maxValue=\"60\" displayUnit=\"s\" unitFamily=\"Time\" /></MethodParameters>"
+                + "<Script>" + System.Security.SecurityElement.Escape(program) + "</Script>"
+                + "</Cycle>";
+        }
+
+        private static IServiceFactory Connect(int port, Guid clientId)
+        {
+            var machine = PalPlusMachineServiceFactory.CreateRemote(TransportProtocol.Http, clientId, new RemoteSettings { UseConfigurationMirroring = ConfigurationMirroringMode.None });
+            var factory = new RemoteSchedulerServiceFactory(machine);
+            factory.GetService<IMachineRemoteService>().Connect("127.0.0.1", port, null, "scheduler test");
+            return factory;
+        }
+
+        [Fact]
+        public void TheRemoteSchedulerStoresMethodsAndRunsABatchOfTwoSamples()
+        {
+            SchedulerConfiguration.Instance.StorageDirectory = Path.Combine(Path.GetTempPath(), "pal-scheduler-" + Guid.NewGuid().ToString("N"));
+            int port = RemoteClientTests.FreePort();
+            using (var host = new PalMachineHost())
+            {
+                host.Start(port, Config);
+                Guid clientId = Guid.NewGuid();
+                IServiceFactory factory = Connect(port, clientId);
+                var storage = factory.GetService<IScriptStorageService>();
+                var execution = factory.GetService<ISampleExecutionService>();
+                var administration = factory.GetService<ISchedulerAdministrationService>();
+                string client = administration.ClientId;
+
+                storage.ImportScriptXml("MoveScript", Cycle("MoveScript", Script));
+                storage.CreateMethod("MoveScript", "MoveMethod");
+                var method = storage.GetMethod("MoveMethod");
+                method.SetValue("WaitTime", 5.0);
+                storage.SaveMethod(method);
+                Assert.Equal(5.0, (double)storage.GetMethod("MoveMethod").GetValue("WaitTime"), 9);
+                Assert.False(storage.CanDeleteScript(client, "MoveScript"));
+
+                var states = new List<string>();
+                var finished = new ManualResetEvent(false);
+                execution.SampleStateChanged += (s, e) => { lock (states) { states.Add(e.SampleId + ":" + e.NewState); } };
+                execution.SequenceFinished += (s, e) => finished.Set();
+                Assert.True(administration.Lock("GC1"));
+                execution.ExecuteSampleBatch(client, new[] { ScriptFactory.CreateSampleFromScript("A1", Script, "Test"), ScriptFactory.CreateSampleFromScript("A2", Script, "Test") }, false);
+                Assert.True(finished.WaitOne(TimeSpan.FromSeconds(90)));
+                Thread.Sleep(1000);
+                lock (states)
+                {
+                    Assert.Contains("A1:" + SampleState.Done, states);
+                    Assert.Contains("A2:" + SampleState.Done, states);
+                }
+                using (var log = execution.GetExecutionLog(client, "A2"))
+                {
+                    Assert.Contains("finalState=\"Done\"", new StreamReader(log).ReadToEnd());
+                }
+
+                administration.SetAccessMode(SchedulerAccessMode.Exclusive);
+                var other = Connect(port, Guid.NewGuid()).GetService<ISchedulerAdministrationService>();
+                Assert.False(other.CanLock());
+                administration.Unlock();
+                Assert.True(other.Lock("GC2"));
+            }
+        }
+
+        [Fact]
+        public void TheOfflineSchedulerComputesAScheduleForTwoSamples()
+        {
+            IServiceFactory robot = PalPlusMachineServiceFactory.CreateSimulatedOffline();
+            using (var provider = new FilePalPlusDataProvider(Config))
+            {
+                robot.GetService<IMachineOfflineService>().ReadConfiguration(provider);
+            }
+            var offline = new OfflineSchedulerService(robot.GetService<IMachineDataService>(), robot.GetService<IMachineStatusService>(), robot.GetService<ISimulationService>());
+            offline.CalculateSchedule(offline.ClientId, new[] { ScriptFactory.CreateSampleFromScript("A1", Script, "Test"), ScriptFactory.CreateSampleFromScript("A2", Script, "Test") });
+
+            var timings = offline.ReadEntireSchedule().SampleTimings.ToList();
+            Assert.Equal(2, timings.Count);
+            Assert.All(timings, t => Assert.NotEmpty(t.ActionBlocks));
+            Assert.True(timings[1].StartTime > timings[0].StartTime);
+        }
+    }
+}
