@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 using Telbezo.Palplus.Base;
-using Telbezo.Palplus.Base.JobEngine;
 using System;
 
 namespace Telbezo.Palplus.LocalTerminal

@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Drawing;
+using System.Linq;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 
@@ -144,12 +145,12 @@ namespace Telbezo.Palplus.LocalTerminal
 
         private void aButton_Click(object sender, EventArgs e)
         {
-            PressKey("{A}");
+            PressKey("a");
         }
 
         private void bButton_Click(object sender, EventArgs e)
         {
-            PressKey("{B}");
+            PressKey("b");
         }
 
         private void backButton_Click(object sender, EventArgs e)
@@ -189,7 +190,23 @@ namespace Telbezo.Palplus.LocalTerminal
             if (activeForm != null && ActiveControl != null)
             {
                 logger.Debug("Pressing key {0} on control {1}.", key, ActiveControl);
-                if (SetForegroundWindow(activeForm.Handle))
+                // Back and Stop act on the screen, not on a focused control: on this form they go
+                // the way ProcessKeyPreview passes keys, since SendKeys cannot send Escape and F3
+                // everywhere (under Mono on X11 they arrive as other keys).
+                Keys screenKey = key == "{ESC}" ? Keys.Escape : key == "{F3}" ? Keys.F3 : Keys.None;
+                if (screenKey != Keys.None && activeForm == FindForm())
+                {
+                    KeyEventArgs keyArgs = new KeyEventArgs(screenKey);
+                    // An open menu page keeps the keyboard focus (Mono does not make it the active form).
+                    KeyPreviewForm menuForm = System.Windows.Forms.Application.OpenForms.OfType<KeyPreviewForm>().FirstOrDefault(form => form != activeForm && form.ContainsFocus);
+                    if (menuForm != null) menuForm.RaiseKeyDown(keyArgs);
+                    else
+                    {
+                        KeyPreviewForm.OnGlobalKeyDown(this, keyArgs);
+                        if (!keyArgs.Handled) OnKeyDown(keyArgs);
+                    }
+                }
+                else if (SetForegroundWindow(activeForm.Handle))
                     SendKeys.Send(key);
             }
         }
@@ -210,7 +227,7 @@ namespace Telbezo.Palplus.LocalTerminal
             this.aButton = new Telbezo.Palplus.LocalTerminal.TerminalButton();
             this.terminalControlHost = new Telbezo.Palplus.LocalTerminal.UIFramework.TerminalHostPanel();
             this.wheel = new System.Windows.Forms.PictureBox();
-            this.splashScreen = new Telbezo.Palplus.Integration.Apps.ConnectControl.ConnectControl();
+            this.splashScreen = new Telbezo.Palplus.LocalTerminal.ConnectControl();
             ((System.ComponentModel.ISupportInitialize)(this.wheel)).BeginInit();
             this.SuspendLayout();
             //

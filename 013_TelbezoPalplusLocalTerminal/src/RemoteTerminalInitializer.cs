@@ -7,10 +7,9 @@ using System.ServiceModel;
 using NLog;
 
 using Telbezo.Palplus.Base;
-using Telbezo.Palplus.Sampling;
-using Telbezo.Palplus.ObjectModel.Integration;
 using Telbezo.Palplus.PalPlusApi;
 using Telbezo.Palplus.PalPlusApi.Remote;
+using Telbezo.Palplus.PalPlusApi.Remote.Utils;
 using Telbezo.Palplus.LocalTerminal.Application.Main;
 using Telbezo.Palplus.LocalTerminal.UIFramework;
 using System.Net.Sockets;
@@ -316,6 +315,10 @@ namespace Telbezo.Palplus.LocalTerminal
                     error = exception;
                 }
                 catch (TimeoutException exception)
+                {
+                    error = exception;
+                }
+                catch (PalException exception)
                 {
                     error = exception;
                 }

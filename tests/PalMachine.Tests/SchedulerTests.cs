@@ -51,7 +51,6 @@ namespace PalMachine.Tests
         [Fact]
         public void TheRemoteSchedulerStoresMethodsAndRunsABatchOfTwoSamples()
         {
-            SchedulerConfiguration.Instance.StorageDirectory = Path.Combine(Path.GetTempPath(), "pal-scheduler-" + Guid.NewGuid().ToString("N"));
             int port = RemoteClientTests.FreePort();
             using (var host = new PalMachineHost())
             {
@@ -63,13 +62,14 @@ namespace PalMachine.Tests
                 var administration = factory.GetService<ISchedulerAdministrationService>();
                 string client = administration.ClientId;
 
-                storage.ImportScriptXml("MoveScript", Cycle("MoveScript", Script));
-                storage.CreateMethod("MoveScript", "MoveMethod");
-                var method = storage.GetMethod("MoveMethod");
+                string name = "Move" + Guid.NewGuid().ToString("N");
+                storage.ImportScriptXml(name, Cycle(name, Script));
+                storage.CreateMethod(name, name + "Method");
+                var method = storage.GetMethod(name + "Method");
                 method.SetValue("WaitTime", 5.0);
                 storage.SaveMethod(method);
-                Assert.Equal(5.0, (double)storage.GetMethod("MoveMethod").GetValue("WaitTime"), 9);
-                Assert.False(storage.CanDeleteScript(client, "MoveScript"));
+                Assert.Equal(5.0, (double)storage.GetMethod(name + "Method").GetValue("WaitTime"), 9);
+                Assert.False(storage.CanDeleteScript(client, name));
 
                 var states = new List<string>();
                 var finished = new ManualResetEvent(false);

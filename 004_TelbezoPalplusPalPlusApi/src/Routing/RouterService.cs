@@ -88,7 +88,7 @@ namespace Telbezo.Palplus.PalPlusApi.Routing
 				throw new ArgumentNullException("endpoint");
 			}
 			var incoming = controller.GetIncomingTransport();
-			string listenHost = endpoint.Address.ToString();
+			string listenHost = IPAddress.Any.Equals(endpoint.Address) ? Dns.GetHostName() : endpoint.Address.ToString();
 			lock (syncRoot)
 			{
 				if (host != null)

@@ -36,7 +36,7 @@ namespace Telbezo.Palplus.LocalTerminal.CustomControls
         {
             AutoSelectItem = AutoSelectMode.None;
             InitializeComponent();
-            Font = ControlBase.DefaultFontRegular;
+            Font = this.DefaultFontRegular;
             this.actionActionMenuItems = new ActionMenuItemCollection();
         }
         
@@ -518,6 +518,8 @@ namespace Telbezo.Palplus.LocalTerminal.CustomControls
                 this.form.KeyPreview = true;
                 this.form.WindowState = FormWindowState.Normal;
                 this.form.StartPosition = FormStartPosition.Manual;
+                // Owned by the terminal's form, so a click on the terminal does not hide the page behind it.
+                this.form.Owner = this.control.FindForm();
 
                 // Paint and Selected reach the page through this reference, so it must be set
                 // before the first paint.
@@ -771,7 +773,9 @@ namespace Telbezo.Palplus.LocalTerminal.CustomControls
             /// </summary>
             private void HandleLostFocus(object sender, EventArgs e)
             {
-                if (!(Form.ActiveForm is MenuForm))
+                // A page that has just opened a submenu is no longer the active page; the focus
+                // may leave it before the submenu's form is active (as under Mono on X11).
+                if (!(Form.ActiveForm is MenuForm) && control.ActivePage == this)
                 {
                     control.CloseMenu();
                 }
@@ -789,6 +793,9 @@ namespace Telbezo.Palplus.LocalTerminal.CustomControls
                 }
 
                 this.SelectedItemIndex = -1;
+                // A hidden first item (e.g. "Service issues" while there are none) is not selected.
+                if (this.SelectedItem != null && !this.SelectedItem.Visible)
+                    MoveToVisible(1);
             }
 
             /// <summary>
@@ -911,7 +918,7 @@ namespace Telbezo.Palplus.LocalTerminal.CustomControls
                         control.SetActivePage(page);
                         page.Show();
                     }
-                    else if (selectedItem.Enabled)
+                    else if (selectedItem.Enabled && selectedItem.Visible)
                     {
                         selectedItem.OnClick(EventArgs.Empty);
                         control.CloseMenu();
@@ -953,6 +960,10 @@ namespace Telbezo.Palplus.LocalTerminal.CustomControls
                     this.control.PreviousPage();
                 }
                 this.form.Close();
+                // The closed page's focus goes to its owner (the terminal's form); the page below takes it back.
+                ActionMenuPage below = this.control.IsDisposed ? null : this.control.ActivePage;
+                if (below != null)
+                    below.PageForm.Focus();
             }
 
             /// <summary>

@@ -6,7 +6,6 @@ namespace Telbezo.Palplus.LocalTerminal.CustomControls
     using System.ComponentModel;
     using System.Diagnostics.CodeAnalysis;
     using System.Windows.Forms;
-    using Telbezo.Palplus.LocalTerminal.Service;
 
     /// <summary>
     /// Flexible text editor control (Control for editing a fixed length String).

@@ -57,6 +57,14 @@ namespace Telbezo.Palplus.LocalTerminal.CustomControls
         /// <summary>
         /// Handle onKeyDown event.
         /// </summary>
+        /// <summary>
+        /// Raises KeyDown as if the key had been pressed on this form.
+        /// </summary>
+        public void RaiseKeyDown(KeyEventArgs e)
+        {
+            this.OnKeyDown(e);
+        }
+
         private void HandleGlobalKeyDown(object sender, KeyEventArgs e)
         {
             if (GlobalKeyDown != null)

@@ -24,7 +24,7 @@ namespace Telbezo.Palplus.LocalTerminal.CustomControls
         {
             InitializeComponent();
             // This replaces the font set in InitializeComponent.
-            this.Font = ControlBase.DefaultFontRegular;
+            this.Font = this.DefaultFontRegular;
             KeyDown += new KeyEventHandler(this.HandleKey);
             Paint += new PaintEventHandler(this.HandlePaint);
             MouseMove += new MouseEventHandler(this.HandleMouseMove);

@@ -173,23 +173,23 @@ namespace Telbezo.Palplus.LocalTerminal.CustomControls
             Brush brush;
             if (this.IsReadOnly)
             {
-                brush = disabledTextBrush;
+                brush = Control.disabledTextBrush;
             }
             else
             {
-                brush = textBrush;
+                brush = Control.textBrush;
             }
 
             // Column 1 holds the version type, inset by TextMargin on both sides: a column
             // starting at 100 with width 80 and margin 4 gives x 104, width 72. Height follows the
             // clip rectangle.
-            Rectangle textBounds = new Rectangle(GetColumnStart(1) + TextMargin, args.ClipRectangle.Y, this.GetColumnWidth(1) - 2 * TextMargin, args.ClipRectangle.Height);
+            Rectangle textBounds = new Rectangle(GetColumnStart(1) + Control.TextMargin, args.ClipRectangle.Y, this.GetColumnWidth(1) - 2 * Control.TextMargin, args.ClipRectangle.Height);
             
-            args.Graphics.DrawString(this.VersionType ?? string.Empty, Font, brush, textBounds, this.leftAlignedFormat);
+            args.Graphics.DrawString(this.VersionType ?? string.Empty, Control.Font, brush, textBounds, this.leftAlignedFormat);
 
-            textBounds = new Rectangle(GetColumnStart(2) + TextMargin, args.ClipRectangle.Y, this.GetColumnWidth(2) - 2 * TextMargin, args.ClipRectangle.Height);
+            textBounds = new Rectangle(GetColumnStart(2) + Control.TextMargin, args.ClipRectangle.Y, this.GetColumnWidth(2) - 2 * Control.TextMargin, args.ClipRectangle.Height);
             
-            args.Graphics.DrawString(this.Value ?? string.Empty, Font, brush, textBounds, this.leftAlignedFormat);
+            args.Graphics.DrawString(this.Value ?? string.Empty, Control.Font, brush, textBounds, this.leftAlignedFormat);
         }
     }
 }

@@ -5,7 +5,6 @@ using Telbezo.Palplus.Base.Messaging;
 using Telbezo.Palplus.PalPlusApi;
 using Telbezo.Palplus.PalPlusApi.Task;
 using System.Windows.Forms;
-using Telbezo.Palplus.PalPlusApi.Diagnostic;
 using Telbezo.Palplus.Base;
 using Telbezo.Palplus.LocalTerminal.Application.Utilities;
 

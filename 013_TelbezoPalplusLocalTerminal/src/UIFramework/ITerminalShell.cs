@@ -64,8 +64,8 @@ namespace Telbezo.Palplus.LocalTerminal.UIFramework
         /// The id lets CloseDialog close this message later.
         /// </summary>
         void ShowMessage(object id, string text, string caption, IEnumerable<MessageAction> messagingActions, MessageBoxIcon icon, int defaultAction);
-        MessageAction ShowMessageDialog(string text, string caption, IEnumerable<MessageAction> messagingActions, MessageBoxIcon icon, int defaultAction);
-        MessageAction ShowMessageDialog(object id, string text, string caption, IEnumerable<MessageAction> messagingActions, MessageBoxIcon icon, int defaultAction);
+        MessageAction ShowMessageDialog(string text, string caption, IEnumerable<MessageAction> messagingActions, MessageBoxIcon icon, int defaultAction = 0);
+        MessageAction ShowMessageDialog(object id, string text, string caption, IEnumerable<MessageAction> messagingActions, MessageBoxIcon icon, int defaultAction = 0);
         void CloseDialog(object id);
 
         void ShowActions();

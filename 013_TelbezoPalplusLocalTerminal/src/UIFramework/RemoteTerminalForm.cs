@@ -36,7 +36,7 @@ namespace Telbezo.Palplus.LocalTerminal.UIFramework
         private void InitializeComponent()
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(RemoteTerminalForm));
-            this.remoteTerminalControl = new Telbezo.Palplus.LocalTerminal.UIFramework.RemoteTerminalControl();
+            this.remoteTerminalControl = new Telbezo.Palplus.LocalTerminal.RemoteTerminalControl();
             this.SuspendLayout();
             // 
             // remoteTerminalControl

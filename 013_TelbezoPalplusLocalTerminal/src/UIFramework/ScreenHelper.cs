@@ -23,7 +23,7 @@ namespace Telbezo.Palplus.LocalTerminal.UIFramework
         /// </summary>
         /// <param name="title">The title.</param>
         /// <param name="message">The message.</param>
-        public static void ShowErrorDialog(ITerminalShell terminalShell, string title, string message)
+        public static void ShowErrorDialog(this ITerminalShell terminalShell, string title, string message)
         {
             terminalShell.ShowMessageDialog(message, title, new List<MessageAction> { MessageAction.Ok }, MessageBoxIcon.Error);
         }
@@ -65,7 +65,7 @@ namespace Telbezo.Palplus.LocalTerminal.UIFramework
         /// <param name="title">The title.</param>
         /// <param name="message">The message.</param>
         /// <param name="yesDefault">if set to <c>true</c> [yes default].</param>
-        public static MessageAction ShowConfirmationDialog(ITerminalShell terminalShell, string title, string message, bool yesDefault)
+        public static MessageAction ShowConfirmationDialog(this ITerminalShell terminalShell, string title, string message, bool yesDefault = false)
         {
             // The first entry in the list is the default answer, which is why the order depends on
             // yesDefault.

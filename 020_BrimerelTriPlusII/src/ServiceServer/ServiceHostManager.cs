@@ -103,8 +103,9 @@ namespace Brimerel.TriPlusII.ServiceServer
                     m_hosts.Add(host);
 
                     // The second, unsecured TCP host shares the port and service object but uses a
-                    // different path, so both can listen together.
-                    if (!m_isUseNetService)
+                    // different path, so both can listen together. Mono cannot open two TCP hosts
+                    // on one port (its secure endpoint is the unsecured one anyway): it skips it.
+                    if (!m_isUseNetService && Type.GetType("Mono.Runtime") == null)
                     {
                         //Security none service for tcp binding
                         baseAddress = "net.tcp://" + serverHost + ":" + tcpPort.ToString() + "/Brimerel.Services.TriPlusII.SecurityNone";

@@ -57,7 +57,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Extensions
                "Adding an extension CalibrateDeCapperMenuOption to module screen for {0}.",
                moduleScreenModel.MachineObject.Name);
 
-            return new CalibrateDeCapperUserAction(moduleScreenModel);
+            return new CalibrateDeCapperUserAction(moduleScreenModel, new string[0]);
          }
 
          return null;

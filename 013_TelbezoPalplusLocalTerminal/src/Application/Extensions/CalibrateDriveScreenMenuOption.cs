@@ -68,7 +68,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Extensions
                 // object set before this call.
                 logger.Debug(CultureInfo.InvariantCulture, "Adding an extension CalibrateDriveScreenMenuOption to module screen for {0}.", moduleScreenModel.MachineObject.Name);
                 // A new action is created on every call, bound to this module screen model.
-                return new CalibrateDriveUserAction(moduleScreenModel);
+                return new CalibrateDriveUserAction(moduleScreenModel, new string[0]);
             }
 
             return null;

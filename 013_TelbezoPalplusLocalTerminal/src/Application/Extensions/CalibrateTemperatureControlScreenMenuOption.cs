@@ -55,7 +55,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Extensions
                "Adding an extension CalibrateTemperatureControlScreenMenuOption to module screen for {0}.",
                moduleScreenModel.MachineObject.Name);
 
-            return new CalibrateTemperatureControlUserAction(moduleScreenModel);
+            return new CalibrateTemperatureControlUserAction(moduleScreenModel, new string[0]);
          }
 
          return null;

@@ -56,7 +56,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Extensions
                "Adding an extension CalibrateToolScreenMenuOption to module screen for {0}.",
                moduleScreenModel.MachineObject.Name);
 
-            return new CalibrateToolUserAction(moduleScreenModel);
+            return new CalibrateToolUserAction(moduleScreenModel, new string[0]);
          }
 
          return null;

@@ -71,7 +71,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Extensions
                      "to module screen for {0}.",
                      moduleScreenModel.MachineObject.Name);
 
-                  return new ChangeNeedleAndPlungerUserAction(moduleScreenModel);
+                  return new ChangeNeedleAndPlungerUserAction(moduleScreenModel, new string[0]);
                }
 
                // A missing syringe is logged at Info, while a type mismatch is logged at Warn.

@@ -1,6 +1,5 @@
 using Telbezo.Palplus.Base;
 using Telbezo.Palplus.LocalTerminal.Application.Screens;
-using Telbezo.Palplus.LocalTerminal.Application.Services;
 using Telbezo.Palplus.LocalTerminal.Application.UserActions;
 using Telbezo.Palplus.LocalTerminal.UIFramework;
 using Telbezo.Palplus.LocalTerminal.UIFramework.ExtensionFramework;

@@ -64,7 +64,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Extensions
                 logger.Debug(CultureInfo.InvariantCulture, "Adding an extension ChangeToolManuallyScreenMenuOption to module screen for {0}.", moduleScreenModel.MachineObject.Name);
 
                 // A new action is created on every call, bound to this module screen model.
-                return new ChangeToolManuallyUserAction(moduleScreenModel);
+                return new ChangeToolManuallyUserAction(moduleScreenModel, new string[0]);
             }
 
             return null;

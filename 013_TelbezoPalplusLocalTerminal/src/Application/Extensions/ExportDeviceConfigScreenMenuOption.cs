@@ -64,7 +64,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Extensions
                 logger.Debug(CultureInfo.InvariantCulture, "Adding an extension ExportDeviceConfigScreenMenuOption to module screen for {0}.", moduleScreenModel.MachineObject.Name);
 
                 // A new action is created on every call, bound to this module screen model.
-                return new ExportDeviceConfigUserAction(moduleScreenModel);
+                return new ExportDeviceConfigUserAction(moduleScreenModel, new string[0]);
             }
 
             return null;

@@ -1,5 +1,4 @@
 using Telbezo.Palplus.Base;
-using Telbezo.Palplus.Base.Licensing;
 using Telbezo.Palplus.PalPlusApi;
 using Telbezo.Palplus.LocalTerminal.UIFramework;
 using Telbezo.Palplus.LocalTerminal.UIFramework.ExtensionFramework;

@@ -55,7 +55,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Extensions
                "Adding an extension ReleaseToolManuallyScreenMenuOption to module screen for {0}.",
                moduleScreenModel.MachineObject.Name);
 
-            return new ReleaseToolManuallyUserAction(moduleScreenModel);
+            return new ReleaseToolManuallyUserAction(moduleScreenModel, new string[0]);
          }
 
          return null;

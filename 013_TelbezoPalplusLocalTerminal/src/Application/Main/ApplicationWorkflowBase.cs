@@ -6,7 +6,6 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Main
   using System.Linq;
 
   using Telbezo.Palplus.Base;
-  using Telbezo.Palplus.LocalTerminal.Infrastructure;
   using Telbezo.Palplus.LocalTerminal.UIFramework;
   using Telbezo.Palplus.PalPlusApi;
   using Telbezo.Palplus.PalPlusObjects;

@@ -1,4 +1,3 @@
-using TelbeZo.Palplus.LocalTerminal.Application;
 using System;
 using Telbezo.Palplus.Base;
 

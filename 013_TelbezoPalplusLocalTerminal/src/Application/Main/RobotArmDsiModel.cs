@@ -6,11 +6,11 @@ using Telbezo.Palplus.Base.Units;
 using Telbezo.Palplus.PalPlusApi;
 using Telbezo.Palplus.PalPlusObjects.MachineObjects;
 using Telbezo.Palplus.PalPlusObjects;
+using Telbezo.Palplus.LocalTerminal.Application.Utilities;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using RobotArmModelDsiGantry = Telbezo.Palplus.PalPlusObjects.MachineObjects.RobotArmDsiGantry;
-using Telbezo.Palplus.PalPlusApi.Utilities;
 
 namespace Telbezo.Palplus.LocalTerminal.Application.Main
 {

@@ -11,7 +11,6 @@ using Telbezo.Palplus.Base;
 using Telbezo.Palplus.Base.Exceptions;
 using Telbezo.Palplus.Base.Messaging;
 using Telbezo.Palplus.Base.ParameterFramework;
-using Telbezo.Palplus.Base.TaskFramework;
 using Telbezo.Palplus.LocalTerminal.Application.Screens;
 using Telbezo.Palplus.Scheduler.Implementation;
 using Telbezo.Palplus.SampleLibrary;

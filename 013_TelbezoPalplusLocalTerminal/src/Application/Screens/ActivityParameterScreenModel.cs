@@ -13,7 +13,6 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
     using Resources;
     using UserActions;
     using Utilities;
-    using IMachineObjectManagement = PalPlusApi.IMachineObjectManagement;
 
     /// <summary>
     /// displays all activity parameters and let the user edit tje to save it to the activity

@@ -1,6 +1,5 @@
 namespace Telbezo.Palplus.LocalTerminal.Application.Screens
 {
-    using ActivityRunning;
     using Base;
     using Base.Exceptions;
     using LocalTerminal.UIFramework;

@@ -2,17 +2,13 @@ using System;
 using System.Collections.Generic;
 using Telbezo.Palplus.Base;
 using Telbezo.Palplus.Base.Exceptions;
-using Telbezo.Palplus.LocalTerminal.Access;
 using Telbezo.Palplus.LocalTerminal.Application.Main;
 using Telbezo.Palplus.LocalTerminal.Application.Utilities;
 using Telbezo.Palplus.LocalTerminal.UIFramework;
 using Telbezo.Palplus.PalPlusApi;
 using Telbezo.Palplus.PalPlusApi.Task;
-using Telbezo.Palplus.PalPlusObjects.UtilityActivities;
 using Telbezo.Palplus.Resources;
-using Telbezo.Palplus.Resources.Generic;
 using Globalization=System.Globalization;
-using ApiLogging=Telbezo.Palplus.PalPlusApi.Logging;
 
 namespace Telbezo.Palplus.LocalTerminal.Application.Screens
 {

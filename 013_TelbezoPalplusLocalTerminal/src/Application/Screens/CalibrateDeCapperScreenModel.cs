@@ -2,15 +2,12 @@ using System;
 using System.Drawing;
 using Telbezo.Palplus.Base;
 using Telbezo.Palplus.Base.Exceptions;
-using Telbezo.Palplus.LocalTerminal.Access;
 using Telbezo.Palplus.LocalTerminal.Application.Main;
 using Telbezo.Palplus.LocalTerminal.UIFramework;
 using Telbezo.Palplus.PalPlusApi;
 using Telbezo.Palplus.PalPlusApi.Task;
 using Telbezo.Palplus.PalPlusObjects.Activities;
 using Telbezo.Palplus.Resources;
-using Telbezo.Palplus.Resources.Generic;
-using ApiLogging=Telbezo.Palplus.PalPlusApi.Logging;
 
 namespace Telbezo.Palplus.LocalTerminal.Application.Screens
 {

@@ -14,7 +14,6 @@ using Telbezo.Palplus.PalPlusObjects.MachineObjects;
 using NLog;
 using Telbezo.Palplus.Base;
 using Telbezo.Palplus.Resources;
-using Telbezo.Palplus.Resources.Logging;
 
 #endregion
 

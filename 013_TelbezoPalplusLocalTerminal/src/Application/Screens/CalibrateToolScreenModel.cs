@@ -7,7 +7,6 @@ using System.Linq;
 using Telbezo.Palplus.Base;
 using Telbezo.Palplus.Base.Exceptions;
 using Telbezo.Palplus.Base.Mathematics;
-using Telbezo.Palplus.Base.ModelTrace;
 using Telbezo.Palplus.Base.ParameterFramework;
 using Telbezo.Palplus.Base.Units;
 using Telbezo.Palplus.LocalTerminal.Application.Main;
@@ -16,7 +15,6 @@ using Telbezo.Palplus.LocalTerminal.UIFramework;
 using Telbezo.Palplus.PalPlusApi;
 using Telbezo.Palplus.PalPlusApi.Task;
 using Telbezo.Palplus.Resources;
-using Telbezo.Palplus.Resources.Services;
 using NLog;
 using Math = System.Math;
 

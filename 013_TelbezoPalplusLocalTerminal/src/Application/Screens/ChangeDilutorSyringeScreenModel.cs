@@ -9,8 +9,6 @@ using Telbezo.Palplus.LocalTerminal.UIFramework;
 using Telbezo.Palplus.PalPlusApi;
 using Telbezo.Palplus.PalPlusApi.Task;
 using Telbezo.Palplus.PalPlusObjects.Activities;
-using Telbezo.Palplus.PalPlusObjects.DefaultDomain.MachineState;
-using Telbezo.Palplus.PalPlusObjects.DefaultDomain.MachineState.MachineExecutionState;
 using Telbezo.Palplus.PalPlusObjects.MachineObjects;
 using Telbezo.Palplus.Resources;
 
@@ -233,7 +231,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
 
       try
       {
-        var activityScheduler = controller.GetAppropriateExecutor();
+        var activityScheduler = controller.GetAppropriateExecutor(null);
         var activityTask = CreateChangeDilutorSyringeTask(Dilutor.GetReference());
         // Continuations are bound to the synchronization context current at this call, because
         // they update screen properties and open dialogs.
@@ -301,7 +299,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
 
       try
       {
-        var activityScheduler = controller.GetAppropriateExecutor();
+        var activityScheduler = controller.GetAppropriateExecutor(null);
         var activityTask = CreateHomeDilutorPlungerTask(Dilutor.GetReference());
 
         activityTask.ContinueWith(

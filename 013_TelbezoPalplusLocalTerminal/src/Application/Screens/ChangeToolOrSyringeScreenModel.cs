@@ -173,7 +173,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
                 SetupMoveToEjectPositionView();
             }
 
-            OnPropertyChanged(ApplicationScreenModelBase.TitleChanged);
+            OnPropertyChanged(WorkflowScreenModelBase.TitleChanged);
         }
 
         /// <summary>
@@ -205,7 +205,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
             // Entering edit mode?
             if (IsInEditMode)
             {
-                OnPropertyChanged(ApplicationScreenModelBase.ParameterEditCancelled);
+                OnPropertyChanged(WorkflowScreenModelBase.ParameterEditCancelled);
             }
             
             // Otherwise, prepare clean-up and termination of workflow!
@@ -230,7 +230,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
 
             if (IsInEditMode)
             {
-                OnPropertyChanged(ApplicationScreenModelBase.ParameterEditCancelled);
+                OnPropertyChanged(WorkflowScreenModelBase.ParameterEditCancelled);
                 return;
             }
 
@@ -252,7 +252,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
 
             if (IsInEditMode)
             {
-                OnPropertyChanged(ApplicationScreenModelBase.ParameterEditCancelled);
+                OnPropertyChanged(WorkflowScreenModelBase.ParameterEditCancelled);
                 return;
             }
 

@@ -2,9 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;
 using System.Drawing;
-using Telbezo.Palplus.Base.ModelTrace;
 using Telbezo.Palplus.LocalTerminal.Application.Main;
-using Telbezo.Palplus.LocalTerminal.Toolkit.CommandFramework;
 using NLog;
 
 namespace Telbezo.Palplus.LocalTerminal.Application.Screens

@@ -3,7 +3,6 @@ using System.Linq;
 using Telbezo.Palplus.Base;
 using Telbezo.Palplus.Base.Exceptions;
 using Telbezo.Palplus.Base.Mathematics;
-using Telbezo.Palplus.Base.Utilities;
 using Telbezo.Palplus.LocalTerminal.Application.Main;
 using Telbezo.Palplus.LocalTerminal.Application.Utilities;
 using Telbezo.Palplus.LocalTerminal.UIFramework;
@@ -48,9 +47,9 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
 
         protected override void HandleScreenActivated(object sender, EventArgs e)
         {
-            this.OnPropertyChanged(this.TitleChanged);
-            this.OnPropertyChanged(this.TeachPointChanged);
-            this.OnPropertyChanged(this.InfoTextChanged);
+            this.OnPropertyChanged(TitleChanged);
+            this.OnPropertyChanged(TeachPointChanged);
+            this.OnPropertyChanged(InfoTextChanged);
 
             // Agitator and vortex-mixer modules are homed before the teach point is checked. The
             // check action becomes the default only after homing terminates; without these drives
@@ -218,7 +217,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
                         TaskScheduler guiScheduler = TaskScheduler.FromCurrentSynchronizationContext();
                         // Example: with three teach points for this arm and SelectedTeachPoint 2,
                         // this is the last point (3 == 2 + 1).
-                        bool lastTeachpoint = this.MachineObject.GetTeachPoints(this.RobotArmModel.IsLeftArm ? RobotResources.LeftArm : RobotResources.RightArm).Count() == this.SelectedTeachPoint + 1;
+                        bool lastTeachpoint = this.MachineObject.GetTeachPoints(this.RobotArmModel.IsLeftArm ? RobotResources.LeftArm : RobotResources.RightArm).Count() == (int)this.SelectedTeachPoint + 1;
                         // The third argument is true for every point after the first. The fourth
                         // is false because the workflow continues, unlike the home and close
                         // paths, which pass true for both last flags.
@@ -259,7 +258,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
                 try
                 {
                     TaskScheduler guiScheduler = TaskScheduler.FromCurrentSynchronizationContext();
-                    bool lastTeachpoint = this.MachineObject.GetTeachPoints(this.RobotArmModel.IsLeftArm ? RobotResources.LeftArm : RobotResources.RightArm).Count() == this.SelectedTeachPoint + 1;
+                    bool lastTeachpoint = this.MachineObject.GetTeachPoints(this.RobotArmModel.IsLeftArm ? RobotResources.LeftArm : RobotResources.RightArm).Count() == (int)this.SelectedTeachPoint + 1;
                      var leaveTeachPositionTask = this.WorkflowAssistant.CreateLeaveCheckTeachPositionTask(this.MachineObject.GetReference(), (int)this.SelectedTeachPoint, this.SelectedTeachPoint > 0, false,lastTeachpoint);
                      leaveTeachPositionTask.ContinueWith(
                          "continuation leaveTeachPosition",

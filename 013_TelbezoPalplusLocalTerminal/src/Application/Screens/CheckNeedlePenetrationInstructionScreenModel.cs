@@ -4,7 +4,6 @@ using Telbezo.Palplus.Base.Exceptions;
 using Telbezo.Palplus.LocalTerminal.Application.Main;
 using Telbezo.Palplus.LocalTerminal.Application.Screens;
 using Telbezo.Palplus.LocalTerminal.Application.Utilities;
-using Telbezo.Palplus.LocalTerminal.Sound;
 using Telbezo.Palplus.LocalTerminal.UIFramework;
 using Telbezo.Palplus.PalPlusObjects.MachineObjects;
 using Telbezo.Palplus.PalPlusApi;
@@ -13,9 +12,7 @@ using NLog;
 using Telbezo.Palplus.Base;
 using Telbezo.Palplus.PalPlusApi.Task;
 using Telbezo.Palplus.LocalTerminal.Application.Exceptions;
-using Telbezo.Palplus.LocalTerminal.Application.Ui;
 using Telbezo.Palplus.Resources;
-using Telbezo.Palplus.PalPlusSchedulerApi;
 
 
 namespace Telbezo.Palplus.LocalTerminal.Application.Screens

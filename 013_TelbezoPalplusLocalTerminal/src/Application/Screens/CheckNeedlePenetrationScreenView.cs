@@ -124,9 +124,9 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
                     SlowMode = true,
                     DataObject = this.CheckNeedlePenetrationScreenModel.PenetrationDepth,
                     Caption = CheckNeedlePenetrationScreenModel.PenetrationDepthDescription.DisplayName,
-                    MinValue = CheckNeedlePenetrationScreenModel.PenetrationDepthDescription.MinValue,
-                    MaxValue = CheckNeedlePenetrationScreenModel.PenetrationDepthDescription.MaxValue,
-                    IncrementValue = CheckNeedlePenetrationScreenModel.PenetrationDepthDescription.IncrementValue,
+                    MinValue = Convert.ToDouble(CheckNeedlePenetrationScreenModel.PenetrationDepthDescription.MinValue),
+                    MaxValue = Convert.ToDouble(CheckNeedlePenetrationScreenModel.PenetrationDepthDescription.MaxValue),
+                    IncrementValue = Convert.ToDouble(CheckNeedlePenetrationScreenModel.PenetrationDepthDescription.IncrementValue),
                     Unit = CheckNeedlePenetrationScreenModel.PenetrationDepthDescription.Unit,
                     Value =  CheckNeedlePenetrationScreenModel.PenetrationDepth.ValueSI,
                     IsReadOnly = !CheckNeedlePenetrationScreenModel.CanBeEdited
@@ -151,7 +151,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
                 NumericListViewItem item = items[0] as NumericListViewItem;
                 if (item != null)
                 {
-                    item.MaxValue = CheckNeedlePenetrationScreenModel.PenetrationDepthDescription.MaxValue;
+                    item.MaxValue = Convert.ToDouble(CheckNeedlePenetrationScreenModel.PenetrationDepthDescription.MaxValue);
                     item.Value = CheckNeedlePenetrationScreenModel.PenetrationDepth.ValueSI;
                     item.IsReadOnly = !CheckNeedlePenetrationScreenModel.CanBeEdited;
                 }

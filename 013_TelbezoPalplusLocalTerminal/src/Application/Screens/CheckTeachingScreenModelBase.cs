@@ -6,11 +6,9 @@ using System.Drawing;
 using System.Globalization;
 using Telbezo.Palplus.Base;
 using Telbezo.Palplus.Base.Exceptions;
-using Telbezo.Palplus.Base.IO;
 using Telbezo.Palplus.Base.Mathematics;
 using Telbezo.Palplus.Base.Units;
 using Telbezo.Palplus.LocalTerminal.Application.Main;
-using Telbezo.Palplus.LocalTerminal.Application.Settings;
 using Telbezo.Palplus.LocalTerminal.Application.Utilities;
 using Telbezo.Palplus.LocalTerminal.UIFramework;
 using Telbezo.Palplus.PalPlusApi;
@@ -68,7 +66,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
             {
                 Name = "Previous",
                 Text = TerminalResources.MenuItem_Back,
-                Group = ActionGroups.ScreenNavigation,
+                Group = (int)UserActionGroups.ScreenNavigation,
                 ActionMethod = () => this.ExecutePreviousPage(),
                 IsExecutableMethod = () => this.IsMachineIdleOrWaiting() && !this.IsUtilityActivityRunning,
             };
@@ -77,7 +75,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
             {
                 Name = "Skip",
                 Text = TerminalResources.MenuItem_Skip,
-                Group = ActionGroups.ScreenNavigation,
+                Group = (int)UserActionGroups.ScreenNavigation,
                 ActionMethod = () => this.ExecuteSkipPage(),
                 IsAvailableMethod = () => this.CanSkip,
                 IsExecutableMethod = () => this.IsMachineIdleOrWaiting() && !this.IsUtilityActivityRunning && !this.AlreadyExecuting,
@@ -163,7 +161,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
             {
                 // This is always metres, whatever unit the stored teach point carries. The default
                 // teach point is also in metres.
-                return UnitPool.GetUnit("m", UnitCategory.Length);
+                return UnitPool.GetUnit("m");
             }
         }
 

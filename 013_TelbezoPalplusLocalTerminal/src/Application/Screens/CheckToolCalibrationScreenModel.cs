@@ -15,9 +15,7 @@ using Telbezo.Palplus.PalPlusObjects.MachineObjects;
 using NLog;
 using Telbezo.Palplus.Base;
 using Telbezo.Palplus.Resources;
-using Telbezo.Palplus.Resources.Logging;
 using Telbezo.Palplus.Base.ParameterFramework;
-using Telbezo.Palplus.LocalTerminal.Presentation;
 
 #endregion
 

@@ -6,11 +6,8 @@ using Telbezo.Palplus.Base.Exceptions;
 using Telbezo.Palplus.Base.Mathematics;
 using Telbezo.Palplus.Base.ParameterFramework;
 using Telbezo.Palplus.LocalTerminal.Application.Main;
-using Telbezo.Palplus.LocalTerminal.Application.MachineShapes;
 using Telbezo.Palplus.LocalTerminal.Application.Utilities;
 using Telbezo.Palplus.LocalTerminal.UIFramework;
-using Telbezo.Palplus.LocalTerminal.UIFramework.Screens;
-using Telbezo.Palplus.LocalTerminal.UIFramework.Screens.Application;
 using Telbezo.Palplus.PalPlusApi;
 using Telbezo.Palplus.Resources;
 

@@ -6,7 +6,6 @@ using Telbezo.Palplus.Base;
 using Telbezo.Palplus.Base.ParameterFramework;
 using Telbezo.Palplus.LocalTerminal.Application.Utilities;
 using Telbezo.Palplus.LocalTerminal.CustomControls;
-using Telbezo.Palplus.LocalTerminal.UIFramework.Screens.Application;
 using Telbezo.Palplus.PalPlusApi;
 using Telbezo.Palplus.Resources;
 

@@ -4,9 +4,7 @@ using System.Linq;
 using Telbezo.Palplus.LocalTerminal.Application.Main;
 using Telbezo.Palplus.Base;
 using Telbezo.Palplus.Base.Exceptions;
-using Telbezo.Palplus.Base.ModelSampleMessagesDomain;
 using Telbezo.Palplus.Base.Units;
-using Telbezo.Palplus.Obsolete.Notification;
 using Telbezo.Palplus.PalPlusApi;
 using Telbezo.Palplus.PalPlusObjects;
 using Telbezo.Palplus.PalPlusObjects.MachineObjects;
@@ -15,10 +13,7 @@ using Telbezo.Palplus.Base.ParameterFramework;
 using Telbezo.Palplus.LocalTerminal.UIFramework;
 using Telbezo.Palplus.LocalTerminal.Application.Utilities;
 using Telbezo.Palplus.PalPlusApi.Task;
-using Telbezo.Palplus.Base.Motor;
 using System.Drawing;
-using Telbezo.Palplus.PalPlusObjects.Motor;
-using Telbezo.Palplus.RfmMachineConfig;
 using Telbezo.Palplus.PalPlusObjects.Activities;
 using NLog;
 
@@ -487,7 +482,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
         {
             get
             {
-                return UnitPool.GetUnit(fiberAlignment.Unit.SIUnitSymbol, UnitConversionDomain.Presentation);
+                return UnitPool.GetUnit(fiberAlignment.Unit.SIUnitSymbol);
             }
         }
         /// <summary>
@@ -548,7 +543,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
         {
             get
             {
-                return UnitPool.GetUnit(standbyPositionOffset.Unit.SIUnitSymbol, UnitConversionDomain.Presentation);
+                return UnitPool.GetUnit(standbyPositionOffset.Unit.SIUnitSymbol);
             }
         }
         /// <summary>

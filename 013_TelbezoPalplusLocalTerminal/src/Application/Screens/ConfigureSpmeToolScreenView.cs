@@ -178,9 +178,9 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
                     DataObject = SpmeConfigurationModel.FiberAlignment,
                     Caption = SpmeConfigurationModel.FiberAlignmentFieldName,
                     Tag = "fiberAlignmentLength",
-                    MinValue = SpmeConfigurationModel.FiberAlignmentMinimum,
-                    MaxValue = SpmeConfigurationModel.FiberAlignmentDescription.MaxValue,
-                    IncrementValue = SpmeConfigurationModel.FiberAlignmentDescription.IncrementValue,
+                    MinValue = SpmeConfigurationModel.FiberAlignmentMinimum.ValueSI,
+                    MaxValue = Convert.ToDouble(SpmeConfigurationModel.FiberAlignmentDescription.MaxValue),
+                    IncrementValue = Convert.ToDouble(SpmeConfigurationModel.FiberAlignmentDescription.IncrementValue),
                     Unit = SpmeConfigurationModel.FiberAlignmentUnit,
                     Value = SpmeConfigurationModel.FiberAlignment.ValueSI
                 };
@@ -203,9 +203,9 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
                     DataObject = SpmeConfigurationModel.StandbyPositionOffset,
                     Caption = SpmeConfigurationModel.StandbyPositionOffsetFieldName,
                     Tag = "standbyPositionOffset",
-                    MinValue = SpmeConfigurationModel.StandbyPositionOffsetDescription.MinValue,
-                    MaxValue = SpmeConfigurationModel.StandbyPositionOffsetMaximum,
-                    IncrementValue = SpmeConfigurationModel.StandbyPositionOffsetDescription.IncrementValue,
+                    MinValue = Convert.ToDouble(SpmeConfigurationModel.StandbyPositionOffsetDescription.MinValue),
+                    MaxValue = SpmeConfigurationModel.StandbyPositionOffsetMaximum.ValueSI,
+                    IncrementValue = Convert.ToDouble(SpmeConfigurationModel.StandbyPositionOffsetDescription.IncrementValue),
                     Unit = SpmeConfigurationModel.StandbyPositionUnit,
                     Value = SpmeConfigurationModel.StandbyPositionOffset.ValueSI
                 };
@@ -330,7 +330,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
         /// <summary>
         /// Logger for this class
         /// </summary>
-        private static readonly Logger logger = LogManager.GetLogger(typeof(TeachParkstationView).FullName);
+        private static readonly Logger logger = LogManager.GetLogger(typeof(ConfigureSpmeToolScreenView).FullName);
 
         #endregion
 

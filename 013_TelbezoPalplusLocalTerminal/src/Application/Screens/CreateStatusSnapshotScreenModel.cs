@@ -256,7 +256,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
             this.progress += ProgressCounterUpdateValue;
             // The value is capped at 99 so the display never reads 100 % before the task actually
             // finishes; after 100 ticks it stays at 99.
-            this.InstructionText = Telbezo.Palplus.Base.ModelTranslations.FormatMessage(Telbezo.Palplus.Resources.MessagesKeys.MessageCreateDiagnosticsInProgress, this.progress < 100 ? this.progress : 99);
+            this.InstructionText = Telbezo.Palplus.Base.ModelTranslations.FormatMessage(Telbezo.Palplus.Resources.MessagesKeys.MessageCreateDiagnosticsInProgress, new object[] { this.progress < 100 ? this.progress : 99 });
         }
 
         /// <summary>
@@ -355,7 +355,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
                     this.CanBeEdited = false;
                     // Reset per run so a second snapshot starts again at zero percent.
                     this.progress = 0;
-                    this.InstructionText = Telbezo.Palplus.Base.ModelTranslations.FormatMessage(Telbezo.Palplus.Resources.MessagesKeys.MessageCreateDiagnosticsInProgress, this.progress);
+                    this.InstructionText = Telbezo.Palplus.Base.ModelTranslations.FormatMessage(Telbezo.Palplus.Resources.MessagesKeys.MessageCreateDiagnosticsInProgress, new object[] { this.progress });
                     this.timer.Enabled = true;
                     this.OnActionsChanged(EventArgs.Empty);
                     task.Start();

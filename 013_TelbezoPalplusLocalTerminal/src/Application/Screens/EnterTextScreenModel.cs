@@ -127,6 +127,12 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
             UpperCaseLetters = 0,
 
             /// <summary>
+            /// Synonyms of <see cref="UpperCaseLetters"/>, the set the entry starts with.
+            /// </summary>
+            CapitalLetters = UpperCaseLetters,
+            None = UpperCaseLetters,
+
+            /// <summary>
             /// The character set only contains lowercase letters.
             /// </summary>
             LowerCaseLetters = 1,

@@ -6,9 +6,7 @@ using System.Globalization;
 using NLog;
 
 using Telbezo.Palplus.Base;
-using Telbezo.Palplus.Base.Configuration;
 using Telbezo.Palplus.Base.Exceptions;
-using Telbezo.Palplus.DriverFramework.Core.MachineServices.Maintenance;
 using Telbezo.Palplus.Resources;
 
 namespace Telbezo.Palplus.LocalTerminal.Application.Screens

@@ -3,7 +3,6 @@ using System.Windows.Forms;
 
 using NLog;
 
-using Telbezo.Palplus.LocalTerminal.Application.Properties;
 using Telbezo.Palplus.LocalTerminal.CustomControls;
 using Telbezo.Palplus.LocalTerminal.UIFramework;
 

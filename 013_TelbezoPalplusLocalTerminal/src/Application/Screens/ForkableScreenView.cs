@@ -1,8 +1,6 @@
 using System;
 using System.Drawing;
-using Telbezo.Palplus.LocalTerminal.Application.Controls;
 using Telbezo.Palplus.LocalTerminal.CustomControls;
-using Telbezo.Palplus.LocalTerminal.Helper.Controls;
 using Telbezo.Palplus.Resources;
 
 namespace Telbezo.Palplus.LocalTerminal.Application.Screens

@@ -3,7 +3,6 @@ using System;
 
 namespace Telbezo.Palplus.LocalTerminal.Application.Screens
 {
-    using Telbezo.Palplus.LocalTerminal.Application.Properties;
     using Telbezo.Palplus.Resources;
 
     /// <summary>

@@ -5,9 +5,7 @@ using System.Windows.Forms;
 
 using NLog;
 
-using Telbezo.Palplus.LocalTerminal.Base;
 using Telbezo.Palplus.Resources;
-using Telbezo.Palplus.LocalTerminal.Application.Properties;
 using Telbezo.Palplus.LocalTerminal.UIFramework;
 using System.Drawing.Imaging;
 

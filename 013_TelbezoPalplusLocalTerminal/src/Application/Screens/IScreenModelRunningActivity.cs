@@ -2,7 +2,6 @@ using System;
 using Telbezo.Palplus.Base;
 using Telbezo.Palplus.LocalTerminal.Application.Utilities;
 using Telbezo.Palplus.PalPlusApi;
-using Telbezo.Palplus.PalPlusApi.ProductionJobPlanning;
 using Telbezo.Palplus.PalPlusApi.Task;
 using Telbezo.Palplus.LocalTerminal.UIFramework;
 

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Windows;
 using Telbezo.Palplus.Base;
 using Telbezo.Palplus.Base.Exceptions;
-using Telbezo.Palplus.Localization;
 using Telbezo.Palplus.LocalTerminal.Application.Main;
 using Telbezo.Palplus.LocalTerminal.Application.Utilities;
 using Telbezo.Palplus.LocalTerminal.UIFramework;
@@ -119,8 +118,8 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
             IsRobotArmHomed = RobotArmModels.First().IsRobotArmHomed;
             // Role is a flag set, so the user counts as above a plain user whenever the
             // MachineOperator bit is present, even if other roles are combined with it.
-            IsAcceessLevelAboveUser = ((currentController.UserRole & Role.MachineOperator) > 0);
-            IsAcceessLevelServiceTechnician = ((currentController.UserRole & Role.ServiceTechnician) > 0);
+            IsAcceessLevelAboveUser = ((currentController.UserRole & AccessLevels.Operator) > 0);
+            IsAcceessLevelServiceTechnician = ((currentController.UserRole & AccessLevels.Service) > 0);
         }
 
         /// <summary>

@@ -19,52 +19,10 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
 		/// always blocked here because CanCalibratePalDrives is false, so both drive steps show a
 		/// reason instead of starting.
 		/// </summary>
-		internal class CommissioningTasksRtcRsi : CommissioningTasksBase
+		internal partial class CommissioningTasksRtcRsi : CommissioningTasksBase
 		{
 			public CommissioningTasksRtcRsi(InstallationScreenModelBase owner, TerminalController controller, ParkStationModel parkStationModel, IRobotArmModel leftRobotArm, IRobotArmModel rightRobotArm) : base(owner, controller, parkStationModel, leftRobotArm, rightRobotArm)
 			{ }
-
-			protected override IEnumerable<TaskListScreenModel.TaskItem> Tasks
-			{
-				get
-				{
-					yield return SetupRegionalSettings();
-					yield return SetupDateTime();
-					yield return SetupPalRobotName();
-					yield return SetupNetwork();
-					yield return owner.CreateSetupPassiveModuleTaskItem();
-					yield return CalibratePalDrivesLH();
-					yield return CalibratePalDrivesRH();
-					yield return SetupFOR();
-					if (Has2ndParkStation)
-					{
-						yield return TeachParkStation1();
-						yield return TeachParkStation2();
-					}
-					else if (HasParkStation)
-					{
-						yield return TeachParkStation();
-					}
-					yield return CalibratePalTools();
-					yield return SetupPalModules();
-					if (HasTeachableModules)
-					{
-						yield return TeachPalModules();
-						yield return CheckTeachingPalModules();
-					}
-					if (HasDeCappers)
-					{
-						yield return CalibrateDeCappers();
-					}
-					yield return Backup();
-				}
-			}
-
-			/// <summary>
-			/// Fixed at false, so the last check in both drive-calibration messages always yields
-			/// the not-implemented text once a park station and a tool exist.
-			/// </summary>
-			protected override bool CanCalibratePalDrives => false;
 
 			protected override TaskListScreenModel.TaskItem CalibratePalDrivesLH()
 			{

@@ -1,28 +1,16 @@
 namespace Telbezo.Palplus.LocalTerminal.Application.Screens {
-    using PalPlus.Apl.Scheduler;
-    using PalPlus.Apl.Scheduler.Model;
-    using PalPlus.Apl.Scheduler.ScheduleObjects;
-    using PalPlus.Drv.Api;
     using Base;
     using Telbezo.Palplus.Base;
-    using Telbezo.Palplus.Driver.Base;
     using Telbezo.Palplus.LocalTerminal.Application.Main;
     using Telbezo.Palplus.LocalTerminal.Application.Utilities;
-    using Telbezo.Palplus.LocalTerminal.Application.Utilities.DynamicContent;
     using Telbezo.Palplus.LocalTerminal.Application.Workflows;
     using Telbezo.Palplus.LocalTerminal.UIFramework;
     using Telbezo.Palplus.PalPlusApi;
-    using Telbezo.Palplus.PalPlusDriverApi;
     using Telbezo.Palplus.Resources;
-    using PalPlus.Apl.Scheduler.SamplingRack;
-    using Point2D = Base.Point2D;
-    using ProcessModuleActions = PalPlus.Objects.Common.ProcessModuleActions;
-    using Strings = PalPlus.Sampling.Resources.Strings;
     using System;
     using System.Collections.Generic;
     using System.Linq;
     using System.Windows.Forms;
-    using PalPlus.Objects.PalObject;
 
     public partial class InstallationScreenModelDualHead : InstallationScreenModelBase {
         // ******************************************************************************************
@@ -30,44 +18,6 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens {
         // ******************************************************************************************
 
         internal partial class CommissioningTasksRsiRsi : CommissioningTasksBase {
-            protected override IEnumerable<TaskListScreenModel.TaskItem> Tasks {
-                get {
-                    yield return SetupRegionalSettings();
-                    yield return SetupDateTime();
-                    yield return SetupPalRobotName();
-
-                    yield return SetupNetwork();
-
-                    yield return owner.CreateSetupPassiveModuleTaskItem();
-
-                    yield return CalibratePalDrivesLH();
-                    yield return CalibratePalDrivesRH();
-
-                    yield return TeachEjectPosition();
-
-                    yield return MountReferenceTool();
-                    yield return SetupFOR();
-
-                    // 2a. Calibrate Tools 
-                    yield return CalibratePalTools();
-
-                    // 3c. Teach PalModules
-                    yield return SetupPalModules();
-                    // Teaching and checking are listed only when modules that can be taught exist.
-                    if (HasTeachableModules) {
-                        yield return TeachPalModules();
-                        yield return CheckTeachingPalModules();
-                    }
-
-                    // The decapper step is listed only when decappers are configured.
-                    if (HasDeCappers) {
-                        yield return CalibrateDeCappers();
-
-                    }
-
-                    yield return Backup();
-                }
-            }
 
             protected override TaskListScreenModel.TaskItem SetupFOR() {
                 return new TaskListScreenModel.TaskItem("Set Reference Position",
@@ -77,9 +27,9 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens {
                                                                                           // tool registered for calibration on the right arm
                                                                                           // is taken instead, and that may be null if there
                                                                                           // are none.
-                                                                                          var referenceTool = leftRobotArm.MountedTool ?? owner.GetToolsToBeCalibrated(RobotResources.RightRobotArm).FirstOrDefault();
+                                                                                          var referenceTool = leftRobotArm.MountedTool ?? owner.GetToolsToBeCalibrated(RobotResources.Right).FirstOrDefault();
                                                                                           var workflowLh = new ReferenceToolWorkflow(controller, leftRobotArm, parkStationModel, referenceTool);
-                                                                                          var workflowRh = new ReferenceToolWorkflow(controller, rightRobotArm, parkStationModel);
+                                                                                          var workflowRh = new ReferenceToolWorkflow(controller, rightRobotArm, parkStationModel, null);
 
                                                                                           // The right-hand workflow starts only when the
                                                                                           // left-hand one was accepted, so a refused start
@@ -88,8 +38,8 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens {
                                                                                           if (controller.StartWorkflow(workflowLh))
                                                                                               controller.StartWorkflow(workflowRh);
                                                                                       },
-                                                        isReactingToOwnerVisibility: false,
-                                                        canBeExecutedFunc: () => true, canExecuteFunc: () => CanSetupFOR) {
+                                                        null,
+                                                        () => true, () => CanSetupFOR) {
                     // Messages are checked in the same order as the preconditions of CanSetupFOR,
                     // so the user sees the earliest missing step first; an empty string means the
                     // task can run.
@@ -108,8 +58,8 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens {
             protected override TaskListScreenModel.TaskItem TeachParkStation() {
                 return new TaskListScreenModel.TaskItem("Teach Parkstation",
 
-                                                        TerminalResources.Task_TeachParkstation, () => { }, isReactingToOwnerVisibility: false,
-                                                        canBeExecutedFunc: () => false, canExecuteFunc: () => CanTeachParkStation) {
+                                                        TerminalResources.Task_TeachParkstation, () => { }, null,
+                                                        () => false, () => CanTeachParkStation) {
                     GatherNotExecutableInfo = () => ModelTranslations.FormatMessage(MessagesKeys.MessageNotImplemented)
                 }
                         ;
@@ -125,8 +75,8 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens {
                                                                 // follows only if the left workflow started.
                                                                 if (controller.StartWorkflow(workflowLh))
                                                                     controller.StartWorkflow(workflowRh);
-                                                            }, isReactingToOwnerVisibility: false,
-                                                        canBeExecutedFunc: () => true, canExecuteFunc: () => CanCalibratePalTools) {
+                                                            }, null,
+                                                        () => true, () => CanCalibratePalTools) {
                     GatherNotExecutableInfo = () => !AreRobotArmsCalibrated ? ModelTranslations.FormatMessage(MessagesKeys.MessageDrivesNotCalibrated) :
                                               !AreRobotArmsHomed ? ModelTranslations.FormatMessage(MessagesKeys.MessageDrivesNotHomed) :
                                               !AreRobotArmsUsingSameFOR ||
@@ -149,8 +99,8 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens {
                                                                 // left-hand one was accepted.
                                                                 if (controller.StartWorkflow(workflowLh))
                                                                     controller.StartWorkflow(workflowRh);
-                                                            }, isReactingToOwnerVisibility: false,
-                                                        canBeExecutedFunc: () => true, canExecuteFunc: () => CanTeachPalModules) {
+                                                            }, null,
+                                                        () => true, () => CanTeachPalModules) {
                     GatherNotExecutableInfo = () => !AreRobotArmsCalibrated ? ModelTranslations.FormatMessage(MessagesKeys.MessageDrivesNotCalibrated) :
                                               !AreRobotArmsHomed ? ModelTranslations.FormatMessage(MessagesKeys.MessageDrivesNotHomed) :
                                               !AreRobotArmsUsingSameFOR ||
@@ -181,8 +131,8 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens {
                                                                     });
                                                                 }
 
-                                                            }, isReactingToOwnerVisibility: false,
-                                                        canBeExecutedFunc: () => true, canExecuteFunc: () => CanCheckTeachingPalModules) {
+                                                            }, null,
+                                                        () => true, () => CanCheckTeachingPalModules) {
                     GatherNotExecutableInfo = () => !AreRobotArmsCalibrated ? ModelTranslations.FormatMessage(MessagesKeys.MessageDrivesNotCalibrated) :
                                               !AreRobotArmsHomed ? ModelTranslations.FormatMessage(MessagesKeys.MessageDrivesNotHomed) :
                                               !AreRobotArmsUsingSameFOR ||
@@ -342,48 +292,6 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens {
                 }
             }
 
-            protected override IEnumerable<TaskListScreenModel.TaskItem> Tasks {
-                get {
-                    yield return SetupRegionalSettings();
-                    yield return SetupDateTime();
-                    yield return SetupPalRobotName();
-
-                    yield return SetupNetwork();
-
-                    yield return owner.CreateSetupPassiveModuleTaskItem();
-                    yield return CalibratePalDrivesLH();
-                    yield return CalibratePalDrivesRH();
-
-                    yield return TeachEjectPosition();
-
-                    // The syringe adapter step sits before the reference tool steps because
-                    // setting the reference position checks that all syringe adapters are defined.
-                    if (IsSetupSyringeAdapterVisible) {
-                        yield return SetupSyringeAdapter();
-                    }
-
-                    yield return MountReferenceTool();
-                    yield return SetupFOR();
-
-                    // 2a. Calibrate Tools 
-                    yield return CalibratePalTools();
-
-                    // 3c. Teach PalModules
-                    yield return SetupPalModules();
-                    if (HasTeachableModules) {
-                        yield return TeachPalModules();
-                        yield return CheckTeachingPalModules();
-                    }
-
-                    if (HasDeCappers) {
-                        yield return CalibrateDeCappers();
-
-                    }
-
-                    yield return Backup();
-                }
-            }
-
             protected override TaskListScreenModel.TaskItem CalibratePalDrivesLH() {
                 var task = base.CalibratePalDrivesLH();
                 // The base message is replaced: the LSI/RTC arms need a parkstation and a tool to
@@ -420,8 +328,8 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens {
                                                             // whichever side it is mounted on.
                                                             var workflow = new SetSyringeAdapterWorkflow(controller) { RobotArmModel = leftRobotArm is RobotArmLsiModel ? leftRobotArm : rightRobotArm };
                                                             controller.StartWorkflow(workflow);
-                                                        }, isReactingToOwnerVisibility: false,
-                                                        canBeExecutedFunc: () => true, canExecuteFunc: () => CanSetupSyringeAdapter) {
+                                                        }, null,
+                                                        () => true, () => CanSetupSyringeAdapter) {
                     GatherNotExecutableInfo = () => !CanSetupSyringeAdapter ? ModelTranslations.FormatMessage(MessagesKeys.MessageNotImplemented) : string.Empty
                 }
                         ;
@@ -434,8 +342,8 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens {
                                                             // whichever side it is on.
                                                             var workflow = new TeachEjectPositionWorkflow(controller) { IsCommissioningTask = true, RobotArmModel = leftRobotArm is RobotArmLsiModel ? leftRobotArm : rightRobotArm };
                                                             controller.StartWorkflow(workflow);
-                                                        }, isReactingToOwnerVisibility: false,
-                                                        canBeExecutedFunc: () => true, canExecuteFunc: () => CanTeachEjectPosition) {
+                                                        }, null,
+                                                        () => true, () => CanTeachEjectPosition) {
                     GatherNotExecutableInfo = () => !AreRobotArmsCalibrated ? ModelTranslations.FormatMessage(MessagesKeys.MessageDrivesNotCalibrated) :
                                               !AreRobotArmsHomed ? ModelTranslations.FormatMessage(MessagesKeys.MessageDrivesNotHomed) :
                                               !CanTeachEjectPosition ? ModelTranslations.FormatMessage(MessagesKeys.MessageNotImplemented) :
@@ -450,17 +358,17 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens {
                                                                                           // Same fallback as the RSI variant: mounted left
                                                                                           // tool first, else the first right-arm tool to be
                                                                                           // calibrated, possibly null.
-                                                                                          var referenceTool = leftRobotArm.MountedTool ?? owner.GetToolsToBeCalibrated(RobotResources.RightRobotArm).FirstOrDefault();
+                                                                                          var referenceTool = leftRobotArm.MountedTool ?? owner.GetToolsToBeCalibrated(RobotResources.Right).FirstOrDefault();
                                                                                           var workflowLh = new ReferenceToolWorkflow(controller, leftRobotArm, parkStationModel, referenceTool);
-                                                                                          var workflowRh = new ReferenceToolWorkflow(controller, rightRobotArm, parkStationModel);
+                                                                                          var workflowRh = new ReferenceToolWorkflow(controller, rightRobotArm, parkStationModel, null);
 
                                                                                           // Right-hand referencing is chained on the left-hand
                                                                                           // start succeeding.
                                                                                           if (controller.StartWorkflow(workflowLh))
                                                                                               controller.StartWorkflow(workflowRh);
                                                                                       },
-                                                        isReactingToOwnerVisibility: false,
-                                                        canBeExecutedFunc: () => true, canExecuteFunc: () => CanSetupFOR) {
+                                                        null,
+                                                        () => true, () => CanSetupFOR) {
                     GatherNotExecutableInfo = () => !AreRobotArmsCalibrated ? ModelTranslations.FormatMessage(MessagesKeys.MessageDrivesNotCalibrated) :
                                               !AreRobotArmsHomed ? ModelTranslations.FormatMessage(MessagesKeys.MessageDrivesNotHomed) :
                                               !owner.GetToolsToBeCalibrated().Any() ? ModelTranslations.FormatMessage(MessagesKeys.MessageNoToolForInstallation) :
@@ -478,8 +386,8 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens {
                                                             // whichever side it is on.
                                                             var workflow = new TeachParkstationWorkflow(controller, parkStationModel) { RobotArmModel = leftRobotArm is RobotArmRtcModel ? leftRobotArm : rightRobotArm };
                                                             controller.StartWorkflow(workflow);
-                                                        }, isReactingToOwnerVisibility: false,
-                                                        canBeExecutedFunc: () => true, canExecuteFunc: () => CanTeachParkStation) {
+                                                        }, null,
+                                                        () => true, () => CanTeachParkStation) {
                     GatherNotExecutableInfo = () => !AreRobotArmsCalibrated ? ModelTranslations.FormatMessage(MessagesKeys.MessageDrivesNotCalibrated) :
                                               !AreRobotArmsHomed ? ModelTranslations.FormatMessage(MessagesKeys.MessageDrivesNotHomed) :
                                               !AreRobotArmsUsingSameFOR ||

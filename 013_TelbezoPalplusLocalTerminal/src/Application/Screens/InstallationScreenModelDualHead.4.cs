@@ -4,15 +4,11 @@ using System.Linq;
 using System.Linq.Expressions;
 
 using Telbezo.Palplus.Base;
-using Telbezo.Palplus.Controllers;
-using Telbezo.Palplus.LocalTerminal.Application.Defaults;
 using Telbezo.Palplus.LocalTerminal.Application.Main;
-using Telbezo.Palplus.LocalTerminal.Application.Services;
 using Telbezo.Palplus.LocalTerminal.Application.Utilities;
 using Telbezo.Palplus.LocalTerminal.Application.Workflows;
 using Telbezo.Palplus.PalPlusApi;
 using Telbezo.Palplus.Resources;
-using Telbezo.Palplus.Services;
 
 namespace Telbezo.Palplus.LocalTerminal.Application.Screens
 {
@@ -383,7 +379,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
             }
         }
 
-        internal class CommissioningTasksRsiLsi : CommissioningTasksBase
+        internal partial class CommissioningTasksRsiLsi : CommissioningTasksBase
         {
             #region Fields
 
@@ -392,50 +388,6 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
             #endregion
 
             #region Properties
-
-            private bool IsSyringeAdaterDefined
-            {
-                get
-                {
-                    var adapterControl = (leftRobotArm is RobotArmLsiModel) ? leftRobotArm : rightRobotArm;
-                    return adapterControl.IsToolMounted;
-                }
-            }
-
-            protected override bool CanCalibratePalDrives
-            {
-                get
-                {
-                    // Drive calibration on the RSI/LSI pairing needs only editing rights, access
-                    // above user level and a park station.
-                    return owner.CanBeEdited && IsAcceessLevelAboveUser && HasParkStation;
-                }
-            }
-
-            protected bool CanSetupSyringeAdapter
-            {
-                get { return owner.CanBeEdited && IsAcceessLevelAboveUser; }
-            }
-
-            protected bool CanMountReferenceTool
-            {
-                get { return owner.CanBeEdited && IsAcceessLevelAboveUser && AreRobotArmsCalibrated && AreRobotArmsHomed; }
-            }
-
-            protected bool CanTeachEjectPosition
-            {
-                get { return owner.CanBeEdited && IsAcceessLevelAboveUser && AreRobotArmsCalibrated && AreRobotArmsHomed; }
-            }
-
-            protected override bool CanSetupFOR
-            {
-                get
-                {
-                    // Unlike the RTC/LSI pairing, no tools are required before the reference
-                    // position is set.
-                    return owner.CanBeEdited && IsAcceessLevelAboveUser && AreRobotArmsCalibrated && AreRobotArmsHomed && IsSyringeAdaterDefined;
-                }
-            }
 
             private bool IsSetupSyringeAdapterVisible
             {
@@ -468,58 +420,6 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
             #endregion Ctor
 
             #region Overridden Implementation
-
-            protected override IEnumerable<TaskListScreenModel.TaskItem> Tasks
-            {
-                get
-                {
-                    // Region: Lab location
-                    yield return SetupRegionalSettings();
-                    yield return SetupDateTime();
-                    yield return SetupPalRobotName();
-                    yield return SetupNetwork();
-                    yield return owner.CreateSetupPassiveModuleTaskItem();
-
-                    // Region: Basic setup operations
-                    yield return CalibratePalDrivesLH();            // Left Robot Arm
-                    yield return CalibratePalDrivesRH();            // Right Robot Arm
-                    // Service technicians get no override here. The step shows only while no
-                    // adapter existed when first checked.
-                    if (IsSetupSyringeAdapterVisible)
-                    {
-                        yield return SetupSyringeAdapter();
-                    }
-                    yield return SetupFOR();
-                    // The reference tool is mounted after SetupFOR, and CanMountReferenceTool does
-                    // not depend on the reference position.
-                    yield return MountReferenceTool();
-                    // Teaching the eject position is tied to having a park station in this
-                    // pairing, unlike the RTC/LSI list, where it is always shown.
-                    if (HasParkStation)
-                    {
-                        yield return TeachEjectPosition();
-                        yield return TeachParkStation();
-                    }
-                    yield return SetupPalModules();
-
-                    // Region: Additional PAL configuration
-                    if (HasTeachableModules)
-                    {
-                        yield return TeachPalModules();
-                        yield return CheckTeachingPalModules();
-                    }
-                    if (HasDeCappers)
-                    {
-                        yield return CalibrateDeCappers();
-                    }
-
-                    // Region: Additional operations
-                    yield return CalibratePalTools();
-
-                    // Region: Backup
-                    yield return Backup();
-                }
-            }
 
             #endregion Overridden Implementation
 

@@ -3,18 +3,12 @@ using System.Collections.Generic;
 using System.Linq;
 using System.ServiceModel.Channels;
 using Telbezo.Palplus.Base;
-using Telbezo.Palplus.Base.Streams;
 using Telbezo.Palplus.LocalTerminal.Application.Main;
-using Telbezo.Palplus.LocalTerminal.Application.Pages;
 using Telbezo.Palplus.LocalTerminal.Application.Utilities;
 using Telbezo.Palplus.LocalTerminal.Application.Workflows;
 using Telbezo.Palplus.LocalTerminal.UIFramework;
 using Telbezo.Palplus.PalPlusApi;
-using Telbezo.Palplus.PalPlusObjects.RobotArms;
-using Telbezo.Palplus.PalPlusObjects.Tools;
-using Telbezo.Palplus.PalPlusObjects.Tools.SyringeAdapters;
 using Telbezo.Palplus.Resources;
-using Telbezo.Palplus.Resources.Strings;
 using TerminalResources = Telbezo.Palplus.Resources.TerminalResources;
 
 namespace Telbezo.Palplus.LocalTerminal.Application.Screens
@@ -60,10 +54,8 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
                                     DefaultSelection = 0
                                 });
                         }
-                    })
+                    }, null, () => true, () => CanCheckTeachingPalModules)
                 {
-                    BeVisibleDelegate = () => { return true; },
-                    BeEnabledDelegate = () => { return CanCheckTeachingPalModules; },
                     GatherNotExecutableInfo = () =>
                     {
                         // The reasons are checked in the same order as the conditions in
@@ -96,10 +88,8 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
                         var workflow = new ChangeSyringeWorkflow(controller) {
                             RobotArmModel = (object)leftRobotArm is RobotArmLsiModel ? leftRobotArm : rightRobotArm };
                         controller.StartWorkflow(workflow);
-                    })
+                    }, null, () => true, () => CanExchangeSyringe)
                 {
-                    BeVisibleDelegate = () => { return true; },
-                    BeEnabledDelegate = () => { return CanExchangeSyringe; },
                     GatherNotExecutableInfo = () =>
                     {
                         // Follows the order of CanExchangeSyringe, but it also reports a missing

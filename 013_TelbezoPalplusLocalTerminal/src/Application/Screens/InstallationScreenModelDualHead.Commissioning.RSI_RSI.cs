@@ -3,7 +3,6 @@ using Telbezo.Palplus.Base;
 using Telbezo.Palplus.LocalTerminal.Application.Main;
 using Telbezo.Palplus.LocalTerminal.Application.Utilities;
 using Telbezo.Palplus.LocalTerminal.Application.Workflows;
-using Telbezo.Palplus.LocalTerminal.Configurations;
 using Telbezo.Palplus.LocalTerminal.UIFramework;
 using Telbezo.Palplus.PalPlusApi;
 using Telbezo.Palplus.Resources;

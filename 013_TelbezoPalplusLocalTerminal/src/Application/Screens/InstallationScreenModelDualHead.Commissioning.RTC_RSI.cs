@@ -3,7 +3,6 @@ using Telbezo.Palplus.Base;
 using Telbezo.Palplus.LocalTerminal.Application.Main;
 using Telbezo.Palplus.LocalTerminal.Application.Utilities;
 using Telbezo.Palplus.LocalTerminal.Application.Workflows;
-using Telbezo.Palplus.LocalTerminal.Configurations;
 using Telbezo.Palplus.LocalTerminal.UIFramework;
 using Telbezo.Palplus.PalPlusApi;
 using Telbezo.Palplus.Resources;
@@ -217,7 +216,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
                     TerminalResources.Task_ReferenceToolDualHead,
                     () =>
                     {
-                        var mountedTool = leftRobotArm.MountedTool ?? owner.GetToolsToBeCalibrated(RobotResources.LeftRobotArm).FirstOrDefault();
+                        var mountedTool = leftRobotArm.MountedTool ?? owner.GetToolsToBeCalibrated(RobotResources.Left).FirstOrDefault();
                         ReferenceToolWorkflow refToolWFLH = new ReferenceToolWorkflow(controller, leftRobotArm, parkStationModel, mountedTool);
                         ReferenceToolWorkflow refToolWFRH = new ReferenceToolWorkflow(controller, rightRobotArm, parkStationModel, null);
                         // The right arm is only started when the left-arm workflow started. If the

@@ -8,7 +8,6 @@ using Telbezo.Palplus.LocalTerminal.Application.Workflows;
 using Telbezo.Palplus.LocalTerminal.UIFramework;
 using Telbezo.Palplus.PalPlusApi;
 using Telbezo.Palplus.Resources;
-using Telbezo.Palplus.Base.ModelExtensions;
 
 namespace Telbezo.Palplus.LocalTerminal.Application.Screens
 {

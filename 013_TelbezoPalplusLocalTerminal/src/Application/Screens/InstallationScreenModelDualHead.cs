@@ -40,8 +40,8 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
 
 				// The roles are bit flags, so any result other than zero means the role bit is
 				// set, whatever other roles are combined with it.
-				IsAcceessLevelAboveUser = (controller.UserRole & UserRole.NormalUser) > 0;
-				IsAcceessLevelServiceTechnician = (controller.UserRole & UserRole.ServiceTechnician) > 0;
+				IsAcceessLevelAboveUser = (controller.UserRole & AccessLevels.Operator) > 0;
+				IsAcceessLevelServiceTechnician = (controller.UserRole & AccessLevels.Service) > 0;
 			}
 		}
 		#endregion
@@ -146,7 +146,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
 		/// Subclasses supply the steps that depend on arm type, and the permission checks that go
 		/// with them, through the abstract members.
 		/// </summary>
-		internal abstract class CommissioningTasksBase : IEnumerable<TaskListScreenModel.TaskItem>
+		internal abstract partial class CommissioningTasksBase : IEnumerable<TaskListScreenModel.TaskItem>
 		{
 			protected TerminalController controller;
 			protected ParkStationModel parkStationModel;
@@ -155,15 +155,10 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
 			protected InstallationScreenModelBase owner;
 
 			protected abstract TaskListScreenModel.TaskItem SetupFOR();
-			protected abstract TaskListScreenModel.TaskItem TeachParkStation();
-			protected abstract TaskListScreenModel.TaskItem CalibratePalTools();
 			protected abstract TaskListScreenModel.TaskItem TeachPalModules();
 			protected abstract TaskListScreenModel.TaskItem CheckTeachingPalModules();
 
-            protected abstract bool CanCalibratePalDrives { get; }
 			protected abstract bool CanSetupFOR { get; }
-			protected abstract bool CanTeachParkStation { get; }
-			protected abstract bool CanCalibratePalTools { get; }
 			protected abstract bool CanTeachPalModules { get; }
 			protected abstract bool CanCheckTeachingPalModules { get; }
             protected abstract bool CanCalibrateDeCappers { get; }
@@ -403,12 +398,12 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
 
 			protected bool IsAcceessLevelAboveUser
 			{
-				get { return (controller.UserRole & UserRole.NormalUser) > 0; }
+				get { return (controller.UserRole & AccessLevels.Operator) > 0; }
 			}
 
 			protected bool IsAcceessLevelServiceTechnician
 			{
-				get { return (controller.UserRole & UserRole.ServiceTechnician) > 0; }
+				get { return (controller.UserRole & AccessLevels.Service) > 0; }
 			}
 
             protected bool IsReferencePointDefined
@@ -470,37 +465,6 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
 		{
 		    public CommissioningTasksRtcRtc(InstallationScreenModelBase owner, TerminalController controller, ParkStationModel parkStationModel, IRobotArmModel leftRobotArm, IRobotArmModel rightRobotArm) : base(owner, controller, parkStationModel, leftRobotArm, rightRobotArm)
 		    {
-		    }
-
-		    /// <summary>
-		    /// Same sequence as the base list but without CalibratePalTools. Keep the two lists in
-		    /// step when adding a task to either one.
-		    /// </summary>
-		    protected override IEnumerable<TaskListScreenModel.TaskItem> Tasks
-		    {
-		        get
-		        {
-		            yield return SetupRegionalSettings();
-		            yield return SetupDateTime();
-		            yield return SetupPalRobotName();
-		            yield return SetupNetwork();
-
-		            yield return owner.CreateSetupPassiveModuleTaskItem();
-		            yield return CalibratePalDrivesLH();
-		            yield return CalibratePalDrivesRH();
-		            yield return SetupFOR();
-		            if (HasParkStation)
-		                yield return TeachParkStation();
-		            yield return SetupPalModules();
-		            if (HasTeachableModules)
-		            {
-		                yield return TeachPalModules();
-		                yield return CheckTeachingPalModules();
-		            }
-		            if (HasDeCappers)
-		                yield return CalibrateDeCappers();
-		            yield return Backup();
-		        }
 		    }
 
             protected override TaskListScreenModel.TaskItem CalibratePalDrivesLH()

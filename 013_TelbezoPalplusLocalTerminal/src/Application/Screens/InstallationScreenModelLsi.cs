@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Telbezo.Palplus.Base;
-using Telbezo.Palplus.LocalTerminal.Application.Devices;
 using Telbezo.Palplus.LocalTerminal.Application.Main;
 using Telbezo.Palplus.LocalTerminal.Application.Utilities;
 using Telbezo.Palplus.LocalTerminal.Application.Workflows;
@@ -107,8 +106,8 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
                                                                controller.ActivateNextScreen(setRegionalSettingsScreenView, setRegionalSettingsScreenModel);
                                                            },
                                                            null,
-                                                           isExecutable: () => true,
-                                                           isAllowed: () => CanBeEdited && IsAcceessLevelAboveUser
+                                                           () => true,
+                                                           () => CanBeEdited && IsAcceessLevelAboveUser
                                                            );
             installationScreenTasks.Add(setRegionalSettingsTaskItem);
 
@@ -118,8 +117,8 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
                             var setCurrentDateScreenModelView = new SetDateTimeScreenModel();
                             controller.ActivateNextScreen(setCurrentDateScreenViewView, setCurrentDateScreenModelView);
                         }, null,
-                                                               isExecutable: () => true,
-                                                               isAllowed: () => CanBeEdited && IsAcceessLevelAboveUser
+                                                               () => true,
+                                                               () => CanBeEdited && IsAcceessLevelAboveUser
                 );
             installationScreenTasks.Add(setDateTimeTaskItem);
 
@@ -129,8 +128,8 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
                             var setMachineNameScreenModel = new SetMachineNameScreenModel();
                             controller.ActivateNextScreen(setMachineNameScreenView, setMachineNameScreenModel);
                         }, null,
-                                                         isExecutable: () => true,
-                                                         isAllowed: () => CanBeEdited && IsAcceessLevelAboveUser
+                                                         () => true,
+                                                         () => CanBeEdited && IsAcceessLevelAboveUser
                 );
             installationScreenTasks.Add(setMachineNameTaskItem);
 
@@ -140,8 +139,8 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
                             var setupNetworkScreenModel = new SetupNetworkScreenModel();
                             controller.ActivateNextScreen(setupNetworkScreenView, setupNetworkScreenModel);
                         }, null,
-                                                        isExecutable: () => true,
-                                                        isAllowed: () => CanBeEdited && AppEnvironment.IsWindowsCE && IsAcceessLevelAboveUser
+                                                        () => true,
+                                                        () => CanBeEdited && AppEnvironment.IsWindowsCE && IsAcceessLevelAboveUser
                 );
             installationScreenTasks.Add(setupNetworkTaskItem);
 
@@ -153,9 +152,9 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
                                                                          var setHomingStrategyScreenModel = new SetHomingStrategyScreenModel();
                                                                          controller.ActivateNextScreen(setHomingStrategyScreenView, setHomingStrategyScreenModel);
                                                                      }, null,
-                                                         isExecutable:() => true,
-                                                         isAllowed: () => CanBeEdited && IsAcceessLevelAboveUser && RobotArmModels.Any(),
-                                                         isVisible: (taskName) => settings.IsTaskAvailable(taskName)
+                                                         () => true,
+                                                         () => CanBeEdited && IsAcceessLevelAboveUser && RobotArmModels.Any(),
+                                                         (taskName) => settings.IsTaskAvailable(taskName)
                 );
             installationScreenTasks.Add(setHomingStrategyTaskItem);
 
@@ -174,8 +173,8 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
                                                                 var calibrateDrivesWorkflow = new CalibrateDrivesWorkflow(controller, RobotArmModels.First(), ParkStationModel);
                                                                 controller.StartWorkflow(calibrateDrivesWorkflow);
                                                             }, null,
-                                                       isExecutable: () => true,
-                                                       isAllowed: () => CanExecuteCalibrateDrives()
+                                                       () => true,
+                                                       () => CanExecuteCalibrateDrives()
                 );
             installationScreenTasks.Add(calibrateDrivesTaskItem);
 
@@ -186,8 +185,8 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
                     var setAdapterWorkflow = new SetSyringeAdapterWorkflow(controller) { RobotArmModel = RobotArmModels.First() };
                     controller.StartWorkflow(setAdapterWorkflow);
                 }, null,
-                isExecutable: () => (IsSetupSyringeAdapterVisible && IsAcceessLevelAboveUser || IsAcceessLevelServiceTechnician),
-                isAllowed: () => CanBeEdited && IsAcceessLevelAboveUser);
+                () => (IsSetupSyringeAdapterVisible && IsAcceessLevelAboveUser || IsAcceessLevelServiceTechnician),
+                () => CanBeEdited && IsAcceessLevelAboveUser);
             installationScreenTasks.Add(setSyringeAdapterTaskItem);
 
             var teachExchangePositionTaskItem = new TaskItem(TeachExchangePosition, TerminalResources.Task_TeachExchangePosition, () =>
@@ -195,8 +194,8 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
                 var teachEjectPositionWorkflow = new TeachEjectPositionWorkflow(controller) { RobotArmModel = RobotArmModels.First() };
                 controller.StartWorkflow(teachEjectPositionWorkflow);
             }, null,
-            isExecutable: () => true,
-            isAllowed: () => CanExecuteTeachExchangePosition()
+            () => true,
+            () => CanExecuteTeachExchangePosition()
             );
             installationScreenTasks.Add(teachExchangePositionTaskItem);
 
@@ -209,8 +208,8 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
                                                              var localSetupPalModuleWorkflow = new SetupModulesWorkflow(controller, taxPalSampleModules);
                                                              controller.StartWorkflow(localSetupPalModuleWorkflow);
                                                          }, null,
-                                                       isExecutable: () => GetModules(ModulesToBeConfiguredPredicate).Any(),
-                                                       isAllowed: () => CanExecuteSetupPalModules()
+                                                       () => GetModules(ModulesToBeConfiguredPredicate).Any(),
+                                                       () => CanExecuteSetupPalModules()
                 );
             installationScreenTasks.Add(setupModulesTaskItem);
 
@@ -219,8 +218,8 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
                     var localTeachloopModuleWorkflow = new TeachModulesWorkflow(controller, GetTeachablePalModules()) { RobotArmModel = RobotArmModels.First() };
                     controller.StartWorkflow(localTeachloopModuleWorkflow);
                 }, null,
-                isExecutable: () => true,
-                isAllowed: () => CanExecuteTeachModules()
+                () => true,
+                () => CanExecuteTeachModules()
                 );
             installationScreenTasks.Add(teachModulesTaskItem);
 
@@ -238,8 +237,8 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
                                                                                                };
                                                                     controller.StartWorkflow(checkModulesWorkflow);
                                                                 }, null,
-                                                            isExecutable: () => true,
-                                                            isAllowed: CanExecuteCheckTeaching);
+                                                            () => true,
+                                                            CanExecuteCheckTeaching);
             installationScreenTasks.Add(checkTeachingModulesTaskItem);
 
             var changeSyringeTaskItem = new TaskItem(ChangeSyringe, TerminalResources.Task_ChangeSyringe, () =>
@@ -250,8 +249,8 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
                                                      };
                      controller.StartWorkflow(changeSyringeWorkflow);
                  }, null, 
-                 isExecutable: () => true, 
-                 isAllowed: CanExecuteChangeSyringe
+                 () => true, 
+                 CanExecuteChangeSyringe
                 );
             installationScreenTasks.Add(changeSyringeTaskItem);
 
@@ -272,8 +271,8 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
                                                                                                      };
                                                                  controller.StartWorkflow(calibrateDecapperWorkflow);
                                                              }, null,
-                                                         isExecutable: () => true,
-                                                         isAllowed: () => CanCalibrateDeCappers()
+                                                         () => true,
+                                                         () => CanCalibrateDeCappers()
                     );
                 installationScreenTasks.Add(calibrateDecappersTaskItem);
             }
@@ -286,8 +285,8 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
                     var makeBackupScreenModel = new MakeUserBackupScreenModel(TerminalResources.MakeUserBackupCommentAfterInstallation);
                     controller.ActivateNextScreen(makeBackupScreenView, makeBackupScreenModel);
                 }, null,
-                isExecutable: () => true,
-                isAllowed: () => CanBeEdited && IsAcceessLevelAboveUser
+                () => true,
+                () => CanBeEdited && IsAcceessLevelAboveUser
                 );
             installationScreenTasks.Add(createConfigBackupTaskItem);
 

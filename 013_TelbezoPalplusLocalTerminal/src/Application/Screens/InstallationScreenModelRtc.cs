@@ -7,8 +7,6 @@ using Telbezo.Palplus.PalPlusApi;
 using Telbezo.Palplus.LocalTerminal.UIFramework;
 using Telbezo.Palplus.Base;
 using Telbezo.Palplus.Resources;
-using Telbezo.Palplus.LocalTerminal.Application.ModelEventArgs;
-using Telbezo.Palplus.LocalTerminal.StateMachines;
 
 
 namespace Telbezo.Palplus.LocalTerminal.Application.Screens

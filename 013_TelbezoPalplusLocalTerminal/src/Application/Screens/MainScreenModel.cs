@@ -13,11 +13,7 @@ using Telbezo.Palplus.PalPlusApi;
 using Telbezo.Palplus.PalPlusObjects.Activities;
 using Telbezo.Palplus.PalPlusApi.Task;
 using Telbezo.Palplus.LocalTerminal.Application.Utilities;
-using Telbezo.Palplus.PalPlusApi.Proxies;
 using System.ServiceModel;
-using Telbezo.Palplus.PalPlusApi.Workflow;
-using Telbezo.Palplus.LocalTerminal.Application.JobExecution;
-using Telbezo.Palplus.PalPlusObjects.JobExecution;
 using Telbezo.Palplus.LocalTerminal.Application.Extensions;
 using Telbezo.Palplus.Resources;
 using NLog;
@@ -219,12 +215,12 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
 				var showServiceIssuesCommand =
 					new ActivateServiceIssuesScreenUserAction(this, new string[0])
 					{
-						Group = (int)Groups.ShowHide
+						Group = (int)UserActionGroups.ShowHide
 					};
 				var showPendingMessageCommand =
 					new ActivatePendingMessagesScreenUserAction(terminalController, new string[0])
 					{
-						Group = (int)Groups.ShowHide
+						Group = (int)UserActionGroups.ShowHide
 					};
 
 				// Maintenance menu

@@ -4,7 +4,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 
 using Telbezo.Palplus.Base;
-using Telbezo.Palplus.LocalTerminal.Application.Main.ModuleUpdater;
+using static Telbezo.Palplus.LocalTerminal.Application.Main.ModuleUpdater;
 using Telbezo.Palplus.LocalTerminal.Application.Screens;
 using Telbezo.Palplus.LocalTerminal.Application.Utilities;
 using Telbezo.Palplus.LocalTerminal.CustomControls;

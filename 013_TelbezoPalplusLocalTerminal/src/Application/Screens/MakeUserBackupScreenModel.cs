@@ -307,7 +307,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
                     CanBeEdited = false;
                     timer.Enabled = true;
                     progress = 0;
-                    Prompt = ModelTranslations.FormatMessage(MessagesKeys.MessageMakeBackupInProgress, progress);
+                    Prompt = ModelTranslations.FormatMessage(MessagesKeys.MessageMakeBackupInProgress, new object[] { progress });
                     OnActionsChanged(EventArgs.Empty);
                     backupTask.Start();
                 }
@@ -370,9 +370,9 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
                     var systemInfo = controller.MachineServices.DataService.GetSystemInformation();
                     text = systemInfo.Name;
                 }
-                catch (PalException e)
+                catch (PalException exception)
                 {
-                    logger.ErrorException("Internal error while getting system information: ", e);
+                    logger.ErrorException("Internal error while getting system information: ", exception);
                 }
             }
         }
@@ -382,7 +382,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
             this.progress = this.progress + ProgressCounterUpdateValue;
             // One percent is added every 1500 ms and the value is capped at 99. It reaches 99%
             // after 99 ticks, about 148.5 s, and stays there until the backup ends.
-            Prompt = ModelTranslations.FormatMessage(MessagesKeys.MessageMakeBackupInProgress, this.progress < 100 ? this.progress : 99);
+            Prompt = ModelTranslations.FormatMessage(MessagesKeys.MessageMakeBackupInProgress, new object[] { this.progress < 100 ? this.progress : 99 });
         }
         public IUserAction MakeBackupUserAction { get; private set; }
         public IUserAction ExitUserAction { get; private set; }

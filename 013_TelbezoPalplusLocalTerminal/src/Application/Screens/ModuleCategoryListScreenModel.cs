@@ -163,7 +163,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
                 // roles.
                 this.moduleCategoryList.AddRange(usedCategoris.OrderBy(category => category));
                 // Add Empty categories because User-role is at least installer
-                if ((controller.UserRole & (UserRole.Service | UserRole.Installer)) > 0)
+                if ((controller.UserRole & (AccessLevels.Service | AccessLevels.Administrator)) > 0)
                 {
                     this.moduleCategoryList.AddRange(emptyCategories.OrderBy(category => category));
                 }

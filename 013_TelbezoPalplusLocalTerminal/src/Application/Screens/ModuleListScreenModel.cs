@@ -250,7 +250,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
                 {
                     Name = "CreateTraySystemWizard",
                     Text = TerminalResources.MenuItem_SetupTraysystem,
-                    IsAvailableMethod = () => ((controller.UserRole & (UserRole.Service | UserRole.Installer)) > 0),
+                    IsAvailableMethod = () => ((controller.UserRole & (AccessLevels.Service | AccessLevels.Administrator)) > 0),
                     IsExecutableMethod = () => CanChangeConfiguration()
                 });
             }

@@ -4,7 +4,6 @@ using Telbezo.Palplus.PalPlusApi;
 using NLog;
 using System.ComponentModel;
 using Telbezo.Palplus.LocalTerminal.CustomControls;
-using Telbezo.Palplus.LocalTerminal.Logic;
 using Telbezo.Palplus.LocalTerminal.Application.Utilities;
 using System.Text;
 

@@ -179,7 +179,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
                 TerminalController tc = Controller;
                 // UserRoles is used as flags: either Expert or Service is enough.
                 return (tc != null) && (MachineObjectDescription != null) &&
-                       ((tc.UserRole & (UserRoles.Expert | UserRoles.Service)) > 0) &&
+                       ((tc.UserRole & (AccessLevels.ExpertUser | AccessLevels.Service)) > 0) &&
                        MachineObjectDescription.HasCapability("ITeachTarget");
             }
         }
@@ -595,7 +595,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
             {
                 // Status messages are shown only to Service or Expert users, while error messages
                 // are always shown.
-                if ((tc.UserRole & (UserRoles.Service | UserRoles.Expert)) > 0)
+                if ((tc.UserRole & (AccessLevels.Service | AccessLevels.ExpertUser)) > 0)
                 {
                     SetTaskProgressInfo(statusMessage);
                 }
@@ -856,7 +856,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
                     // Template-based objects set edit permission from their immutability. Other
                     // objects keep the current CanBeEdited value, which the constructor sets to
                     // true.
-                    IsImmutable = (bool) moduleObject.IsImmutable;
+                    IsImmutable = moduleObject.IsImmutable.Value;
                     CanBeEdited = !IsImmutable;
                 }
             }

@@ -1,5 +1,4 @@
 using System;
-using Telbezo.Palplus.LocalTerminal.UIFramework.ModelBinding;
 using Telbezo.Palplus.LocalTerminal.CustomControls;
 using Telbezo.Palplus.Resources;
 using System.ComponentModel;

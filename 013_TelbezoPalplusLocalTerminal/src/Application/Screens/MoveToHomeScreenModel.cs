@@ -6,8 +6,6 @@ using Telbezo.Palplus.Base.Exceptions;
 using Telbezo.Palplus.Resources;
 using Telbezo.Palplus.PalPlusApi;
 using NLog;
-using Telbezo.Palplus.Base.Tasks;
-using Telbezo.Palplus.LocalTerminal.Services;
 using Telbezo.Palplus.LocalTerminal.UIFramework;
 using Telbezo.Palplus.LocalTerminal.Application.Utilities;
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Telbezo.Palplus.Base;
 using Telbezo.Palplus.Base.ParameterFramework;
-using Telbezo.Palplus.LocalTerminal.Services;
 using Telbezo.Palplus.Resources;
 using Telbezo.Palplus.Base.Mathematics;
 using System.Text;

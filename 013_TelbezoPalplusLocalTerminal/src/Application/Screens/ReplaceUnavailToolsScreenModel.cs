@@ -231,7 +231,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
 		{
 			TerminalController controller = Controller;
 			// Either role bit is enough; a missing controller denies permission.
-			return controller != null && (controller.UserRole & (UserRole.Service | UserRole.Maintenance)) > 0;
+			return controller != null && (controller.UserRole & (AccessLevels.Service | AccessLevels.Maintenance)) > 0;
 		}
 
 		/// <summary>

@@ -4,7 +4,6 @@ using Telbezo.Palplus.Base;
 using Telbezo.Palplus.Base.Exceptions;
 using Telbezo.Palplus.Base.Messaging;
 using Telbezo.Palplus.LocalTerminal.Application.Main;
-using Telbezo.Palplus.LocalTerminal.Application.Tasks;
 using Telbezo.Palplus.LocalTerminal.UIFramework;
 using Telbezo.Palplus.Resources;
 
@@ -52,7 +51,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
                                              {
                                                  Name = "Previous",
                                                  Text = TerminalResources.MenuItem_Back,
-                                                 Group = DefaultUserActionGroup.Utilities,
+                                                 Group = (int)UserActionGroups.Utility,
                                                  ActionMethod = () =>
                                                                 {
                                                                     ActivatePreviousPage();

@@ -4,8 +4,6 @@ using System.Drawing;
 using System.Globalization;
 using System.Windows.Forms;
 using Telbezo.Palplus.Base;
-using Telbezo.Palplus.LocalTerminal.Application.TerminalSetups.PassBook;
-using Telbezo.Palplus.LocalTerminal.Application.TerminalSetups.Upgrade;
 using Telbezo.Palplus.LocalTerminal.Application.Utilities;
 using Telbezo.Palplus.LocalTerminal.CustomControls;
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Telbezo.Palplus.Base;
-using Telbezo.Palplus.LocalTerminal.Application.GenericActivities;
 using Telbezo.Palplus.LocalTerminal.Application.Main;
 using Telbezo.Palplus.LocalTerminal.Application.UserActions;
 using Telbezo.Palplus.LocalTerminal.Application.Utilities;
@@ -148,7 +147,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
         /// </summary>
         protected override void HandleScreenCreated(object sender, EventArgs e)
         {
-            DefaultUserAction = new DeactivateRobotResourcesSelectorScreenUserAction(this);
+            DefaultUserAction = new DeactivateRobotResourcesSelectorScreenUserAction(this, new string[0]);
 
             OnPropertyChanged(TitleChanged);
             OnPropertyChanged(InfoTextChanged);

@@ -4,9 +4,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
     using System.Collections.Generic;
     using System.Linq;
     using Telbezo.Palplus.Base;
-    using Telbezo.Palplus.Base.Enums;
     using Telbezo.Palplus.Base.Exceptions;
-    using Telbezo.Palplus.Common.Util;
     using Telbezo.Palplus.LocalTerminal.Application.Main;
     using Telbezo.Palplus.LocalTerminal.UIFramework;
     using Telbezo.Palplus.PalPlusApi;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using Telbezo.Palplus.Base;
-using Telbezo.Palplus.Base.CoreMachine;
 using Telbezo.Palplus.LocalTerminal.Application.Main;
 using Telbezo.Palplus.LocalTerminal.UIFramework;
 using Telbezo.Palplus.Resources;

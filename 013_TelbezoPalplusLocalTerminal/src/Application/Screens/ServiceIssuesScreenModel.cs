@@ -37,7 +37,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
         /// </summary>
         public override IUserAction DefaultUserAction
         {
-            get { return new DeactivateServiceIssuesScreenUserAction(this); }
+            get { return new DeactivateServiceIssuesScreenUserAction(this, new string[0]); }
         }
 
         /// <summary>
@@ -136,7 +136,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
             }
 
             // True when the user role contains the Administrator or the Technician flag.
-            return (controller.UserRole & (UserRoles.Administrator | UserRoles.Technician)) > 0;
+            return (controller.UserRole & (AccessLevels.Administrator | AccessLevels.Technician)) > 0;
         }
 
         /// <summary>

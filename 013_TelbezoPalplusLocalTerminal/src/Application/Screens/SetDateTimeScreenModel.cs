@@ -5,8 +5,6 @@ using Telbezo.Palplus.Base;
 using Telbezo.Palplus.Base.Exceptions;
 using Telbezo.Palplus.LocalTerminal.Application.Main;
 using Telbezo.Palplus.LocalTerminal.Application.UserActions;
-using Telbezo.Palplus.LocalTerminal.Model;
-using Telbezo.Palplus.LocalTerminal.Shell.Framework;
 using Telbezo.Palplus.LocalTerminal.UIFramework;
 using Telbezo.Palplus.PalPlusApi;
 using Telbezo.Palplus.Resources;
@@ -387,7 +385,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
                 this.dateTime = AppEnvironment.CurrentTime;
 
                 this.defaultAction = new DeactivateDateTimeScreenUserAction(
-                    this);
+                    this, new string[0]);
             }
             catch (PalOperationFailedException exc)
             {

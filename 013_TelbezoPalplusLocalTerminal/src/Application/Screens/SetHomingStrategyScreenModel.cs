@@ -113,7 +113,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
         {
             defaultAction = new GenericUserAction("saveAction",
                                                   TerminalResources.MenuItem_Save, SaveHomingStrategy,
-                                                  true, true);
+                                                  () => true, () => true);
         }
 
         protected override void HandleScreenActivated(object sender, EventArgs e)

@@ -4,7 +4,6 @@ using System.Text.RegularExpressions;
 using Telbezo.Palplus.Base;
 using Telbezo.Palplus.Base.Exceptions;
 using Telbezo.Palplus.LocalTerminal.Application.UserActions;
-using Telbezo.Palplus.LocalTerminal.Shell.Framework;
 using Telbezo.Palplus.LocalTerminal.UIFramework;
 using Telbezo.Palplus.PalPlusApi;
 using Telbezo.Palplus.Resources;
@@ -52,7 +51,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
             get
             {
                 // A new action object is created on every read.
-                return new EnterMachineNameDefaultUserAction(this);
+                return new EnterMachineNameDefaultUserAction(this, new string[0]);
             }
         }
 

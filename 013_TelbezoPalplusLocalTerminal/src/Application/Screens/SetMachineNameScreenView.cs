@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Globalization;
 using Telbezo.Palplus.LocalTerminal.CustomControls;
-using Telbezo.Palplus.LocalTerminal.Model;
 using NLog;
 
 namespace Telbezo.Palplus.LocalTerminal.Application.Screens

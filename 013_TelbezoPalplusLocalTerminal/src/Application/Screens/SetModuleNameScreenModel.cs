@@ -43,7 +43,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
                         return this.defaultUserAction;
                     }
                 }
-                return new LocalTerminal.Application.UserActions.SetModuleNameDefaultUserAction(this);
+                return new LocalTerminal.Application.UserActions.SetModuleNameDefaultUserAction(this, new string[0]);
             }
         }
 

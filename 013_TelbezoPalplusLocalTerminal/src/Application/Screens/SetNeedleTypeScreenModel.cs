@@ -6,7 +6,6 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
 
     using Telbezo.Palplus.Base;
     using Telbezo.Palplus.Base.Exceptions;
-    using Telbezo.Palplus.Base.ModelFramework.Dimension;
     using Telbezo.Palplus.Base.ParameterFramework;
     using Telbezo.Palplus.LocalTerminal.Application.Main;
     using Telbezo.Palplus.LocalTerminal.UIFramework;

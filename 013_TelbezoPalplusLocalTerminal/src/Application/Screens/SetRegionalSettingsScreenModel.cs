@@ -203,8 +203,8 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
                     "okAction",
                     TerminalResources.MenuItem_Ok,
                     new Action(this.SaveRegionalSettings),
-                    true,
-                    true);
+                    () => true,
+                    () => true);
 
             // Loading runs after the OK action is built, so a failed load still leaves an action
             // that can close the screen.
@@ -333,7 +333,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
                     // Saving unchanged values closes the screen without asking.
                     if (!this.originUiCulture.Equals(this.uiCulture) || !this.originCulture.Equals(this.culture))
                     {
-                        ConfirmationResult confirmationResult = ScreenHelper.ShowConfirmationDialog(termController.TerminalShell, TerminalResources.DialogTitle_SetRegionalSettings, ModelTranslations.FormatMessage(MessagesKeys.MessageRestartAfterChangeSettings, new object[0]), false);
+                        MessageAction confirmationResult = ScreenHelper.ShowConfirmationDialog(termController.TerminalShell, TerminalResources.DialogTitle_SetRegionalSettings, ModelTranslations.FormatMessage(MessagesKeys.MessageRestartAfterChangeSettings, new object[0]), false);
                         if (confirmationResult.Action == MessageAction.Yes.Action)
                         {
                             termController.RebootSystem();

@@ -10,7 +10,6 @@ using Telbezo.Palplus.PalPlusApi.Task;
 using Telbezo.Palplus.LocalTerminal.Application.Main;
 using Telbezo.Palplus.LocalTerminal.UIFramework;
 using Telbezo.Palplus.Resources;
-using Telbezo.Palplus.Base.CoreMachine;
 
 namespace Telbezo.Palplus.LocalTerminal.Application.Screens
 {

@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using Telbezo.Palplus.Base;
-using Telbezo.Palplus.Base.ModelObjectsCommon;
 using Telbezo.Palplus.Base.ParameterFramework;
 using Telbezo.Palplus.LocalTerminal.Application.Utilities;
 using Telbezo.Palplus.LocalTerminal.CustomControls;
@@ -50,13 +49,13 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
             this.UseScreenControlNavigation = false;
 
             // set the default font
-            this.infoTextLabel.Font = ApplicationScreenViewBase.DefaultFontRegular;
+            this.infoTextLabel.Font = this.DefaultFontRegular;
             // The title label uses the smaller font so the title and its description fit above the
             // list.
-            this.titledLabel1.Font = ApplicationScreenViewBase.SmallDefaultFontRegular;
-            this.parameterList.CaptionFont = ApplicationScreenViewBase.DefaultFontRegular;
-            this.parameterList.Font = ApplicationScreenViewBase.DefaultFontRegular;
-            this.helpLabel.Font = ApplicationScreenViewBase.DefaultFontRegular;
+            this.titledLabel1.Font = this.SmallDefaultFontRegular;
+            this.parameterList.CaptionFont = this.DefaultFontRegular;
+            this.parameterList.Font = this.DefaultFontRegular;
+            this.helpLabel.Font = this.DefaultFontRegular;
 
             // Since Windows 7 we need to use CompatibleTextRendering as gdi text renedering
             // renders the text different then expected. (not the same as in Windows XP)

@@ -3,7 +3,6 @@ using System.Globalization;
 using System.Linq;
 using System.Net;
 using Telbezo.Palplus.Base;
-using Telbezo.Palplus.Base.Entities;
 using Telbezo.Palplus.Base.Exceptions;
 using Telbezo.Palplus.LocalTerminal.Application.Main;
 using Telbezo.Palplus.LocalTerminal.Application.UserActions;
@@ -104,7 +103,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
             }
         }
 
-        public SystemSettings.NetworkSettings NetworkSettings
+        public NetworkSettings NetworkSettings
         {
             get { return systemSettings == null ? null : systemSettings.Network; }
         }
@@ -124,7 +123,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
             // Loads the settings first, so CanBeEdited and the snapshot exist before any action
             // can run.
             LoadSystemSettings();
-            defaultAction = new SaveNetworkSettingsUserAction(this);
+            defaultAction = new SaveNetworkSettingsUserAction(this, new string[0]);
         }
 
         protected override void HandleScreenActivated(object sender, EventArgs e)
@@ -331,7 +330,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
                     oldDefaultGateway = systemSettings.Network.DefaultGateway.ToString();
                     // Role is used as flags: having either the Service or the Manager bit is
                     // enough.
-                    CanBeEdited = (localController.UserRole & (Role.Service | Role.Manager)) > 0;
+                    CanBeEdited = (localController.UserRole & (AccessLevels.Service | AccessLevels.Administrator)) > 0;
                 }
                 else
                 {

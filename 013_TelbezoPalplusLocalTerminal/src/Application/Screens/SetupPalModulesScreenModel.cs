@@ -4,14 +4,11 @@ using System.Globalization;
 using System.Linq;
 using System.Text;
 using Telbezo.Palplus.Base;
-using Telbezo.Palplus.Base.GeometryFramework;
 using Telbezo.Palplus.Base.ParameterFramework;
-using Telbezo.Palplus.Base.Scheduler.Tasks;
 using Telbezo.Palplus.LocalTerminal.Application.Main;
 using Telbezo.Palplus.LocalTerminal.UIFramework;
 using Telbezo.Palplus.LocalTerminal.Application.Utilities;
 using Telbezo.Palplus.LocalTerminal.CustomControls;
-using Telbezo.Palplus.Base.ParameterFramework.Validation;
 using Telbezo.Palplus.PalPlusApi;
 using Telbezo.Palplus.Resources;
 using NLog;
@@ -411,7 +408,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens {
                             string scaledMinString;
                             string unitString;
 
-                            IValueFormatter format;
+                            CustomControls.IValueFormatter format;
                             if((parameter.ParameterDescription.Attributes & ParameterAttributes.RelativePrecision) == ParameterAttributes.RelativePrecision) 
                             {
                                 format = new RelativePrecisionNumberFormatter();

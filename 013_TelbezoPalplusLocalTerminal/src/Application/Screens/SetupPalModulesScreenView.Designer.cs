@@ -1,4 +1,3 @@
-using Telbezo.Palplus.LocalTerminal.Application.Net;
 using Telbezo.Palplus.LocalTerminal.Application.Utilities;
 using Telbezo.Palplus.LocalTerminal.CustomControls;
 

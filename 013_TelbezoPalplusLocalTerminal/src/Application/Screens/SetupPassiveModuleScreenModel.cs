@@ -3,7 +3,6 @@ using System.Linq;
 using Telbezo.Palplus.Base;
 using Telbezo.Palplus.Base.ParameterFramework;
 using Telbezo.Palplus.LocalTerminal.Application.Main;
-using Telbezo.Palplus.LocalTerminal.Application.Screens.MainMenu;
 using Telbezo.Palplus.LocalTerminal.UIFramework;
 using Telbezo.Palplus.PalPlusApi;
 using Telbezo.Palplus.PalPlusObjects;
@@ -109,7 +108,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
         {
             // The OK action only exists once the screen has been created. Before that,
             // DefaultUserAction returns null.
-            defaultAction = new GenericUserAction("okAction", TerminalResources.MenuItem_Ok, ExitSetupPassiveModuleInfoScreen, true, true);
+            defaultAction = new GenericUserAction("okAction", TerminalResources.MenuItem_Ok, ExitSetupPassiveModuleInfoScreen, () => true, () => true);
         }
 
         protected override void HandleScreenActivated(object sender, EventArgs e)

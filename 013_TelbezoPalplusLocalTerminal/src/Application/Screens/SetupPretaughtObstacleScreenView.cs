@@ -61,7 +61,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
                     parameterList.SelectedIndex = 0;
                 }
             }
-            else if (e.PropertyName.Equals(nameof(SetupPretaughtObstacleScreenModel.ParameterEdit)))
+            else if (e.PropertyName.Equals(SetupPretaughtObstacleScreenModel.ParameterEditCancelled))
             {
                 // check if model wants to cancel an open edit
                 NumericListViewItem editingItem = parameterList.SelectedItem as NumericListViewItem;
@@ -70,7 +70,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
                     editingItem.CancelEdit();
                 }
             }
-            else if (e.PropertyName.Equals(nameof(SetupPretaughtObstacleScreenModel.TitleText)))
+            else if (e.PropertyName.Equals(SetupPretaughtObstacleScreenModel.TitleChanged))
             {
                 titledLabel1.Title = SetupPretaughtObstacleScreenModel.Title;
                 titledLabel1.Text = SetupPretaughtObstacleScreenModel.TitleDescription;

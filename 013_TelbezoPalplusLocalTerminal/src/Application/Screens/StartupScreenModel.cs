@@ -1,7 +1,6 @@
 using System;
 using System.Globalization;
 using Telbezo.Palplus.Base.Exceptions;
-using Telbezo.Palplus.LocalTerminal.Device;
 using Telbezo.Palplus.PalPlusApi;
 using Telbezo.Palplus.Resources;
 

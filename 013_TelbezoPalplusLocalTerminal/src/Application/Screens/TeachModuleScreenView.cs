@@ -1,6 +1,3 @@
-using Telbezo.Palplus.Common;
-using Telbezo.Palplus.LocalTerminal.Application.Base;
-using Telbezo.Palplus.LocalTerminal.Application.View;
 using Telbezo.Palplus.LocalTerminal.Application.Utilities;
 using Telbezo.Palplus.LocalTerminal.CustomControls;
 using System;
@@ -10,7 +7,6 @@ using System.Drawing.Drawing2D;
 using System.Linq;
 using System.Windows.Forms;
 using Telbezo.Palplus.Resources;
-using Telbezo.Palplus.LocalTerminal.Application.Constants;
 using Telbezo.Palplus.Base.Mathematics;
 using Telbezo.Palplus.Base.Units;
 using Telbezo.Palplus.Base;

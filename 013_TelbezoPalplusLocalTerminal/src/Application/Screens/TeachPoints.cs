@@ -1,8 +1,6 @@
 using Telbezo.Palplus.LocalTerminal.Application.Extensions;
 using Telbezo.Palplus.LocalTerminal.Application.Main;
-using Telbezo.Palplus.LocalTerminal.Application.Properties;
 using Telbezo.Palplus.PalPlusApi;
-using Telbezo.Palplus.PalPlusApi.Diagnostic;
 
 namespace Telbezo.Palplus.LocalTerminal.Application.Screens
 {

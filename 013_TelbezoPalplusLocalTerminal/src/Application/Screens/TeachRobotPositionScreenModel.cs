@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 using Telbezo.Palplus.Base;
-using Telbezo.Palplus.Base.ModelObjects;
 using Telbezo.Palplus.Base.Mathematics;
 using Telbezo.Palplus.Base.Exceptions;
 using Telbezo.Palplus.Base.ParameterFramework;

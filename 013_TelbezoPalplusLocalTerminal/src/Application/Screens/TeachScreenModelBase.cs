@@ -11,7 +11,6 @@ using Telbezo.Palplus.LocalTerminal.Application.Main;
 using Telbezo.Palplus.LocalTerminal.Application.Utilities;
 using Telbezo.Palplus.LocalTerminal.UIFramework;
 using Telbezo.Palplus.PalPlusApi.Task;
-using Telbezo.Palplus.PalPlusApi.Utils;
 using Telbezo.Palplus.PalPlusObjects.Activities;
 using Telbezo.Palplus.Resources;
 using NLog;

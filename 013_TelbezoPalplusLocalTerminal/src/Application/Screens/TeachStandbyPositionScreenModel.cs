@@ -76,7 +76,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
 
             // Teaching by robot arm starts only from the start state; reactivating in any later
             // state leaves it alone.
-            if (TeachState == TeachingState.StartState)
+            if (TeachState == TeachingState.StartTeaching)
             {
                 CanBeEdited = false;
                 InfoText = TerminalResources.InfoText_TeachStandbyPosition;

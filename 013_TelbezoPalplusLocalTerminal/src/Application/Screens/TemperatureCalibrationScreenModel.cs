@@ -481,7 +481,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
       string minValueSymbol;
       if (parameter.ParameterDescription.ValueType == typeof(double) && parameter.ParameterDescription.HasUnit)
       {
-        IValueFormatter formatter;
+        CustomControls.IValueFormatter formatter;
         // The formatter choice matches the one the view uses for the list item, so the range reads
         // the same as the edited value.
         if ((parameter.ParameterDescription.Attributes & ParameterAttributes.RelativePrecision) == ParameterAttributes.RelativePrecision)

@@ -5,7 +5,6 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
     using System;
 
     using Base;
-    using Base.MachineObjects.ObjectDescriptions;
     using PalPlusApi;
     using PalPlusObjects;
     using Resources;

@@ -2,7 +2,6 @@ using System;
 using Telbezo.Palplus.Base;
 using Telbezo.Palplus.Base.Mathematics;
 using Telbezo.Palplus.LocalTerminal.Application.Main;
-using Telbezo.Palplus.LocalTerminal.Application.Services;
 using Telbezo.Palplus.PalPlusApi;
 using Telbezo.Palplus.Resources;
 using NLog;

@@ -13,7 +13,6 @@ using Telbezo.Palplus.PalPlusApi;
 using Telbezo.Palplus.PalPlusObjects;
 using Telbezo.Palplus.PalPlusObjects.MachineObjects;
 using Telbezo.Palplus.Resources;
-using Telbezo.Palplus.Resources.Tools.Framework.MVC;
 using NLog;
 
 namespace Telbezo.Palplus.LocalTerminal.Application.UserActions
@@ -194,7 +193,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.UserActions
                             syringeType = smartSyringe.ProductNumber.ValueOrDefault;
                             // True only when the known flange type is none of the types in
                             // NOT_SUPPORTED_FLANGE_TYPE.
-                            return NOT_SUPPORTED_FLANGE_TYPE.All(flangeType => flangeType != smartSyringe.NeedleFlangeType.Value);
+                            return NOT_SUPPORTED_FLANGE_TYPE.All(flangeType => (int)flangeType != smartSyringe.NeedleFlangeType.Value);
                         }
                     }
 

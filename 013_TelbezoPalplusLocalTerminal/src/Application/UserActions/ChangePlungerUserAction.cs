@@ -12,7 +12,6 @@ using Telbezo.Palplus.LocalTerminal.UIFramework;
 using Telbezo.Palplus.PalPlusObjects;
 using Telbezo.Palplus.PalPlusObjects.MachineObjects;
 using Telbezo.Palplus.Resources;
-using Telbezo.Palplus.Resources.Tools.Framework.MVC;
 using NLog;
 
 namespace Telbezo.Palplus.LocalTerminal.Application.UserActions

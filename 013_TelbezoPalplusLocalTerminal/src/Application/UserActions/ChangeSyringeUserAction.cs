@@ -11,7 +11,6 @@ using Telbezo.Palplus.LocalTerminal.Application.Workflows;
 using Telbezo.Palplus.LocalTerminal.UIFramework;
 using Telbezo.Palplus.PalPlusApi;
 using Telbezo.Palplus.Resources;
-using Telbezo.Palplus.Resources.Tools.Framework.MVC;
 using NLog;
 
 namespace Telbezo.Palplus.LocalTerminal.Application.UserActions

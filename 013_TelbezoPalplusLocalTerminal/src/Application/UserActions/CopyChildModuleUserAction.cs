@@ -142,7 +142,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.UserActions
 				// Runs whether or not the copy succeeds, so maintenance is ended and the screen
 				// forced to reload even after a failed copy.
 				screenModel.StopMaintenance();
-				screenModel.Reload(force: true);
+				screenModel.Reload(forceReloadFromService: true);
 			}
 		}
 

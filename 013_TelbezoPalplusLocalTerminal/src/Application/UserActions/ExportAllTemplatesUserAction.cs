@@ -117,7 +117,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.UserActions
                         }
                     }
                 }
-                ScreenHelper.ShowInfoDialog(controller.TerminalShell, TerminalResources.DialogTitle_ExportTemplates, ModelTranslations.FormatMessage(MessagesKeys.MessageExportCompleted, exportedTemplateCount));
+                ScreenHelper.ShowInfoDialog(controller.TerminalShell, TerminalResources.DialogTitle_ExportTemplates, ModelTranslations.FormatMessage(MessagesKeys.MessageExportCompleted, new object[] { exportedTemplateCount }));
             }
             catch (PalException ex)
             {

@@ -97,7 +97,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.UserActions
 					ScreenHelper.ShowInfoDialog(
 						controller.TerminalShell,
 						TerminalResources.DialogTitle_ExportDeviceConfig,
-						ModelTranslations.FormatMessage(MessagesKeys.MessageExportCompleted, 1)
+						ModelTranslations.FormatMessage(MessagesKeys.MessageExportCompleted, new object[] { 1 })
 						);
 				}
 				catch (PalException ex)

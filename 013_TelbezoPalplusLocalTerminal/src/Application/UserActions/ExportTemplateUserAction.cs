@@ -107,7 +107,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.UserActions
 								return;
 						}
 						controller.MachineServices.DataService.ExportTemplates(new List<MachineObjectReference> { moduleListScreenModel.SelectedModule.GetReference() });
-						ScreenHelper.ShowInfoDialog(controller.TerminalShell, TerminalResources.DialogTitle_ExportTemplates, ModelTranslations.FormatMessage(MessagesKeys.MessageExportCompleted, 1));
+						ScreenHelper.ShowInfoDialog(controller.TerminalShell, TerminalResources.DialogTitle_ExportTemplates, ModelTranslations.FormatMessage(MessagesKeys.MessageExportCompleted, new object[] { 1 }));
 					}
 				}
 				catch (PalException ex)

@@ -91,7 +91,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.UserActions
 					ScreenHelper.ShowInfoDialog(
 						controller.TerminalShell,
 						TerminalResources.DialogTitle_ImportDeviceConfig,
-						ModelTranslations.FormatMessage(MessagesKeys.MessageImportCompleted, 1));
+						ModelTranslations.FormatMessage(MessagesKeys.MessageImportCompleted, new object[] { 1 }));
 					// Reloads only after a successful import so the screen shows the imported
 					// settings; a failed import leaves the screen as it was.
 					screenModel.Reload();

@@ -113,7 +113,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.UserActions
                     controller.MachineServices.DataService.PersistDeviceConfig(new List<MachineObjectReference>{screenModel.MachineObject.GetReference()});
                     ScreenHelper.ShowInfoDialog(controller.TerminalShell,
                         TerminalResources.DialogTitle_PersistDeviceConfig,
-                        ModelTranslations.FormatMessage(MessagesKeys.MessagePersistCompleted, 1));
+                        ModelTranslations.FormatMessage(MessagesKeys.MessagePersistCompleted, new object[] { 1 }));
                 }
                 catch (PalException ex)
                 {

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using Telbezo.Palplus.Base;
 using Telbezo.Palplus.LocalTerminal.Application.Screens;
 using Telbezo.Palplus.LocalTerminal.UIFramework;
 using Telbezo.Palplus.Resources;

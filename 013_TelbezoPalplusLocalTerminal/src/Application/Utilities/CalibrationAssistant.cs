@@ -8,7 +8,6 @@ using Telbezo.Palplus.PalPlusApi;
 using Telbezo.Palplus.PalPlusApi.Task;
 using Telbezo.Palplus.PalPlusObjects;
 using Telbezo.Palplus.PalPlusObjects.Activities;
-using Telbezo.Palplus.PalPlusObjects.Constants;
 using Telbezo.Palplus.PalPlusObjects.MachineObjects;
 
 namespace Telbezo.Palplus.LocalTerminal.Application.Utilities

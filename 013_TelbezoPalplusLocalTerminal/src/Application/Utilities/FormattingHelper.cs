@@ -20,7 +20,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Utilities
         /// <param name="descriptionName">The description name.</param>
         /// <returns>String without $Description$.</returns>
         /// <exception cref="ArgumentNullException"><paramref name="descriptionName"/> is <see langword="null"/>.</exception>
-        public static string RemoveDescriptionString(string descriptionName)
+        public static string RemoveDescriptionString(this string descriptionName)
         {
             if (descriptionName == null)
             {
@@ -84,7 +84,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Utilities
         /// The parameter <paramref name="source"/> was <see langword="null"/>. 
         /// The parameter <paramref name="marker"/> was <see langword="null"/>.
         /// </exception>
-        public static string TrimString(string source, int length, string marker)
+        public static string TrimString(this string source, int length, string marker)
         {
             if (source == null)
             {
@@ -125,7 +125,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Utilities
         /// <exception cref="ArgumentNullException">
         /// The parameter <paramref name="source"/> was <see langword="null"/>. 
         /// </exception>
-        public static string TrimString(string source, int length)
+        public static string TrimString(this string source, int length)
         {
             return TrimString(source, length, TRIM_MARKER);
         }

@@ -7,6 +7,12 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Utilities
     {
         Up,
         Down,
-        Undefined
+        Undefined,
+
+        /// <summary>
+        /// Synonyms: the wheel turned clockwise moves up, counter-clockwise down (see UIConfiguration).
+        /// </summary>
+        ClockWise = Up,
+        CounterClockWise = Down
     }
 }

@@ -8,7 +8,6 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Utilities
     using Telbezo.Palplus.Base.Exceptions;
     using Telbezo.Palplus.Base.ParameterFramework;
     using Telbezo.Palplus.Base.Units;
-    using Telbezo.Palplus.LocalTerminal.Application.Managers;
     using Telbezo.Palplus.LocalTerminal.Application.Main;
     using Telbezo.Palplus.Resources;
 

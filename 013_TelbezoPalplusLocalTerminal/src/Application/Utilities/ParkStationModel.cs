@@ -9,6 +9,7 @@ using Telbezo.Palplus.Base.ParameterFramework;
 using Telbezo.Palplus.Base.Units;
 using Telbezo.Palplus.LocalTerminal.Application.Main;
 using Telbezo.Palplus.PalPlusApi;
+using Telbezo.Palplus.PalPlusObjects;
 using Telbezo.Palplus.PalPlusObjects.MachineObjects;
 using NLog;
 

@@ -10,7 +10,6 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Utilities
     using Telbezo.Palplus.LocalTerminal.Application.Main;
     using Telbezo.Palplus.PalPlusObjects;
     using Telbezo.Palplus.PalPlusObjects.MachineObjects;
-    using Telbezo.Palplus.PalPlusObjects.Tools;
 
     using NLog;
 

@@ -4,7 +4,6 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Utilities
 
     using Telbezo.Palplus.Base;
     using Telbezo.Palplus.Base.ParameterFramework;
-    using Telbezo.Palplus.Base.Physics;
     using Telbezo.Palplus.Base.Units;
     using Telbezo.Palplus.PalPlusApi;
     using Telbezo.Palplus.PalPlusApi.Task;

@@ -365,7 +365,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Utilities
         /// <param name="index">The index of the measurment slot.</param>
         /// <param name="fiberPenetrationDepth">The penetration depth.</param>
         /// <returns>Returns an activity task that can be scheduled.</returns>
-        public Task<IActivityResultData> CreateSpmeCheckFiberExposureTask(MachineObjectReference target, int index, Units.Quantity fiberPenetrationDepth)
+        public Task<IActivityResultData> CreateSpmeCheckFiberExposureTask(MachineObjectReference target, int index, Base.Units.Quantity fiberPenetrationDepth)
         {
             // Target is not checked for null in this builder.
             var activity = ActivityFactory.Create<SpmeCheckFiberExposure>();

@@ -152,7 +152,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Workflows
             // exactly two fresh pairs is applied on close.
             twoPointCalibrators.Clear();
 
-            ActivityTaskScheduler taskExecutor = controller.GetAppropriateExecutor();
+            ActivityTaskScheduler taskExecutor = controller.GetAppropriateExecutor(null);
             taskExecutor.StartSession(Name);
 
             // The unit is reset to factory settings before any measurement, so both points are
@@ -177,7 +177,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Workflows
         {
             TerminalController controller = Controller;
 
-            ActivityTaskScheduler taskExecutor = controller.GetAppropriateExecutor();
+            ActivityTaskScheduler taskExecutor = controller.GetAppropriateExecutor(null);
             // With fewer than two points (the user left early) nothing is written to the unit, and
             // it keeps the factory settings applied at start.
             if (twoPointCalibrators.Count == 2)

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Globalization;
 using Telbezo.Palplus.LocalTerminal.Application.Main;
 using Telbezo.Palplus.LocalTerminal.Application.Screens;
-using Telbezo.Palplus.LocalTerminal.Application.TerminalObjects;
 using Telbezo.Palplus.LocalTerminal.Application.Utilities;
 using Telbezo.Palplus.LocalTerminal.UIFramework;
 using Telbezo.Palplus.PalPlusApi;

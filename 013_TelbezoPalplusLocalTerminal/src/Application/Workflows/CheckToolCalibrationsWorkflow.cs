@@ -8,14 +8,8 @@ using UIAd = Telbezo.Palplus.LocalTerminal.UIFramework;
 using TAD = Telbezo.Palplus.LocalTerminal.Application.Main;
 using TAM = Telbezo.Palplus.LocalTerminal.Application.Main;
 using TAU = Telbezo.Palplus.LocalTerminal.Application.Utilities;
-using TAS = Telbezo.Palplus.LocalTerminal.Application.Services;
-using TAI = Telbezo.Palplus.LocalTerminal.Application.Interfaces;
-using TAL = Telbezo.Palplus.LocalTerminal.Application.Localization;
 using TAWS = Telbezo.Palplus.LocalTerminal.Application.Screens;
-using TAT = Telbezo.Palplus.LocalTerminal.Application.Tools;
 using PPO = Telbezo.Palplus.PalPlusObjects;
-using PPE = Telbezo.Palplus.MaterialExchangers;
-using PPS = Telbezo.Palplus.PalPlusServices;
 using PPA = Telbezo.Palplus.PalPlusApi;
 using PPB = Telbezo.Palplus.Base;
 

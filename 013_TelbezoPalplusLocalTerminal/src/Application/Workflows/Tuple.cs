@@ -1,14 +1,7 @@
 using System;
 using Telbezo.Palplus.LocalTerminal.UIFramework;
-using Telbezo.Palplus.Base.Logging;
 using Telbezo.Palplus.PalPlusApi;
 using Telbezo.Palplus.Base;
-using Telbezo.Palplus.PalPlusApi.Extensions;
-using Telbezo.Palplus.PalPlusApi.General;
-using Telbezo.Palplus.Base.Facilities;
-using Telbezo.Palplus.LocalTerminal.Logging;
-using Telbezo.Palplus.Base.Security;
-using Telbezo.Palplus.RobotControl;
 using Telbezo.Palplus.LocalTerminal.Application.Utilities;
 using System.Windows.Forms;
 using Telbezo.Palplus.Base.Messaging;

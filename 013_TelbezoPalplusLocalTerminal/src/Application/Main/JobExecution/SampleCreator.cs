@@ -5,7 +5,6 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Main.JobExecution
     using System.Linq;
 
     using Telbezo.Palplus.Base.ParameterFramework;
-    using Telbezo.Palplus.Base.Quantities;
     using Telbezo.Palplus.SampleLibrary;
     using Telbezo.Palplus.SampleLibrary.Implementation;
 
@@ -85,7 +84,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Main.JobExecution
                             ReturnValue =
                                 null,
                             ProcessingInstruction =
-                                SampleLibrary.JobProcessingInstruction.CollectReturnValueAndProcessRobotResource
+                                JobProcessingInstruction.CollectReturnValueAndProcessRobotResource
                         }
                 };
                 tSampleDescription.MethodDefinition.MethodName = job.MethodDescription.ScriptDescription.Name;

@@ -10,11 +10,8 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens.JobExecution
     using Telbezo.Palplus.LocalTerminal.UIFramework;
     using Telbezo.Palplus.Scheduler.JobExecution;
     using Telbezo.Palplus.Resources;
-    using Telbezo.Palplus.LocalTerminal.UIFramework.Actions;
-    using Telbezo.Palplus.LocalTerminal.Application.Main.Commands;
     using Telbezo.Palplus.Base;
     using Telbezo.Palplus.Base.Exceptions;
-    using Telbezo.Palplus.Base.Logging;
     using Telbezo.Palplus.PalPlusApi.Task;
     
     /// <summary>

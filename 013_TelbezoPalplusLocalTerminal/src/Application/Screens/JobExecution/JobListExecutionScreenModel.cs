@@ -4,15 +4,12 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens.JobExecution
     using System.Drawing;
     using System.Collections.Generic;
 
-    using Telbezo.Palplus.Base.Logging;
     using Telbezo.Palplus.LocalTerminal.Application.Main;
     using Telbezo.Palplus.LocalTerminal.Application.Main.JobExecution;
     using Telbezo.Palplus.LocalTerminal.UIFramework;
     using Telbezo.Palplus.Resources;
     using Resources = Telbezo.Palplus.Resources;
     
-    using Telbezo.Palplus.LocalTerminal.UIFramework.Actions;
-    using Telbezo.Palplus.LocalTerminal.Application.Main.Commands;
     using Telbezo.Palplus.Base;
 
     /// <summary>

@@ -3,14 +3,12 @@ using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 using Telbezo.Palplus.Base;
-using Telbezo.Palplus.Base.Parameter;
 using Telbezo.Palplus.Base.ParameterFramework;
 using Telbezo.Palplus.LocalTerminal.Application.Main.JobExecution;
 using Telbezo.Palplus.LocalTerminal.Application.Utilities;
 using Telbezo.Palplus.LocalTerminal.CustomControls;
 using Telbezo.Palplus.LocalTerminal.UIFramework;
 using Telbezo.Palplus.Scheduler.JobExecution;
-using Point=Telbezo.Palplus.Base.Parameter.Point;
 
 namespace Telbezo.Palplus.LocalTerminal.Application.Screens.JobExecution
 {
@@ -111,7 +109,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens.JobExecution
                 }
                 
             }
-              moduleInfoList.ResumeUpdates();
+              moduleInfoList.ResumeUpdates(true);
         }
 
  

@@ -186,15 +186,15 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens.JobExecution
         {
             if (Controller == null) return;
 
-            actions.Add(new StartJobsUserAction(this));
-            actions.Add(new StartSingleJobUserAction(this));
-            actions.Add(new StartFromSelectedJobUserAction(this));
-            actions.Add(new ActivateMethodTypeListScreenUserAction(this));
-            actions.Add(new MoveJobUpUserAction(this));
-            actions.Add(new MoveJobDownUserAction(this));
-            actions.Add(new CopyJobUserAction(this));
-            actions.Add(new DeleteJobUserAction(this));
-            actions.Add(new EditJobUserAction(this));
+            actions.Add(new StartJobsUserAction(this, new string[0]));
+            actions.Add(new StartSingleJobUserAction(this, new string[0]));
+            actions.Add(new StartFromSelectedJobUserAction(this, new string[0]));
+            actions.Add(new ActivateMethodTypeListScreenUserAction(this, new string[0]));
+            actions.Add(new MoveJobUpUserAction(this, new string[0]));
+            actions.Add(new MoveJobDownUserAction(this, new string[0]));
+            actions.Add(new CopyJobUserAction(this, new string[0]));
+            actions.Add(new DeleteJobUserAction(this, new string[0]));
+            actions.Add(new EditJobUserAction(this, new string[0]));
         }
 
         /// <summary>

@@ -5,13 +5,11 @@ using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 using Telbezo.Palplus.Base;
-using Telbezo.Palplus.Base.Parameter;
 using Telbezo.Palplus.Base.ParameterFramework;
 using Telbezo.Palplus.LocalTerminal.Application.Main;
 using Telbezo.Palplus.LocalTerminal.CustomControls;
 using Telbezo.Palplus.LocalTerminal.UIFramework;
 using Telbezo.Palplus.Scheduler.JobExecution;
-using Point=Telbezo.Palplus.Base.Parameter.Point;
 
 namespace Telbezo.Palplus.LocalTerminal.Application.Screens.JobExecution
 {
@@ -124,7 +122,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens.JobExecution
                 else if (methodListContainer.Count > 0)
                     methodListContainer.SelectedIndex = 0;
  
-                methodListContainer.ResumeUpdates();
+                methodListContainer.ResumeUpdates(true);
             }
         }
 

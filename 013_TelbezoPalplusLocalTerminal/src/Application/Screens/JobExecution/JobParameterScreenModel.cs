@@ -50,7 +50,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens.JobExecution
             this.jobParameterContainer = jobParameterContainer;
             this.methodName = methodName;
             this.jobName = jobName;
-            this.defaultUserAction = new SaveJobUserAction(this);
+            this.defaultUserAction = new SaveJobUserAction(this, new string[0]);
         }
 
         public Base.MachineObjectReference RobotResource { get; set; }
@@ -242,7 +242,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens.JobExecution
             string displayAccuracyString;
             if (parameter.ParameterDescription.ValueType == typeof(double) && parameter.ParameterDescription.HasUnit)
             {
-                IValueFormatter valueFormatter;
+                CustomControls.IValueFormatter valueFormatter;
                 if (((parameter.ParameterDescription.Attributes & ParameterAttributes.RelativePrecision) == ParameterAttributes.RelativePrecision))
                     valueFormatter = new RelativePrecisionNumberFormatter();
                 else

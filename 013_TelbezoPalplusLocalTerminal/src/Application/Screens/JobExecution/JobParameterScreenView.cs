@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using Telbezo.Palplus.Base.Parameter;
 using Telbezo.Palplus.Base.ParameterFramework;
 using Telbezo.Palplus.LocalTerminal.Application.Main;
 using Telbezo.Palplus.LocalTerminal.Application.Utilities;

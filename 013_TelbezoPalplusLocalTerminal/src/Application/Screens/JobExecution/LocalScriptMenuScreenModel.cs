@@ -6,15 +6,8 @@ using Telbezo.Palplus.LocalTerminal.CustomControls;
 using NLog;
 using Telbezo.Palplus.LocalTerminal.UIFramework;
 using Telbezo.Palplus.LocalTerminal.Application.Main;
-using Telbezo.Palplus.LocalTerminal.Application.Util;
 using Telbezo.Palplus.LocalTerminal.Application.UserActions;
-using Telbezo.Palplus.LocalTerminal.Common;
 using Telbezo.Palplus.LocalTerminal.Application.Screens.JobExecution;
-using Telbezo.Palplus.LocalTerminal.Application.Screens.Job.Configuration;
-using Telbezo.Palplus.LocalTerminal.Application.UserActions.Job.Configuration;
-using Telbezo.Palplus.LocalTerminal.Application.Screens.Job;
-using Telbezo.Palplus.LocalTerminal.Application.Screens.Job.List;
-using Telbezo.Palplus.LocalTerminal.Application.Screens.Job.Main;
 using Telbezo.Palplus.Resources;
 
 namespace Telbezo.Palplus.LocalTerminal.Application.Screens.JobExecution

@@ -6,13 +6,8 @@ using Telbezo.Palplus.LocalTerminal.CustomControls;
 using NLog;
 using Telbezo.Palplus.LocalTerminal.UIFramework;
 using Telbezo.Palplus.LocalTerminal.Application.Main;
-using Telbezo.Palplus.LocalTerminal.Application.Util;
 using Telbezo.Palplus.LocalTerminal.Application.Utilities;
-using Telbezo.Palplus.LocalTerminal.Application.Screens.Job.Main;
-using Telbezo.Palplus.LocalTerminal.Application.Screens.Job;
 
-using Telbezo.Palplus.LocalTerminal.Application.Screens.Job.List;
-using Telbezo.Palplus.LocalTerminal.Application.Screens.MachineControl;
 
 namespace Telbezo.Palplus.LocalTerminal.Application.Screens.JobExecution
 {

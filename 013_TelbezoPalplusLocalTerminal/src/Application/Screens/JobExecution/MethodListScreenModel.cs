@@ -199,10 +199,10 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens.JobExecution
                 return;
             }
 
-            actions.Add(new UserActions.JobExecution.ActivateScriptTypeListScreenUserAction(this));
-            actions.Add(new UserActions.JobExecution.CopyMethodUserAction(this));
-            actions.Add(new UserActions.JobExecution.DeleteMethodUserAction(this));
-            actions.Add(new UserActions.JobExecution.EditMethodUserAction(this));
+            actions.Add(new UserActions.JobExecution.ActivateScriptTypeListScreenUserAction(this, new string[0]));
+            actions.Add(new UserActions.JobExecution.CopyMethodUserAction(this, new string[0]));
+            actions.Add(new UserActions.JobExecution.DeleteMethodUserAction(this, new string[0]));
+            actions.Add(new UserActions.JobExecution.EditMethodUserAction(this, new string[0]));
         }
 
 

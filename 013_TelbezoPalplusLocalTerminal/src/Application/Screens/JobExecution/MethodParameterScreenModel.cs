@@ -38,7 +38,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens.JobExecution
             // A copy is taken so the list can be dropped after the operator has been told about it
             // once.
             this.adjustedParameters = adjustedParameters.ToList();
-            saveMethodUserAction = new SaveMethodUserAction(this);
+            saveMethodUserAction = new SaveMethodUserAction(this, new string[0]);
         }
 
         #region Public Properties

@@ -6,15 +6,8 @@ using Telbezo.Palplus.LocalTerminal.CustomControls;
 using Telbezo.Palplus.LocalTerminal.UIFramework;
 using NLog;
 using Telbezo.Palplus.LocalTerminal.Application.Main;
-using Telbezo.Palplus.LocalTerminal.Application.Util;
 using Telbezo.Palplus.LocalTerminal.Application.UserActions;
-using Telbezo.Palplus.LocalTerminal.Application.UserActions.MachineControl;
-using Telbezo.Palplus.LocalTerminal.Application.UserActions.HtmlView;
 using Telbezo.Palplus.LocalTerminal.Application.UserActions.JobExecution;
-using Telbezo.Palplus.LocalTerminal.Application.UserActions.ReagentControl;
-using Telbezo.Palplus.LocalTerminal.Application.UserActions.SystemAdministration;
-using Telbezo.Palplus.LocalTerminal.Application.Screens.MachineControl;
-using Telbezo.Palplus.LocalTerminal.Application.Services;
 using Telbezo.Palplus.LocalTerminal.Application.Utilities;
 using Telbezo.Palplus.Resources;
 

@@ -8,9 +8,6 @@ using Telbezo.Palplus.LocalTerminal.CustomControls;
 using NLog;
 using Telbezo.Palplus.LocalTerminal.UIFramework;
 using Telbezo.Palplus.LocalTerminal.Application.Main;
-using Telbezo.Palplus.LocalTerminal.Application.Util;
-using Telbezo.Palplus.LocalTerminal.Common;
-using Telbezo.Palplus.LocalTerminal.Application.Screens.MachineControl;
 
 namespace Telbezo.Palplus.LocalTerminal.Application.Screens.JobExecution
 {

@@ -8,14 +8,8 @@ using Telbezo.Palplus.LocalTerminal.CustomControls;
 using NLog;
 using Telbezo.Palplus.LocalTerminal.UIFramework;
 using Telbezo.Palplus.LocalTerminal.Application.Main;
-using Telbezo.Palplus.LocalTerminal.Application.Util;
 using Telbezo.Palplus.LocalTerminal.Application.UserActions;
 using Telbezo.Palplus.LocalTerminal.Application.UserActions.JobExecution;
-using Telbezo.Palplus.LocalTerminal.Application.Services;
-using Telbezo.Palplus.LocalTerminal.Application.UserActions.MachineControl;
-using Telbezo.Palplus.LocalTerminal.Common;
-using Telbezo.Palplus.LocalTerminal.Application.Screens.MachineControl;
-using Telbezo.Palplus.LocalTerminal.Application.Screens.Job.Main;
 using Telbezo.Palplus.Resources;
 
 namespace Telbezo.Palplus.LocalTerminal.Application.Screens.JobExecution

@@ -3,10 +3,8 @@ using System.Text.RegularExpressions;
 using Telbezo.Palplus.LocalTerminal.UIFramework;
 using NLog;
 using Telbezo.Palplus.LocalTerminal.Application.Main;
-using Telbezo.Palplus.LocalTerminal.Application.Screens.Machinecheck;
 using Telbezo.Palplus.LocalTerminal.Application.UserActions.JobExecution;
 
-using Telbezo.Palplus.LocalTerminal.Application.Util;
 using Telbezo.Palplus.Resources;
 
 namespace Telbezo.Palplus.LocalTerminal.Application.Screens.JobExecution

@@ -9,7 +9,6 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens.JobExecution
   using System.Windows.Forms;
 
   using Telbezo.Palplus.LocalTerminal.CustomControls;
-  using Telbezo.Palplus.LocalTerminal.Infrastructure;
   using Telbezo.Palplus.LocalTerminal.UIFramework;
   using Telbezo.Palplus.PalPlusApi;
   using Telbezo.Palplus.Resources;

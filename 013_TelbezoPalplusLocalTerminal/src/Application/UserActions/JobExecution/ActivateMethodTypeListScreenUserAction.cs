@@ -3,7 +3,6 @@ using System.Collections.Generic;
 
 using Telbezo.Palplus.Base;
 using Telbezo.Palplus.Base.Exceptions;
-using Telbezo.Palplus.Base.Execution;
 using Telbezo.Palplus.LocalTerminal.Application.Main;
 using Telbezo.Palplus.LocalTerminal.Application.Screens.JobExecution;
 using Telbezo.Palplus.LocalTerminal.UIFramework;

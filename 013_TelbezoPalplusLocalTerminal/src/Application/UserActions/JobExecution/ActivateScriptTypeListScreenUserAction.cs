@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 
 using Telbezo.Palplus.Base;
-using Telbezo.Palplus.Base.Execution;
 using Telbezo.Palplus.LocalTerminal.Application.Main;
 using Telbezo.Palplus.LocalTerminal.Application.Screens.JobExecution;
 using Telbezo.Palplus.LocalTerminal.UIFramework;

@@ -1,0 +1,6 @@
+using Telbezo.Palplus.Base.Extensions;
+using Telbezo.Palplus.LocalTerminal;
+
+// The terminal's own menu options and screens are registered like any extension: the terminal
+// loads its own file with the extension libraries beside it (TerminalApplication.Start).
+[assembly: ExtensionProvider("Core Terminal Extensions", typeof(CoreTerminalExtensionProvider))]
