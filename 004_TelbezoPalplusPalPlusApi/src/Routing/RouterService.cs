@@ -96,7 +96,7 @@ namespace Telbezo.Palplus.PalPlusApi.Routing
 					throw new InvalidOperationException("The router is running already.");
 				}
 				var serviceHost = new ServiceHost(new Forwarder(this));
-				serviceHost.AddServiceEndpoint(typeof(IMessageForwarder), incoming.CreateBinding(), incoming.GetEndpointUri(listenHost, endpoint.Port, string.Empty));
+				serviceHost.AddServiceEndpoint(typeof(IMessageForwarder), incoming.CreateBinding(), incoming.GetEndpointUri(listenHost, endpoint.Port, RemoteProtocol.MachineServiceName));
 				serviceHost.Open();
 				host = serviceHost;
 			}

@@ -53,6 +53,15 @@ namespace Telbezo.Palplus.Integration.Driver.Implementation {
 
 		public event EventHandler<ConnectionProgressArgs> ConnectionProgress;
 
+		/// <summary>
+		///   The name the robot knows the role by: the first declared name of its value (LC1, not a
+		///   synonym such as RemoteLca; ToString picks any of the names of one value).
+		/// </summary>
+		private static string RoleName(ClientRole role) {
+			return typeof(ClientRole).GetFields(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Static)
+				.First(field => (ClientRole)field.GetValue(null) == role).Name;
+		}
+
 
 		/// <summary>
 		/// connect instrument; only PalDrivers can connect
@@ -81,7 +90,7 @@ namespace Telbezo.Palplus.Integration.Driver.Implementation {
 
 			// The role's name doubles as the instance name, so reconnecting with the same role
 			// recovers the same stored client id.
-			Connect(host.Trim(), role.ToString(), role.ToString());
+			Connect(host.Trim(), RoleName(role), RoleName(role));
 		}
 
 		/// <summary>
@@ -143,7 +152,7 @@ namespace Telbezo.Palplus.Integration.Driver.Implementation {
 			if (string.IsNullOrEmpty(host))
 				throw new ArgumentException("instrumentEndpoint");
 
-			Connect(host.Trim(), role.ToString(), instanceName);
+			Connect(host.Trim(), RoleName(role), instanceName);
 		}
 		/// <summary>
 		///   Connect Distributed clients only.
@@ -338,7 +347,7 @@ namespace Telbezo.Palplus.Integration.Driver.Implementation {
 		/// <param name="role">The role.</param>
 		/// <returns></returns>
 		public bool CheckAvailability(string host, ClientRole role) {
-			return CheckAvailability(host.Trim(), role.ToString());
+			return CheckAvailability(host.Trim(), RoleName(role));
 		}
 
 		/// <summary>
