@@ -271,6 +271,11 @@ namespace Telbezo.Palplus.PalPlusApi
 			copy.data.Parent = data.Parent;
 			copy.data.State = data.State;
 			copy.data.Parameters = data.Parameters.Clone();
+			// The copy holds every described parameter, those without a value at their default (as the robot delivers them).
+			foreach (var description in data.Description == null ? Enumerable.Empty<IParameterDescription>() : data.Description.ParameterDescriptions.Where(d => d.HasDefault))
+			{
+				copy.data.Parameters.GetParameter(data.Description, description.Name);
+			}
 			copy.data.Children.AddRange(data.Children);
 			copy.data.LeftTeachPoints.AddRange(data.LeftTeachPoints);
 			copy.data.RightTeachPoints.AddRange(data.RightTeachPoints);

@@ -5,17 +5,24 @@ namespace Telbezo.Palplus.PalPlusApi
 	/// </summary>
 	public enum StackDrawerMagnetPlateLocation
 	{
-		Left,
-		Right,
+		/// <summary>
+		/// On the right-hand side (the drawer's MagnetPlateLocation code 0).
+		/// </summary>
+		Right = 0,
 
 		/// <summary>
-		/// On the magnet plate position.
+		/// On the left-hand side (code 1).
 		/// </summary>
-		Magnetplate,
+		Left = 1,
 
 		/// <summary>
-		/// On the sample carrier position.
+		/// On the magnet plate position (code 0, the right-hand side).
 		/// </summary>
-		Samplecarrier,
+		Magnetplate = Right,
+
+		/// <summary>
+		/// On the sample carrier position (code 1, the left-hand side).
+		/// </summary>
+		Samplecarrier = Left,
 	}
 }

@@ -56,15 +56,15 @@ namespace Telbezo.Palplus.Base
         PALPLUS_USERLEVEL_SERVICE_LOCAL = Service,
 
         /// <summary>
-        /// Customer service (bit 8), granted by a service storage device.
+        /// Customer service (bit 8 with the service level), granted by a service storage device.
         /// </summary>
-        CustomerService = 1 << 3,
+        CustomerService = Service | 1 << 3,
         PALPLUS_USERLEVEL_SERVICE_ADVANCED = CustomerService,
 
         /// <summary>
-        /// Application developer (bit 16), the highest role, granted by a developer storage device.
+        /// Application developer (bit 16 with customer service), the highest role, granted by a developer storage device.
         /// </summary>
-        ApplicationDeveloper = 1 << 4,
+        ApplicationDeveloper = CustomerService | 1 << 4,
         Manufacturing = ApplicationDeveloper,
         PALPLUS_USERLEVEL_SERVICE_REMOTE = ApplicationDeveloper,
 

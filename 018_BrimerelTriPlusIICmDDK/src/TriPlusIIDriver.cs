@@ -225,6 +225,8 @@ namespace Brimerel.TriPlusII.CmDDK
             if (this.m_Mutex != null)
             {
                 this.m_Mutex.ReleaseMutex();
+                // Closing the handle removes the named mutex, so a new instance can initialize.
+                this.m_Mutex.Close();
                 this.m_Mutex = null;
             }
         }

@@ -1,9 +1,14 @@
-// Stand-in for the data system: a plain console host that loads the partner driver (018) and its
-// configuration plug-in (016) as the data system does, and prints what happens. It creates the
-// registry key the driver reads, finds the plug-ins by their DriverID attribute, hands the driver
-// its configuration (the robot at 127.0.0.1:<port>), calls Init with the kit, Connect, shows the
-// device's status, runs a sequence (batch preflight, ready check, sequence start, transfer to run,
-// Position/Volume, Inject) and ends with Disconnect and Exit.
+// Stand-in for the data system: a plain console host that loads the partner driver (018), its
+// configuration plug-in (016) and its panels (021) as the data system does, and prints what
+// happens and what comes back. It creates the registry key the driver reads, finds the plug-ins by
+// their DriverID attribute, hands the driver its configuration (the robot at 127.0.0.1:<port>),
+// calls Init with the kit and Connect, and shows the device's status. When the robot is connected
+// it runs a sequence (batch preflight, ready check, sequence start, transfer to run, Position/Volume,
+// Inject); a refused Connect is printed and no sequence is run. Then, as the data system's windows
+// do: a client of the driver's service over TCP (the service server), the panels (each given the
+// additional information and clicked), Disconnect and Exit; then the configuration plug-in on a
+// driver that is loaded but not initialized (its dialog, the availability check, OK), and Init with
+// the configuration it saved. Dialogs are answered by a stand-in user (under Xvfb).
 //
 //   mono DataSystemHost.exe [port] [samples] [method]
 //
@@ -12,18 +17,23 @@
 // that has the sample parameters sampleRack, sampleIndex and sampleVolume).
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
+using System.Windows.Forms;
 using System.Xml;
 using Brimerel.TriPlusII.DataObjects;
 using Brimerel.TriPlusII.Managers;
 using Brimerel.TriPlusII.Utilities;
 using Dionex.Chromeleon.DDK;
 using Dionex.Chromeleon.DDK.Implementation;
+using Dionex.Chromeleon.DDK.V2.Panels;
 using Dionex.Chromeleon.Symbols;
 using Microsoft.Win32;
+
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("Brimerel.TriPlusII.Tests")]
 
 namespace DataSystemHost
 {
@@ -32,6 +42,7 @@ namespace DataSystemHost
         private const string DriverId = "Brimerel.LC.TriPlusRSH";
         private const string MethodBlobKey = "TriPlusII.Common.DataObjects2017.LcTriPlusII2017MethodData";
 
+        [STAThread]
         private static int Main(string[] args)
         {
             int port = args.Length > 0 ? int.Parse(args[0]) : 64000;
@@ -41,6 +52,8 @@ namespace DataSystemHost
             try
             {
                 CreateRegistryKeys();
+                // The plug-ins report errors they catch only to their log (debug output).
+                Trace.Listeners.Add(new ErrorLogListener());
 
                 Type driverType = FindPlugin(typeof(IDriver));
                 Type configType = FindPlugin(typeof(IConfigurationPlugin));
@@ -60,19 +73,38 @@ namespace DataSystemHost
                 Device device = kit.Devices.Single();
                 Print("device {0}: {1}", device.Name, string.Join(", ", device.Properties.Select(p => p.Name)));
 
-                Print("Connect");
-                driver.Connect();
-                Thread.Sleep(3000);
+                bool connected = Connect(driver);
                 PrintStatus(device);
 
-                RunSequence(device, port, sampleCount, methodName);
+                if (connected)
+                {
+                    RunSequence(device, port, sampleCount, methodName);
+                    PrintStatus(device);
+                }
+                else
+                {
+                    Print("the instrument is not connected: the data system runs no sequence on it");
+                }
 
-                PrintStatus(device);
-                Print("Disconnect");
-                driver.Disconnect();
-                Print("Exit");
-                driver.Exit();
-                Print("done; {0} audit entries, {1} errors", kit.AuditTrail.Count, kit.AuditTrail.Count(a => a.Level == AuditLevel.Error || a.Level == AuditLevel.Abort));
+                using (var window = new Form { Text = "Data system", ShowInTaskbar = false, Size = new System.Drawing.Size(360, 600) })
+                using (var user = new DialogUser(window, text => Print(text)))
+                {
+                    window.Show();
+                    UseServiceServer(device);
+                    ClickPanels(window, device, connected);
+
+                    Print("Disconnect");
+                    driver.Disconnect();
+                    Print("Exit");
+                    driver.Exit();
+                    Print("{0} audit entries, {1} errors", kit.AuditTrail.Count, kit.AuditTrail.Count(a => a.Level == AuditLevel.Error || a.Level == AuditLevel.Abort));
+
+                    if (configType != null)
+                    {
+                        ConfigureWithPlugin(window, user, driverType, configType, driver.Configuration);
+                    }
+                }
+                Print("done");
                 return 0;
             }
             catch (Exception e)
@@ -82,8 +114,159 @@ namespace DataSystemHost
             }
         }
 
+        /// <summary>Connect as the data system calls it: an exception is the driver's refusal, reported to the user.</summary>
+        internal static bool Connect(IDriver driver)
+        {
+            Print("Connect");
+            try
+            {
+                driver.Connect();
+                Thread.Sleep(3000);
+                Print("connected");
+                return true;
+            }
+            catch (Exception e)
+            {
+                Print("Connect refused: {0}", e.Message);
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// The service server (020) as its clients use it: a proxy over TCP to the driver's
+        /// virtual-instrument service (net.tcp, port 62000 + InstID).
+        /// </summary>
+        internal static void UseServiceServer(Device device)
+        {
+            Print("service server: client over TCP for \"{0}\"", device.AdditionalInformation);
+            VirtualInstrumentManager manager = ConnectToDriverService(device);
+            var proxy = manager.TriPlusIIVirtualInstrumentServiceProxy;
+            Print("  IsConnected = {0}", proxy.IsConnected());
+            Print("  GetStatus2 = {0}", proxy.GetStatus2());
+            Print("  IsReadyForDirectCommand = \"{0}\"", proxy.IsReadyForDirectCommand());
+            int min = 0, max = 0;
+            proxy.GetMinMaxVial(ref min, ref max);
+            Print("  GetMinMaxVial = {0}..{1}", min, max);
+        }
+
+        /// <summary>
+        /// The panels of the instrument window: each is given the driver's additional information
+        /// and the connected state, and its button is clicked. Commands need a connected robot; the
+        /// host enables the buttons anyway to show what each answers.
+        /// </summary>
+        private static void ClickPanels(Form window, Device device, bool connected)
+        {
+            string folder = Path.GetDirectoryName(typeof(Program).Assembly.Location);
+            Assembly panels = Assembly.LoadFrom(Path.Combine(folder, "JaldaTor.dll"));
+            var flow = new FlowLayoutPanel { Dock = DockStyle.Fill, FlowDirection = FlowDirection.TopDown };
+            window.Controls.Add(flow);
+            foreach (Type type in panels.GetTypes().Where(t => typeof(IPanelControl).IsAssignableFrom(t) && t.Name != "BasePanelControl" && !t.IsAbstract).OrderBy(t => t.Name))
+            {
+                ClickPanel(flow, type, device, connected);
+            }
+        }
+
+        /// <summary>Loads one panel into the window, hands it the additional information and the connected state, and clicks it.</summary>
+        internal static void ClickPanel(Control window, Type type, Device device, bool connected)
+        {
+            var panel = (Control)Activator.CreateInstance(type);
+            var panelControl = (IPanelControl)panel;
+            window.Controls.Add(panel);
+            panelControl.SetAdditionalInformation(device.AdditionalInformation);
+            panelControl.OnConnectedValueChanged(connected);
+            Button button = panel.Controls.OfType<Button>().Single();
+            Print("panel {0}: \"{1}\", connected = {2}, button enabled = {3}", type.Name, button.Text, connected, button.Enabled);
+            if (!button.Enabled)
+            {
+                panelControl.OnConnectedValueChanged(true);
+                Print("  (enabled by the host to click it)");
+            }
+            Print("  click");
+            button.PerformClick();
+            // Commands run on pool threads and report through message boxes: give them time.
+            DateTime end = DateTime.Now.AddSeconds(3);
+            while (DateTime.Now < end)
+            {
+                Application.DoEvents();
+                Thread.Sleep(50);
+            }
+        }
+
+        /// <summary>
+        /// The configuration plug-in as the data system's configuration manager runs it: on a
+        /// driver that is loaded but not initialized, its report, its dialog (availability check,
+        /// then OK: Save and Disconnect to the driver), and the saved configuration then used by
+        /// the driver's Init.
+        /// </summary>
+        internal static void ConfigureWithPlugin(Form window, DialogUser user, Type driverType, Type configType, string configuration)
+        {
+            Print("configuration plug-in {0}", configType.FullName);
+            var plugin = (IConfigurationPlugin)Activator.CreateInstance(configType);
+            plugin.Configuration = configuration;
+            var descriptors = (IConfigurationDescriptors)plugin;
+            Print("  ConnectInfo = {0}", descriptors.ConnectInfo);
+            Print("  ConfigurationReport = {0}", plugin.ConfigurationReport);
+
+            var kit = new DriverKit(Console.Out);
+            kit.Instruments[InstrumentID.IC_AUTOSAMPLER] = "HPLC";
+            var driver = (IDriver)Activator.CreateInstance(driverType);
+            driver.Configuration = configuration;
+            user.ClickFirst("ConfigurationDialog", "Check Availability");
+            user.Edit = form =>
+            {
+                ComboBox errorMode = FindControls(form).OfType<ComboBox>().FirstOrDefault(c => c.Name == "comboBoxErrorMode");
+                if (errorMode != null && errorMode.Items.Count > 1)
+                {
+                    errorMode.SelectedIndex = (errorMode.SelectedIndex + 1) % errorMode.Items.Count;
+                    Print("  user sets the error mode to \"{0}\"", errorMode.Text);
+                }
+            };
+            Print("ShowConfigurationDialog");
+            bool saved = descriptors.ShowConfigurationDialog(new ConfigDriverExchange(window, (IDriverSendReceive)driver, kit));
+            user.Edit = null;
+            Print("ShowConfigurationDialog returned {0}", saved);
+            Print("  ConnectInfo = {0}", descriptors.ConnectInfo);
+
+            Print("Init with the saved configuration");
+            var next = (IDriver)Activator.CreateInstance(driverType);
+            next.Configuration = plugin.Configuration;
+            var nextKit = new DriverKit(Console.Out);
+            nextKit.Instruments[InstrumentID.IC_AUTOSAMPLER] = "HPLC";
+            next.Init(nextKit);
+            Print("  configuration the driver uses: {0}", next.Configuration);
+            next.Exit();
+        }
+
+        private static IEnumerable<Control> FindControls(Control parent)
+        {
+            foreach (Control control in parent.Controls)
+            {
+                yield return control;
+                foreach (Control child in FindControls(control))
+                {
+                    yield return child;
+                }
+            }
+        }
+
+        /// <summary>Prints the errors the plug-ins write to their log.</summary>
+        private sealed class ErrorLogListener : TraceListener
+        {
+            public override void Write(string message)
+            {
+            }
+
+            public override void WriteLine(string message)
+            {
+                if (message != null && message.StartsWith("Error ", StringComparison.Ordinal))
+                {
+                    Print("plug-in log: {0}", message.Substring(6));
+                }
+            }
+        }
+
         /// <summary>The key whose value the driver's constructor reads (0: no debugger).</summary>
-        private static void CreateRegistryKeys()
+        internal static void CreateRegistryKeys()
         {
             using (RegistryKey key = Registry.LocalMachine.CreateSubKey("SOFTWARE\\Brimerel\\Chromeleon"))
             {
@@ -96,7 +279,7 @@ namespace DataSystemHost
         }
 
         /// <summary>The class of the program's folder that carries the driver id and implements the interface.</summary>
-        private static Type FindPlugin(Type contract)
+        internal static Type FindPlugin(Type contract)
         {
             string folder = Path.GetDirectoryName(typeof(Program).Assembly.Location);
             foreach (string file in Directory.GetFiles(folder, "*.dll").OrderBy(f => f))
@@ -134,7 +317,7 @@ namespace DataSystemHost
         /// The instrument configuration as the data system stores it: the driver's configuration with
         /// the robot's address in its DataInfo parameter (what the configuration dialog saves).
         /// </summary>
-        private static string Configure(string configuration, int port)
+        internal static string Configure(string configuration, int port)
         {
             var document = new XmlDocument();
             document.LoadXml(configuration);
@@ -146,7 +329,7 @@ namespace DataSystemHost
             return document.OuterXml;
         }
 
-        private static void PrintStatus(Device device)
+        internal static void PrintStatus(Device device)
         {
             foreach (Property property in device.Properties)
             {
@@ -244,7 +427,7 @@ namespace DataSystemHost
         }
 
         /// <summary>The method editor's side of the data system: a client of the driver's service.</summary>
-        private static VirtualInstrumentManager ConnectToDriverService(Device device)
+        internal static VirtualInstrumentManager ConnectToDriverService(Device device)
         {
             // The driver stores "host$InstID" for its panels and editors.
             string[] info = device.AdditionalInformation.Split('$');
@@ -277,7 +460,7 @@ namespace DataSystemHost
             return MethodUtility.Serialize<LcTriPlusII2017MethodData>(methodData);
         }
 
-        private static void Print(string format, params object[] args)
+        internal static void Print(string format, params object[] args)
         {
             Console.WriteLine("[host] " + string.Format(format, args));
         }

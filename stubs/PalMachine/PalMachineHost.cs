@@ -91,7 +91,12 @@ namespace PalMachine
 			Port = port;
 			ConfigurationFile = Path.GetFullPath(configurationFile);
 
-			var robot = PalPlusMachineServiceFactory.CreateSimulatedOffline();
+			// Each activity takes the time (in seconds) that the environment variable PAL_MACHINE_ACTIVITY_TIME gives, as
+			// on the robot, so that a run can be watched and aborted by hand; none if it is not set.
+			var activityTime = Environment.GetEnvironmentVariable("PAL_MACHINE_ACTIVITY_TIME");
+			var robot = string.IsNullOrEmpty(activityTime)
+				? PalPlusMachineServiceFactory.CreateSimulatedOffline()
+				: PalPlusMachineServiceFactory.CreateSimulatedRemoteOffline(TimeSpan.FromSeconds(double.Parse(activityTime, System.Globalization.CultureInfo.InvariantCulture)));
 			using (var provider = new FilePalPlusDataProvider(ConfigurationFile))
 			{
 				robot.GetService<IMachineOfflineService>().ReadConfiguration(provider);

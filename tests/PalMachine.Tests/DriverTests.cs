@@ -21,7 +21,7 @@ namespace PalMachine.Tests
                     var names = driver.Services.GetService<IPalPlusConfigurationService>().QueryModules().Select(m => m.Name).ToList();
                     remote.Disconnect();
 
-                    Assert.Contains("LeftArm", names);
+                    Assert.Contains("RobotArmLeft", names);
                     Assert.Contains("Agitator", names);
                 }
             }

@@ -81,7 +81,7 @@ namespace Telbezo.Palplus.SampleLibrary.Tests
         private static string MountedTool()
         {
             var data = ScriptTests.Robot.GetService<IMachineDataService>();
-            var toolControl = data.GetMachineObjectByName("LeftArm", "ToolControl").First();
+            var toolControl = data.GetMachineObjectByName("RobotArmLeft", "ToolControl").First();
             return data.GetMachineObject(toolControl.Children.First()).Name;
         }
 

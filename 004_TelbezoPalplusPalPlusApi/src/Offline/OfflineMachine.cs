@@ -572,6 +572,18 @@ namespace Telbezo.Palplus.PalPlusApi.Offline
 				}
 				created = Insert(description, objectId == Guid.Empty ? Guid.NewGuid() : objectId, objectName, Enumerable.Empty<IParameter>(), null, null, parentNode);
 				events.Add(new MachineObjectEventArgs(created.CreateUpdateObject(), ParentReferenceOf(created.ObjectId), MachineObjectChangedType.Created));
+				// A three-slot tray holder is created with its three tray slots, as the robot does.
+				var slotDescription = description.HasCapability("I3SlotTrayHolder") ? GetMachineObjectDescription("TraySlotRectangleDescription") : null;
+				if (slotDescription != null)
+				{
+					for (int slot = 1; slot <= 3; slot++)
+					{
+						var slotData = Insert(slotDescription, Guid.NewGuid(), "Slot" + slot, Enumerable.Empty<IParameter>(), null, null, nodes[created.ObjectId]);
+						events.Add(new MachineObjectEventArgs(slotData.CreateUpdateObject(), ParentReferenceOf(slotData.ObjectId), MachineObjectChangedType.Created));
+					}
+					nodes[created.ObjectId].Data.SetValue("SlotCount", 3);
+					created = nodes[created.ObjectId].Data;
+				}
 			}
 			Raise(events);
 			return created;
@@ -600,7 +612,23 @@ namespace Telbezo.Palplus.PalPlusApi.Offline
 					RenameNode(stored.ObjectId, update.Name);
 				}
 				stored = Find(stored.ObjectId);
+				var newRackType = update.Parameters.Where(p => p.Name == "RackType").Select(p => p.Value as MachineObjectReference).FirstOrDefault();
+				var oldRackType = stored.MachineObjectDescription.HasParameter("RackType") ? stored.GetValue("RackType") as MachineObjectReference : null;
 				stored.ApplyUpdates(update);
+				// A tray takes its positions from its rack type (whatever the update still carried); a new rack type
+				// undoes its three-point teaching.
+				var rackType = stored.MachineObjectDescription.HasCapability("ITray") && stored.MachineObjectDescription.HasParameter("RackType") ? stored.GetValue("RackType") as MachineObjectReference : null;
+				var type = rackType != null ? Find(rackType) : null;
+				int rows, columns;
+				if (type != null && type.TryGetValue("Rows", out rows) && type.TryGetValue("Columns", out columns) && stored.MachineObjectDescription.HasParameter("PositionCount"))
+				{
+					stored.SetValue("PositionCount", rows * columns);
+					stored.SetValue("MaxIndex", rows * columns);
+				}
+				if (newRackType != null && (oldRackType == null || oldRackType.ObjectId != newRackType.ObjectId) && stored.MachineObjectDescription.HasParameter("IsThreePointTaught"))
+				{
+					stored.SetValue("IsThreePointTaught", false);
+				}
 				events.Add(ModifiedEvent(stored.ObjectId));
 			}
 			Raise(events);

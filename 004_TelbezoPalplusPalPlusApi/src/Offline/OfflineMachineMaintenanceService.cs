@@ -62,6 +62,7 @@ namespace Telbezo.Palplus.PalPlusApi.Offline
 
 		private readonly OfflineMachine machine;
 		private readonly OfflineMachineControlService controlService;
+		private readonly OfflineMachineStatusService statusService;
 		private readonly object syncRoot = new object();
 		private readonly List<Archive> archives = new List<Archive>();
 		private readonly List<BusDevice> busDevices = new List<BusDevice>();
@@ -72,7 +73,7 @@ namespace Telbezo.Palplus.PalPlusApi.Offline
 		/// <summary>
 		/// Initializes the maintenance of a machine.
 		/// </summary>
-		internal OfflineMachineMaintenanceService(OfflineMachine machine, OfflineMachineControlService controlService)
+		internal OfflineMachineMaintenanceService(OfflineMachine machine, OfflineMachineControlService controlService, OfflineMachineStatusService statusService)
 		{
 			if (machine == null)
 			{
@@ -84,6 +85,7 @@ namespace Telbezo.Palplus.PalPlusApi.Offline
 			}
 			this.machine = machine;
 			this.controlService = controlService;
+			this.statusService = statusService;
 			settings = CreateDefaultSettings();
 			machine.Loaded += HandleMachineLoaded;
 			if (machine.IsLoaded)
@@ -186,6 +188,7 @@ namespace Telbezo.Palplus.PalPlusApi.Offline
 				}
 			}
 			logger.Info("System settings changed: name {0}, culture {1}/{2}, time zone {3}.", copy.DeviceName, copy.Culture, copy.UICulture, copy.TimeZone);
+			NotifyStateChanged();
 		}
 
 		public DateTime GetDateTime()
@@ -206,6 +209,15 @@ namespace Telbezo.Palplus.PalPlusApi.Offline
 				clockOffset = utc - DateTime.UtcNow;
 			}
 			logger.Info("Clock of the machine set to {0}.", dateTime);
+			NotifyStateChanged();
+		}
+
+		/// <summary>
+		/// Tells the clients that the state of the machine changed (they read its clock and settings anew).
+		/// </summary>
+		private void NotifyStateChanged()
+		{
+			statusService.Notify(Notification.MachineStateChanged);
 		}
 
 		public IEnumerable<string[]> GetSupportedTimeZones()
@@ -419,7 +431,7 @@ namespace Telbezo.Palplus.PalPlusApi.Offline
 		/// </summary>
 		public void CreateDiagnosticsBackup(Guid clientId)
 		{
-			var directory = Path.Combine(RequireExternalStorage(), "Diagnostics", "Diagnostics_" + AppEnvironment.CurrentTime.ToString("yyyyMMdd_HHmmss", CultureInfo.InvariantCulture));
+			var directory = Path.Combine(RequireExternalStorage(), "Diagnostics", "Diagnostics_" + GetDateTime().ToString("yyyyMMdd_HHmmss", CultureInfo.InvariantCulture));
 			Directory.CreateDirectory(directory);
 			machine.Save().Save(Path.Combine(directory, "Configuration.xml"));
 			var report = new StringBuilder();
@@ -457,7 +469,7 @@ namespace Telbezo.Palplus.PalPlusApi.Offline
 
 		private Archive CreateArchive(BackupArchiveData.BackupTypes type, string comment)
 		{
-			var created = AppEnvironment.CurrentTime;
+			var created = GetDateTime();
 			var name = "Backup_" + created.ToString("yyyyMMdd_HHmmss", CultureInfo.InvariantCulture);
 			var unique = name;
 			for (var i = 2; archives.Any(a => a.Data.Name == unique); i++)

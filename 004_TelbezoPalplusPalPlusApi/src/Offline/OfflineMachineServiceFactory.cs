@@ -28,7 +28,7 @@ namespace Telbezo.Palplus.PalPlusApi.Offline
 			RegisterService(typeof(IMachineRemoteService), new OfflineMachineRemoteService(Machine));
 			RegisterService(typeof(IMachineControlService), controlService);
 			RegisterService(typeof(IMachineStatusService), statusService);
-			RegisterService(typeof(IMachineMaintenanceService), new OfflineMachineMaintenanceService(Machine, controlService));
+			RegisterService(typeof(IMachineMaintenanceService), new OfflineMachineMaintenanceService(Machine, controlService, statusService));
 			RegisterService(typeof(IMachineLocalService), new OfflineMachineLocalService(controlService, executionService));
 			RegisterService(typeof(IDataLogsToEventsMediator), new DataLogsProcessorToEventsMediator(clientId, statusService, dataService));
 			if (simulated)

@@ -305,6 +305,7 @@ namespace Telbezo.Palplus.PalPlusApi.Remote
 			private Timer keepAliveTimer;
 			private long nextSequence = 1;
 			private volatile bool closed;
+			private long lastEventTicks;
 
 			internal EventChannel(RemotePalPlusMachineService service, Guid connectionId)
 			{
@@ -364,6 +365,7 @@ namespace Telbezo.Palplus.PalPlusApi.Remote
 				{
 					return;
 				}
+				Interlocked.Exchange(ref lastEventTicks, DateTime.UtcNow.Ticks);
 				var ready = new List<EventMessageType>();
 				lock (early)
 				{
@@ -393,6 +395,7 @@ namespace Telbezo.Palplus.PalPlusApi.Remote
 				{
 					return;
 				}
+				long sent = DateTime.UtcNow.Ticks;
 				try
 				{
 					if (!channel.KeepAlive(connectionId))
@@ -400,6 +403,12 @@ namespace Telbezo.Palplus.PalPlusApi.Remote
 						Lost(new PalInvalidOperationException("The robot closed the session of the connection."));
 						return;
 					}
+				}
+				catch (TimeoutException) when (Interlocked.Read(ref lastEventTicks) > sent)
+				{
+					// The answer waits behind the events still coming in (Mono's net.tcp channel takes them in
+					// one at a time, about ten a second): the robot is there.
+					logger.Debug("The keep-alive answer is behind the incoming events.");
 				}
 				catch (Exception e)
 				{

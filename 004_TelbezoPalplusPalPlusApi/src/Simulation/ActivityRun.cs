@@ -52,6 +52,12 @@ namespace Telbezo.Palplus.PalPlusApi.Simulation
 			internal IMachineObjectData PrimaryTarget { get; set; }
 
 			/// <summary>
+			/// Output values the activity computed under names other than ReturnValue (as the three results of a plunger
+			/// calibration); they come before the values read from the objects.
+			/// </summary>
+			internal readonly Dictionary<string, object> Results = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
+
+			/// <summary>
 			/// The robot arm of the session, null if the machine has none.
 			/// </summary>
 			internal MachineObjectData Arm
@@ -287,7 +293,15 @@ namespace Telbezo.Palplus.PalPlusApi.Simulation
 				var result = new List<IParameter>();
 				foreach (var description in Description.OutputParameterDescriptions)
 				{
-					var value = description.Name == "ReturnValue" ? returnValue : FindValue(description.Name);
+					object value;
+					if (description.Name == "ReturnValue")
+					{
+						value = returnValue;
+					}
+					else if (!Results.TryGetValue(description.Name, out value))
+					{
+						value = FindValue(description.Name);
+					}
 					if (value == null && description.HasDefault)
 					{
 						value = description.DefaultValue;

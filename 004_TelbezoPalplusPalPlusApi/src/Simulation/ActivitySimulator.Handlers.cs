@@ -138,7 +138,7 @@ namespace Telbezo.Palplus.PalPlusApi.Simulation
 			h["MountTool"] = r => PickTool(r, r.Ref("ParkSlot"), r.Ref("Tool"));
 			h["PickToolUtility"] = r => ChangeTool(r, ToolIn(r.RequireRef("machineObject")));
 			h["ChangeTool"] = r => ChangeTool(r, r.RequireRef("Tool"));
-			h["ChangeToolUtility"] = r => ChangeTool(r, r.RequireRef("Tool"));
+			h["ChangeToolUtility"] = r => r.Ref("Tool") == null ? ParkTool(r, null) : ChangeTool(r, r.Ref("Tool"));
 			h["SelectToolUtility"] = r => ChangeTool(r, ToolIn(r.RequireRef("machineObject")));
 			h["MountManuallyTool"] = MountManually;
 			h["UnmountManuallyTool"] = UnmountManually;
@@ -213,6 +213,25 @@ namespace Telbezo.Palplus.PalPlusApi.Simulation
 				r.PrimaryTarget = centrifuge;
 				return centrifuge == null ? null : new SIValue(GetSI(centrifuge, "ActualTemperature") ?? 0);
 			};
+			foreach (var start in new[] { "StartCentrifuge8x2mLUtility", "StartCentrifuge6x10mLUtility", "StartCentrifugeCombiUtility" })
+			{
+				// A run spins the rotor at the speed for the time: one more cycle on the counters, speed x time revolutions.
+				h[start] = r =>
+				{
+					var centrifuge = r.RequireRef("machineObject");
+					r.PrimaryTarget = centrifuge;
+					r.AddDurationsOfTimeParameters();
+					var revolutions = (r.SI("Speed") ?? 0) * (r.SI("Time") ?? 0);
+					var values = new Dictionary<string, object>();
+					foreach (var counter in new[] { "RotorCentrifugationCycleCount", "BeltCentrifugationCycleCount", "TotalCentrifugationCycleCount" })
+					{
+						AddCount(values, centrifuge, counter, 1);
+					}
+					AddCount(values, centrifuge, "TotalRotorRevolutionCount", (int)Math.Round(revolutions));
+					Set(centrifuge, values);
+					return null;
+				};
+			}
 
 			// Agitators, stirrers and other devices
 			h["SetAgitator"] = r =>
@@ -278,7 +297,7 @@ namespace Telbezo.Palplus.PalPlusApi.Simulation
 			h["ReferencePlunger"] = r => HomeAxes(r, RobotAxis.W);
 			h["CalibrateAxes"] = CalibrateAxes;
 			h["CalibrateCoupling"] = r => EncoderIndexOf(r, RobotAxis.V);
-			h["CalibrateHallSensor"] = r => EncoderIndexOf(r, RobotAxis.W);
+			h["CalibrateHallSensor"] = CalibrateHallSensor;
 			h["CalibratePlunger"] = r => EncoderIndexOf(r, RobotAxis.W);
 			h["CheckPlunger"] = r => r.RequireTool() != null;
 			h["CheckMagnetAdapterMounted"] = r =>
@@ -1147,7 +1166,11 @@ namespace Telbezo.Palplus.PalPlusApi.Simulation
 		private object MountManually(ActivityRun run)
 		{
 			var arm = ArmFor(run);
-			var tool = ToolIn(run.RequireRef("machineObject"));
+			var target = run.RequireRef("machineObject");
+			// Given the arm, the tool is the one the operator holds: taken off by hand, it stands on no slot and no arm.
+			var tool = machine.HasCapability(target, "IRobotArm")
+				? machine.FindAll(MachineObjectReference.FromCapability("ITool"), false).FirstOrDefault(t => machine.GetParent(t.ObjectId) == null)
+				: ToolIn(target);
 			if (tool == null)
 			{
 				throw Error(PalError.General_ChangeTool_ToolNotFound, "{0} is not a tool.", run.Ref("machineObject").Name);
@@ -1911,6 +1934,21 @@ namespace Telbezo.Palplus.PalPlusApi.Simulation
 			Set(drive, "IsCalibrated", true);
 			run.PrimaryTarget = drive;
 			return new SIValue(GetSI(drive, "EncoderIndexPosition") ?? GetSI(drive, "ReferencePosition") ?? 0);
+		}
+
+		/// <summary>
+		/// Calibrates the plunger drive by its hall sensor: the results are the drive's encoder index position and
+		/// reference position as measured, and the hall sensor's reference distance kept for the tool state (mode 1:
+		/// mounted).
+		/// </summary>
+		private object CalibrateHallSensor(ActivityRun run)
+		{
+			var result = EncoderIndexOf(run, RobotAxis.W);
+			var drive = run.PrimaryTarget;
+			run.Results["ReturnValue1"] = new SIValue(GetSI(drive, "EncoderIndexPosition") ?? 0);
+			run.Results["ReturnValue2"] = new SIValue(GetSI(drive, "ReferencePosition") ?? 0);
+			run.Results["ReturnValue3"] = new SIValue(GetSI(drive, run.Int("CalibrationMode", 0) == 1 ? "HallSensorRefDistMounted" : "HallSensorRefDistUnmounted") ?? 0);
+			return result;
 		}
 
 		private object ResetArm(ActivityRun run)

@@ -178,7 +178,13 @@ namespace Telbezo.Palplus.PalPlusApi.Simulation
 		internal static PalActivityRuntimeError Error(PalError reason, string format, params object[] args)
 		{
 			var message = args.Length == 0 ? format : string.Format(format, args);
-			return new PalActivityRuntimeError(message, reason, (Exception)null, null, null);
+			// Localized as the robot's own errors are: by the reason's name without its category (e.g.
+			// MountManualToolUtility_MountingFailed) where the messages have it, else as the failed task with the message.
+			var name = reason.ToString();
+			var key = name.Substring(name.IndexOf('_') + 1);
+			return ModelTranslations.Get(key) != null
+				? new PalActivityRuntimeError(message, reason, (Exception)null, key, args)
+				: new PalActivityRuntimeError(message, reason, (Exception)null, "MessageExecuteTaskFailedInfo", new object[] { message });
 		}
 
 		#endregion

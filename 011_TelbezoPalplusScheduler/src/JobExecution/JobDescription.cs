@@ -177,8 +177,10 @@ namespace Telbezo.Palplus.Scheduler.JobExecution
 
                 // This read starts from wherever the parameters read stopped. If
                 // SampleParameterDescriptions came before SampleParameters, it would not be found,
-                // so WriteXml must keep the parameters first.
-                if (reader.ReadToDescendant("SampleParameterDescriptions"))
+                // so WriteXml must keep the parameters first. After the parameters the reader
+                // already stands on this element (their next sibling), which ReadToDescendant
+                // would search in vain.
+                if ((reader.NodeType == XmlNodeType.Element && reader.LocalName == "SampleParameterDescriptions") || reader.ReadToDescendant("SampleParameterDescriptions"))
                 {
                     if (!reader.IsEmptyElement)
                     {
@@ -195,6 +197,14 @@ namespace Telbezo.Palplus.Scheduler.JobExecution
 
                 reader.MoveToElement(); // reset state of reader
             }
+
+            // The parameters are read before their descriptions and carry none; each is bound to its
+            // description again, as the parameters of a job held in-process are.
+            this.sampleParameters = this.sampleParameters.Select(parameter =>
+            {
+                var description = this.sampleParameterDescriptions.FirstOrDefault(d => StringComparer.InvariantCultureIgnoreCase.Equals(d.Name, parameter.Name));
+                return parameter.ParameterDescription == null && description != null ? description.CreateParameterFromObject(parameter.Value) : parameter;
+            }).ToList();
         }
 
         /// <summary>

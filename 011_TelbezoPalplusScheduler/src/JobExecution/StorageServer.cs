@@ -40,16 +40,23 @@ namespace Telbezo.Palplus.Scheduler.JobExecution
         private readonly string methodStorageDirectory = SchedulerConfiguration.Instance.MethodStorageDirectory;
         private readonly string scriptStorageDirectory = SchedulerConfiguration.Instance.ScriptStorageDirectory;
         /// <summary>
-        /// Relative path, so it is resolved against the process working directory when the USB
-        /// store touches the disk.
+        /// The script files of the Scripts folder on the robot's USB disk, looked up anew on each use (the disk is
+        /// removable): the disk is the folder that the environment variable PAL_USB_DISK names, otherwise \USBDisk on
+        /// the root of the file system (as for the machine's maintenance service).
         /// </summary>
-        private const string scriptfileSourceFolder = @"USBDisk\Scripts";
+        private IScriptStore UsbDiskStore
+        {
+            get
+            {
+                var usbDisk = Environment.GetEnvironmentVariable("PAL_USB_DISK");
+                return new UsbStorageAccess(Path.Combine(string.IsNullOrEmpty(usbDisk) ? Path.Combine(AppEnvironment.RootPath, "USBDisk") : usbDisk, "Scripts"), ".xml");
+            }
+        }
 
         private readonly IScriptStore scriptStore;
         private readonly IScriptStore methodStore;
         private readonly IScriptStore jobStore;
         private readonly IScriptStore jobQueueStore;
-        private readonly IScriptStore usbDiskStore;
 
         /// <summary>
         /// One-entry cache for GetMethod, keyed by the exact name string passed in; every write
@@ -65,7 +72,6 @@ namespace Telbezo.Palplus.Scheduler.JobExecution
             this.methodStore = new StorageAccess(this.methodStorageDirectory, ".pmx");
             this.jobStore = new StorageAccess(this.methodStorageDirectory, ".job");
             this.jobQueueStore = new StorageAccess(this.methodStorageDirectory, ".list");
-            this.usbDiskStore = new UsbStorageAccess(scriptfileSourceFolder, ".xml");
         }
 
         /// <summary>
@@ -721,7 +727,7 @@ namespace Telbezo.Palplus.Scheduler.JobExecution
 
         public IEnumerable<string> GetScriptFilesOnUsbDisk()
         {
-            return this.usbDiskStore.GetFileNames();
+            return this.UsbDiskStore.GetFileNames();
         }
 
         /// <summary>
@@ -733,7 +739,7 @@ namespace Telbezo.Palplus.Scheduler.JobExecution
             XDocument scriptDoc = null;
             try
             {
-                scriptDoc = XDocument.Parse(this.usbDiskStore.Load(fileName));
+                scriptDoc = XDocument.Parse(this.UsbDiskStore.Load(fileName));
             }
             catch (XmlException xmlException)
             {
@@ -750,7 +756,7 @@ namespace Telbezo.Palplus.Scheduler.JobExecution
                 var destinationFileName = Path.Combine(this.scriptStorageDirectory, fileName + ".xml");
                 // Copy fails if the destination exists, so an import never overwrites a stored
                 // script.
-                this.usbDiskStore.Copy(fileName, destinationFileName);
+                this.UsbDiskStore.Copy(fileName, destinationFileName);
             }
             catch (PalException)
             {

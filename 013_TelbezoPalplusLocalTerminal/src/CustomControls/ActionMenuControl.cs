@@ -30,6 +30,7 @@ namespace Telbezo.Palplus.LocalTerminal.CustomControls
         /// </summary>
         private int maxHeight = int.MaxValue;
         private readonly Stack<ActionMenuPage> pages = new Stack<ActionMenuPage>();
+        private Control focusedBeforeMenu;
         private static readonly Logger logger = LogManager.GetLogger(typeof(ActionMenuControl).FullName);
  
         public ActionMenuControl()
@@ -126,6 +127,10 @@ namespace Telbezo.Palplus.LocalTerminal.CustomControls
         {
             if (ActivePage != value)
             {
+                if (!pages.Any())
+                {
+                    focusedBeforeMenu = MessageDialog.FindFocusedControl(FindForm() ?? (Control)this);
+                }
                 pages.Push(value);
                 value.PageForm.BringToFront();
 
@@ -285,6 +290,21 @@ namespace Telbezo.Palplus.LocalTerminal.CustomControls
 
             OnSelectedItemChanged(EventArgs.Empty);
             OnMenuClosed(EventArgs.Empty);
+            RestoreFocus();
+        }
+
+        /// <summary>
+        /// Gives the keyboard focus back to the control that had it when the menu opened (Mono on X11 leaves
+        /// the terminal without focus when the menu's page closes), unless that control has left the screen.
+        /// </summary>
+        private void RestoreFocus()
+        {
+            Control focused = focusedBeforeMenu;
+            focusedBeforeMenu = null;
+            if (focused != null && !focused.IsDisposed && focused.Visible && focused.FindForm() == FindForm())
+            {
+                focused.Focus();
+            }
         }
 
         protected override void Dispose(bool disposing)
@@ -964,6 +984,8 @@ namespace Telbezo.Palplus.LocalTerminal.CustomControls
                 ActionMenuPage below = this.control.IsDisposed ? null : this.control.ActivePage;
                 if (below != null)
                     below.PageForm.Focus();
+                else if (!this.control.IsDisposed)
+                    this.control.RestoreFocus();
             }
 
             /// <summary>

@@ -176,6 +176,8 @@ namespace Telbezo.Palplus.LocalTerminal.CustomControls
                     this.SelectedIndex = selectedIdx;
                     this.optionListControl.Dispose();
                     this.optionListControl = null;
+                    // The list takes the keys again (Mono on X11 leaves no control focused when the menu's page closes).
+                    this.Control.Focus();
                     OnEditModeChanged(new EditModeEventArgs(EditModeChangeReason.EndEdit));
                 };
                 this.optionListControl.ActionMenuItems.Add(itemMenu);

@@ -411,11 +411,19 @@ namespace Telbezo.Palplus.LocalTerminal.CustomControls
             // IsDialogActive stays true and the result returned is null.
             if (modal)
             {
+                // The control that has the keyboard focus (else the dialog's parent) gets it back when
+                // the dialog closes (Mono on X11 does not return it to the terminal, which then takes no keys).
+                Control focused = FindFocusedControl(parent.FindForm() ?? parent);
                 dlg.ShowDialog();
                 // Pop assumes this dialog is still on top of the stack. result stays readable
                 // after Dispose because it is a plain field.
                 openDialogs.Pop();
                 dlg.Dispose();
+                focused = focused ?? parent;
+                if (!focused.IsDisposed)
+                {
+                    focused.Focus();
+                }
             }
             return dlg.result;
         }
@@ -443,6 +451,18 @@ namespace Telbezo.Palplus.LocalTerminal.CustomControls
             {
                 openDialogs.Peek().Close();
             }
+        }
+
+        /// <summary>
+        /// Gets the control that has the keyboard focus within the control (or the control itself), or null.
+        /// </summary>
+        internal static Control FindFocusedControl(Control control)
+        {
+            if (control.Focused)
+            {
+                return control;
+            }
+            return control.Controls.Cast<Control>().Select(FindFocusedControl).FirstOrDefault(found => found != null);
         }
 
         private static MessageDialog FindDialogWithId(object id)

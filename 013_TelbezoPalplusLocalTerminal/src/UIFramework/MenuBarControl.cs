@@ -106,7 +106,10 @@ namespace Telbezo.Palplus.LocalTerminal.UIFramework
                 return;
             }
 
-            if (this.UserActionManager != null)
+            // A default action shown blank or grey (e.g. OK before a valid entry) does not run.
+            bool available, enabled;
+            this.CheckUserActionState(defaultAction, out available, out enabled);
+            if (this.UserActionManager != null && available && enabled)
             {
                 this.UserActionManager.Execute(defaultAction);
             }

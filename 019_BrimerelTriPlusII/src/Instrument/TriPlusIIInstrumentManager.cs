@@ -105,6 +105,14 @@ namespace Brimerel.TriPlusII.Instrument
         /// </summary>
         public ClientRole LCName = ClientRole.RemoteLca;
         /// <summary>
+        /// The name the robot knows a role by: the first declared name of its value (LC1, not a
+        /// synonym such as RemoteLca, which Enum.ToString may give).
+        /// </summary>
+        private static string RoleName(ClientRole role)
+        {
+            return typeof(ClientRole).GetFields(BindingFlags.Public | BindingFlags.Static).First(field => (ClientRole)field.GetValue(null) == role).Name;
+        }
+        /// <summary>
         /// Applied to the scheduler on Connect and used by CheckSampleError and the job-update
         /// error reactions.
         /// </summary>
@@ -950,7 +958,7 @@ namespace Brimerel.TriPlusII.Instrument
                 LogUtility.LogMessage("InstID:" + this.AppEnvironment.InstID.ToString() + " m_remoteService.CheckAvailability - Begin");
                 // CheckAvailability is passed the role name. Connect below is passed the role
                 // itself.
-                if (m_remoteService.CheckAvailability(address.ToString(), port, this.LCName.ToString(), out information))
+                if (m_remoteService.CheckAvailability(address.ToString(), port, RoleName(this.LCName), out information))
                 {
                     m_remoteService.AutoReconnect = true;
                     try
@@ -958,12 +966,12 @@ namespace Brimerel.TriPlusII.Instrument
                         LogUtility.LogMessage("InstID:" + this.AppEnvironment.InstID.ToString() + " m_remoteService.Connect - Begin");
                         // The audit callback is called without a null check, so
                         // SetAuditMessageCallback has to come first.
-                        m_auditMessage(BrimerelLCTriPlusRSHAuditLevel.General, string.Format("Connecting to {0} with role {1} ...", address.ToString(), this.LCName.ToString()));
+                        m_auditMessage(BrimerelLCTriPlusRSHAuditLevel.General, string.Format("Connecting to {0} with role {1} ...", address.ToString(), RoleName(this.LCName)));
 
-                        m_remoteService.Connect(address.ToString(), this.LCName, this.LCName.ToString());
+                        m_remoteService.Connect(address.ToString(), this.LCName, RoleName(this.LCName));
 
                         LogUtility.LogMessage("InstID:" + this.AppEnvironment.InstID.ToString() + " m_remoteService.Connect - End");
-                        m_auditMessage(BrimerelLCTriPlusRSHAuditLevel.General, string.Format("Connected to {0} with role {1}", address.ToString(), this.LCName.ToString()));
+                        m_auditMessage(BrimerelLCTriPlusRSHAuditLevel.General, string.Format("Connected to {0} with role {1}", address.ToString(), RoleName(this.LCName)));
                     }
                     catch (Exception err)
                     {
@@ -1163,7 +1171,7 @@ namespace Brimerel.TriPlusII.Instrument
                 if (m_remoteService != null)
                 {
                     ClientRole role = GCName == "LC1" ? ClientRole.RemoteLca : ClientRole.RemoteLcb;
-                    bool available = m_remoteService.CheckAvailability(address.ToString(), port, role.ToString(), out information);
+                    bool available = m_remoteService.CheckAvailability(address.ToString(), port, RoleName(role), out information);
                     if (available && checkAutosamplerEditionCheck)
                     {
                         try
@@ -4187,7 +4195,7 @@ namespace Brimerel.TriPlusII.Instrument
         {
             try
             {
-                LogUtility.LogMessage("InstID:" + this.AppEnvironment.InstID.ToString() + " TriPlusIIInstrumentManager::m_driver_NotificationReceived() " + e.Event.ToString() + " " + e.Origin.ToString());
+                LogUtility.LogMessage("InstID:" + this.AppEnvironment.InstID.ToString() + " TriPlusIIInstrumentManager::m_driver_NotificationReceived() " + e.Event.ToString() + " " + e.Origin);
                 if (PalPlusNotificationEvent.SignalInjected == e.Event)
                 {
                     LogUtility.LogMessage("InstID:" + this.AppEnvironment.InstID.ToString() + " TriPlusIIInstrumentManager::m_driver_NotificationReceived() - PalPlusNotificationEvent.SignalInjected - TimeStamp = " + e.Timestamp.ToString());

@@ -105,6 +105,10 @@ namespace Brimerel.TriPlusII.Views
             try
             {
                 InitializeComponent();
+                // The rows' styles belong to the table's layout resources, which Mono does not apply
+                // (LayoutSettings): top and bottom panels keep their heights, the editor takes the rest.
+                for (int row = tableLayoutPanel.RowStyles.Count; row < tableLayoutPanel.RowCount; row++)
+                    tableLayoutPanel.RowStyles.Add(row == 1 ? new RowStyle(SizeType.Percent, 100) : new RowStyle(SizeType.Absolute, tableLayoutPanel.GetControlFromPosition(0, row).Height));
                 tableLayoutPanel.Dock = DockStyle.Fill;
                 tableLayoutPanel1.Dock = DockStyle.Fill;
                 Dock = DockStyle.Fill;

@@ -420,8 +420,8 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
                         {
                             try
                             {
-                                // Aborting is only done through the local service; on a remote
-                                // service a confirmed Yes does nothing.
+                                // Activities are aborted through the local service; on a remote
+                                // service a confirmed Yes aborts only this terminal's jobs.
                                 if (controller.MachineServices.IsLocal)
                                 {
                                     // stop time monitor to finish all running activity tasks gently...
@@ -430,6 +430,13 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
                                     // IsStopRequested is set before the abort, so the job executor
                                     // already sees the stop when its tasks are cut off.
                                     controller.MachineServices.LocalService.AbortActivities();
+                                }
+                                else if (controller.JobExecutor.IsRunning)
+                                {
+                                    // A remote terminal has no local service: it aborts the samples
+                                    // of its running jobs through the scheduler.
+                                    controller.JobExecutor.IsStopRequested = true;
+                                    controller.MachineServices.SampleExecutionService.AbortMySamples(controller.JobExecutor.ClientId);
                                 }
                             }
                             catch (PalOperationFailedException ex)

@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Drawing;
+using System.Linq;
 
 using Telbezo.Palplus.Base;
 using Telbezo.Palplus.LocalTerminal.CustomControls;
@@ -93,7 +94,9 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
           // add an item for each access level
           var item = new ButtonListViewItem
           {
-            Caption = TerminalResources.ResourceManager.GetString(accessLevel.ToString(), AppEnvironment.CurrentUICulture)
+            // The role's text is kept under one of its synonym names (the enum's ToString may name another).
+            Caption = Enum.GetNames(typeof(AccessLevels)).Where(name => Enum.Parse(typeof(AccessLevels), name).Equals(accessLevel))
+              .Select(name => TerminalResources.ResourceManager.GetString(name, AppEnvironment.CurrentUICulture)).FirstOrDefault(text => text != null)
           };
           // Each item starts the role change on click, and its selection change first updates
           // SelectedUserRole.

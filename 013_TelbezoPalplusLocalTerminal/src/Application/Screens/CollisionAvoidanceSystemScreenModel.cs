@@ -1,10 +1,14 @@
 using System;
+using System.Collections.Generic;
 using System.Globalization;
+using System.Linq;
 using System.Text;
 using Telbezo.Palplus.Base;
 using Telbezo.Palplus.Base.ParameterFramework;
+using Telbezo.Palplus.LocalTerminal.Application.UserActions;
 using Telbezo.Palplus.LocalTerminal.Application.Utilities;
 using Telbezo.Palplus.LocalTerminal.CustomControls;
+using Telbezo.Palplus.LocalTerminal.UIFramework;
 using Telbezo.Palplus.PalPlusApi;
 using Telbezo.Palplus.Resources;
 
@@ -15,9 +19,19 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
     /// </summary>
     class CollisionAvoidanceSystemScreenModel : ModuleScreenModel
     {
+        private IUserAction configureUserAction;
+
         public CollisionAvoidanceSystemScreenModel(IMachineObjectData machineObject)
             : base(machineObject)
         {
+        }
+
+        /// <summary>
+        /// The module's actions and the configuration wizard of the collision avoidance system.
+        /// </summary>
+        public override IEnumerable<IUserAction> UserActions
+        {
+            get { return base.UserActions.Concat(new[] { configureUserAction ?? (configureUserAction = new ConfigureCollisionAvoidanceSystemUserAction(this, new string[0])) }); }
         }
 
         /// <summary>

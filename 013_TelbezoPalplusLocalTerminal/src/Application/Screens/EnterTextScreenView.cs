@@ -182,6 +182,16 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
             }
         }
 
+        /// <summary>
+        /// Gives the focus to the text editor, so the wheel moves the caret and Enter opens the
+        /// character selector.
+        /// </summary>
+        protected override void ScreenShown(object sender, EventArgs args)
+        {
+            base.ScreenShown(sender, args);
+            editTextControl1.StartEdit();
+        }
+
         private void HandleTextChanged(object sender, EventArgs e)
         {
             this.EnterTextScreenModel.Text = editTextControl1.EditedText;

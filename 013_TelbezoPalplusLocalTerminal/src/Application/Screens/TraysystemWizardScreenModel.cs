@@ -301,7 +301,8 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
 
         public string GetMachineObjectName(string description)
         {
-            return ModelTranslations.ResolveText(R.CoreMachineObjectResources.ResourceManager, description, string.Empty, string.Empty);
+            // Without a text for the description its name is shown (the view strips "Description").
+            return ModelTranslations.ResolveText(R.CoreMachineObjectResources.ResourceManager, description, string.Empty, string.Empty) ?? description;
         }
 
         #endregion

@@ -47,7 +47,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.UserActions
                 // localized name, with the plural ending removed, fills the new-module menu
                 // format.
                 return string.Format(CultureInfo.InvariantCulture, TerminalResources.MenuItem_NewModule,
-                    FormattingHelper.RemovePluralEnding(ModelTranslations.ResolveText(CoreMachineObjectResources.ResourceManager, "MOCategories", selectedModuleCategory, null)));
+                    FormattingHelper.RemovePluralEnding(ModelTranslations.ResolveText(CoreMachineObjectResources.ResourceManager, "MOCategories", selectedModuleCategory, null) ?? selectedModuleCategory));
             }
         }
 

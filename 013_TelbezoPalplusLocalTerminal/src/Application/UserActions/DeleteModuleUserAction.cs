@@ -133,7 +133,8 @@ namespace Telbezo.Palplus.LocalTerminal.Application.UserActions
 
                         // A template-based module that is an embedded resource is not deletable,
                         // so the action is hidden for it.
-                        return !templateBasedMachineObject.ToModelObject<PalPlusObjects.MachineObjects.ITemplateBasedMachineObject>().IsEmbeddedResource.Value;
+                        // Null once the module is deleted (the menu is updated before the list reloads).
+                        return templateBasedMachineObject != null && !templateBasedMachineObject.ToModelObject<PalPlusObjects.MachineObjects.ITemplateBasedMachineObject>().IsEmbeddedResource.Value;
                     }
 
                     return true;

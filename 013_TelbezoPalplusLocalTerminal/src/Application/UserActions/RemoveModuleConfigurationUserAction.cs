@@ -90,7 +90,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.UserActions
                 // availability check.
                 return this.HasPermission(controller.UserRole) && this.moduleListScreenModel.SelectedModule != null
                        && (!this.moduleListScreenModel.SelectedModule.MachineObjectDescription.HasCapability("ITemplateBasedMachineObject")
-                           || !this.moduleListScreenModel.MachineServices.DataService.GetMachineObject(this.moduleListScreenModel.SelectedModule.GetReference()).GetParameter<bool>("IsEmbeddedResource").Value);
+                           || !(this.moduleListScreenModel.MachineServices.DataService.GetMachineObject(this.moduleListScreenModel.SelectedModule.GetReference())?.GetParameter<bool>("IsEmbeddedResource").Value ?? true));
             }
         }
 

@@ -31,6 +31,10 @@ namespace Brimerel.TriPlusII.Controls
             try
             {
                 InitializeComponent();
+                // The rows' styles belong to the table's layout resources, which Mono does not apply
+                // (LayoutSettings): each row gets the height of its group box.
+                for (int row = tableLayoutPanel1.RowStyles.Count; row < tableLayoutPanel1.RowCount; row++)
+                    tableLayoutPanel1.RowStyles.Add(new RowStyle(SizeType.Absolute, tableLayoutPanel1.GetControlFromPosition(0, row).Height));
                 // This must follow InitializeComponent: the minimum scroll size below is taken
                 // from the panel size applied from resources, so shrinking the control below that
                 // size shows scroll bars.

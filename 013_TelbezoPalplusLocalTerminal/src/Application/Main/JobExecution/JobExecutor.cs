@@ -141,8 +141,17 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Main.JobExecution
         {
             logger.Debug("Prepare robot for sample processing");
 
-            logger.Debug("Open session with connection role {0}", connectionRole);
-            sampleProcessor.OpenSession(controller.MachineServices.LocalService, connectionRole);
+            // Only a terminal on the robot has the local service and opens a session for its job
+            // client; a remote terminal runs the jobs in the session it connected with, as that client.
+            if (controller.MachineServices.LocalService != null)
+            {
+                logger.Debug("Open session with connection role {0}", connectionRole);
+                sampleProcessor.OpenSession(controller.MachineServices.LocalService, connectionRole);
+            }
+            else
+            {
+                sampleProcessor.ClientId = controller.MachineServices.SchedulerAdministrationService.ClientId;
+            }
 
             sampleProcessor.LockScheduler(controller.MachineServices.SchedulerAdministrationService);
 
@@ -163,7 +172,10 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Main.JobExecution
         private void ReleaseRobotAfterSampleExecution()
         {
             sampleProcessor.UnLockScheduler(controller.MachineServices.SchedulerAdministrationService);
-            sampleProcessor.CloseSession(controller.MachineServices.LocalService);
+            if (controller.MachineServices.LocalService != null)
+            {
+                sampleProcessor.CloseSession(controller.MachineServices.LocalService);
+            }
         }
 
         /// <summary>

@@ -61,6 +61,12 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Main.JobExecution
             {
                 return this.clientId;
             }
+
+            // A remote terminal runs its jobs as the client it is connected as.
+            set
+            {
+                this.clientId = value;
+            }
         }
 
         #endregion

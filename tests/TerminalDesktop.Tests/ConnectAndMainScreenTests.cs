@@ -1,0 +1,107 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Windows.Forms;
+using PalMachine;
+using Telbezo.Palplus.Base.ParameterFramework;
+using Telbezo.Palplus.LocalTerminal;
+using Telbezo.Palplus.LocalTerminal.Application.Main;
+using Telbezo.Palplus.LocalTerminal.Application.Screens;
+using Telbezo.Palplus.LocalTerminal.Properties;
+using Telbezo.Palplus.LocalTerminal.UIFramework;
+using Telbezo.Palplus.PalPlusApi;
+using Telbezo.Palplus.PalPlusApi.Remote;
+using Telbezo.Palplus.Resources;
+using Xunit;
+
+namespace TerminalDesktop.Tests
+{
+    /// <summary>T1 (connect) and T2 (main screen and status).</summary>
+    public class ConnectAndMainScreenTests
+    {
+        [Fact]
+        public void TheTerminalConnectsToTheAddressGivenShowsTheRobotRemembersTheHostAndDisconnectsOnClose()
+        {
+            string folder = TerminalHarness.UseProgramFolder();
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            using (var host = new PalMachineHost())
+            {
+                host.Start(port, Path.Combine(folder, "PalMachine.small.config"));
+                PalRemoteAddress address;
+                Assert.True(PalRemoteAddress.TryParse(new[] { "127.0.0.1:" + port + ":Http" }, out address));
+
+                // Once the terminal's first screen lists the robot's modules, the window is closed as the user closes it.
+                MainScreenModel shown = null;
+                IMachineRemoteService remote = null;
+                DateTime end = DateTime.UtcNow.AddSeconds(60);
+                var timer = new Timer { Interval = 100 };
+                timer.Tick += (sender, e) =>
+                {
+                    var window = System.Windows.Forms.Application.OpenForms.OfType<RemoteTerminalForm>().FirstOrDefault();
+                    var terminal = window == null ? null : window.RemoteTerminalControlHost.TerminalControlHost.Controls.OfType<TerminalControl>().FirstOrDefault();
+                    shown = terminal != null && terminal.ContentControl != null ? terminal.ContentControl.ScreenModel as MainScreenModel : null;
+                    shown = shown != null && shown.ModuleList.Any(m => m.Title == "Agitator") ? shown : null;
+                    if (window != null && (shown != null || DateTime.UtcNow > end))
+                    {
+                        remote = shown == null ? null : (IMachineRemoteService)((TerminalController)shown.Controller).MachineServices.DataService;
+                        timer.Stop();
+                        window.Close();
+                    }
+                };
+                timer.Start();
+                new Launcher().Start(address);
+
+                Assert.NotNull(shown);
+                Assert.Equal("127.0.0.1", Settings.Default.recentHost[0]);
+                Assert.Equal(ConnectionState.Disconnected, remote.ConnectionState);
+            }
+        }
+
+        [Fact]
+        public void AnAddressWithoutHostPortOrTransportIsRefusedSoTheConnectDialogOpens()
+        {
+            PalRemoteAddress address;
+            Assert.False(PalRemoteAddress.TryParse(new[] { ":64000:Http", "127.0.0.1::Http", "127.0.0.1:64000:", "127.0.0.1" }, out address));
+            Assert.Null(address);
+        }
+
+        [Fact]
+        public void TheMainScreenShowsTheRobotsModulesPendingMessagesServiceIssuesAboutAndHelp()
+        {
+            using (var t = new TerminalHarness())
+            {
+                // A copied agitator, whose device is not on the robot's bus (a service issue), and a drive not homed (a pending message).
+                var data = t.Service<IMachineDataService>();
+                data.CopyMachineObject(data.GetMachineObjectByName("Agitator").First().GetReference(), null);
+                var drive = data.GetMachineObjects(ParameterFragment.Default, true).First(o => o.Name == "DriveX");
+                drive.SetValue("IsHomed", false);
+                data.SaveMachineObject(drive);
+
+                t.Menu(TerminalResources.MenuItem_About);
+                var about = Assert.IsType<AboutScreenModel>(t.Screen);
+                Assert.Contains(about.VersionInformations, v => v.VersionInfo == data.GetSystemInformation().SerialNumber);
+                t.Press(Keys.Escape);
+                t.Menu(TerminalResources.MenuItem_TerminalKeys);
+                Assert.IsType<HelpScreenModel>(t.Screen);
+                t.Press(Keys.Escape);
+
+                var main = Assert.IsType<MainScreenModel>(t.Screen);
+                string pending = string.Format(TerminalResources.MenuItem_PendingMessages, 1), issues = string.Format(TerminalResources.MenuItem_ServiceIssues, 1);
+                Assert.True(t.WaitFor(() => main.ModuleList.Any(m => m.Title == "Agitator1") && t.MenuEntries.Contains(pending) && t.MenuEntries.Contains(issues)), string.Join(", ", t.MenuEntries));
+                Assert.Equal("RTC", main.StatusText);
+
+                t.Menu(pending);
+                var messages = Assert.IsType<PendingMessagesScreenModel>(t.Screen);
+                Assert.Equal("MessageDrivesNotHomed", messages.SystemMessages.Single().LocalizationKey);
+                t.Press(Keys.Escape);
+                t.Menu(issues);
+                Assert.IsType<ServiceIssuesScreenModel>(t.Screen);
+            }
+        }
+    }
+}

@@ -1,0 +1,157 @@
+using System.Linq;
+using System.Windows.Forms;
+using Telbezo.Palplus.Base;
+using Telbezo.Palplus.Base.ParameterFramework;
+using Telbezo.Palplus.LocalTerminal.Application.Screens;
+using Telbezo.Palplus.LocalTerminal.Application.UserActions;
+using Telbezo.Palplus.LocalTerminal.Application.Utilities;
+using Telbezo.Palplus.PalPlusApi;
+using Telbezo.Palplus.Resources;
+using Xunit;
+
+namespace TerminalDesktop.Tests
+{
+    /// <summary>T6 (calibration), T7 (tool and syringe maintenance), T8 (installation task list), on the stand-in's robot.</summary>
+    public class MaintenanceTests
+    {
+        private static TerminalHarness Robot()
+        {
+            var t = new TerminalHarness("PalMachine.config");
+            t.Controller.UserRole = AccessLevels.Administrator;
+            return t;
+        }
+
+        private static IMachineObjectData Module(TerminalHarness t, string name)
+        {
+            return t.Service<IMachineDataService>().GetMachineObjects(ParameterFragment.Values, true).First(o => o.Name == name);
+        }
+
+        private static ModuleScreenModel OpenModule(TerminalHarness t, string name)
+        {
+            t.Controller.ExecuteUserAction(new ActivateModuleScreenUserAction(t.Controller, new string[0], Module(t, name)));
+            t.Pump();
+            return (ModuleScreenModel)t.Screen;
+        }
+
+        private static bool ToolMounted(TerminalHarness t)
+        {
+            IRobotArmModel arm = t.Controller.DefaultRobotArmModel;
+            arm.Reload();
+            return arm.IsToolMounted;
+        }
+
+        [Fact]
+        public void T7_ChangeSyringeOnTheMainScreenParksTheMountedTool()
+        {
+            using (var t = Robot())
+            {
+                Assert.True(ToolMounted(t));
+                t.Press(Keys.B);
+                Assert.IsType<ParkToolScreenModel>(t.Screen);
+                t.Press(Keys.B);
+                Assert.True(t.WaitFor(() => t.Screen is MainScreenModel && t.Controller.CurrentWorkflow == null));
+                Assert.False(ToolMounted(t));
+                Assert.False(t.Screen.DefaultUserAction.IsAvailable);
+            }
+        }
+
+        [Fact]
+        public void T6_CalibratingTheDrivesStoresTheMeasuredPlungerPositions()
+        {
+            using (var t = Robot())
+            {
+                OpenModule(t, "RobotArmLeft");
+                t.Menu(TerminalResources.MenuItem_CalibrateDrives);
+                // An RTC arm with a tool: axes, coupling, plunger, unmount, coupling, plunger, mount, done.
+                Assert.Equal(string.Format(TerminalResources.Title_WorkflowPage, 1, 8), Assert.IsType<CalibrateAxesScreenModel>(t.Screen).Title);
+                t.Press(Keys.B);
+                Assert.True(t.WaitFor(() => t.Screen is MountUnmountToolScreenModel && t.Screen.DefaultUserAction.IsExecutable));
+                t.Press(Keys.B);
+                Assert.True(t.WaitFor(() => !ToolMounted(t) && t.Screen is MountUnmountToolScreenModel && t.Screen.DefaultUserAction.IsExecutable));
+                t.Press(Keys.B);
+                Assert.True(t.WaitFor(() => ToolMounted(t) && t.Screen.GetType() == typeof(InstructionScreenModelBase)));
+                t.Press(Keys.B);
+                Assert.True(t.WaitFor(() => t.Controller.CurrentWorkflow == null));
+                var drive = Module(t, "DriveW");
+                Assert.Equal(0.0012, (double)drive.GetParameter("EncoderIndexPositionMounted").Value, 6);
+                Assert.Equal(0.0012, (double)drive.GetParameter("EncoderIndexPositionUnmounted").Value, 6);
+                Assert.Equal(0.0005, (double)drive.GetParameter("ReferencePositionMounted").Value, 6);
+            }
+        }
+
+        [Fact]
+        public void T8_AnInstallationTaskRunsFromTheListAndIsMarkedDone()
+        {
+            using (var t = Robot())
+            {
+                t.Menu(TerminalResources.MenuItem_Service, TerminalResources.MenuItem_Installation);
+                var list = Assert.IsType<InstallationScreenModelRtc>(t.Screen);
+                Assert.False(list.DefaultUserAction.IsExecutable);
+                list.SelectedTask = list.TaskList.First(task => task.LocalizedText == TerminalResources.Task_SetMachineName);
+                list.DoTask();
+                t.Pump();
+                var name = (EnterTextScreenModel)t.Screen;
+                name.Text = "PAL_2";
+                t.Press(Keys.B);
+                Assert.Same(list, t.Screen);
+                Assert.True(list.TaskList.First(task => task.LocalizedText == TerminalResources.Task_SetMachineName).IsClosed);
+                Assert.Equal("PAL_2", t.Service<IMachineMaintenanceService>().GetSystemSettings().DeviceName);
+            }
+        }
+
+        [Fact]
+        public void MaintenanceActionsAreOfferedByRole()
+        {
+            using (var t = Robot())
+            {
+                t.Controller.UserRole = AccessLevels.OperatorUser;
+                var arm = OpenModule(t, "RobotArmLeft");
+                Assert.DoesNotContain(TerminalResources.MenuItem_CalibrateDrives, t.MenuEntries);
+                Assert.DoesNotContain("Release Tool Manually", t.MenuEntries);
+                t.Controller.UserRole = AccessLevels.Administrator;
+                t.Pump();
+                Assert.Contains(TerminalResources.MenuItem_CalibrateDrives, t.MenuEntries);
+                Assert.Contains("Release Tool Manually", t.MenuEntries);
+                // Changing a tool by hand is a service task; temperature calibration an administrator's.
+                Assert.False(new ChangeToolManuallyUserAction(arm, new string[0]).HasPermission(AccessLevels.Administrator));
+                Assert.True(new ChangeToolManuallyUserAction(arm, new string[0]).HasPermission(AccessLevels.Service));
+                Assert.False(new CalibrateTemperatureControlUserAction(arm, new string[0]).HasPermission(AccessLevels.Service));
+            }
+        }
+
+        [Fact]
+        public void TemperatureCalibrationKeepsTheGaugeInItsBoundsAndTheRobotRefusesAWrongGain()
+        {
+            using (var t = Robot())
+            {
+                OpenModule(t, "SyringeHeater1");
+                t.Menu(TerminalResources.MenuItem_CalibrateTemperatureControl);
+                var page = Assert.IsType<TemperatureCalibrationScreenModel>(t.Screen);
+                Assert.True(t.WaitFor(() => page.Parameters.Any()));
+                var gauge = page.Parameters.First(p => p.Name == TerminalResources.FieldName_SensorCalibrator).ParameterDescription;
+                Assert.Equal(0.0, (double)gauge.MinValue, 6);
+                Assert.Equal(773.15, (double)gauge.MaxValue, 6);
+                var heater = Module(t, "SyringeHeater1");
+                var task = new TemperatureCalibrationWorkflowAssistant(t.Service<IMachineDataService>(), heater).CreateCalibrateTemperatureTask(313.15, 313.65, 353.15, 0.0);
+                task.Start(t.Controller.GetAppropriateExecutor(null));
+                Assert.True(t.WaitFor(() => task.Failed));
+                Assert.Contains("differs too much", task.GetLocalizedRuntimeError());
+            }
+        }
+
+        [Fact]
+        public void ReleasingAToolByHandWithoutAToolShowsAWarningAndNoSteps()
+        {
+            using (var t = Robot())
+            {
+                t.Press(Keys.B, Keys.B);
+                Assert.True(t.WaitFor(() => t.Screen is MainScreenModel && !ToolMounted(t)));
+                OpenModule(t, "RobotArmLeft");
+                t.AnswerDialogs(Keys.Return);
+                t.Menu("Release Tool Manually");
+                Assert.IsType<ModuleScreenModel>(t.Screen);
+                Assert.Null(t.Controller.CurrentWorkflow);
+            }
+        }
+    }
+}

@@ -1,0 +1,196 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Telbezo.Palplus.Base;
+using Telbezo.Palplus.Base.ParameterFramework;
+using Telbezo.Palplus.LocalTerminal.Application.Extensions;
+using Telbezo.Palplus.LocalTerminal.Application.Screens;
+using Telbezo.Palplus.LocalTerminal.Application.UserActions;
+using Telbezo.Palplus.LocalTerminal.CustomControls;
+using Telbezo.Palplus.PalPlusApi;
+using Telbezo.Palplus.Resources;
+using Xunit;
+
+namespace TerminalDesktop.Tests
+{
+    /// <summary>T3 (module configuration) and T12 (utility activities, per-module menus).</summary>
+    public class ModuleConfigurationTests
+    {
+        private static IMachineObjectData Module(TerminalHarness t, string name)
+            => t.Service<IMachineDataService>().GetMachineObjects(ParameterFragment.None, true).FirstOrDefault(o => o.Name == name);
+
+        private static ModuleScreenModel OpenModule(TerminalHarness t, string name)
+        {
+            t.Controller.ExecuteUserAction(new ActivateModuleScreenUserAction(t.Controller, new string[0], Module(t, name)));
+            t.Pump();
+            return (ModuleScreenModel)t.Screen;
+        }
+
+        private static ModuleListScreenModel OpenCategory(TerminalHarness t, string category)
+        {
+            t.Menu(TerminalResources.MenuItem_Setup, TerminalResources.MenuItem_Modules);
+            ((ModuleCategoryListScreenModel)t.Screen).SelectedModuleCategory = category;
+            ((ModuleCategoryListScreenModel)t.Screen).ShowModulesByCategory();
+            return (ModuleListScreenModel)t.Screen;
+        }
+
+        private static void Name(TerminalHarness t, string name)
+        {
+            ((SetModuleNameScreenModel)t.Screen).Text = name;
+            t.Press(Keys.B);
+        }
+
+        // Keys as the window passes them: the terminal's key preview, then the focused control (the list being edited).
+        private static void PressOnFocused(TerminalHarness t, params Keys[] keys)
+        {
+            foreach (Keys key in keys)
+            {
+                var e = new KeyEventArgs(key);
+                KeyPreviewForm.OnGlobalKeyDown(t.Control, e);
+                Control focused = t.Window;
+                while ((focused as ContainerControl)?.ActiveControl != null) focused = ((ContainerControl)focused).ActiveControl;
+                if (!e.Handled) typeof(Control).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(focused, new object[] { e });
+                t.Pump();
+            }
+        }
+
+        [Fact]
+        public void AnAdministratorAddsEditsRenamesAndDeletesAModule()
+        {
+            using (var t = new TerminalHarness())
+            {
+                t.Controller.UserRole = AccessLevels.Administrator;
+                var list = OpenCategory(t, "Injectors");
+                t.Menu(string.Format(TerminalResources.MenuItem_NewModule, "Injector"));
+                Name(t, "GC2");
+                list.SelectedModule = list.ModuleList.Single(m => m.Name == "GC2");
+                list.ShowDetails();
+                var module = (ModuleScreenModel)t.Screen;
+                foreach (var value in new Dictionary<string, double> { { "PenetrationSpeed", 0.02 }, { "MaxNdlPenetrDepth", 0.03 } })
+                {
+                    module.SelectedItem = module.Parameters.First(p => p.Name == value.Key);
+                    module.SaveChangedParameter(value.Key, value.Value);
+                    Assert.Equal(value.Value, Module(t, "GC2").GetValue(value.Key));
+                }
+                t.Press(Keys.Escape);
+                list.SelectedModule = list.ModuleList.Single(m => m.Name == "GC2");
+                t.Menu(string.Format(TerminalResources.MenuItem_RenameModule, "GC2"));
+                Name(t, "GC3");
+                Assert.Null(Module(t, "GC2"));
+                list.SelectedModule = list.ModuleList.Single(m => m.Name == "GC3");
+                t.AnswerDialogs(Keys.Down, Keys.Return);
+                t.Menu(string.Format(TerminalResources.MenuItem_DeleteModule, "GC3"));
+                Assert.Null(Module(t, "GC3"));
+                Assert.Equal(new[] { "GCInjector1" }, list.ModuleList.Select(m => m.Name));
+            }
+        }
+
+        [Fact]
+        public void CopyExportAndImportOfModuleTypesNeedTheServiceLevelAndAStorageDevice()
+        {
+            string usb = Path.Combine(Path.GetTempPath(), "term2-usb-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(usb);
+            Environment.SetEnvironmentVariable("PAL_USB_DISK", usb);
+            try
+            {
+                using (var t = new TerminalHarness())
+                {
+                    t.Controller.UserRole = AccessLevels.Administrator;
+                    var list = OpenCategory(t, "VialTypes");
+                    list.SelectedModule = list.ModuleList.Single(m => m.Name == "Vial2mL");
+                    Assert.DoesNotContain(string.Format(TerminalResources.MenuItem_CopyModule, "Vial2mL"), t.MenuEntries);
+                    Assert.DoesNotContain(string.Format(TerminalResources.MenuItem_ExportModuleType, "Vial2mL"), t.MenuEntries);
+                    t.Controller.UserRole = AccessLevels.Service | AccessLevels.Manufacturing;
+                    t.Menu(string.Format(TerminalResources.MenuItem_CopyModule, "Vial2mL"));
+                    Name(t, "Vial3mL");
+                    Assert.Equal(Module(t, "Vial2mL").GetValue("Volume"), Module(t, "Vial3mL").GetValue("Volume"));
+                    list.SelectedModule = list.ModuleList.Single(m => m.Name == "Vial3mL");
+                    t.AnswerDialogs(Keys.Return, Keys.Down, Keys.Return);
+                    t.Menu(string.Format(TerminalResources.MenuItem_ExportModuleType, "Vial3mL"));
+                    t.Menu(string.Format(TerminalResources.MenuItem_DeleteModule, "Vial3mL"));
+                    Assert.Null(Module(t, "Vial3mL"));
+                    t.Controller.ActivateHomeScreen();
+                    t.Menu(TerminalResources.MenuItem_Maintenance, TerminalResources.MenuItem_ImportModuleTypes);
+                    var import = (ImportTemplatesScreenModel)t.Screen;
+                    import.ChangeSelection(import.FilteredTemplateInfos.Single(i => i.MachineObjectReference.ObjectName == "Vial3mL"));
+                    t.AnswerDialogs(Keys.Return);
+                    t.Press(Keys.B);
+                    Assert.NotNull(Module(t, "Vial3mL"));
+                }
+            }
+            finally { Environment.SetEnvironmentVariable("PAL_USB_DISK", null); Directory.Delete(usb, true); }
+        }
+
+        [Fact]
+        public void ModuleNamesStartWithALetterOrUnderscoreAndAreNotEmpty()
+        {
+            var name = new SetModuleNameScreenModel { Text = " _A1 " };
+            Assert.True(name.ValidateChildMachineObjectName());
+            Assert.Equal("_A1", name.Text);
+            Assert.All(new[] { "1A", "  " }, text => Assert.False(new SetModuleNameScreenModel { Text = text }.ValidateChildMachineObjectName()));
+
+            using (var t = new TerminalHarness())
+            using (var recorder = new Timer { Interval = 50 })
+            {
+                t.Controller.UserRole = AccessLevels.Administrator;
+                OpenCategory(t, "Injectors");
+                t.Menu(string.Format(TerminalResources.MenuItem_NewModule, "Injector"));
+                var dialog = (SetModuleNameScreenModel)t.Screen;
+                dialog.Text = string.Empty;
+                Assert.False(dialog.DefaultUserAction.IsExecutable);
+                var shown = new List<string>();
+                recorder.Tick += (sender, e) => System.Windows.Forms.Application.OpenForms.OfType<MessageDialog>().Where(f => f.Visible).ToList().ForEach(f =>
+                {
+                    shown.AddRange(f.Controls.Cast<Control>().SelectMany(c => c.Controls.Cast<Control>().Concat(new[] { c })).Select(c => c.Text));
+                    t.AnswerDialogs(Keys.Return);
+                });
+                recorder.Start();
+                Name(t, "2GC");
+                Assert.Contains(ModelTranslations.FormatMessage(MessagesKeys.MessageFormatOfNameInvalid), shown);
+                Assert.Same(dialog, t.Screen);
+                Assert.Null(Module(t, "2GC"));
+            }
+        }
+
+        [Fact]
+        public void EditingANumberShowsItsRangeInItsUnitAndStopsAtTheBound()
+        {
+            using (var t = new TerminalHarness())
+            {
+                t.Controller.UserRole = AccessLevels.Administrator;
+                var module = OpenModule(t, "GCInjector1");
+                PressOnFocused(t, Keys.Return);
+                Assert.Equal("DefNdlPenetrDepth", ((IParameter)module.SelectedItem).Name);
+                Assert.Equal(TerminalResources.HelpText_ValueRange + "0 mm ... 1000.00000 km", module.HelpText);
+                PressOnFocused(t, Enumerable.Repeat(Keys.Down, 45).Concat(new[] { Keys.Return }).ToArray());
+                Assert.Equal(0.0, Module(t, "GCInjector1").GetValue("DefNdlPenetrDepth"));
+            }
+        }
+
+        [Fact]
+        public void AUtilityActivityOfTheCentrifugeMenuRunsOnTheRobotWithTheParametersEntered()
+        {
+            using (var t = new TerminalHarness("PalMachine.config"))
+            {
+                var module = OpenModule(t, "Centrifuge");
+                Assert.IsType<CentrifugeMenuBuilder>(module.ScreenMenuBuilder);
+                // Only the target and (one arm) the arm as parameters: it runs at once, without the parameter screen.
+                t.Menu("CheckObstaclePositionUtility");
+                Assert.Same(module, t.Screen);
+                Assert.True(t.WaitFor(() => !module.IsUtilityActivityRunning && !t.Controller.MachineServices.ControlService.IsTerminalOperation));
+                t.Menu("StartCentrifuge8x2mLUtility");
+                var parameters = (ActivityParameterScreenModel)t.Screen;
+                Assert.Equal(new[] { "Speed", "Time" }, parameters.Parameters.Select(p => p.Name).Except(parameters.ParameterFilter).OrderBy(n => n));
+                parameters.SaveChangedParameter("Speed", 5.0);
+                parameters.SaveChangedParameter("Time", 2.0);
+                t.Press(Keys.B);
+                Assert.Same(module, t.Screen);
+                Assert.True(t.WaitFor(() => Module(t, "Centrifuge").GetValue("TotalRotorRevolutionCount").Equals(10)));
+                Assert.Equal(1, Module(t, "Centrifuge").GetValue("TotalCentrifugationCycleCount"));
+            }
+        }
+    }
+}

@@ -1,0 +1,176 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Telbezo.Palplus.Base;
+using Telbezo.Palplus.Base.ParameterFramework;
+using Telbezo.Palplus.LocalTerminal.Application.Screens;
+using Telbezo.Palplus.LocalTerminal.CustomControls;
+using Telbezo.Palplus.LocalTerminal.Properties;
+using Telbezo.Palplus.PalPlusApi;
+using Telbezo.Palplus.Resources;
+using Xunit;
+
+namespace TerminalDesktop.Tests
+{
+    /// <summary>T9 (system setup) and T10 (backup and restore), and the rules they rest on.</summary>
+    public class SystemSetupTests
+    {
+        private static readonly MethodInfo onKeyDown = typeof(Control).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic);
+
+        /// <summary>The terminal with the role a service storage device gives.</summary>
+        private static TerminalHarness ServiceTerminal()
+        {
+            var t = new TerminalHarness();
+            t.Controller.UserRole = AccessLevels.CustomerService;
+            return t;
+        }
+
+        /// <summary>Pushes the wheel on a number field of the current screen, turns it (Up/Down) and pushes it again.</summary>
+        private static void Wheel(TerminalHarness t, int field, Keys turn, int times)
+        {
+            Func<Control, Control[]> all = null;
+            all = c => c.Controls.Cast<Control>().SelectMany(child => new[] { child }.Concat(all(child))).ToArray();
+            var control = all((Control)t.Application.TerminalShell.ContentControl).OfType<SelectableValueControl>().Single(c => Convert.ToInt32(c.Tag) == field);
+            foreach (Keys key in new[] { Keys.Return }.Concat(Enumerable.Repeat(turn, times)).Concat(new[] { Keys.Return }))
+            {
+                onKeyDown.Invoke(control, new object[] { new KeyEventArgs(key) });
+            }
+            t.Pump();
+        }
+
+        [Fact]
+        public void T9_TheDateEnteredOnTheSetDateAndTimeScreenSetsTheRobotsClock()
+        {
+            using (var t = ServiceTerminal())
+            {
+                t.Menu(TerminalResources.MenuItem_Setup, TerminalResources.MenuItem_SetDateTime);
+                Assert.IsType<SetDateTimeScreenModel>(t.Screen).EditDate();
+                var date = Assert.IsType<EnterDateScreenModel>(t.Screen);
+                new[] { 2030, 1, 2 }.CopyTo(date.Number, 0);
+                t.Press(Keys.B);
+                Assert.IsType<SetDateTimeScreenModel>(t.Screen);
+                Assert.Equal(new DateTime(2030, 1, 2), t.Service<IMachineMaintenanceService>().GetDateTime().Date);
+            }
+        }
+
+        [Fact]
+        public void T10_TwoBackupsAreMadeAndRestoringTheFirstUndoesWhatFollowedIt()
+        {
+            using (var t = ServiceTerminal())
+            {
+                var maintenance = t.Service<IMachineMaintenanceService>();
+                Func<string, IMachineObjectData> find = name => t.Service<IMachineDataService>().GetMachineObjects(ParameterFragment.Values, true).FirstOrDefault(o => o.Name == name);
+                foreach (string comment in new[] { "first", "second" })
+                {
+                    t.Menu(TerminalResources.MenuItem_Maintenance, TerminalResources.MenuItem_BackupConfig);
+                    var backup = Assert.IsType<MakeUserBackupScreenModel>(t.Screen);
+                    backup.Text = comment;
+                    t.Press(Keys.B);
+                    Assert.True(t.WaitFor(() => backup.IsBackupDone));
+                    t.Press(Keys.B);
+                    Assert.IsType<MainScreenModel>(t.Screen);
+                    Assert.True(comment == "second" || maintenance.RenameMachineObject(find("ParkStation").GetReference(), "ParkStation2"));
+                }
+                Assert.Equal(new[] { "first", "second" }, maintenance.GetBackupArchives().Where(b => b.BackupType == BackupArchiveData.BackupTypes.User).Select(b => b.Comment).OrderBy(c => c));
+
+                t.Menu(TerminalResources.MenuItem_Maintenance, TerminalResources.MenuItem_RestoreBackup);
+                var restore = Assert.IsType<RestoreBackupScreenModel>(t.Screen);
+                restore.SelectedArchive = restore.BackupArchives.Single(b => b.Comment == "first");
+                t.AnswerDialogs(Keys.Down, Keys.Return);
+                t.Press(Keys.B);
+                Assert.True(t.WaitFor(() => t.Screen is MainScreenModel));
+                Assert.NotNull(find("ParkStation"));
+                Assert.Null(find("ParkStation2"));
+            }
+        }
+
+        [Fact]
+        public void AccessLevels_SetupNeedsAServiceKeyAndTheAdministratorRoleItsCode()
+        {
+            string setDate = TerminalResources.MenuItem_Setup + " > " + TerminalResources.MenuItem_SetDateTime;
+            string stored = Settings.Default.Password;
+            try
+            {
+                using (var t = new TerminalHarness())
+                {
+                    Assert.DoesNotContain(setDate, t.MenuEntries);
+                    Settings.Default.Password = "1234";
+                    t.Press(Keys.F5);
+                    var roles = Assert.IsType<ChangeUserRoleScreenModel>(t.Screen);
+                    roles.SelectedUserRole = AccessLevels.Administrator;
+                    t.Controller.ExecuteUserAction(roles.ChangeUserRoleAction);
+                    var code = Assert.IsType<EnterTextScreenModel>(t.Screen);
+                    code.Text = "1235";
+                    t.Press(Keys.B);
+                    Assert.Same(code, t.Screen);
+                    Assert.Equal(AccessLevels.OperatorUser, t.Controller.UserRole);
+                    code.Text = "1234";
+                    t.Press(Keys.B);
+                    Assert.Equal(AccessLevels.Administrator, t.Controller.UserRole);
+                    t.Press(Keys.Escape);
+                    Assert.DoesNotContain(setDate, t.MenuEntries);
+                    t.Controller.UserRole = AccessLevels.CustomerService;
+                    Assert.Contains(setDate, t.MenuEntries);
+                }
+            }
+            finally
+            {
+                Settings.Default.Password = stored;
+            }
+        }
+
+        [Fact]
+        public void MachineName_AnEmptyOrMalformedNameIsRefusedWithItsMessageAValidOneIsStored()
+        {
+            Assert.Equal(new[] { true, false, false }, new[] { "Robot-7", "7Robot", "Robot-" }.Select(SetMachineNameScreenModel.ValidateDeviceName));
+            using (var t = ServiceTerminal())
+            {
+                var maintenance = t.Service<IMachineMaintenanceService>();
+                string before = maintenance.GetSystemSettings().DeviceName;
+                t.Menu(TerminalResources.MenuItem_Setup, TerminalResources.MenuItem_SetMachineName);
+                var name = Assert.IsType<SetMachineNameScreenModel>(t.Screen);
+                name.Text = string.Empty;
+                t.AnswerDialogs(Keys.Return);
+                t.Press(Keys.B);
+                Assert.Same(name, t.Screen);
+                Assert.Equal(before, maintenance.GetSystemSettings().DeviceName);
+                name.Text = "Robot7";
+                t.Press(Keys.B);
+                Assert.Equal("Robot7", maintenance.GetSystemSettings().DeviceName);
+            }
+        }
+
+        [Fact]
+        public void StructuredNumbers_TheWheelStopsAtEachFieldsBoundsTheDayFollowsTheMonthAndTheAddressPartAt255()
+        {
+            using (var t = ServiceTerminal())
+            {
+                t.Menu(TerminalResources.MenuItem_Setup, TerminalResources.MenuItem_SetDateTime);
+                var dateTime = Assert.IsType<SetDateTimeScreenModel>(t.Screen);
+                dateTime.EditDate();
+                var date = Assert.IsType<EnterDateScreenModel>(t.Screen);
+                Wheel(t, 2, Keys.Up, 40);
+                Wheel(t, 1, Keys.Down, 15);
+                Wheel(t, 1, Keys.Up, 1);
+                Assert.Equal(2, date.Number[1]);
+                Assert.Equal(DateTime.DaysInMonth(date.Number[0], 2), date.Number[2]);
+                t.Press(Keys.Escape);
+
+                dateTime.EditTime();
+                var time = Assert.IsType<EnterTimeScreenModel>(t.Screen);
+                Wheel(t, 0, Keys.Up, 30);
+                Assert.Equal(23, time.Number[0]);
+
+                // Setup > Network is offered on the robot's own panel only; its screen, opened here, sets the robot's address.
+                t.Controller.ActivateNextScreen(new SetupNetworkScreenView(), new SetupNetworkScreenModel());
+                Assert.IsType<SetupNetworkScreenModel>(t.Screen).EditIpAddress();
+                Wheel(t, 3, Keys.Up, 300);
+                t.Press(Keys.B);
+                t.AnswerDialogs(Keys.Return);
+                t.Press(Keys.B);
+                Assert.Equal(255, t.Service<IMachineMaintenanceService>().GetSystemSettings().Network.IPAddress.GetAddressBytes()[3]);
+            }
+        }
+    }
+}

@@ -1,0 +1,159 @@
+using System.Linq;
+using System.Windows.Forms;
+using Telbezo.Palplus.Base;
+using Telbezo.Palplus.Base.Mathematics;
+using Telbezo.Palplus.Base.ParameterFramework;
+using Telbezo.Palplus.LocalTerminal.Application.Screens;
+using Telbezo.Palplus.LocalTerminal.Application.UserActions;
+using Telbezo.Palplus.PalPlusApi;
+using Telbezo.Palplus.Resources;
+using Xunit;
+
+namespace TerminalDesktop.Tests
+{
+    /// <summary>T4 (tray configuration) and T5 (teaching), on the stand-in's robot, as a service engineer.</summary>
+    public class TrayAndTeachingTests
+    {
+        private static TerminalHarness Robot()
+        {
+            var t = new TerminalHarness("PalMachine.config");
+            t.Controller.UserRole = AccessLevels.Service | AccessLevels.Administrator;
+            return t;
+        }
+
+        private static IMachineObjectData Module(TerminalHarness t, string name)
+        {
+            return t.Service<IMachineDataService>().GetMachineObjects(ParameterFragment.Values, true).First(o => o.Name == name);
+        }
+
+        private static ModuleScreenModel OpenModule(TerminalHarness t, string name)
+        {
+            t.Controller.ExecuteUserAction(new ActivateModuleScreenUserAction(t.Controller, new string[0], Module(t, name)));
+            t.Pump();
+            return (ModuleScreenModel)t.Screen;
+        }
+
+        private static TraysystemWizardScreenModel OpenTraySystemWizard(TerminalHarness t)
+        {
+            t.Menu(TerminalResources.MenuItem_Service, TerminalResources.MenuItem_SetupTraysystem);
+            var wizard = Assert.IsType<TraysystemWizardScreenModel>(t.Screen);
+            wizard.SelectedRackDescriptionIndex = wizard.RackDescriptionList.ToList().FindIndex(d => d.Name == "RackDescription");
+            wizard.SelectedRackOrWellplateTypeIndex = wizard.RackTypeList.ToList().FindIndex(r => r.Name == "VT15");
+            return wizard;
+        }
+
+        private static IMachineObjectData[] Holders(TerminalHarness t)
+        {
+            return t.Service<IMachineDataService>().GetMachineObjects(MachineObjectReference.FromDescription("TrayHolderRectangleDescription")).ToArray();
+        }
+
+        [Fact]
+        public void T4_TheTraySystemWizardCreatesAHolderWithThreeRacksOfTheChosenTypes()
+        {
+            using (var t = Robot())
+            {
+                var wizard = OpenTraySystemWizard(t);
+                wizard.SelectedVialTypeIndex = wizard.VialTypeList.ToList().FindIndex(v => v.Name == "Vial2mL");
+                t.Press(Keys.B);
+                Assert.True(t.WaitFor(() => t.Screen is MainScreenModel));
+                var holder = Holders(t).Single(h => h.Name != "TrayHolder");
+                var racks = holder.Children.SelectMany(slot => t.Service<IMachineDataService>().GetMachineObject(slot).Children)
+                    .Select(r => t.Service<IMachineDataService>().GetMachineObject(r)).ToList();
+                Assert.Equal(3, racks.Count);
+                Assert.All(racks, r => Assert.Equal("VT15", ((MachineObjectReference)r.GetValue("RackType")).ObjectName));
+                Assert.All(racks, r => Assert.Equal("Vial2mL", ((MachineObjectReference)r.GetValue("RackItemType")).ObjectName));
+                Assert.All(racks, r => Assert.Equal(15, r.GetValue<int>("PositionCount")));
+            }
+        }
+
+        [Fact]
+        public void T5_TeachingATrayStoresWhereTheArmIsAndCheckingMovesThereAgain()
+        {
+            using (var t = Robot())
+            {
+                OpenModule(t, "Tray1");
+                t.Menu(TerminalResources.MenuItem_TeachModule);
+                Assert.True(t.WaitFor(() => t.Screen is ModuleTeachScreenModel && t.Screen.DefaultUserAction != null && t.Screen.DefaultUserAction.IsExecutable));
+                Vector head = t.Service<IMachineExecutionService>().GetToolPosition(Module(t, "RobotArmLeft").GetReference());
+                t.Press(Keys.B);
+                Assert.True(t.WaitFor(() => Module(t, "Tray1").GetTeachPoints(RobotResources.Left).Single().EpsilonEquals(head)));
+                t.Press(Keys.B);
+                Assert.True(t.WaitFor(() => t.Screen is InstructionScreenModelBase));
+                t.Press(Keys.B);
+                Assert.True(t.WaitFor(() => t.Controller.CurrentWorkflow == null));
+            }
+        }
+
+        [Fact]
+        public void TrayRules_TheWizardNeedsAVialTypeAndAnotherRackTypeRecountsTheTray()
+        {
+            using (var t = Robot())
+            {
+                // Without a vial type the holder is not created (an error dialog says so) and nothing stays behind.
+                OpenTraySystemWizard(t);
+                t.AnswerDialogs(Keys.Return);
+                t.Press(Keys.B);
+                Assert.True(t.WaitFor(() => t.Screen.DefaultUserAction.IsExecutable));
+                Assert.IsType<TraysystemWizardScreenModel>(t.Screen);
+                Assert.Single(Holders(t));
+
+                // Change tray: a tray of another rack type takes that type's positions and loses its three-point teaching.
+                t.Press(Keys.Escape);
+                var tray = Assert.IsType<ChangeTrayScreenModel>(OpenModule(t, "Tray1"));
+                tray.SelectedItem = tray.MachineObject.GetParameter("RackType");
+                tray.SaveChangedParameter("RackType", Module(t, "VT15").GetReference());
+                Assert.Equal(15, Module(t, "Tray1").GetValue<int>("PositionCount"));
+                Assert.False(Module(t, "Tray1").GetValue<bool>("IsThreePointTaught"));
+            }
+        }
+
+        [Fact]
+        public void TrayRules_TheMagnetPlateOfTheStackDrawersTogglesBetweenBothSides()
+        {
+            using (var t = Robot())
+            {
+                var stack = OpenModule(t, "Cooler");
+                var toggle = stack.UserActions.OfType<SetStackMagnetPlateLocationUserAction>().Single();
+                Assert.Equal(TerminalResources.MenuItem_SetStackMagnetPlateLocationToRight, toggle.Text);
+                t.Controller.ExecuteUserAction(toggle);
+                Assert.Equal(new[] { 1, 1 }, new[] { "Drawer1", "Drawer2" }.Select(d => Module(t, d).GetValue<int>("MagnetPlateLocation")));
+                Assert.Equal(TerminalResources.MenuItem_SetStackMagnetPlateLocationToLeft, toggle.Text);
+                t.Controller.ExecuteUserAction(toggle);
+                Assert.Equal(0, Module(t, "Drawer1").GetValue<int>("MagnetPlateLocation"));
+            }
+        }
+
+        [Fact]
+        public void TeachingRules_RoleUnconfiguredRackAndStandbyBounds()
+        {
+            using (var t = Robot())
+            {
+                var tray = OpenModule(t, "Tray2");
+                // Teaching is a service task: an administrator sees the entry but cannot run it.
+                t.Controller.UserRole = AccessLevels.Administrator;
+                Assert.False(new TeachModuleUserAction(tray, new string[0]).IsExecutable);
+                t.Controller.UserRole = AccessLevels.Service;
+
+                // A rack without a rack type is not taught: the error dialog, no workflow.
+                tray.SelectedItem = tray.MachineObject.GetParameter("RackType");
+                tray.SaveChangedParameter("RackType", null);
+                t.AnswerDialogs(Keys.Return);
+                t.Menu(TerminalResources.MenuItem_TeachModule);
+                Assert.Null(t.Controller.CurrentWorkflow);
+                Assert.Same(tray, t.Screen);
+
+                // The standby position must lie within the X and Y limits of the arm.
+                t.Press(Keys.Escape);
+                OpenModule(t, "RobotArmLeft");
+                t.Menu(TerminalResources.MenuItem_TeachStandbyPosition);
+                var standby = Assert.IsType<TeachStandbyPositionScreenModel>(t.Screen);
+                t.AnswerDialogs(Keys.Return);
+                standby.TeachPoint = new Vector(10, 0.2, 0, "m");
+                Assert.False(standby.SaveChangedTeachPoint());
+                standby.TeachPoint = new Vector(0.1, 0.2, 0.05, "m");
+                Assert.True(standby.SaveChangedTeachPoint());
+                Assert.True(new Vector(0.1, 0.2, 0, "m").EpsilonEquals(Module(t, "RobotArmLeft").GetValue<Vector>("HomePosition")));
+            }
+        }
+    }
+}
