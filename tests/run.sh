@@ -7,7 +7,8 @@ runner=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net472/xunit.cons
 export MONO_IOMAP=all
 passed=0; failed=0
 for dll in bin/tests/*.Tests.dll; do
-  out=$(xvfb-run -a mono "$runner" "$dll" -noshadow -noappdomain 2>&1); echo "$out"
+  # A test assembly that hangs counts as failed (no summary line) instead of holding CI.
+  out=$(timeout 1200 xvfb-run -a mono "$runner" "$dll" -noshadow -noappdomain 2>&1); echo "$out"
   line=$(echo "$out" | grep -E '^\s*\S+\s+Total: [0-9]+' | tail -1)
   total=$(echo "$line" | sed -E 's/.*Total: ([0-9]+).*/\1/'); fail=$(echo "$line" | sed -E 's/.*Failed: ([0-9]+).*/\1/')
   errs=$(echo "$line" | sed -E 's/.*Errors: ([0-9]+).*/\1/')

@@ -295,6 +295,23 @@ namespace Telbezo.Palplus.PalPlusApi
 			return copy;
 		}
 
+		/// <summary>
+		/// What was changed on an update copy (the parameters whose value differs from the remembered one, the teach
+		/// points if changed), as an object to send to the robot; the object itself if it is no update copy.
+		/// </summary>
+		internal IMachineObjectData GetChanges()
+		{
+			if (data.OriginalValues == null || data.Description == null)
+			{
+				return this;
+			}
+			object original;
+			return new MachineObjectData(data.Description, data.ObjectId, data.Name,
+				Parameters.Where(p => !(data.OriginalValues.TryGetValue(p.Name, out original) && Equals(original, p.Value))), data.Children,
+				data.LeftTeachPoints.SequenceEqual(data.OriginalLeftTeachPoints) ? null : data.LeftTeachPoints,
+				data.RightTeachPoints.SequenceEqual(data.OriginalRightTeachPoints) ? null : data.RightTeachPoints, data.Parent);
+		}
+
 		public bool IsSet(string parameterName)
 		{
 			return data.Parameters.IsSet(data.Description, parameterName);

@@ -6,7 +6,9 @@
 // it runs a sequence (batch preflight, ready check, sequence start, transfer to run, Position/Volume,
 // Inject); a refused Connect is printed and no sequence is run. Then, as the data system's windows
 // do: a client of the driver's service over TCP (the service server), the panels (each given the
-// additional information and clicked), Disconnect and Exit; then the configuration plug-in on a
+// additional information and clicked), the method editor (022's MethodEditorView: the user picks a
+// working mode, edits and saves a template, which is read back), the status display and its monitor
+// button, Disconnect and Exit; then the configuration plug-in on a
 // driver that is loaded but not initialized (its dialog, the availability check, OK), and Init with
 // the configuration it saved. Dialogs are answered by a stand-in user (under Xvfb).
 //
@@ -27,11 +29,14 @@ using System.Xml;
 using Brimerel.TriPlusII.DataObjects;
 using Brimerel.TriPlusII.Managers;
 using Brimerel.TriPlusII.Utilities;
+using Brimerel.TriPlusII.Views;
 using Dionex.Chromeleon.DDK;
 using Dionex.Chromeleon.DDK.Implementation;
 using Dionex.Chromeleon.DDK.V2.Panels;
 using Dionex.Chromeleon.Symbols;
 using Microsoft.Win32;
+using Telbezo.Palplus.Integration.Driver;
+using TriPlusII.Common.Utilities;
 
 [assembly: System.Runtime.CompilerServices.InternalsVisibleTo("Brimerel.TriPlusII.Tests")]
 
@@ -92,6 +97,8 @@ namespace DataSystemHost
                     window.Show();
                     UseServiceServer(device);
                     ClickPanels(window, device, connected);
+                    EditMethod(user, device);
+                    ShowStatus(device);
 
                     Print("Disconnect");
                     driver.Disconnect();
@@ -190,6 +197,124 @@ namespace DataSystemHost
                 Application.DoEvents();
                 Thread.Sleep(50);
             }
+        }
+
+        /// <summary>
+        /// The data system's method editor: 022's MethodEditorView in a window of its own, on the
+        /// driver's instance, given the method data the robot's client configuration makes (read
+        /// through a Telbezo driver connected to the robot). The stand-in user picks the other
+        /// working mode, turns prep-ahead on with another wait time and saves the method as a
+        /// template; the host reads the template back.
+        /// </summary>
+        internal static void EditMethod(DialogUser user, Device device)
+        {
+            string clientConfiguration;
+            using (IPalPlusDriver telbezo = ScriptingFactory.CreateDriver("DataSystemHost"))
+            {
+                telbezo.Services.GetService<IRemoteService>().Connect("127.0.0.1", ClientRole.LC1);
+                clientConfiguration = XmlUtility.XmlDocument2String(telbezo.Services.GetService<IPalPlusConfigurationService>().UserControls.GetClientConfiguration().ToXml());
+                telbezo.Services.GetService<IRemoteService>().Disconnect();
+            }
+            LcTriPlusII2017MethodData method = new LcTriPlusII2017MethodDataFactory().Create(clientConfiguration);
+            Print("method editor: method data of the robot's client configuration: {0} methods, working mode {1}", method.MethodNames.Count, method.WorkingMode);
+
+            using (var window = new Form { Text = "Instrument method", ShowInTaskbar = false, Size = new System.Drawing.Size(700, 560) })
+            {
+                var view = new MethodEditorView();
+                view.AppEnvironment.InstID = int.Parse(device.AdditionalInformation.Split('$')[1]);
+                window.Controls.Add(view);
+                window.Show();
+                view.AddEditSamplerModuleCtrl();
+                Step("SetData2017", () => view.SetData2017(method));
+                Print("  shows: {0}", ShownTexts(view));
+
+                RadioButton mode = FindControls(view).OfType<RadioButton>().Single(r => r.Name == "radioButtonLcmsPTool");
+                Print("  user picks the working mode \"{0}\" and clicks \"{1}\"", mode.Text, FindControls(view).OfType<Button>().Single(b => b.Name == "buttonOK").Text);
+                mode.Checked = true;
+                Step("create the method", () => FindControls(view).OfType<Button>().Single(b => b.Name == "buttonOK").PerformClick());
+                FindControls(view).OfType<CheckBox>().Single(c => c.Name == "checkBoxEnablePrepAhead").Checked = true;
+                FindControls(view).OfType<TextBox>().Single(c => c.Name == "minimumWaitTimeAfterInjection").Text = 2.5.ToString("0.00");
+                Print("  user turns prep-ahead on, wait 2.50 s; shows: {0}", ShownTexts(view));
+                Print("  modified = {0}", view.IsModified2017());
+                string error = null;
+                Print("  CanbeSaved = {0} {1}", view.CanbeSaved(ref error), error);
+
+                string file = Path.Combine(GenericUtilities.GetUserTemplatePath(method.WorkingMode.ToString()), "HostMethod" + GenericUtilities.TemplateExt);
+                if (File.Exists(file)) File.Delete(file);
+                user.Edit = form => FindControls(form).OfType<ComboBox>().First().Text = "HostMethod";
+                Print("  user saves it as the template \"HostMethod\"");
+                view.SaveMethodTemplate();
+                user.Edit = null;
+                if (!File.Exists(file))
+                {
+                    // The Parameters page is the Telbezo method-editor control, which hosts WPF.
+                    Print("  no template was saved: the Parameters page does not run here (WPF); the host sets washCycles = 3 through the driver's offline client, as the page saves its values, and saves with the view");
+                    using (var editor = new OfflineClientDriverHelper(method))
+                    {
+                        var parameters = editor.GetMethodParameters(method.GetMethodNameFromWorkingMode());
+                        parameters.SetValue("washCycles", 3);
+                        method.SetParameterCollection(parameters);
+                    }
+                    Print("  Save = {0}", view.Save(file, method));
+                }
+                bool loaded;
+                LcTriPlusII2017MethodData saved = MethodUtility.Load<LcTriPlusII2017MethodData>(file, out loaded);
+                Print("  read back {0} ({1}): working mode {2}, method {3}, prep-ahead {4}, wait {5} s, parameters: {6}", file, loaded ? "loaded" : "not loaded", saved.WorkingMode, saved.GetMethodNameFromWorkingMode(), saved.EnablePrepAhead, saved.MinimumWaitTimeAfterInjection, string.Join(", ", saved.GetMethodParameters().Select(p => p.Key + " = " + p.Value.Value)));
+            }
+        }
+
+        /// <summary>
+        /// The status display of the instrument window (022's StatusDisplayView) on the driver's
+        /// instance, and its status monitor button.
+        /// </summary>
+        internal static void ShowStatus(Device device)
+        {
+            using (var window = new Form { Text = "Status", ShowInTaskbar = false, Size = new System.Drawing.Size(500, 300) })
+            {
+                var view = new StatusDisplayView { IsDirectAccessServer = true };
+                view.AppEnvironment.InstID = int.Parse(device.AdditionalInformation.Split('$')[1]);
+                view.VirtualInstrumentManager.ServerName = device.AdditionalInformation.Split('$')[0];
+                // Over TCP: the named pipe does not work under Mono.
+                view.VirtualInstrumentManager.IsUseNetService = false;
+                window.Controls.Add(view);
+                window.Show();
+                view.Initialize();
+                view.UpdateStatus();
+                Print("status display: {0}", ShownTexts(view));
+                foreach (ToolStripItem item in FindControls(view).OfType<ToolStrip>().SelectMany(t => t.Items.Cast<ToolStripItem>()))
+                {
+                    Print("  tool button \"{0}\": enabled = {1}", item.Text, item.Enabled);
+                }
+                ToolStripItem monitor = FindControls(view).OfType<ToolStrip>().SelectMany(t => t.Items.Cast<ToolStripItem>()).Single(i => i.Name == "toolStripButtonStatusView");
+                if (!monitor.Enabled)
+                {
+                    monitor.Enabled = true;
+                    Print("  (\"{0}\" enabled by the host to click it)", monitor.Text);
+                }
+                Print("  click \"{0}\" (the status monitor)", monitor.Text);
+                Step("status monitor", monitor.PerformClick);
+                Application.DoEvents();
+            }
+        }
+
+        /// <summary>A step of a view, its failure printed.</summary>
+        private static void Step(string name, Action step)
+        {
+            try
+            {
+                step();
+            }
+            catch (Exception e)
+            {
+                Print("  {0} failed: {1}: {2}", name, e.GetType().Name, e.Message);
+            }
+        }
+
+        /// <summary>The visible labels, boxes and tab pages of a view.</summary>
+        private static string ShownTexts(Control view)
+        {
+            return string.Join("; ", FindControls(view).Where(c => c.Visible && (c is Label || c is TextBox || c is ButtonBase || c is TabPage || c is GroupBox) && !string.IsNullOrWhiteSpace(c.Text))
+                .Select(c => c is CheckBox ? string.Format("{0} [{1}]", c.Text, ((CheckBox)c).Checked ? "x" : " ") : c is RadioButton ? string.Format("{0} ({1})", c.Text, ((RadioButton)c).Checked ? "o" : " ") : c.Text));
         }
 
         /// <summary>

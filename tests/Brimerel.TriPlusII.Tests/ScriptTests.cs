@@ -54,6 +54,7 @@ namespace Brimerel.TriPlusII.Tests
         private static readonly Dictionary<string, object[]> Commands = new Dictionary<string, object[]>
         {
             { "CmdPeltierStackTemperature", new object[] { "target", "Cooler", "standbyTemperature", 283.15 } },
+            { "CmdPrimingFastwashStation", new object[] { "fastWash", "FastWash", "liner", 1, "pumpDuration", 1.0 } },
             { "CmdPrimingLcmspTool", new object[] { "lcmsTool", "LC1Tool", "washSource", "Wash1", "waste", "Wash1", "cycles", 2 } },
             { "CmdCleanLcInjector", new object[] { "tool", "LS1", "target", "LCInjector1", "washSource", "Wash1", "solvent1VolumeuL", 5.0 } },
             { "CmdSyringeWash", new object[] { "syringe", "LS1", "washStation", "Wash1", "washCycles", 2, "washVolume", 5.0 } },
@@ -74,7 +75,6 @@ namespace Brimerel.TriPlusII.Tests
                 Assert.Contains("LCMS_Standard", methods.MethodNames);
 
                 Assert.True(scheduler.Lock(PalPlusLockType.Sequence));
-                // The fast wash priming needs a pumped wash station (IPumpModule), which the stand-in lacks.
                 foreach (KeyValuePair<string, object[]> command in Commands)
                 {
                     scheduler.LoadMethodOrScript(new MemoryStream(Encoding.UTF8.GetBytes(methods.MethodScripts[methods.MethodNames.IndexOf(command.Key)])));

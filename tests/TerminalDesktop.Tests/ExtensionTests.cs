@@ -23,7 +23,7 @@ namespace TerminalDesktop.Tests
                 // The tool's screen is the core's one for smart tools; its options come from the core and from 014.
                 ShowTool(t);
                 Assert.IsType<ToolWithSmartInterfaceMainModel>(t.Screen);
-                Assert.Contains(TerminalResources.MenuItem_CheckToolCalibration, t.MenuEntries);
+                Assert.True(t.WaitFor(() => t.MenuEntries.Contains(TerminalResources.MenuItem_CheckToolCalibration)));
                 t.Menu(TerminalResources.MenuItem_ChangeNeedleAndPlunger);
 
                 t.Press(Keys.B); // needle and plunger removed
@@ -50,7 +50,7 @@ namespace TerminalDesktop.Tests
             {
                 AddSmartSyringeTool(t.Service<IMachineDataService>(), NeedleFlangeType.F_5);
                 ShowTool(t);
-                Assert.Contains(TerminalResources.MenuItem_CheckToolCalibration, t.MenuEntries);
+                Assert.True(t.WaitFor(() => t.MenuEntries.Contains(TerminalResources.MenuItem_CheckToolCalibration)));
                 Assert.DoesNotContain(TerminalResources.MenuItem_ChangeNeedleAndPlunger, t.MenuEntries);
             }
         }

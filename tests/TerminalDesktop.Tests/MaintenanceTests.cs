@@ -1,7 +1,9 @@
 using System.Linq;
 using System.Windows.Forms;
 using Telbezo.Palplus.Base;
+using Telbezo.Palplus.Base.Mathematics;
 using Telbezo.Palplus.Base.ParameterFramework;
+using Telbezo.Palplus.Base.Units;
 using Telbezo.Palplus.LocalTerminal.Application.Screens;
 using Telbezo.Palplus.LocalTerminal.Application.UserActions;
 using Telbezo.Palplus.LocalTerminal.Application.Utilities;
@@ -67,7 +69,8 @@ namespace TerminalDesktop.Tests
                 t.Press(Keys.B);
                 Assert.True(t.WaitFor(() => t.Screen is MountUnmountToolScreenModel && t.Screen.DefaultUserAction.IsExecutable));
                 t.Press(Keys.B);
-                Assert.True(t.WaitFor(() => !ToolMounted(t) && t.Screen is MountUnmountToolScreenModel && t.Screen.DefaultUserAction.IsExecutable));
+                // The mount page (7 of 8) follows the coupling and plunger pages that run by themselves without the tool.
+                Assert.True(t.WaitFor(() => !ToolMounted(t) && (t.Screen as MountUnmountToolScreenModel)?.Title == string.Format(TerminalResources.Title_WorkflowPage, 7, 8) && t.Screen.DefaultUserAction.IsExecutable));
                 t.Press(Keys.B);
                 Assert.True(t.WaitFor(() => ToolMounted(t) && t.Screen.GetType() == typeof(InstructionScreenModelBase)));
                 t.Press(Keys.B);
@@ -76,6 +79,45 @@ namespace TerminalDesktop.Tests
                 Assert.Equal(0.0012, (double)drive.GetParameter("EncoderIndexPositionMounted").Value, 6);
                 Assert.Equal(0.0012, (double)drive.GetParameter("EncoderIndexPositionUnmounted").Value, 6);
                 Assert.Equal(0.0005, (double)drive.GetParameter("ReferencePositionMounted").Value, 6);
+            }
+        }
+
+        [Fact]
+        public void T6_CalibratingAToolSetsItsNeedleGuideAndStoresTheOffsetFromTheReferencePoint()
+        {
+            using (var t = Robot())
+            {
+                OpenModule(t, "LS3");
+                t.Menu(TerminalResources.MenuItem_CalibrateTool);
+                Assert.IsType<ChangeToolScreenModel>(t.Screen);
+                t.Press(Keys.B);
+                var parameters = (SetToolParameterScreenModel)null;
+                Assert.True(t.WaitFor(() => (parameters = t.Screen as SetToolParameterScreenModel) != null));
+                // The needle guide type is one of the robot's options (the view lists them); FoilCutter is chosen.
+                Assert.Equal(8, parameters.NeedleGuideTypeParameter.ParameterDescription.EnumValues.Count);
+                parameters.SaveChangedParameter("NeedleGuideType", 3);
+                Assert.Equal(3, (int)Module(t, "LS3").GetParameter("NeedleGuideType").Value);
+                t.Press(Keys.B);
+                var calibrate = (CalibrateToolScreenModel)null;
+                Assert.True(t.WaitFor(() => (calibrate = t.Screen as CalibrateToolScreenModel) != null && calibrate.TeachState == TeachScreenModelBase.TeachingState.InRobotArmTeaching));
+                // Saved far from the reference point (20, 20, 0 mm): out of tolerance, nothing stored.
+                t.AnswerDialogs(Keys.Return);
+                t.Press(Keys.B);
+                Assert.Equal(TeachScreenModelBase.TeachingState.InRobotArmTeaching, calibrate.TeachState);
+                // The operator brings the tool tip to the reference point by hand.
+                var execution = t.Service<IMachineExecutionService>();
+                var arm = t.Controller.DefaultRobotArmModel.GetRobotArm().GetReference();
+                execution.MoveToPosition(t.Controller.ClientId, arm, RobotAxis.X, RobotPart.Mounted_Tool, new Quantity(21, "mm"), true);
+                execution.MoveToPosition(t.Controller.ClientId, arm, RobotAxis.Y, RobotPart.Mounted_Tool, new Quantity(19.5, "mm"), true);
+                execution.MoveToPosition(t.Controller.ClientId, arm, RobotAxis.Z, RobotPart.Mounted_Tool, new Quantity(0.3, "mm"), true);
+                t.Press(Keys.B);
+                Assert.True(t.WaitFor(() => calibrate.TeachState == TeachScreenModelBase.TeachingState.Finished));
+                var offset = (Vector)Module(t, "LS3").GetParameter("CalibrationLeftHead").Value;
+                Assert.Equal(-0.001, offset.X, 6);
+                Assert.Equal(0.0005, offset.Y, 6);
+                Assert.Equal(-0.0003, offset.Z, 6);
+                t.Press(Keys.B, Keys.B);
+                Assert.True(t.WaitFor(() => t.Controller.CurrentWorkflow == null));
             }
         }
 

@@ -30,6 +30,7 @@ namespace TerminalDesktop.Tests
         private static readonly MethodInfo onKeyDown = typeof(Control).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic);
         private readonly Queue<Keys> dialogKeys = new Queue<Keys>();
         private readonly System.Windows.Forms.Timer dialogTimer = new System.Windows.Forms.Timer { Interval = 100 };
+        private DateTime? unansweredSince;
 
         public TerminalHarness(string configuration = "PalMachine.small.config")
         {
@@ -158,6 +159,16 @@ namespace TerminalDesktop.Tests
             if (dialog != null && dialogKeys.Count > 0)
             {
                 onKeyDown.Invoke(Find<MenuItemsControl>(dialog) ?? (Control)dialog, new object[] { new KeyEventArgs(dialogKeys.Dequeue()) });
+            }
+            else if (dialog != null && DateTime.UtcNow - (unansweredSince ?? (unansweredSince = DateTime.UtcNow)).Value > TimeSpan.FromSeconds(10))
+            {
+                // A dialog that no test answers would wait for ever: it is closed (its text on stderr), so the test fails instead.
+                Console.Error.WriteLine("Unanswered dialog closed: " + string.Join(" | ", dialog.Controls.Cast<Control>().Select(c => c.Text)));
+                dialog.Close();
+            }
+            if (dialog == null || dialogKeys.Count > 0)
+            {
+                unansweredSince = null;
             }
         }
     }

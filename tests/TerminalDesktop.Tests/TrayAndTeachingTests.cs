@@ -1,10 +1,13 @@
+using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Telbezo.Palplus.Base;
 using Telbezo.Palplus.Base.Mathematics;
 using Telbezo.Palplus.Base.ParameterFramework;
 using Telbezo.Palplus.LocalTerminal.Application.Screens;
 using Telbezo.Palplus.LocalTerminal.Application.UserActions;
+using Telbezo.Palplus.LocalTerminal.CustomControls;
 using Telbezo.Palplus.PalPlusApi;
 using Telbezo.Palplus.Resources;
 using Xunit;
@@ -155,5 +158,27 @@ namespace TerminalDesktop.Tests
                 Assert.True(new Vector(0.1, 0.2, 0, "m").EpsilonEquals(Module(t, "RobotArmLeft").GetValue<Vector>("HomePosition")));
             }
         }
+
+        [Fact]
+        public void T5_TheCollisionAvoidanceWizardStoresEachBoundaryTurnedWithTheWheel()
+        {
+            using (var t = Robot())
+            {
+                OpenModule(t, "CollisionAvoidance");
+                t.Menu(TerminalResources.MenuItem_ConfigureCollisionAvoidanceSystem);
+                Assert.IsType<ConfigureCollisionAvoidanceSystemScreenModel>(t.Screen);
+                // The wheel on the wizard's list: edit LeftBoundary one step up, then RightBoundary one step down.
+                var list = Controls<FormattedListView>(t.Window).Single(l => l.Visible);
+                foreach (var key in new[] { Keys.Return, Keys.Up, Keys.Return, Keys.Down, Keys.Return, Keys.Down, Keys.Return })
+                {
+                    typeof(Control).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(list, new object[] { new KeyEventArgs(key) });
+                }
+                Assert.Equal(0.001, Module(t, "CollisionAvoidance").GetValue<double>("LeftBoundary"), 6);
+                Assert.Equal(0.649, Module(t, "CollisionAvoidance").GetValue<double>("RightBoundary"), 6);
+            }
+        }
+
+        private static IEnumerable<T> Controls<T>(Control parent) where T : Control
+            => parent.Controls.Cast<Control>().SelectMany(c => (c is T ? new[] { (T)c } : new T[0]).Concat(Controls<T>(c)));
     }
 }

@@ -600,6 +600,7 @@ namespace Telbezo.Palplus.PalPlusApi.Offline
 				throw new ArgumentNullException("update");
 			}
 			var events = new List<MachineObjectEventArgs>();
+			Guid? sensedSlot;
 			lock (syncRoot)
 			{
 				var stored = Find(update.ObjectId) ?? (update.Name != null ? Find(update.GetReference()) : null);
@@ -614,6 +615,8 @@ namespace Telbezo.Palplus.PalPlusApi.Offline
 				stored = Find(stored.ObjectId);
 				var newRackType = update.Parameters.Where(p => p.Name == "RackType").Select(p => p.Value as MachineObjectReference).FirstOrDefault();
 				var oldRackType = stored.MachineObjectDescription.HasParameter("RackType") ? stored.GetValue("RackType") as MachineObjectReference : null;
+				bool wasPresent = false, present;
+				bool sensor = HasCapability(stored, ParametersNames.IParkSlot) && stored.TryGetValue("ToolPresent", out wasPresent);
 				stored.ApplyUpdates(update);
 				// A tray takes its positions from its rack type (whatever the update still carried); a new rack type
 				// undoes its three-point teaching.
@@ -630,8 +633,39 @@ namespace Telbezo.Palplus.PalPlusApi.Offline
 					stored.SetValue("IsThreePointTaught", false);
 				}
 				events.Add(ModifiedEvent(stored.ObjectId));
+				sensedSlot = sensor && stored.TryGetValue("ToolPresent", out present) && present != wasPresent ? (Guid?)stored.ObjectId : null;
 			}
 			Raise(events);
+			if (sensedSlot.HasValue)
+			{
+				FollowToolSensor(sensedSlot.Value);
+			}
+		}
+
+		/// <summary>
+		/// A park slot's tool sensor (ToolPresent, reported by the hardware) changed: a tool docked in the slot is the
+		/// one an arm's tool control holds; taken out, it goes back to the tool control that still holds a tool, else
+		/// it leaves the robot (taken out by hand).
+		/// </summary>
+		private void FollowToolSensor(Guid slotId)
+		{
+			var slot = Find(slotId);
+			bool held;
+			var holding = FindAll(MachineObjectReference.FromCapability(ParametersNames.IToolControl), true).Where(c => c.TryGetValue("ToolPresent", out held) && held).ToList();
+			var inSlot = GetChildren(slotId).FirstOrDefault();
+			if (slot.GetValue<bool>("ToolPresent") && inSlot == null)
+			{
+				var control = holding.FirstOrDefault(c => GetChildren(c.ObjectId).Any());
+				if (control != null)
+				{
+					Move(GetChildren(control.ObjectId).First().ObjectId, slot.GetReference());
+				}
+			}
+			else if (!slot.GetValue<bool>("ToolPresent") && inSlot != null)
+			{
+				var control = holding.FirstOrDefault(c => !GetChildren(c.ObjectId).Any());
+				Move(inSlot.ObjectId, control != null ? control.GetReference() : null);
+			}
 		}
 
 		internal void SetValue(Guid objectId, string parameterName, object value)

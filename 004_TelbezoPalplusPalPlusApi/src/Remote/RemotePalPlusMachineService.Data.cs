@@ -477,7 +477,10 @@ namespace Telbezo.Palplus.PalPlusApi.Remote
 			{
 				throw new ArgumentNullException("machineObject");
 			}
-			Remote(p => p.SaveMachineObject(MachineObjectType.FromMachineObject(machineObject)));
+			// Only the changes of an update copy are sent, as the robot applies them in-process (a stale value of
+			// another parameter, e.g. a sensor reading, must not overwrite the robot's).
+			var update = machineObject as MachineObjectData;
+			Remote(p => p.SaveMachineObject(MachineObjectType.FromMachineObject(update != null ? update.GetChanges() : machineObject)));
 			AfterChange();
 		}
 

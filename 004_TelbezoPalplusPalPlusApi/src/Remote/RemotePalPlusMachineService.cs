@@ -218,7 +218,7 @@ namespace Telbezo.Palplus.PalPlusApi.Remote
 				{
 					try
 					{
-						proxy.CloseClientSession(clientId, connectionId);
+						Call(() => proxy.CloseClientSession(clientId, connectionId));
 					}
 					catch (Exception e)
 					{
@@ -284,6 +284,9 @@ namespace Telbezo.Palplus.PalPlusApi.Remote
 			}
 			var client = new PalPlusMachineWebserviceSoapClient(transportFactory.CreateBinding(),
 				new EndpointAddress(transportFactory.GetEndpointUri(host, port, RemoteProtocol.MachineServiceName)));
+			// Like every remote call (see Call), it runs without the caller's context: on a UI thread it would wait for itself.
+			SynchronizationContext context = SynchronizationContext.Current;
+			SynchronizationContext.SetSynchronizationContext(null);
 			try
 			{
 				ClientCheckType check = client.CheckClient(clientId, role);
@@ -301,6 +304,10 @@ namespace Telbezo.Palplus.PalPlusApi.Remote
 				client.Abort();
 				throw new PalResourceNotAvailableException(
 					string.Format(CultureInfo.InvariantCulture, "The robot at {0}:{1} ({2}) cannot be reached: {3}", host, port, protocol, e.Message), e);
+			}
+			finally
+			{
+				SynchronizationContext.SetSynchronizationContext(context);
 			}
 		}
 
@@ -460,7 +467,7 @@ namespace Telbezo.Palplus.PalPlusApi.Remote
 			sessionOpen = false;
 			try
 			{
-				proxy.CloseClientSession(clientId, connectionId);
+				Call(() => proxy.CloseClientSession(clientId, connectionId));
 			}
 			catch (Exception e)
 			{

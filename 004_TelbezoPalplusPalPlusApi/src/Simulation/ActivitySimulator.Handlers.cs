@@ -279,6 +279,8 @@ namespace Telbezo.Palplus.PalPlusApi.Simulation
 				return new SIValue(GetSI(target, "PwmAV" + r.Int("Index", 1)) ?? 0);
 			};
 			h["SetParameter"] = SetParameter;
+			h["ChangeDilutorSyringe"] = r => MoveDilutorPlunger(r, r.RequireRef("Dilutor"), true);
+			h["HomeDilutorPlunger"] = r => MoveDilutorPlunger(r, r.RequireRef("machineObject"), false);
 			h["MoveDrawer"] = r =>
 			{
 				var drawer = r.RequireRef("StackDrawer");
@@ -298,6 +300,16 @@ namespace Telbezo.Palplus.PalPlusApi.Simulation
 			h["CalibrateAxes"] = CalibrateAxes;
 			h["CalibrateCoupling"] = r => EncoderIndexOf(r, RobotAxis.V);
 			h["CalibrateHallSensor"] = CalibrateHallSensor;
+			h["CalibrateDeCapper"] = r =>
+			{
+				// The decapper is calibrated for the arm that ran the calibration at its position.
+				var decapper = r.RequireRef("Target");
+				var arm = r.RequireArm();
+				MoveToTarget(r, decapper, 0, Vector.Zero);
+				Set(decapper, ResourceOf(arm) == RobotResources.Right ? "CalibratedRobotArmRight" : "CalibratedRobotArmLeft", arm);
+				r.PrimaryTarget = decapper;
+				return null;
+			};
 			h["CalibratePlunger"] = r => EncoderIndexOf(r, RobotAxis.W);
 			h["CheckPlunger"] = r => r.RequireTool() != null;
 			h["CheckMagnetAdapterMounted"] = r =>
@@ -1837,6 +1849,37 @@ namespace Telbezo.Palplus.PalPlusApi.Simulation
 			}
 			SetSI(device, "ActualPosition", position);
 			run.PrimaryTarget = device;
+			return null;
+		}
+
+		/// <summary>
+		/// Moves the plunger drive of a dilutor to the end of its stroke, where the operator exchanges the syringe (the
+		/// drive must be homed), or homes it (position 0).
+		/// </summary>
+		private object MoveDilutorPlunger(ActivityRun run, MachineObjectData dilutor, bool toSyringeChangePosition)
+		{
+			var drive = machine.GetChildren(dilutor.ObjectId).FirstOrDefault(c => machine.HasCapability(c, "IPlunger"));
+			if (drive == null)
+			{
+				throw Error(PalError.PreconditionViolated_ObjectNotConfigured, "{0} has no plunger drive.", dilutor.Name);
+			}
+			var values = new Dictionary<string, object>();
+			if (toSyringeChangePosition)
+			{
+				bool homed;
+				if (drive.TryGetValue("IsHomed", out homed) && !homed)
+				{
+					throw Error(PalError.PreconditionViolated_DriveNotHomed, "{0} is not homed.", drive.Name);
+				}
+				AddSI(values, drive, "ActualPosition", GetSI(drive, "UpperAxisLimit") ?? GetSI(drive, "AxisLength") ?? 0);
+			}
+			else
+			{
+				AddValue(values, drive, "IsHomed", true);
+				AddSI(values, drive, "ActualPosition", 0);
+			}
+			Set(drive, values);
+			run.PrimaryTarget = dilutor;
 			return null;
 		}
 

@@ -13,7 +13,7 @@ namespace Telbezo.Palplus.PalPlusObjects.MachineObjects
 	/// Registers this view under TypeName for plain gripper model objects.
 	/// </summary>
 	[ModelObject(ModelObjectType.MachineObject, TypeName)]
-	public class ToolGenericGripper : MachineObjectData, IToolWithoutNeedleGuide, IToolGenericGripper
+	public class ToolGenericGripper : MachineObjectData, IToolWithoutNeedleGuide, IToolGenericGripper, IToolTeachingStrategy
 	{
 	/// <summary>
 	/// Registry key for the ModelObject attribute; renaming breaks lookup of existing records.

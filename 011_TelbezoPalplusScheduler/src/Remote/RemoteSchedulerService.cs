@@ -178,7 +178,7 @@ namespace Telbezo.Palplus.Scheduler.Remote
 
                 // The size limit is read once per connection and used by every batch check; before
                 // the first connect it stays 0, so any non-empty script would be rejected.
-                this.maximumScriptSize = this.ClientProxy.GetMaximumScriptSize();
+                this.maximumScriptSize = Call(() => this.ClientProxy.GetMaximumScriptSize());
 
                 this.palPlusRemoteService.RegisterEventConsumer("StoppedAtNextActivity", this.ConsumeStoppedAtNextActivityEvent);
                 this.palPlusRemoteService.RegisterEventConsumer("SampleStateChanged", this.ConsumeSampleStateChangedEvent);

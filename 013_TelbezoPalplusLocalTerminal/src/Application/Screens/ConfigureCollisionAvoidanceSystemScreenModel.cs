@@ -140,9 +140,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
             {
                 try
                 {
-                    // Rebuilt with only the changed parameters and empty vector lists. This object
-                    // then replaces the held one, so Parameters afterwards lists only what was
-                    // saved.
+                    // Rebuilt with only the changed parameters and empty vector lists.
                     IMachineObjectData updatedMachineObject = new MachineObjectData(
                       this.machineObject.MachineObjectDescription,
                       this.machineObject.ObjectId,
@@ -165,7 +163,8 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
                     // type would leave it held.
                     this.StopMaintenance();
 
-                    this.machineObject = updatedMachineObject;
+                    // The held object keeps all its parameters (the saved one already has its new value); the update
+                    // object carries only the saved one.
                     this.TriggerPropertiesChanged();
                 }
                 catch (PalException ex)

@@ -25,6 +25,8 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
 		public ConfigureCollisionAvoidanceSystemScreenView()
 		{
 			this.InitializeComponent();
+			// The wheel goes to the parameter list (selection and editing), as on the module screen of the same object.
+			this.UseScreenControlNavigation = false;
 
 			this.infoTextLabel.Font = this.DefaultFontRegular;
 
@@ -102,12 +104,12 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
 		#region Private methods
 
 		/// <summary>
-		/// Appends one row per model parameter. Rows are only added here, never cleared, so each
-		/// "Parameters" notification adds to what is already in the list.
+		/// Shows one row per model parameter; each "Parameters" notification builds the rows anew.
 		/// </summary>
 		private void CreateParameterView()
 		{
 			this.parameterList.SuspendLayout();
+			this.parameterList.Clear();
 
 			foreach (var parameter in this.ScreenModel.Parameters)
 			{
@@ -406,6 +408,12 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
 					else
 					{
 						this.ScreenModel.EndEditingPosition(true);
+						// A boundary row holds its parameter: its value is stored as the other parameters' are.
+						var parameter = item.DataObject as IParameter;
+						if (parameter != null)
+						{
+							this.ScreenModel.SaveChangedParameter(parameter.Name, item.Value);
+						}
 					}
 				}
 			}

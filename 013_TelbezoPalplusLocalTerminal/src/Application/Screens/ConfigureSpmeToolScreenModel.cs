@@ -625,8 +625,9 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
                 // EndEditingPosition(false) can restore it even if a later step throws.
                 SaveValuesForUndo();
 
-                // Enter into operation setup mode to avoid auto homing or other undesirable machine state now.
-                controller.MachineServices.ControlService.EnterOperationSetupMode(ClientId);
+                // Enter into operation setup mode to avoid auto homing or other undesirable machine state now;
+                // with teaching enabled for the arm, as the robot moves an arm by hand only then (MoveRobotArm).
+                EnterTeachingMode(TeachingMode.Position, RobotArmModel.GetRobotArm().GetReference());
 
                 // Select teach point image.
                 switch (CurrentEditedParameter)
@@ -695,7 +696,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
                 TeachingImage = null;
                 // Leaving operation setup mode is what lets the machine take up normal activity
                 // execution again; it runs only after the teach point has been finished.
-                controller.MachineServices.ControlService.EnterActivityExecutionMode(ClientId);
+                LeaveTeachingMode(RobotArmModel.GetRobotArm().GetReference());
             }
             catch (PalException ex)
             {

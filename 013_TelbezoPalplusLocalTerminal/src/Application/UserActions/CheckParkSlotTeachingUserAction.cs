@@ -93,6 +93,8 @@ namespace Telbezo.Palplus.LocalTerminal.Application.UserActions
                     if (controller.RobotArmModels.All(item => item.IsRobotArmCalibrated && item.IsRobotArmHomed))
                     {
                         var model = controller.ParkStationModel;
+                        // The slots are checked at their stored teach points, as the park-station teaching left them.
+                        model.Reload();
                         // There must be something to check: a tool mounted on any arm, or at least
                         // one tool in the park station.
                         if (controller.RobotArmModels.Any(item => item.IsToolMounted) || model.GetTools().Any())
