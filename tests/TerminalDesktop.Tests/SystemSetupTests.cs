@@ -1,10 +1,12 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Telbezo.Palplus.Base;
 using Telbezo.Palplus.Base.ParameterFramework;
 using Telbezo.Palplus.LocalTerminal.Application.Screens;
+using Telbezo.Palplus.LocalTerminal.Application.UserActions;
 using Telbezo.Palplus.LocalTerminal.CustomControls;
 using Telbezo.Palplus.LocalTerminal.Properties;
 using Telbezo.Palplus.PalPlusApi;
@@ -83,6 +85,53 @@ namespace TerminalDesktop.Tests
                 Assert.NotNull(find("ParkStation"));
                 Assert.Null(find("ParkStation2"));
             }
+        }
+
+        [Fact]
+        public void T10_ResettingToTheInstallationConfigurationRestartsTheRobotWithIt()
+        {
+            using (var t = ServiceTerminal())
+            {
+                var maintenance = t.Service<IMachineMaintenanceService>();
+                var data = t.Service<IMachineDataService>();
+                Assert.True(maintenance.RenameMachineObject(data.GetMachineObjects(ParameterFragment.None, true).First(o => o.Name == "ParkStation").GetReference(), "ParkStation2"));
+                t.Menu(TerminalResources.MenuItem_Maintenance, TerminalResources.MenuItem_ResetConfiguration);
+                var reset = Assert.IsType<ResetConfigurationScreenModel>(t.Screen);
+                reset.SelectedConfiguration = reset.PresetConfigurations.First();
+                t.AnswerDialogs(Keys.Down, Keys.Return);
+                t.Press(Keys.B);
+                Assert.Contains(data.GetMachineObjects(ParameterFragment.None, true), o => o.Name == "ParkStation");
+            }
+        }
+
+        [Fact]
+        public void T10_ADeviceConfigurationExportedToTheStorageDeviceIsImportedBackIntoTheDevice()
+        {
+            string usb = Path.Combine(Path.GetTempPath(), "term5b-usb-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(usb);
+            Environment.SetEnvironmentVariable("PAL_USB_DISK", usb);
+            try
+            {
+                using (var t = new TerminalHarness("PalMachine.config"))
+                {
+                    var data = t.Service<IMachineDataService>();
+                    var device = data.CreateMachineObject(MachineObjectReference.FromObject("IOExtensionModuleDescription", "IOX1"));
+                    device.SetValue("Function", "A");
+                    data.SaveMachineObject(device);
+                    Assert.True(t.WaitFor(() => t.Controller.IsUsbDeviceMounted));
+                    t.Controller.UserRole = AccessLevels.Manufacturing;
+                    t.Controller.ExecuteUserAction(new ActivateModuleScreenUserAction(t.Controller, new string[0], data.GetMachineObject(device.GetReference())));
+                    t.AnswerDialogs(Keys.Return, Keys.Return);
+                    t.Menu(TerminalResources.MenuItem_ExportDeviceConfig);
+                    Assert.Single(Directory.GetFiles(Path.Combine(usb, "DeviceConfig")));
+                    device.SetValue("Function", "B");
+                    data.SaveMachineObject(device);
+                    t.AnswerDialogs(Keys.Return, Keys.Return);
+                    t.Menu(TerminalResources.MenuItem_ImportDeviceConfig);
+                    Assert.Equal("A", data.GetMachineObject(device.GetReference()).GetValue("Function"));
+                }
+            }
+            finally { Environment.SetEnvironmentVariable("PAL_USB_DISK", null); Directory.Delete(usb, true); }
         }
 
         [Fact]
