@@ -284,14 +284,16 @@ namespace Telbezo.Palplus.PalPlusApi.Remote
 			}
 			var client = new PalPlusMachineWebserviceSoapClient(transportFactory.CreateBinding(),
 				new EndpointAddress(transportFactory.GetEndpointUri(host, port, RemoteProtocol.MachineServiceName)));
-			// Like every remote call (see Call), it runs without the caller's context: on a UI thread it would wait for itself.
-			SynchronizationContext context = SynchronizationContext.Current;
-			SynchronizationContext.SetSynchronizationContext(null);
 			try
 			{
-				ClientCheckType check = client.CheckClient(clientId, role);
+				// Like every remote call (see Call), it runs without the caller's context.
+				ClientCheckType check = WithoutSynchronizationContext(() =>
+				{
+					ClientCheckType result = client.CheckClient(clientId, role);
+					CloseClient(client);
+					return result;
+				});
 				information = check.Information;
-				CloseClient(client);
 				return check.Result;
 			}
 			catch (FaultException fault)
@@ -304,10 +306,6 @@ namespace Telbezo.Palplus.PalPlusApi.Remote
 				client.Abort();
 				throw new PalResourceNotAvailableException(
 					string.Format(CultureInfo.InvariantCulture, "The robot at {0}:{1} ({2}) cannot be reached: {3}", host, port, protocol, e.Message), e);
-			}
-			finally
-			{
-				SynchronizationContext.SetSynchronizationContext(context);
 			}
 		}
 

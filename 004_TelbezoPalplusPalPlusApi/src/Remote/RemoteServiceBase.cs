@@ -83,13 +83,9 @@ namespace Telbezo.Palplus.PalPlusApi.Remote
 				throw new ArgumentNullException("call");
 			}
 
-			// Under Mono a synchronous WCF call completes through continuations posted to the captured
-			// context, so a call made on a UI thread would wait for itself: it runs without one.
-			SynchronizationContext context = SynchronizationContext.Current;
-			SynchronizationContext.SetSynchronizationContext(null);
 			try
 			{
-				return call();
+				return WithoutSynchronizationContext(call);
 			}
 			catch (FaultException fault)
 			{
@@ -99,6 +95,20 @@ namespace Telbezo.Palplus.PalPlusApi.Remote
 			{
 				ReopenProxy();
 				throw;
+			}
+		}
+
+		/// <summary>
+		/// Runs a call without the caller's synchronization context: under Mono a synchronous WCF call completes
+		/// through continuations posted to the captured context, so a call made on a UI thread would wait for itself.
+		/// </summary>
+		protected static T WithoutSynchronizationContext<T>(Func<T> call)
+		{
+			SynchronizationContext context = SynchronizationContext.Current;
+			SynchronizationContext.SetSynchronizationContext(null);
+			try
+			{
+				return call();
 			}
 			finally
 			{
