@@ -36,6 +36,7 @@ namespace Telbezo.Palplus.LocalTerminal
             yield return new CentrifugeMenuBuilder();
             yield return new MountUnmountTeachAdapterScreenMenuOption();
             yield return new ChangeNeedleScreenMenuOption();
+            yield return new ChangePlungerScreenMenuOption();
             yield return new RenameSyringeTypeScreenMenuOption();
             yield return new ReleaseToolManuallyScreenMenuOption();
             yield return new ChangeTrayMenuOption();

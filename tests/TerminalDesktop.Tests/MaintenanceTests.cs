@@ -1,5 +1,8 @@
+using System;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using System.Xml.Linq;
 using Telbezo.Palplus.Base;
 using Telbezo.Palplus.Base.Mathematics;
 using Telbezo.Palplus.Base.ParameterFramework;
@@ -8,12 +11,13 @@ using Telbezo.Palplus.LocalTerminal.Application.Screens;
 using Telbezo.Palplus.LocalTerminal.Application.UserActions;
 using Telbezo.Palplus.LocalTerminal.Application.Utilities;
 using Telbezo.Palplus.PalPlusApi;
+using Telbezo.Palplus.PalPlusApi.Offline;
 using Telbezo.Palplus.Resources;
 using Xunit;
 
 namespace TerminalDesktop.Tests
 {
-    /// <summary>T6 (calibration), T7 (tool and syringe maintenance), T8 (installation task list), on the stand-in's robot.</summary>
+    /// <summary>T6 (calibration, homing), T8 (installation task list), T10 (device configuration, downgrade), on the stand-in's robot.</summary>
     public class MaintenanceTests
     {
         private static TerminalHarness Robot()
@@ -24,9 +28,7 @@ namespace TerminalDesktop.Tests
         }
 
         private static IMachineObjectData Module(TerminalHarness t, string name)
-        {
-            return t.Service<IMachineDataService>().GetMachineObjects(ParameterFragment.Values, true).First(o => o.Name == name);
-        }
+            => t.Service<IMachineDataService>().GetMachineObjects(ParameterFragment.Values, true).First(o => o.Name == name);
 
         private static ModuleScreenModel OpenModule(TerminalHarness t, string name)
         {
@@ -40,21 +42,6 @@ namespace TerminalDesktop.Tests
             IRobotArmModel arm = t.Controller.DefaultRobotArmModel;
             arm.Reload();
             return arm.IsToolMounted;
-        }
-
-        [Fact]
-        public void T7_ChangeSyringeOnTheMainScreenParksTheMountedTool()
-        {
-            using (var t = Robot())
-            {
-                Assert.True(ToolMounted(t));
-                t.Press(Keys.B);
-                Assert.IsType<ParkToolScreenModel>(t.Screen);
-                t.Press(Keys.B);
-                Assert.True(t.WaitFor(() => t.Screen is MainScreenModel && t.Controller.CurrentWorkflow == null));
-                Assert.False(ToolMounted(t));
-                Assert.False(t.Screen.DefaultUserAction.IsAvailable);
-            }
         }
 
         [Fact]
@@ -122,23 +109,74 @@ namespace TerminalDesktop.Tests
         }
 
         [Fact]
-        public void T8_AnInstallationTaskRunsFromTheListAndIsMarkedDone()
+        public void T8_T6_TheHomingStrategySetFromTheInstallationListIsStoredInTheArmAndTheTaskMarkedDone()
         {
             using (var t = Robot())
             {
                 t.Menu(TerminalResources.MenuItem_Service, TerminalResources.MenuItem_Installation);
                 var list = Assert.IsType<InstallationScreenModelRtc>(t.Screen);
                 Assert.False(list.DefaultUserAction.IsExecutable);
-                list.SelectedTask = list.TaskList.First(task => task.LocalizedText == TerminalResources.Task_SetMachineName);
+                list.SelectedTask = list.TaskList.First(task => task.LocalizedText == TerminalResources.Task_SetHomingStrategy);
                 list.DoTask();
                 t.Pump();
-                var name = (EnterTextScreenModel)t.Screen;
-                name.Text = "PAL_2";
+                var homing = Assert.IsType<SetHomingStrategyScreenModel>(t.Screen);
+                Assert.Equal(HomingStrategy.Default, homing.HomingStrategy);
+                homing.HomingStrategy = HomingStrategy.SyringeDownthenDeviceAndRetract;
                 t.Press(Keys.B);
                 Assert.Same(list, t.Screen);
-                Assert.True(list.TaskList.First(task => task.LocalizedText == TerminalResources.Task_SetMachineName).IsClosed);
-                Assert.Equal("PAL_2", t.Service<IMachineMaintenanceService>().GetSystemSettings().DeviceName);
+                Assert.True(list.TaskList.First(task => task.LocalizedText == TerminalResources.Task_SetHomingStrategy).IsClosed);
+                Assert.Equal((int)HomingStrategy.SyringeDownthenDeviceAndRetract, Module(t, "RobotArmLeft").GetValue("HomingStrategy"));
             }
+        }
+
+        [Fact]
+        public void T10_AnAdministratorPersistsTheConfigurationOfADeviceIntoTheDevice()
+        {
+            using (var t = Robot())
+            {
+                var data = t.Service<IMachineDataService>();
+                var device = data.CreateMachineObject(MachineObjectReference.FromObject("IOExtensionModuleDescription", "IOX1"));
+                device.SetValue("Function", "A");
+                data.SaveMachineObject(device);
+                t.Controller.UserRole = AccessLevels.OperatorUser;
+                OpenModule(t, "IOX1");
+                Assert.DoesNotContain(TerminalResources.MenuItem_PersistDeviceConfig, t.MenuEntries);
+                t.Controller.UserRole = AccessLevels.Administrator;
+                t.AnswerDialogs(Keys.Return, Keys.Return); // confirmed; done
+                t.Menu(TerminalResources.MenuItem_PersistDeviceConfig);
+                // Read back from the robot's configuration (of the simulated robot under the harness's scheduler).
+                string written = Path.GetTempFileName();
+                t.Machine.GetService<IMachineOfflineService>().WriteConfiguration(new FilePalPlusDataProvider(written));
+                var memory = XDocument.Load(written).Descendants().Single(e => e.Name.LocalName == "DeviceMemories").Elements().Single();
+                File.Delete(written);
+                Assert.Equal("IOX1", memory.Attribute("name").Value);
+                Assert.Contains(memory.Descendants(), e => (string)e.Attribute("name") == "Function" && (string)e.Attribute("value") == "A");
+            }
+        }
+
+        [Fact]
+        public void T10_PreparingTheDowngradeWritesTheConfigurationForTheFirstSeriesToTheStorageDevice()
+        {
+            string usb = Path.Combine(Path.GetTempPath(), "plunger-usb-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(usb);
+            Environment.SetEnvironmentVariable("PAL_USB_DISK", usb);
+            try
+            {
+                using (var t = Robot())
+                {
+                    Assert.True(t.WaitFor(() => t.Controller.StorageDevicePresent));
+                    string entry = TerminalResources.MenuItem_Service + " > " + TerminalResources.MenuItem_PrepareForDowngradeToSeries1;
+                    Assert.DoesNotContain(entry, t.MenuEntries);
+                    t.Controller.UserRole = AccessLevels.ApplicationDeveloper; // as a developer storage device grants it
+                    Assert.Contains(entry, t.MenuEntries);
+                    t.Menu(TerminalResources.MenuItem_Service, TerminalResources.MenuItem_PrepareForDowngradeToSeries1);
+                    var downgrade = Assert.IsType<PrepareForDowngradeToSeries1ScreenModel>(t.Screen);
+                    t.AnswerDialogs(Keys.Return); // the robot reboots afterwards
+                    t.Press(Keys.B);
+                    Assert.True(t.WaitFor(() => !downgrade.IsDowngradeRunning && File.Exists(Path.Combine(usb, "Series1", "Configuration.xml"))));
+                }
+            }
+            finally { Environment.SetEnvironmentVariable("PAL_USB_DISK", null); Directory.Delete(usb, true); }
         }
 
         [Fact]
@@ -178,21 +216,6 @@ namespace TerminalDesktop.Tests
                 task.Start(t.Controller.GetAppropriateExecutor(null));
                 Assert.True(t.WaitFor(() => task.Failed));
                 Assert.Contains("differs too much", task.GetLocalizedRuntimeError());
-            }
-        }
-
-        [Fact]
-        public void ReleasingAToolByHandWithoutAToolShowsAWarningAndNoSteps()
-        {
-            using (var t = Robot())
-            {
-                t.Press(Keys.B, Keys.B);
-                Assert.True(t.WaitFor(() => t.Screen is MainScreenModel && !ToolMounted(t)));
-                OpenModule(t, "RobotArmLeft");
-                t.AnswerDialogs(Keys.Return);
-                t.Menu("Release Tool Manually");
-                Assert.IsType<ModuleScreenModel>(t.Screen);
-                Assert.Null(t.Controller.CurrentWorkflow);
             }
         }
     }

@@ -5,6 +5,7 @@ using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
+using System.Xml.Linq;
 using Telbezo.Palplus.LocalTerminal;
 using Telbezo.Palplus.LocalTerminal.Application.Main;
 using Telbezo.Palplus.LocalTerminal.CustomControls;
@@ -36,7 +37,7 @@ namespace TerminalDesktop.Tests
         {
             string folder = UseProgramFolder();
             SchedulerConfiguration.Instance.StorageDirectory = Path.Combine(Path.GetTempPath(), "terminal-tests-" + Guid.NewGuid().ToString("N"));
-            IServiceFactory robot = PalPlusMachineServiceFactory.CreateSimulatedOffline();
+            IServiceFactory robot = Machine = PalPlusMachineServiceFactory.CreateSimulatedOffline();
             using (var provider = new FilePalPlusDataProvider(Path.Combine(folder, configuration)))
             {
                 robot.GetService<IMachineOfflineService>().ReadConfiguration(provider);
@@ -66,8 +67,24 @@ namespace TerminalDesktop.Tests
             return folder;
         }
 
+        /// <summary>
+        /// A copy of the stand-in's configuration (PalMachine.config) edited (e.g. an arm of another type, a second arm;
+        /// the edit gets the root, MachineConfiguration); returns the copy's path, which the harness takes as its configuration.
+        /// </summary>
+        public static string ConfigurationVariant(Action<XElement> edit)
+        {
+            XDocument configuration = XDocument.Load(Path.Combine(UseProgramFolder(), "PalMachine.config"));
+            edit(configuration.Root);
+            string path = Path.Combine(Path.GetTempPath(), "PalMachine-" + Guid.NewGuid().ToString("N") + ".config");
+            configuration.Save(path);
+            return path;
+        }
+
         /// <summary>The robot's services (machine and scheduler), to read its state back.</summary>
         public IServiceFactory Robot { get; private set; }
+
+        /// <summary>The simulated robot under the scheduler (its offline service writes the robot's configuration).</summary>
+        public IServiceFactory Machine { get; private set; }
 
         public RemoteTerminalForm Window { get; private set; }
 

@@ -616,7 +616,7 @@ namespace Telbezo.Palplus.PalPlusApi.Offline
 				var newRackType = update.Parameters.Where(p => p.Name == "RackType").Select(p => p.Value as MachineObjectReference).FirstOrDefault();
 				var oldRackType = stored.MachineObjectDescription.HasParameter("RackType") ? stored.GetValue("RackType") as MachineObjectReference : null;
 				bool wasPresent = false, present;
-				bool sensor = HasCapability(stored, ParametersNames.IParkSlot) && stored.TryGetValue("ToolPresent", out wasPresent);
+				bool sensor = (HasCapability(stored, ParametersNames.IParkSlot) || HasCapability(stored, ParametersNames.IToolControl)) && stored.TryGetValue("ToolPresent", out wasPresent);
 				stored.ApplyUpdates(update);
 				// A tray takes its positions from its rack type (whatever the update still carried); a new rack type
 				// undoes its three-point teaching.
@@ -645,11 +645,27 @@ namespace Telbezo.Palplus.PalPlusApi.Offline
 		/// <summary>
 		/// A park slot's tool sensor (ToolPresent, reported by the hardware) changed: a tool docked in the slot is the
 		/// one an arm's tool control holds; taken out, it goes back to the tool control that still holds a tool, else
-		/// it leaves the robot (taken out by hand).
+		/// it leaves the robot (taken out by hand). An arm's tool control's sensor: a tool taken off by hand leaves the
+		/// robot; a tool put on by hand is the one the operator holds (on no slot and no arm: the one taken off or out last); its
+		/// location follows.
 		/// </summary>
 		private void FollowToolSensor(Guid slotId)
 		{
 			var slot = Find(slotId);
+			if (HasCapability(slot, ParametersNames.IToolControl))
+			{
+				var tool = slot.GetValue<bool>("ToolPresent") ? FindAll(MachineObjectReference.FromCapability("ITool"), false).LastOrDefault(t => GetParent(t.ObjectId) == null) : GetChildren(slotId).FirstOrDefault();
+				if (tool != null && GetChildren(slotId).Any() != slot.GetValue<bool>("ToolPresent"))
+				{
+					Move(tool.ObjectId, slot.GetValue<bool>("ToolPresent") ? slot.GetReference() : null);
+					string location = slot.GetValue<bool>("ToolPresent") && GetParent(slotId) != null ? GetParent(slotId).Name : string.Empty;
+					if (tool.MachineObjectDescription.HasParameter("Location"))
+					{
+						SetValues(tool.ObjectId, new Dictionary<string, object> { { "Location", location }, { "DisplayLocation", location } });
+					}
+				}
+				return;
+			}
 			bool held;
 			var holding = FindAll(MachineObjectReference.FromCapability(ParametersNames.IToolControl), true).Where(c => c.TryGetValue("ToolPresent", out held) && held).ToList();
 			var inSlot = GetChildren(slotId).FirstOrDefault();

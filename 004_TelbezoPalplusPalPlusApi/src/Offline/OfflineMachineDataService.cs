@@ -317,17 +317,13 @@ namespace Telbezo.Palplus.PalPlusApi.Offline
 
 		/// <summary>
 		/// Gets the descriptions of the objects that may be created below the object: the kinds of objects its
-		/// children have, unless the object prohibits editing its children.
+		/// children have (whether the user may edit them is the client's check, IEditChildrenProhibited).
 		/// </summary>
 		public IEnumerable<IMachineObjectDescriptionData> GetSupportedMachineObjectChildren(MachineObjectReference reference)
 		{
 			lock (machine.SyncRoot)
 			{
 				var stored = FindOrThrow(reference);
-				if (machine.HasCapability(stored, "IEditChildrenProhibited"))
-				{
-					return new List<IMachineObjectDescriptionData>();
-				}
 				var supported = machine.GetSupportedChildren(stored.DescriptionName).ToList();
 				return supported
 					.Select(machine.GetMachineObjectDescription)

@@ -310,7 +310,7 @@ namespace Telbezo.Palplus.PalPlusApi.Simulation
 				r.PrimaryTarget = decapper;
 				return null;
 			};
-			h["CalibratePlunger"] = r => EncoderIndexOf(r, RobotAxis.W);
+			h["CalibratePlunger"] = CalibratePlunger;
 			h["CheckPlunger"] = r => r.RequireTool() != null;
 			h["CheckMagnetAdapterMounted"] = r =>
 			{
@@ -1140,6 +1140,11 @@ namespace Telbezo.Palplus.PalPlusApi.Simulation
 			Set(control, values);
 			var toolValues = new Dictionary<string, object>();
 			AddCount(toolValues, tool, "CouplingCount", 1);
+			// The tool's location names where it is ("ParkStation:Slot4"), as the robot reports it.
+			var station = machine.GetParent(slot.ObjectId);
+			var location = station != null ? station.Name + ":" + slot.Name : slot.Name;
+			AddValue(toolValues, tool, "Location", location);
+			AddValue(toolValues, tool, "DisplayLocation", location);
 			Set(tool, toolValues);
 			run.PrimaryTarget = tool;
 			logger.Info("Tool {0} parked in {1}.", tool.Name, slot.Name);
@@ -1170,6 +1175,8 @@ namespace Telbezo.Palplus.PalPlusApi.Simulation
 			Set(control, values);
 			var toolValues = new Dictionary<string, object>();
 			AddCount(toolValues, tool, "CouplingCount", 1);
+			AddValue(toolValues, tool, "Location", arm.Name);
+			AddValue(toolValues, tool, "DisplayLocation", arm.Name);
 			Set(tool, toolValues);
 			run.PrimaryTarget = tool;
 			logger.Info("Tool {0} mounted on {1}.", tool.Name, arm.Name);
@@ -1991,6 +1998,26 @@ namespace Telbezo.Palplus.PalPlusApi.Simulation
 			run.Results["ReturnValue1"] = new SIValue(GetSI(drive, "EncoderIndexPosition") ?? 0);
 			run.Results["ReturnValue2"] = new SIValue(GetSI(drive, "ReferencePosition") ?? 0);
 			run.Results["ReturnValue3"] = new SIValue(GetSI(drive, run.Int("CalibrationMode", 0) == 1 ? "HallSensorRefDistMounted" : "HallSensorRefDistUnmounted") ?? 0);
+			return result;
+		}
+
+		/// <summary>
+		/// Calibrates the plunger drive: the result is its encoder index position as measured, which a plunger drive of
+		/// an LSI/RSI arm also keeps, with its reference position, for the tool state (mode 1: mounted, 0: unmounted).
+		/// </summary>
+		private object CalibratePlunger(ActivityRun run)
+		{
+			var result = EncoderIndexOf(run, RobotAxis.W);
+			var drive = run.PrimaryTarget;
+			string state = run.Int("CalibrationMode", 0) == 1 ? "Mounted" : "Unmounted";
+			if (drive.MachineObjectDescription.HasParameter("EncoderIndexPosition" + state))
+			{
+				Set(drive, new Dictionary<string, object>
+				{
+					{ "EncoderIndexPosition" + state, GetSI(drive, "EncoderIndexPosition") ?? 0 },
+					{ "ReferencePosition" + state, GetSI(drive, "ReferencePosition") ?? 0 }
+				});
+			}
 			return result;
 		}
 

@@ -286,6 +286,8 @@ namespace Telbezo.Palplus.LocalTerminal.CustomControls
             {
                 ActionMenuPage page = pages.Pop();
                 page.PageForm.Close();
+                // Mono ignores Close while a modal dialog is up (one opened by a menu entry), so the page stayed on the screen.
+                page.PageForm.Dispose();
             }
 
             OnSelectedItemChanged(EventArgs.Empty);

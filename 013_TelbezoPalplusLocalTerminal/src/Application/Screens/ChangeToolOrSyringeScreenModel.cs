@@ -569,8 +569,8 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
             try
             {
                 var currentTaskScheduler = TaskScheduler.FromCurrentSynchronizationContext();
-                // The C axis of the arm is the plunger drive homed here.
-                var task = workflowAssistant.CreateHomeDriveUtilityTask(RobotArmModel.GetAxis(RobotAxis.C).GetReference());
+                // The C axis of the arm is the plunger drive homed here; a DSI arm has none and homes its V drive (as after calibrating its axes).
+                var task = workflowAssistant.CreateHomeDriveUtilityTask(RobotArmModel.GetAxis(RobotArmModel is RobotArmDsiModel ? RobotAxis.V : RobotAxis.C).GetReference());
 
                 task.ContinueWith(new Continuation<IActivityResultData>
                 {

@@ -297,8 +297,8 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
                             this.DeleteMachineObjectChildren(children);
                             hasChangedSyringeType = true;
 
-                            // Reloading refreshes Children, so the count check below sees the
-                            // deletion and creates the replacement.
+                            // The arm model is reloaded; adapterControl is the copy taken before and still
+                            // lists the deleted child, so the check below also tests hasChangedSyringeType.
                             this.RobotArmModel.Reload();
                         }
                         catch (PalException ex)
@@ -311,7 +311,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
                     }
                 }
 
-                if (adapterControl.Children.Count() == 0)
+                if (hasChangedSyringeType || adapterControl.Children.Count() == 0)
                 {
                     try
                     {

@@ -99,7 +99,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
                 {
                     // Names are trimmed to 32 characters to fit the list. Two options can look
                     // alike when they differ only after that point.
-                    listItem.AddOption(description, FormattingHelper.TrimString(description.GetDisplayName(), 32));
+                    listItem.AddOption(description, FormattingHelper.TrimString(description.GetDisplayName() ?? FormattingHelper.RemoveDescriptionString(description.Name), 32));
                 }
 
                 // A null selection, for example when the fitted adapter is not offered, is passed

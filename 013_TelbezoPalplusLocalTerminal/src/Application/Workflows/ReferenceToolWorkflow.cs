@@ -240,7 +240,8 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Workflows
 					}
 					// A session is started on every arm, not only the locked one, and
 					// CloseWorkflowInternal ends them all.
-					controller.GetAppropriateExecutor(robOption).StartSession(Name);
+					if (controller.GetAppropriateExecutor(robOption).ActivitySession == null)
+						controller.GetAppropriateExecutor(robOption).StartSession(Name);
 				}
 
 				return true;
