@@ -43,8 +43,8 @@ namespace TerminalDesktop.Tests
             return t;
         }
 
-        private static IMachineObjectData Module(TerminalHarness t, string name, string parent = null)
-            => t.Service<IMachineDataService>().GetMachineObjects(ParameterFragment.Values, true).First(o => o.Name == name && (parent == null || t.Service<IMachineDataService>().GetMachineObject(o.Parent).Name == parent));
+        private static IMachineObjectData Module(TerminalHarness t, string name, string parent)
+            => t.Service<IMachineDataService>().GetMachineObjects(ParameterFragment.Values, true).First(o => o.Name == name && t.Service<IMachineDataService>().GetMachineObject(o.Parent).Name == parent);
 
         /// <summary>What the arm's hardware reports (a drive moved by hand, not homed).</summary>
         private static void Set(TerminalHarness t, IMachineObjectData drive, string parameter, object value)
@@ -52,12 +52,6 @@ namespace TerminalDesktop.Tests
             IMachineObjectData update = drive.CreateUpdateObject();
             update.SetValue(parameter, value);
             t.Service<IMachineDataService>().SaveMachineObject(update);
-        }
-
-        private static void OpenModule(TerminalHarness t, string name)
-        {
-            t.Controller.ExecuteUserAction(new ActivateModuleScreenUserAction(t.Controller, new string[0], Module(t, name)));
-            t.Pump();
         }
 
         /// <summary>On the arm selector: the right arm chosen (as its view forwards the row's choice), then B (run).</summary>
@@ -95,7 +89,7 @@ namespace TerminalDesktop.Tests
         {
             using (var t = Robot())
             {
-                OpenModule(t, "Tray1");
+                t.OpenModule("Tray1");
                 t.Menu("TestPickupReleaseUtility");
                 var parameters = (ActivityParameterScreenModel)t.Screen;
                 parameters.SaveChangedParameter("robotArm", t.Controller.RobotResources.RightRobotArm);
@@ -111,15 +105,15 @@ namespace TerminalDesktop.Tests
         {
             using (var t = Robot())
             {
-                OpenModule(t, "Tray1");
+                t.OpenModule("Tray1");
                 t.Menu(TerminalResources.MenuItem_TeachModule);
                 ChooseRightArm(t);
                 Assert.True(t.WaitFor(() => t.Screen is ModuleTeachScreenModel && t.Screen.DefaultUserAction != null && t.Screen.DefaultUserAction.IsExecutable));
-                Vector head = t.Service<IMachineExecutionService>().GetToolPosition(Module(t, "RobotArmRight").GetReference());
-                Vector left = Module(t, "Tray1").GetTeachPoints(RobotResources.Left).Single();
+                Vector head = t.Service<IMachineExecutionService>().GetToolPosition(t.Module("RobotArmRight").GetReference());
+                Vector left = t.Module("Tray1").GetTeachPoints(RobotResources.Left).Single();
                 t.Press(Keys.B);
-                Assert.True(t.WaitFor(() => Module(t, "Tray1").GetTeachPoints(RobotResources.Right).Single().EpsilonEquals(head)));
-                Assert.Equal(left, Module(t, "Tray1").GetTeachPoints(RobotResources.Left).Single());
+                Assert.True(t.WaitFor(() => t.Module("Tray1").GetTeachPoints(RobotResources.Right).Single().EpsilonEquals(head)));
+                Assert.Equal(left, t.Module("Tray1").GetTeachPoints(RobotResources.Left).Single());
             }
         }
 
@@ -129,7 +123,7 @@ namespace TerminalDesktop.Tests
             using (var t = Robot())
             {
                 Set(t, Module(t, "DriveY", "RobotArmRight"), "IsHomed", false);
-                OpenModule(t, "Tray1");
+                t.OpenModule("Tray1");
                 var tray = t.Screen;
                 t.AnswerDialogs(Keys.Return);
                 t.Menu(TerminalResources.MenuItem_TeachModule);
@@ -157,13 +151,13 @@ namespace TerminalDesktop.Tests
                 Assert.True(t.WaitFor(() => t.Screen.DefaultUserAction != null && t.Screen.DefaultUserAction.IsExecutable));
                 Set(t, Module(t, "DriveX", "RobotArmRight"), "ActualPosition", 0.4);
                 t.Press(Keys.B);
-                Assert.True(t.WaitFor(() => ((Vector)Module(t, "RobotArmRight").GetValue("EjectPosition")).QuantityX.ValueSI == 0.4));
-                Assert.Equal(0.325, ((Vector)Module(t, "RobotArmLeft").GetValue("EjectPosition")).QuantityX.ValueSI, 6);
+                Assert.True(t.WaitFor(() => ((Vector)t.Module("RobotArmRight").GetValue("EjectPosition")).QuantityX.ValueSI == 0.4));
+                Assert.Equal(0.325, ((Vector)t.Module("RobotArmLeft").GetValue("EjectPosition")).QuantityX.ValueSI, 6);
             }
         }
 
         [Fact]
-        public void T8_TheReferencePositionStartsTheWorkflowsOfBothArms()
+        public void T8_TheReferenceToolStoresTheRightArmsReferenceAndOpensTheLaterTasks()
         {
             using (var t = Robot())
             {
@@ -173,8 +167,29 @@ namespace TerminalDesktop.Tests
                 list.SelectedTask = Task(list, TerminalResources.Task_ReferenceToolDualHead);
                 list.DoTask();
                 // Both arms' workflows have started: the right arm's (its X axis reset first) above the left arm's.
-                Assert.IsType<ResetXAxisScreenModel>(t.Screen);
-                Assert.True(((ResetXAxisScreenModel)t.Screen).RobotArmModel.IsRightArm);
+                var reset = Assert.IsType<ResetXAxisScreenModel>(t.Screen);
+                Assert.True(reset.RobotArmModel.IsRightArm);
+                Assert.True(t.WaitFor(() => !t.Controller.MachineState.IsActivityExecution)); // the left page teaches
+                t.Press(Keys.B);
+                // Each arm pushed by hand to the reference point (the right one from its home at X 0), saved, its last page.
+                foreach (var arm in new[] { "RobotArmRight", "RobotArmLeft" })
+                {
+                    Assert.True(t.WaitFor(() => t.Screen is ReferenceToolScreenModel && t.Screen.DefaultUserAction == ((ReferenceToolScreenModel)t.Screen).SaveTeachPointUserAction));
+                    Set(t, Module(t, "DriveX", arm), "ActualPosition", arm == "RobotArmRight" ? -0.4 : 0.03);
+                    t.Press(Keys.B);
+                    if (arm == "RobotArmLeft") t.Press(Keys.B);
+                    Assert.True(t.WaitFor(() => t.Screen.GetType() == typeof(InstructionScreenModelBase)));
+                    if (arm == "RobotArmRight")
+                    {
+                        // The right reference is the right head's position there; from then on its X counts from the left reference.
+                        Assert.Equal(-0.4, ((Vector)t.Module("IOInterface").GetValue("TeachingReferenceRightArm")).X, 6);
+                        Assert.Equal(0.02, (double)Module(t, "DriveX", "RobotArmRight").GetValue("ActualPosition"), 6);
+                    }
+                    t.Press(Keys.B);
+                }
+                Assert.Equal(0.03, ((Vector)t.Module("IOInterface").GetValue("TeachingReference")).X, 6);
+                Assert.True(t.WaitFor(() => t.Screen == list));
+                Assert.True(t.WaitFor(() => Task(list, TerminalResources.Task_TeachParkstation).IsExecutable));
             }
         }
 

@@ -42,20 +42,11 @@ namespace TerminalDesktop.Tests
             })) { Controller = { UserRole = role } };
         }
 
-        private static IMachineObjectData Module(TerminalHarness t, string name) => t.Service<IMachineDataService>().GetMachineObjects(ParameterFragment.Values, true).First(o => o.Name == name);
-
         private static void Save(TerminalHarness t, string module, string parameter, object value)
         {
-            var update = Module(t, module).CreateUpdateObject();
+            var update = t.Module(module).CreateUpdateObject();
             update.SetValue(parameter, value);
             t.Service<IMachineDataService>().SaveMachineObject(update);
-        }
-
-        private static ModuleScreenModel Open(TerminalHarness t, string name)
-        {
-            t.Controller.ExecuteUserAction(new ActivateModuleScreenUserAction(t.Controller, new string[0], Module(t, name)));
-            t.Pump();
-            return (ModuleScreenModel)t.Screen;
         }
 
         private static InstallationScreenModelBase Installation(TerminalHarness t, string task = null)
@@ -69,7 +60,7 @@ namespace TerminalDesktop.Tests
         }
 
         private static bool Shows(TerminalHarness t, string action) => t.WaitFor(() => t.Screen.DefaultUserAction?.Text == action && t.Screen.DefaultUserAction.IsExecutable);
-        private static double Z(TerminalHarness t) => t.Service<IMachineExecutionService>().GetPosition(Module(t, "RobotArmLeft").GetReference(), RobotAxis.Z, RobotPart.Tool).ValueSI;
+        private static double Z(TerminalHarness t) => t.Service<IMachineExecutionService>().GetPosition(t.Module("RobotArmLeft").GetReference(), RobotAxis.Z, RobotPart.Tool).ValueSI;
 
         [Fact]
         public void T2_T8_T6_TheMainScreenInstallationAndDriveCalibrationAreThoseOfTheArmType()
@@ -84,8 +75,8 @@ namespace TerminalDesktop.Tests
                     Installation(t, TerminalResources.Task_CalibrateDrives);
                     t.Press(Keys.B);
                     Assert.True(t.WaitFor(() => t.Screen is InstructionScreenModelBase));
-                    Assert.All(new[] { "DriveX", "DriveY", "DriveZ" }, d => Assert.True(Module(t, d).GetValue<bool>("IsCalibrated")));
-                    Assert.True(Module(t, lsi ? "DriveW" : "DriveV").GetValue<bool>("IsHomed"));
+                    Assert.All(new[] { "DriveX", "DriveY", "DriveZ" }, d => Assert.True(t.Module(d).GetValue<bool>("IsCalibrated")));
+                    Assert.True(t.Module(lsi ? "DriveW" : "DriveV").GetValue<bool>("IsHomed"));
                     t.Press(Keys.B);
                     Assert.True(t.WaitFor(() => t.Screen is InstallationScreenModelBase) && Installation(t).TaskList.First(task => task.LocalizedText == TerminalResources.Task_CalibrateDrives).IsClosed);
                 }
@@ -102,10 +93,10 @@ namespace TerminalDesktop.Tests
                 string module = ((ModuleTeachScreenModel)t.Screen).TeachModule.Name;
                 t.Press(Keys.B);
                 Assert.True(Shows(t, TerminalResources.MenuItem_NextStep));
-                Assert.NotEmpty(Module(t, module).GetTeachPoints(RobotResources.Left));
+                Assert.NotEmpty(t.Module(module).GetTeachPoints(RobotResources.Left));
                 t.Controller.AbortWorkflow();
 
-                Open(t, "Tray1");
+                t.OpenModule("Tray1");
                 t.Menu(TerminalResources.MenuItem_CheckNeedlePenetration);
                 var check = (CheckNeedlePenetrationScreenModel)t.Screen;
                 t.Press(Keys.B);
@@ -122,7 +113,7 @@ namespace TerminalDesktop.Tests
                 // A rack without vial type is not checked: the message, no workflow.
                 t.Controller.AbortWorkflow();
                 Save(t, "Tray1", "RackItemType", null);
-                var tray = Open(t, "Tray1");
+                var tray = t.OpenModule("Tray1");
                 t.AnswerDialogs(Keys.Return);
                 t.Menu(TerminalResources.MenuItem_CheckNeedlePenetration);
                 Assert.True(t.Controller.CurrentWorkflow == null && t.Screen == tray);
@@ -141,7 +132,7 @@ namespace TerminalDesktop.Tests
                 ((SetToolParameterScreenModel)t.Screen).SaveChangedParameter("NeedleGuideType", 2);
                 t.Press(Keys.B);
                 Assert.True(t.WaitFor(() => t.Controller.CurrentWorkflow == null));
-                Assert.Equal(2, Module(t, "LA1").GetValue<int>("NeedleGuideType"));
+                Assert.Equal(2, t.Module("LA1").GetValue<int>("NeedleGuideType"));
             }
         }
 
@@ -152,12 +143,12 @@ namespace TerminalDesktop.Tests
             {
                 // The dilutor's adapter is no syringe (not changed from the main screen or the adapter) and has no needle to change.
                 Assert.False(t.Screen.DefaultUserAction.IsAvailable);
-                Assert.Empty(Open(t, "DA1").UserActions.Where(a => a.IsAvailable).Select(a => a.Text).Intersect(new[] { TerminalResources.MenuItem_ChangeSyringe, TerminalResources.MenuItem_ChangeNeedle }));
+                Assert.Empty(t.OpenModule("DA1").UserActions.Where(a => a.IsAvailable).Select(a => a.Text).Intersect(new[] { TerminalResources.MenuItem_ChangeSyringe, TerminalResources.MenuItem_ChangeNeedle }));
                 t.Press(Keys.Escape);
                 Installation(t, TerminalResources.Task_TeachExchangePosition);
                 Assert.True(t.WaitFor(() => t.Screen.DefaultUserAction != null && t.Screen.DefaultUserAction.IsExecutable));
                 t.Press(Keys.B, Keys.B);
-                Assert.True(t.WaitFor(() => t.Controller.CurrentWorkflow == null) && ((Vector)Module(t, "RobotArmLeft").GetValue("EjectPosition")).X == 0);
+                Assert.True(t.WaitFor(() => t.Controller.CurrentWorkflow == null) && ((Vector)t.Module("RobotArmLeft").GetValue("EjectPosition")).X == 0);
                 // At the exchange position (the arm's model reloads at most every 5 s: now) the change skips Move; Next homes V.
                 ((BulkyProxy)t.Controller.DefaultRobotArmModel).IsDirty = true;
                 Save(t, "DriveV", "IsHomed", false);
@@ -165,7 +156,7 @@ namespace TerminalDesktop.Tests
                 Assert.True(Shows(t, TerminalResources.MenuItem_NextStep));
                 t.Press(Keys.B);
                 Assert.True(t.WaitFor(() => t.Screen is SetToolParameterScreenModel));
-                Assert.True(Module(t, "DriveV").GetValue<bool>("IsHomed"));
+                Assert.True(t.Module("DriveV").GetValue<bool>("IsHomed"));
             }
         }
 
@@ -174,22 +165,22 @@ namespace TerminalDesktop.Tests
         {
             using (var t = Robot(true, AccessLevels.Administrator))
             {
-                Assert.DoesNotContain(TerminalResources.MenuItem_SetSyringeAdapter, Open(t, "AdapterControl").UserActions.Where(a => a.IsAvailable).Select(a => a.Text));
+                Assert.DoesNotContain(TerminalResources.MenuItem_SetSyringeAdapter, t.OpenModule("AdapterControl").UserActions.Where(a => a.IsAvailable).Select(a => a.Text));
                 t.Press(Keys.Escape);
                 Assert.DoesNotContain(TerminalResources.Task_SetSyringeAdapter, Installation(t).TaskList.Where(task => task.IsAvailable).Select(task => task.LocalizedText));
                 t.Controller.UserRole = AccessLevels.Service;
                 foreach (string chosen in new[] { "AdapterLiquidD8_57Description", "AdapterLiquidD8_65Description" })
                 {
-                    var fitted = Module(t, "AdapterControl").Children.Single();
-                    Open(t, "AdapterControl");
+                    var fitted = t.Module("AdapterControl").Children.Single();
+                    t.OpenModule("AdapterControl");
                     t.Menu(TerminalResources.MenuItem_SetSyringeAdapter);
                     var adapters = (ConfigureAdapterControlScreenModel)t.Screen;
                     Assert.Equal(fitted.DescriptionName, adapters.SelectedAdapterDescription.Name);
                     adapters.SelectedAdapterDescription = adapters.AdapterDescriptions.Single(d => d.Name == chosen);
                     t.Press(Keys.B);
-                    Assert.Equal(chosen == fitted.DescriptionName, Module(t, "AdapterControl").Children.Single().ObjectId == fitted.ObjectId);
-                    Assert.Equal(chosen, Module(t, "AdapterControl").Children.Single().DescriptionName);
-                    Assert.Equal(chosen == fitted.DescriptionName, Module(t, "Tray1").GetTeachPoints(RobotResources.Left).Any());
+                    Assert.Equal(chosen == fitted.DescriptionName, t.Module("AdapterControl").Children.Single().ObjectId == fitted.ObjectId);
+                    Assert.Equal(chosen, t.Module("AdapterControl").Children.Single().DescriptionName);
+                    Assert.Equal(chosen == fitted.DescriptionName, t.Module("Tray1").GetTeachPoints(RobotResources.Left).Any());
                 }
             }
         }

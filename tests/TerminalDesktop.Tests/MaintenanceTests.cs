@@ -27,16 +27,6 @@ namespace TerminalDesktop.Tests
             return t;
         }
 
-        private static IMachineObjectData Module(TerminalHarness t, string name)
-            => t.Service<IMachineDataService>().GetMachineObjects(ParameterFragment.Values, true).First(o => o.Name == name);
-
-        private static ModuleScreenModel OpenModule(TerminalHarness t, string name)
-        {
-            t.Controller.ExecuteUserAction(new ActivateModuleScreenUserAction(t.Controller, new string[0], Module(t, name)));
-            t.Pump();
-            return (ModuleScreenModel)t.Screen;
-        }
-
         private static bool ToolMounted(TerminalHarness t)
         {
             IRobotArmModel arm = t.Controller.DefaultRobotArmModel;
@@ -49,7 +39,7 @@ namespace TerminalDesktop.Tests
         {
             using (var t = Robot())
             {
-                OpenModule(t, "RobotArmLeft");
+                t.OpenModule("RobotArmLeft");
                 t.Menu(TerminalResources.MenuItem_CalibrateDrives);
                 // An RTC arm with a tool: axes, coupling, plunger, unmount, coupling, plunger, mount, done.
                 Assert.Equal(string.Format(TerminalResources.Title_WorkflowPage, 1, 8), Assert.IsType<CalibrateAxesScreenModel>(t.Screen).Title);
@@ -62,7 +52,7 @@ namespace TerminalDesktop.Tests
                 Assert.True(t.WaitFor(() => ToolMounted(t) && t.Screen.GetType() == typeof(InstructionScreenModelBase)));
                 t.Press(Keys.B);
                 Assert.True(t.WaitFor(() => t.Controller.CurrentWorkflow == null));
-                var drive = Module(t, "DriveW");
+                var drive = t.Module("DriveW");
                 Assert.Equal(0.0012, (double)drive.GetParameter("EncoderIndexPositionMounted").Value, 6);
                 Assert.Equal(0.0012, (double)drive.GetParameter("EncoderIndexPositionUnmounted").Value, 6);
                 Assert.Equal(0.0005, (double)drive.GetParameter("ReferencePositionMounted").Value, 6);
@@ -74,7 +64,7 @@ namespace TerminalDesktop.Tests
         {
             using (var t = Robot())
             {
-                OpenModule(t, "LS3");
+                t.OpenModule("LS3");
                 t.Menu(TerminalResources.MenuItem_CalibrateTool);
                 Assert.IsType<ChangeToolScreenModel>(t.Screen);
                 t.Press(Keys.B);
@@ -83,7 +73,7 @@ namespace TerminalDesktop.Tests
                 // The needle guide type is one of the robot's options (the view lists them); FoilCutter is chosen.
                 Assert.Equal(8, parameters.NeedleGuideTypeParameter.ParameterDescription.EnumValues.Count);
                 parameters.SaveChangedParameter("NeedleGuideType", 3);
-                Assert.Equal(3, (int)Module(t, "LS3").GetParameter("NeedleGuideType").Value);
+                Assert.Equal(3, (int)t.Module("LS3").GetParameter("NeedleGuideType").Value);
                 t.Press(Keys.B);
                 var calibrate = (CalibrateToolScreenModel)null;
                 Assert.True(t.WaitFor(() => (calibrate = t.Screen as CalibrateToolScreenModel) != null && calibrate.TeachState == TeachScreenModelBase.TeachingState.InRobotArmTeaching));
@@ -99,7 +89,7 @@ namespace TerminalDesktop.Tests
                 execution.MoveToPosition(t.Controller.ClientId, arm, RobotAxis.Z, RobotPart.Mounted_Tool, new Quantity(0.3, "mm"), true);
                 t.Press(Keys.B);
                 Assert.True(t.WaitFor(() => calibrate.TeachState == TeachScreenModelBase.TeachingState.Finished));
-                var offset = (Vector)Module(t, "LS3").GetParameter("CalibrationLeftHead").Value;
+                var offset = (Vector)t.Module("LS3").GetParameter("CalibrationLeftHead").Value;
                 Assert.Equal(-0.001, offset.X, 6);
                 Assert.Equal(0.0005, offset.Y, 6);
                 Assert.Equal(-0.0003, offset.Z, 6);
@@ -125,7 +115,7 @@ namespace TerminalDesktop.Tests
                 t.Press(Keys.B);
                 Assert.Same(list, t.Screen);
                 Assert.True(list.TaskList.First(task => task.LocalizedText == TerminalResources.Task_SetHomingStrategy).IsClosed);
-                Assert.Equal((int)HomingStrategy.SyringeDownthenDeviceAndRetract, Module(t, "RobotArmLeft").GetValue("HomingStrategy"));
+                Assert.Equal((int)HomingStrategy.SyringeDownthenDeviceAndRetract, t.Module("RobotArmLeft").GetValue("HomingStrategy"));
             }
         }
 
@@ -139,7 +129,7 @@ namespace TerminalDesktop.Tests
                 device.SetValue("Function", "A");
                 data.SaveMachineObject(device);
                 t.Controller.UserRole = AccessLevels.OperatorUser;
-                OpenModule(t, "IOX1");
+                t.OpenModule("IOX1");
                 Assert.DoesNotContain(TerminalResources.MenuItem_PersistDeviceConfig, t.MenuEntries);
                 t.Controller.UserRole = AccessLevels.Administrator;
                 t.AnswerDialogs(Keys.Return, Keys.Return); // confirmed; done
@@ -185,7 +175,7 @@ namespace TerminalDesktop.Tests
             using (var t = Robot())
             {
                 t.Controller.UserRole = AccessLevels.OperatorUser;
-                var arm = OpenModule(t, "RobotArmLeft");
+                var arm = t.OpenModule("RobotArmLeft");
                 Assert.DoesNotContain(TerminalResources.MenuItem_CalibrateDrives, t.MenuEntries);
                 Assert.DoesNotContain("Release Tool Manually", t.MenuEntries);
                 t.Controller.UserRole = AccessLevels.Administrator;
@@ -204,14 +194,14 @@ namespace TerminalDesktop.Tests
         {
             using (var t = Robot())
             {
-                OpenModule(t, "SyringeHeater1");
+                t.OpenModule("SyringeHeater1");
                 t.Menu(TerminalResources.MenuItem_CalibrateTemperatureControl);
                 var page = Assert.IsType<TemperatureCalibrationScreenModel>(t.Screen);
                 Assert.True(t.WaitFor(() => page.Parameters.Any()));
                 var gauge = page.Parameters.First(p => p.Name == TerminalResources.FieldName_SensorCalibrator).ParameterDescription;
                 Assert.Equal(0.0, (double)gauge.MinValue, 6);
                 Assert.Equal(773.15, (double)gauge.MaxValue, 6);
-                var heater = Module(t, "SyringeHeater1");
+                var heater = t.Module("SyringeHeater1");
                 var task = new TemperatureCalibrationWorkflowAssistant(t.Service<IMachineDataService>(), heater).CreateCalibrateTemperatureTask(313.15, 313.65, 353.15, 0.0);
                 task.Start(t.Controller.GetAppropriateExecutor(null));
                 Assert.True(t.WaitFor(() => task.Failed));

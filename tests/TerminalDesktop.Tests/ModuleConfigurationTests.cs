@@ -19,16 +19,6 @@ namespace TerminalDesktop.Tests
     /// <summary>T3 (module configuration) and T12 (utility activities, per-module menus).</summary>
     public class ModuleConfigurationTests
     {
-        private static IMachineObjectData Module(TerminalHarness t, string name)
-            => t.Service<IMachineDataService>().GetMachineObjects(ParameterFragment.None, true).FirstOrDefault(o => o.Name == name);
-
-        private static ModuleScreenModel OpenModule(TerminalHarness t, string name)
-        {
-            t.Controller.ExecuteUserAction(new ActivateModuleScreenUserAction(t.Controller, new string[0], Module(t, name)));
-            t.Pump();
-            return (ModuleScreenModel)t.Screen;
-        }
-
         private static ModuleListScreenModel OpenCategory(TerminalHarness t, string category)
         {
             t.Menu(TerminalResources.MenuItem_Setup, TerminalResources.MenuItem_Modules);
@@ -73,17 +63,17 @@ namespace TerminalDesktop.Tests
                 {
                     module.SelectedItem = module.Parameters.First(p => p.Name == value.Key);
                     module.SaveChangedParameter(value.Key, value.Value);
-                    Assert.Equal(value.Value, Module(t, "GC2").GetValue(value.Key));
+                    Assert.Equal(value.Value, t.Module("GC2").GetValue(value.Key));
                 }
                 t.Press(Keys.Escape);
                 list.SelectedModule = list.ModuleList.Single(m => m.Name == "GC2");
                 t.Menu(string.Format(TerminalResources.MenuItem_RenameModule, "GC2"));
                 Name(t, "GC3");
-                Assert.Null(Module(t, "GC2"));
+                Assert.Null(t.Module("GC2"));
                 list.SelectedModule = list.ModuleList.Single(m => m.Name == "GC3");
                 t.AnswerDialogs(Keys.Down, Keys.Return);
                 t.Menu(string.Format(TerminalResources.MenuItem_DeleteModule, "GC3"));
-                Assert.Null(Module(t, "GC3"));
+                Assert.Null(t.Module("GC3"));
                 Assert.Equal(new[] { "GCInjector1" }, list.ModuleList.Select(m => m.Name));
             }
         }
@@ -106,19 +96,19 @@ namespace TerminalDesktop.Tests
                     t.Controller.UserRole = AccessLevels.Service | AccessLevels.Manufacturing;
                     t.Menu(string.Format(TerminalResources.MenuItem_CopyModule, "Vial2mL"));
                     Name(t, "Vial3mL");
-                    Assert.Equal(Module(t, "Vial2mL").GetValue("Volume"), Module(t, "Vial3mL").GetValue("Volume"));
+                    Assert.Equal(t.Module("Vial2mL").GetValue("Volume"), t.Module("Vial3mL").GetValue("Volume"));
                     list.SelectedModule = list.ModuleList.Single(m => m.Name == "Vial3mL");
                     t.AnswerDialogs(Keys.Return, Keys.Down, Keys.Return);
                     t.Menu(string.Format(TerminalResources.MenuItem_ExportModuleType, "Vial3mL"));
                     t.Menu(string.Format(TerminalResources.MenuItem_DeleteModule, "Vial3mL"));
-                    Assert.Null(Module(t, "Vial3mL"));
+                    Assert.Null(t.Module("Vial3mL"));
                     t.Controller.ActivateHomeScreen();
                     t.Menu(TerminalResources.MenuItem_Maintenance, TerminalResources.MenuItem_ImportModuleTypes);
                     var import = (ImportTemplatesScreenModel)t.Screen;
                     import.ChangeSelection(import.FilteredTemplateInfos.Single(i => i.MachineObjectReference.ObjectName == "Vial3mL"));
                     t.AnswerDialogs(Keys.Return);
                     t.Press(Keys.B);
-                    Assert.NotNull(Module(t, "Vial3mL"));
+                    Assert.NotNull(t.Module("Vial3mL"));
                 }
             }
             finally { Environment.SetEnvironmentVariable("PAL_USB_DISK", null); Directory.Delete(usb, true); }
@@ -151,7 +141,7 @@ namespace TerminalDesktop.Tests
                 Name(t, "2GC");
                 Assert.Contains(ModelTranslations.FormatMessage(MessagesKeys.MessageFormatOfNameInvalid), shown);
                 Assert.Same(dialog, t.Screen);
-                Assert.Null(Module(t, "2GC"));
+                Assert.Null(t.Module("2GC"));
             }
         }
 
@@ -161,12 +151,12 @@ namespace TerminalDesktop.Tests
             using (var t = new TerminalHarness())
             {
                 t.Controller.UserRole = AccessLevels.Administrator;
-                var module = OpenModule(t, "GCInjector1");
+                var module = t.OpenModule("GCInjector1");
                 PressOnFocused(t, Keys.Return);
                 Assert.Equal("DefNdlPenetrDepth", ((IParameter)module.SelectedItem).Name);
                 Assert.Equal(TerminalResources.HelpText_ValueRange + "0 mm ... 1000.00000 km", module.HelpText);
                 PressOnFocused(t, Enumerable.Repeat(Keys.Down, 45).Concat(new[] { Keys.Return }).ToArray());
-                Assert.Equal(0.0, Module(t, "GCInjector1").GetValue("DefNdlPenetrDepth"));
+                Assert.Equal(0.0, t.Module("GCInjector1").GetValue("DefNdlPenetrDepth"));
             }
         }
 
@@ -175,7 +165,7 @@ namespace TerminalDesktop.Tests
         {
             using (var t = new TerminalHarness("PalMachine.config"))
             {
-                var module = OpenModule(t, "Centrifuge");
+                var module = t.OpenModule("Centrifuge");
                 Assert.IsType<CentrifugeMenuBuilder>(module.ScreenMenuBuilder);
                 // Only the target and (one arm) the arm as parameters: it runs at once, without the parameter screen.
                 t.Menu("CheckObstaclePositionUtility");
@@ -188,8 +178,8 @@ namespace TerminalDesktop.Tests
                 parameters.SaveChangedParameter("Time", 2.0);
                 t.Press(Keys.B);
                 Assert.Same(module, t.Screen);
-                Assert.True(t.WaitFor(() => Module(t, "Centrifuge").GetValue("TotalRotorRevolutionCount").Equals(10)));
-                Assert.Equal(1, Module(t, "Centrifuge").GetValue("TotalCentrifugationCycleCount"));
+                Assert.True(t.WaitFor(() => t.Module("Centrifuge").GetValue("TotalRotorRevolutionCount").Equals(10)));
+                Assert.Equal(1, t.Module("Centrifuge").GetValue("TotalCentrifugationCycleCount"));
             }
         }
     }

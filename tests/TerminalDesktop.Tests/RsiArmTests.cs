@@ -35,19 +35,10 @@ namespace TerminalDesktop.Tests
             return t;
         }
 
-        private static IMachineObjectData Module(TerminalHarness t, string name)
-            => t.Service<IMachineDataService>().GetMachineObjects(ParameterFragment.Values, true).First(o => o.Name == name);
-
-        private static void Open(TerminalHarness t, string name)
-        {
-            t.Controller.ExecuteUserAction(new ActivateModuleScreenUserAction(t.Controller, new string[0], Module(t, name)));
-            t.Pump();
-        }
-
         /// <summary>A value as the robot reports it; by hand: a tool taken off or put on (ToolPresent of a tool control or slot).</summary>
         private static void Set(TerminalHarness t, string module, string parameter, object value)
         {
-            IMachineObjectData update = Module(t, module).CreateUpdateObject();
+            IMachineObjectData update = t.Module(module).CreateUpdateObject();
             update.SetValue(parameter, value);
             t.Service<IMachineDataService>().SaveMachineObject(update);
         }
@@ -55,9 +46,9 @@ namespace TerminalDesktop.Tests
         private static void Hand(TerminalHarness t, params (string Holder, bool ToolPresent)[] steps)
             => Array.ForEach(steps, step => Set(t, step.Holder, "ToolPresent", step.ToolPresent));
 
-        private static string Mounted(TerminalHarness t) => Module(t, "ToolControl").Children.Select(c => c.ObjectName).SingleOrDefault();
+        private static string Mounted(TerminalHarness t) => t.Module("ToolControl").Children.Select(c => c.ObjectName).SingleOrDefault();
 
-        private static double X(TerminalHarness t, string module, string parameter) => ((Vector)Module(t, module).GetValue(parameter)).X;
+        private static double X(TerminalHarness t, string module, string parameter) => ((Vector)t.Module(module).GetValue(parameter)).X;
 
         /// <summary>By hand (the arm in teaching): the tool to this place (mm).</summary>
         private static void Move(TerminalHarness t, double x, double y, double z)
@@ -79,7 +70,7 @@ namespace TerminalDesktop.Tests
             Wait<ChangeToolOrSyringeScreenModel>(t);
             t.Press(Keys.B);
             Wait<ChangeToolOrSyringeScreenModel>(t, s => s.DefaultUserAction == s.ActivateNextScreenUserAction);
-            Assert.Equal((int)ToolMountingState.ModifyingMount, Module(t, "ToolControl").GetValue<int>("ToolMountingState"));
+            Assert.Equal((int)ToolMountingState.ModifyingMount, t.Module("ToolControl").GetValue<int>("ToolMountingState"));
         }
 
         private static InstallationScreenModelRsi Installation(TerminalHarness t, string task)
@@ -98,7 +89,7 @@ namespace TerminalDesktop.Tests
             {
                 foreach (var (entry, parameter) in new[] { (TerminalResources.MenuItem_TeachExchangePosition, "EjectPosition"), (TerminalResources.MenuItem_TeachShutdownPosition, "ShutdownPosition"), (TerminalResources.MenuItem_TeachStandbyPosition, "HomePosition") })
                 {
-                    Open(t, "RobotArmLeft");
+                    t.OpenModule("RobotArmLeft");
                     t.Menu(entry);
                     Wait<TeachScreenModelBase>(t, s => s.TeachState == Teaching.InRobotArmTeaching);
                     Move(t, 300, 100, 150);
@@ -115,7 +106,7 @@ namespace TerminalDesktop.Tests
         {
             using (var t = Robot())
             {
-                Open(t, "ParkStation");
+                t.OpenModule("ParkStation");
                 t.Menu(TerminalResources.MenuItem_TeachModule);
                 Wait<ParkstationTeachScreenModel>(t, s => s.TeachState == Teaching.InRobotArmTeaching);
                 // Saved with no tool docked in the slot: a warning, nothing stored, the arm stays in teaching.
@@ -138,7 +129,7 @@ namespace TerminalDesktop.Tests
         {
             using (var t = Robot())
             {
-                Open(t, "RobotArmLeft");
+                t.OpenModule("RobotArmLeft");
                 t.Menu(TerminalResources.MenuItem_CalibrateDrives);
                 Assert.Equal(string.Format(TerminalResources.Title_WorkflowPage, 1, 4), Assert.IsType<CalibrateAxesScreenModel>(t.Screen).Title);
                 t.Press(Keys.B);
@@ -152,7 +143,7 @@ namespace TerminalDesktop.Tests
                 Wait<InstructionScreenModelBase>(t);
                 Assert.Null(Mounted(t));
                 // The plunger measured with the tool and without it, each kept for its tool state.
-                Assert.Equal(new[] { 0.0012, 0.0012, 0.0005 }, new[] { "EncoderIndexPositionMounted", "EncoderIndexPositionUnmounted", "ReferencePositionUnmounted" }.Select(p => Module(t, "DriveW").GetValue<double>(p)));
+                Assert.Equal(new[] { 0.0012, 0.0012, 0.0005 }, new[] { "EncoderIndexPositionMounted", "EncoderIndexPositionUnmounted", "ReferencePositionUnmounted" }.Select(p => t.Module("DriveW").GetValue<double>(p)));
             }
         }
 
@@ -187,12 +178,12 @@ namespace TerminalDesktop.Tests
                 Hand(t, ("ToolControl", false), ("Slot4", false), ("ToolControl", true));
                 t.Press(Keys.B);
                 Wait<SetToolParameterScreenModel>(t);
-                ((SetToolParameterScreenModel)t.Screen).SaveChangedParameter("SyringeType", Module(t, "Syringe10uL-65").GetReference());
+                ((SetToolParameterScreenModel)t.Screen).SaveChangedParameter("SyringeType", t.Module("Syringe10uL-65").GetReference());
                 t.Press(Keys.B);
                 Wait(t, () => t.Screen == list && list.TaskList.First(task => task.LocalizedText == TerminalResources.Task_ChangeTool).IsClosed);
                 Assert.Equal("LS3", Mounted(t));
-                Assert.Equal("RobotArmLeft", Module(t, "LS3").GetValue<string>("Location"));
-                Assert.Equal("Syringe10uL-65", ((MachineObjectReference)Module(t, "LS3").GetValue("SyringeType")).ObjectName);
+                Assert.Equal("RobotArmLeft", t.Module("LS3").GetValue<string>("Location"));
+                Assert.Equal("Syringe10uL-65", ((MachineObjectReference)t.Module("LS3").GetValue("SyringeType")).ObjectName);
             }
         }
 
@@ -208,8 +199,8 @@ namespace TerminalDesktop.Tests
                 ((SetToolParameterScreenModel)t.Screen).SaveChangedParameter("NeedleGuideType", 1);
                 t.Press(Keys.B);
                 Wait(t, () => t.Screen is MainScreenModel);
-                Assert.Equal(1, Module(t, "LS1").GetValue<int>("NeedleGuideType"));
-                Assert.Equal((int)ToolMountingState.Idle, Module(t, "ToolControl").GetValue<int>("ToolMountingState"));
+                Assert.Equal(1, t.Module("LS1").GetValue<int>("NeedleGuideType"));
+                Assert.Equal((int)ToolMountingState.Idle, t.Module("ToolControl").GetValue<int>("ToolMountingState"));
             }
         }
 
@@ -234,7 +225,7 @@ namespace TerminalDesktop.Tests
         {
             using (var t = Robot())
             {
-                Open(t, "RobotArmLeft");
+                t.OpenModule("RobotArmLeft");
                 Assert.Empty(new[] { TerminalResources.MenuItem_TeachExchangePosition, TerminalResources.MenuItem_TeachShutdownPosition, TerminalResources.MenuItem_CalibrateDrives, TerminalResources.MenuItem_ChangeSyringe }.Except(t.MenuEntries));
                 Assert.Empty(new[] { TerminalResources.MenuItem_ChangeTool, TerminalResources.MenuItem_TeachStandbyPosition }.Intersect(t.MenuEntries));
                 t.Controller.UserRole = AccessLevels.Administrator | AccessLevels.Service;

@@ -6,8 +6,11 @@ using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using System.Xml.Linq;
+using Telbezo.Palplus.Base.ParameterFramework;
 using Telbezo.Palplus.LocalTerminal;
 using Telbezo.Palplus.LocalTerminal.Application.Main;
+using Telbezo.Palplus.LocalTerminal.Application.Screens;
+using Telbezo.Palplus.LocalTerminal.Application.UserActions;
 using Telbezo.Palplus.LocalTerminal.CustomControls;
 using Telbezo.Palplus.LocalTerminal.UIFramework;
 using Telbezo.Palplus.PalPlusApi;
@@ -104,6 +107,18 @@ namespace TerminalDesktop.Tests
         }
 
         public T Service<T>() => Robot.GetService<T>();
+
+        /// <summary>The robot's object of this name with its values, as the robot holds it now (null if it has none).</summary>
+        public IMachineObjectData Module(string name)
+            => Service<IMachineDataService>().GetMachineObjects(ParameterFragment.Values, true).FirstOrDefault(o => o.Name == name);
+
+        /// <summary>Opens the object's screen as choosing it in a module list does; returns it (null for a custom screen).</summary>
+        public ModuleScreenModel OpenModule(string name)
+        {
+            Controller.ExecuteUserAction(new ActivateModuleScreenUserAction(Controller, new string[0], Module(name)));
+            Pump();
+            return Screen as ModuleScreenModel;
+        }
 
         /// <summary>Presses a key of the terminal: on an open menu page when there is one, else on the terminal.</summary>
         public void Press(params Keys[] keys)

@@ -85,7 +85,7 @@ namespace TerminalDesktop.Tests
                 ls3.SetValue("StrokesCount", 500);
                 ls3.SetValue("RemainingStrokes", 99500);
                 data.SaveMachineObject(ls3);
-                OpenTool(t, "LS3");
+                t.OpenModule("LS3");
                 t.Menu(TerminalResources.MenuItem_ChangePlunger);
                 // LS3 waits in its park slot: remove plunger, insert plunger, mount tool, done (no parking page).
                 Assert.Equal(string.Format(TerminalResources.Title_WorkflowPage, 1, 4), Assert.IsType<IllustratedInstructionScreenModel>(t.Screen).Title);
@@ -109,13 +109,13 @@ namespace TerminalDesktop.Tests
         {
             using (var t = new TerminalHarness("PalMachine.config"))
             {
-                OpenTool(t, "LS1");
+                t.OpenModule("LS1");
                 Assert.DoesNotContain(TerminalResources.MenuItem_ChangePlunger, t.MenuEntries);
                 var data = t.Service<IMachineDataService>();
                 var drive = data.GetMachineObjects(ParameterFragment.Values, true).First(o => o.Name == "DriveX");
                 drive.SetValue("IsHomed", false);
                 data.SaveMachineObject(drive);
-                var ls3 = OpenTool(t, "LS3");
+                var ls3 = t.OpenModule("LS3");
                 t.AnswerDialogs(Keys.Return); // "The drives are not homed."
                 t.Menu(TerminalResources.MenuItem_ChangePlunger);
                 Assert.Same(ls3, t.Screen);
@@ -130,20 +130,12 @@ namespace TerminalDesktop.Tests
             {
                 t.Press(Keys.B, Keys.B);
                 Assert.True(t.WaitFor(() => t.Screen is MainScreenModel && !ToolMounted(t)));
-                OpenTool(t, "RobotArmLeft");
+                t.OpenModule("RobotArmLeft");
                 t.AnswerDialogs(Keys.Return);
                 t.Menu("Release Tool Manually");
                 Assert.IsType<ModuleScreenModel>(t.Screen);
                 Assert.Null(t.Controller.CurrentWorkflow);
             }
-        }
-
-        private static IScreenModel OpenTool(TerminalHarness t, string name)
-        {
-            var tool = t.Service<IMachineDataService>().GetMachineObjects(ParameterFragment.Values, true).First(o => o.Name == name);
-            t.Controller.ExecuteUserAction(new ActivateModuleScreenUserAction(t.Controller, new string[0], tool));
-            t.Pump();
-            return t.Screen;
         }
     }
 }

@@ -24,18 +24,6 @@ namespace TerminalDesktop.Tests
             return t;
         }
 
-        private static IMachineObjectData Module(TerminalHarness t, string name)
-        {
-            return t.Service<IMachineDataService>().GetMachineObjects(ParameterFragment.Values, true).First(o => o.Name == name);
-        }
-
-        private static ModuleScreenModel OpenModule(TerminalHarness t, string name)
-        {
-            t.Controller.ExecuteUserAction(new ActivateModuleScreenUserAction(t.Controller, new string[0], Module(t, name)));
-            t.Pump();
-            return (ModuleScreenModel)t.Screen;
-        }
-
         private static TraysystemWizardScreenModel OpenTraySystemWizard(TerminalHarness t)
         {
             t.Menu(TerminalResources.MenuItem_Service, TerminalResources.MenuItem_SetupTraysystem);
@@ -74,12 +62,12 @@ namespace TerminalDesktop.Tests
         {
             using (var t = Robot())
             {
-                OpenModule(t, "Tray1");
+                t.OpenModule("Tray1");
                 t.Menu(TerminalResources.MenuItem_TeachModule);
                 Assert.True(t.WaitFor(() => t.Screen is ModuleTeachScreenModel && t.Screen.DefaultUserAction != null && t.Screen.DefaultUserAction.IsExecutable));
-                Vector head = t.Service<IMachineExecutionService>().GetToolPosition(Module(t, "RobotArmLeft").GetReference());
+                Vector head = t.Service<IMachineExecutionService>().GetToolPosition(t.Module("RobotArmLeft").GetReference());
                 t.Press(Keys.B);
-                Assert.True(t.WaitFor(() => Module(t, "Tray1").GetTeachPoints(RobotResources.Left).Single().EpsilonEquals(head)));
+                Assert.True(t.WaitFor(() => t.Module("Tray1").GetTeachPoints(RobotResources.Left).Single().EpsilonEquals(head)));
                 t.Press(Keys.B);
                 Assert.True(t.WaitFor(() => t.Screen is InstructionScreenModelBase));
                 t.Press(Keys.B);
@@ -102,11 +90,11 @@ namespace TerminalDesktop.Tests
 
                 // Change tray: a tray of another rack type takes that type's positions and loses its three-point teaching.
                 t.Press(Keys.Escape);
-                var tray = Assert.IsType<ChangeTrayScreenModel>(OpenModule(t, "Tray1"));
+                var tray = Assert.IsType<ChangeTrayScreenModel>(t.OpenModule("Tray1"));
                 tray.SelectedItem = tray.MachineObject.GetParameter("RackType");
-                tray.SaveChangedParameter("RackType", Module(t, "VT15").GetReference());
-                Assert.Equal(15, Module(t, "Tray1").GetValue<int>("PositionCount"));
-                Assert.False(Module(t, "Tray1").GetValue<bool>("IsThreePointTaught"));
+                tray.SaveChangedParameter("RackType", t.Module("VT15").GetReference());
+                Assert.Equal(15, t.Module("Tray1").GetValue<int>("PositionCount"));
+                Assert.False(t.Module("Tray1").GetValue<bool>("IsThreePointTaught"));
             }
         }
 
@@ -115,14 +103,14 @@ namespace TerminalDesktop.Tests
         {
             using (var t = Robot())
             {
-                var stack = OpenModule(t, "Cooler");
+                var stack = t.OpenModule("Cooler");
                 var toggle = stack.UserActions.OfType<SetStackMagnetPlateLocationUserAction>().Single();
                 Assert.Equal(TerminalResources.MenuItem_SetStackMagnetPlateLocationToRight, toggle.Text);
                 t.Controller.ExecuteUserAction(toggle);
-                Assert.Equal(new[] { 1, 1 }, new[] { "Drawer1", "Drawer2" }.Select(d => Module(t, d).GetValue<int>("MagnetPlateLocation")));
+                Assert.Equal(new[] { 1, 1 }, new[] { "Drawer1", "Drawer2" }.Select(d => t.Module(d).GetValue<int>("MagnetPlateLocation")));
                 Assert.Equal(TerminalResources.MenuItem_SetStackMagnetPlateLocationToLeft, toggle.Text);
                 t.Controller.ExecuteUserAction(toggle);
-                Assert.Equal(0, Module(t, "Drawer1").GetValue<int>("MagnetPlateLocation"));
+                Assert.Equal(0, t.Module("Drawer1").GetValue<int>("MagnetPlateLocation"));
             }
         }
 
@@ -131,7 +119,7 @@ namespace TerminalDesktop.Tests
         {
             using (var t = Robot())
             {
-                var tray = OpenModule(t, "Tray2");
+                var tray = t.OpenModule("Tray2");
                 // Teaching is a service task: an administrator sees the entry but cannot run it.
                 t.Controller.UserRole = AccessLevels.Administrator;
                 Assert.False(new TeachModuleUserAction(tray, new string[0]).IsExecutable);
@@ -147,7 +135,7 @@ namespace TerminalDesktop.Tests
 
                 // The standby position must lie within the X and Y limits of the arm.
                 t.Press(Keys.Escape);
-                OpenModule(t, "RobotArmLeft");
+                t.OpenModule("RobotArmLeft");
                 t.Menu(TerminalResources.MenuItem_TeachStandbyPosition);
                 var standby = Assert.IsType<TeachStandbyPositionScreenModel>(t.Screen);
                 t.AnswerDialogs(Keys.Return);
@@ -155,7 +143,7 @@ namespace TerminalDesktop.Tests
                 Assert.False(standby.SaveChangedTeachPoint());
                 standby.TeachPoint = new Vector(0.1, 0.2, 0.05, "m");
                 Assert.True(standby.SaveChangedTeachPoint());
-                Assert.True(new Vector(0.1, 0.2, 0, "m").EpsilonEquals(Module(t, "RobotArmLeft").GetValue<Vector>("HomePosition")));
+                Assert.True(new Vector(0.1, 0.2, 0, "m").EpsilonEquals(t.Module("RobotArmLeft").GetValue<Vector>("HomePosition")));
             }
         }
 
@@ -164,7 +152,7 @@ namespace TerminalDesktop.Tests
         {
             using (var t = Robot())
             {
-                OpenModule(t, "CollisionAvoidance");
+                t.OpenModule("CollisionAvoidance");
                 t.Menu(TerminalResources.MenuItem_ConfigureCollisionAvoidanceSystem);
                 Assert.IsType<ConfigureCollisionAvoidanceSystemScreenModel>(t.Screen);
                 // The wheel on the wizard's list: edit LeftBoundary one step up, then RightBoundary one step down.
@@ -173,8 +161,8 @@ namespace TerminalDesktop.Tests
                 {
                     typeof(Control).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(list, new object[] { new KeyEventArgs(key) });
                 }
-                Assert.Equal(0.001, Module(t, "CollisionAvoidance").GetValue<double>("LeftBoundary"), 6);
-                Assert.Equal(0.649, Module(t, "CollisionAvoidance").GetValue<double>("RightBoundary"), 6);
+                Assert.Equal(0.001, t.Module("CollisionAvoidance").GetValue<double>("LeftBoundary"), 6);
+                Assert.Equal(0.649, t.Module("CollisionAvoidance").GetValue<double>("RightBoundary"), 6);
             }
         }
 

@@ -541,12 +541,12 @@ namespace Telbezo.Palplus.PalPlusApi.Offline
 		}
 
 		/// <summary>
-		/// Sets the teaching reference of the machine and of the robot arms that keep one.
+		/// Sets the teaching reference of the machine and of the robot arms and reference points that keep one.
 		/// </summary>
 		public void SetTeachingReference(Vector teachingReference)
 		{
 			machine.TeachingReference = teachingReference;
-			foreach (var arm in machine.FindAll(MachineObjectReference.FromCapability("IRobotArm"), true))
+			foreach (var arm in machine.FindAll(MachineObjectReference.FromCapability("IRobotArm"), true).Concat(machine.FindAll(MachineObjectReference.FromCapability("IReferencePoint"), true)))
 			{
 				if (arm.MachineObjectDescription.HasParameter("TeachingReference"))
 				{

@@ -65,6 +65,7 @@ namespace Telbezo.Palplus.PalPlusApi.Simulation
 			h["MoveToActiveLoadPosition"] = r => MoveToTarget(r, r.RequireRef("machineObject"), 0, Vector.Zero);
 			h["MoveToNextSlotTeachPosition"] = r => MoveToTarget(r, r.RequireRef("Target"), 0, Vector.Zero);
 			h["CheckTeachPosition"] = CheckTeachPosition;
+			h["CheckVialPositions"] = r => MoveToTarget(r, r.RequireRef("Target"), 0, Vector.Zero);
 			h["RetractNeedleGuideAboveTeachTarget"] = r => MoveToTarget(r, r.RequireRef("Target"), 0, new Vector(0, 0, r.SI("Distance") ?? 0));
 
 			// Needle in and out of objects
@@ -308,6 +309,22 @@ namespace Telbezo.Palplus.PalPlusApi.Simulation
 				MoveToTarget(r, decapper, 0, Vector.Zero);
 				Set(decapper, ResourceOf(arm) == RobotResources.Right ? "CalibratedRobotArmRight" : "CalibratedRobotArmLeft", arm);
 				r.PrimaryTarget = decapper;
+				return null;
+			};
+			h["RightArmSetupReferencePosition"] = r =>
+			{
+				// The right arm stands at the reference point in its own X frame (homed to 0, counting negative): that
+				// head position is its reference; from then on its X counts in the left arm's frame (the head reads the
+				// X of the left reference there, the exchange position moves along), as resetting its reference undoes.
+				var arm = r.RequireArm();
+				var point = machine.FindAll(MachineObjectReference.FromCapability("IReferencePoint"), true).First();
+				var head = HeadPosition(arm);
+				var shift = ((Vector)point.GetValue("TeachingReference")).X - head.X;
+				var eject = (Vector)arm.GetValue("EjectPosition");
+				Set(point, "TeachingReferenceRightArm", head);
+				SetAxis(arm, RobotAxis.X, head.X + shift);
+				Set(arm, "EjectPosition", Millimetres(eject.X + shift, eject.Y, eject.Z));
+				r.PrimaryTarget = point;
 				return null;
 			};
 			h["CalibratePlunger"] = CalibratePlunger;
