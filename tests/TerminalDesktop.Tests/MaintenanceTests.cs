@@ -124,10 +124,6 @@ namespace TerminalDesktop.Tests
         {
             using (var t = Robot())
             {
-                var data = t.Service<IMachineDataService>();
-                var device = data.CreateMachineObject(MachineObjectReference.FromObject("IOExtensionModuleDescription", "IOX1"));
-                device.SetValue("Function", "A");
-                data.SaveMachineObject(device);
                 t.Controller.UserRole = AccessLevels.OperatorUser;
                 t.OpenModule("IOX1");
                 Assert.DoesNotContain(TerminalResources.MenuItem_PersistDeviceConfig, t.MenuEntries);

@@ -115,12 +115,10 @@ namespace TerminalDesktop.Tests
                 using (var t = new TerminalHarness("PalMachine.config"))
                 {
                     var data = t.Service<IMachineDataService>();
-                    var device = data.CreateMachineObject(MachineObjectReference.FromObject("IOExtensionModuleDescription", "IOX1"));
-                    device.SetValue("Function", "A");
-                    data.SaveMachineObject(device);
+                    var device = t.Module("IOX1").CreateUpdateObject(); // Function "A"
                     Assert.True(t.WaitFor(() => t.Controller.IsUsbDeviceMounted));
                     t.Controller.UserRole = AccessLevels.Manufacturing;
-                    t.Controller.ExecuteUserAction(new ActivateModuleScreenUserAction(t.Controller, new string[0], data.GetMachineObject(device.GetReference())));
+                    t.OpenModule("IOX1");
                     t.AnswerDialogs(Keys.Return, Keys.Return);
                     t.Menu(TerminalResources.MenuItem_ExportDeviceConfig);
                     Assert.Single(Directory.GetFiles(Path.Combine(usb, "DeviceConfig")));
