@@ -654,11 +654,12 @@ namespace Telbezo.Palplus.PalPlusApi.Offline
 			var slot = Find(slotId);
 			if (HasCapability(slot, ParametersNames.IToolControl))
 			{
-				var tool = slot.GetValue<bool>("ToolPresent") ? FindAll(MachineObjectReference.FromCapability("ITool"), false).LastOrDefault(t => GetParent(t.ObjectId) == null) : GetChildren(slotId).FirstOrDefault();
-				if (tool != null && GetChildren(slotId).Any() != slot.GetValue<bool>("ToolPresent"))
+				bool on = slot.GetValue<bool>("ToolPresent");
+				var tool = on ? HeldTool() : GetChildren(slotId).FirstOrDefault();
+				if (tool != null && GetChildren(slotId).Any() != on)
 				{
-					Move(tool.ObjectId, slot.GetValue<bool>("ToolPresent") ? slot.GetReference() : null);
-					string location = slot.GetValue<bool>("ToolPresent") && GetParent(slotId) != null ? GetParent(slotId).Name : string.Empty;
+					Move(tool.ObjectId, on ? slot.GetReference() : null);
+					string location = on && GetParent(slotId) != null ? GetParent(slotId).Name : string.Empty;
 					if (tool.MachineObjectDescription.HasParameter("Location"))
 					{
 						SetValues(tool.ObjectId, new Dictionary<string, object> { { "Location", location }, { "DisplayLocation", location } });
@@ -682,6 +683,14 @@ namespace Telbezo.Palplus.PalPlusApi.Offline
 				var control = holding.FirstOrDefault(c => !GetChildren(c.ObjectId).Any());
 				Move(inSlot.ObjectId, control != null ? control.GetReference() : null);
 			}
+		}
+
+		/// <summary>
+		/// The tool the operator holds: on no slot and no arm (taken off or out by hand), the one taken last; null if none.
+		/// </summary>
+		internal MachineObjectData HeldTool()
+		{
+			return FindAll(MachineObjectReference.FromCapability("ITool"), false).LastOrDefault(t => GetParent(t.ObjectId) == null);
 		}
 
 		internal void SetValue(Guid objectId, string parameterName, object value)

@@ -1203,10 +1203,8 @@ namespace Telbezo.Palplus.PalPlusApi.Simulation
 		{
 			var arm = ArmFor(run);
 			var target = run.RequireRef("machineObject");
-			// Given the arm, the tool is the one the operator holds: taken off by hand, it stands on no slot and no arm.
-			var tool = machine.HasCapability(target, "IRobotArm")
-				? machine.FindAll(MachineObjectReference.FromCapability("ITool"), false).FirstOrDefault(t => machine.GetParent(t.ObjectId) == null)
-				: ToolIn(target);
+			// Given the arm, the tool is the one the operator holds.
+			var tool = machine.HasCapability(target, "IRobotArm") ? machine.HeldTool() : ToolIn(target);
 			if (tool == null)
 			{
 				throw Error(PalError.General_ChangeTool_ToolNotFound, "{0} is not a tool.", run.Ref("machineObject").Name);
