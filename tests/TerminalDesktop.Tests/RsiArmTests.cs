@@ -139,6 +139,8 @@ namespace TerminalDesktop.Tests
                 t.Press(Keys.B);
                 Wait<MountUnmountToolRsiScreenModel>(t, s => s != unmount);
                 Hand(t, ("ToolControl", false));
+                // Next checks the arm's model, which takes the change in once its event came in and its reload is due.
+                Wait(t, () => !t.Controller.DefaultRobotArmModel.IsToolMounted);
                 t.Press(Keys.B);
                 Wait<InstructionScreenModelBase>(t);
                 Assert.Null(Mounted(t));
