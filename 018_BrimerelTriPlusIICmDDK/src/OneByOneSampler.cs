@@ -745,10 +745,11 @@ namespace Brimerel.TriPlusII.CmDDK
             SetNotReady();
             m_VirtualInstrumentManager.SetPrepPrepAheadInputSignal(true);
 
+            // UnlockOperation returns the remaining lock state: true means still locked.
             bool result = m_VirtualInstrumentManager.TriPlusIIVirtualInstrumentServiceProxy.UnlockOperation();
-            if (!result)
+            if (result)
             {
-                msg = "InstID:" + m_VirtualInstrumentManager.AppEnvironment.InstID + " OneByOneSampler - OnSequenceEnd handler: UnlockOperation=false";
+                msg = "InstID:" + m_VirtualInstrumentManager.AppEnvironment.InstID + " OneByOneSampler - OnSequenceEnd handler: UnlockOperation=true";
                 LogUtility.LogMessage(msg, LogUtility.Log.MessageType.Error);
 
             }

@@ -15,8 +15,7 @@
 //   mono DataSystemHost.exe [port] [samples] [method]
 //
 // port: the robot's port (default 64000); samples: injections of the sequence (default 1);
-// method: the robot method the sample's program names (default: the first one the robot offers
-// that has the sample parameters sampleRack, sampleIndex and sampleVolume).
+// method: the partner's method the sample's program names (default: the first of its LC methods).
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -466,7 +465,7 @@ namespace DataSystemHost
         /// A sequence of samples with one program each (Position, Volume, Inject), checked and run as
         /// the data system does; the program carries the method blob the method editor stores.
         /// </summary>
-        private static void RunSequence(Device device, int port, int sampleCount, string methodName)
+        internal static void RunSequence(Device device, int port, int sampleCount, string methodName)
         {
             InjectHandler injectHandler = device.InjectHandler;
             byte[] blob = CreateMethodBlob(device, ref methodName);
@@ -566,22 +565,41 @@ namespace DataSystemHost
         }
 
         /// <summary>
-        /// The method blob the method editor stores with the program: the robot's methods and the
-        /// chosen method name, serialized as the driver reads it.
+        /// The method blob the method editor stores with the program: the partner's methods, the
+        /// chosen method (default: the first of its LC methods) and the modules the user picks for
+        /// it (the syringe of the method's working mode, the LC injector and the LC, as the
+        /// editor's module lists set them, and a standard wash station, as its Parameters page
+        /// does), serialized as the driver reads it.
         /// </summary>
         private static byte[] CreateMethodBlob(Device device, ref string methodName)
         {
             VirtualInstrumentManager manager = ConnectToDriverService(device);
-            var methodNames = manager.TriPlusIIVirtualInstrumentServiceProxy.GetMethodNames().ToList();
-            Print("robot methods: {0}", string.Join(", ", methodNames));
-            if (methodName == null)
-            {
-                methodName = methodNames.FirstOrDefault();
-            }
-
             LcTriPlusII2017MethodData methodData = new LcTriPlusII2017MethodDataFactory().Create(manager.TriPlusIIVirtualInstrumentServiceProxy.GetOfflineClientConfigurationAsXml());
-            methodData.MethodName = methodName;
-            Print("method {0}", methodName);
+            TriPlusIIInstrumentData modules = manager.TriPlusIIInstrumentData;
+            using (var editor = new OfflineClientDriverHelper(methodData))
+            {
+                string name = methodName;
+                KeyValuePair<eWorkingMode, string> method = editor.GetMethodNamesByWorkingMode().First(m => name == null || m.Value == name);
+                methodName = methodData.MethodName = method.Value;
+                methodData.WorkingMode = method.Key;
+                methodData.Syringe_Module = modules.Syringes.First(s => s.Type == (method.Key == eWorkingMode.LCMS_P_Tool ? eSyringeType.Tool : eSyringeType.GCLiquid));
+                methodData.Injector_Module = modules.Injectors.First(i => i.ID.StartsWith("LC", StringComparison.Ordinal));
+                methodData.Chromatograph_Module = modules.Chromatographs.First(c => c.Type == eChromatographType.LC);
+                ParameterCollection parameters = editor.GetMethodParameters(methodName);
+                var choices = new Dictionary<string, string>
+                {
+                    { "tool", methodData.Syringe_Module.Address },
+                    { "injector", methodData.Injector_Module.Address },
+                    { "liquidChromatograph", methodData.Chromatograph_Module.Address },
+                    { "washStation", modules.WashStations.First(w => w.Type == eModuleWashStationType.Standard).Address },
+                }.Where(c => parameters.HasParameter(c.Key)).ToList();
+                foreach (KeyValuePair<string, string> choice in choices)
+                {
+                    parameters.SetValue(choice.Key, new Uri(choice.Value));
+                }
+                methodData.SetParameterCollection(parameters);
+                Print("method {0}: {1}", methodName, string.Join(", ", choices.Select(c => c.Key + " = " + c.Value)));
+            }
             return MethodUtility.Serialize<LcTriPlusII2017MethodData>(methodData);
         }
 

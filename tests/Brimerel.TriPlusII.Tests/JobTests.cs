@@ -5,6 +5,7 @@ using System.Threading;
 using System.Windows.Forms;
 using Brimerel.TriPlusII.DataObjects;
 using Brimerel.TriPlusII.Definitions;
+using Brimerel.TriPlusII.Instrument;
 using Brimerel.TriPlusII.Managers;
 using Brimerel.TriPlusII.Services;
 using Brimerel.TriPlusII.Utilities;
@@ -13,6 +14,7 @@ using DataSystemHost;
 using Dionex.Chromeleon.DDK;
 using Dionex.Chromeleon.DDK.Implementation;
 using Telbezo.Palplus.Integration.Driver;
+using Telbezo.Palplus.PalPlusApi;
 using TriPlusII.Common.Utilities;
 using Xunit;
 
@@ -44,6 +46,29 @@ namespace Brimerel.TriPlusII.Tests
         }
 
         [Fact]
+        public void B1_BehindTheEditionCheckEachInjectionOfASequenceIsAnsweredAfterTheRobotsInjectedSignal()
+        {
+            using (new Robot())
+            {
+                var kit = new DriverKit(TextWriter.Null);
+                IDriver driver = Host.InitDriver(kit);
+                try
+                {
+                    TriPlusIIInstrumentManager manager = Host.ConnectBehindTheEditionCheck(driver);
+                    string output = Host.Run(log => Program.RunSequence(kit.Devices.Single(), 64000, 2, "LC_Standard_Injection_F24V09"));
+                    Assert.Contains("sample 1: injected", output);
+                    Assert.Contains("sample 2: injected", output);
+                    Assert.DoesNotContain(kit.AuditTrail, a => a.Level == AuditLevel.Error);
+                    Assert.False(manager.DriverService.IsLocked);
+                }
+                finally
+                {
+                    driver.Exit();
+                }
+            }
+        }
+
+        [Fact]
         public void B2_ThePluginsDialogChecksTheRobotThroughTheDriverAndSavesItsConfiguration()
         {
             using (new Robot())
@@ -69,18 +94,27 @@ namespace Brimerel.TriPlusII.Tests
         }
 
         [Fact]
-        public void B3_TheServiceServerAnswersAClientOverTcp()
+        public void B3_TheServiceServerAnswersAClientOverTcpAndAnUnreachableRobotAsNotAvailable()
         {
             using (new Robot())
             {
                 var kit = new DriverKit(TextWriter.Null);
                 IDriver driver = Host.InitDriver(kit);
-                VirtualInstrumentManager client = Program.ConnectToDriverService(kit.Devices.Single());
-                Assert.False(client.TriPlusIIVirtualInstrumentServiceProxy.IsConnected());
-                string information;
-                Assert.Equal(CheckAvailabilityResult.WrongAutosamplerEdition, client.TriPlusIIVirtualInstrumentServiceProxy.CheckAvailability("127.0.0.1", 64000, "LC1", true, out information));
-                Assert.Contains("Brimerel Edition", information);
-                driver.Exit();
+                try
+                {
+                    var proxy = Program.ConnectToDriverService(kit.Devices.Single()).TriPlusIIVirtualInstrumentServiceProxy;
+                    Assert.False(proxy.IsConnected());
+                    string information;
+                    Assert.Equal(CheckAvailabilityResult.WrongAutosamplerEdition, proxy.CheckAvailability("127.0.0.1", 64000, "LC1", true, out information));
+                    Assert.Contains("Brimerel Edition", information);
+                    // No robot listens on 64150; the client goes on (not ready for a command).
+                    Assert.Equal(CheckAvailabilityResult.NotAvailable, proxy.CheckAvailability("127.0.0.1", 64150, "LC1", true, out information));
+                    Assert.NotEqual("", proxy.IsReadyForDirectCommand());
+                }
+                finally
+                {
+                    driver.Exit();
+                }
             }
         }
 
@@ -154,6 +188,41 @@ namespace Brimerel.TriPlusII.Tests
                 Assert.Contains("dialog \"Set Peltier Stack Temperature\"", output);
                 Assert.Contains("The instrument has no module for this command.", output);
                 driver.Exit();
+            }
+        }
+
+        [Fact]
+        public void B6_BehindTheEditionCheckAPanelsCommandRunsOnTheRobotThroughTheServiceServer()
+        {
+            using (var robot = new Robot())
+            {
+                var kit = new DriverKit(TextWriter.Null);
+                IDriver driver = Host.InitDriver(kit);
+                try
+                {
+                    Host.ConnectBehindTheEditionCheck(driver);
+                    Func<int> strokes = () =>
+                    {
+                        int count;
+                        return robot.Machine.GetService<IMachineDataService>().GetMachineObjectByName("LS1").Single().TryGetValue("StrokesCount", out count) ? count : 0;
+                    };
+                    int before = strokes();
+                    Host.Run(log =>
+                    {
+                        using (var window = new Form())
+                        using (new DialogUser(window, text => log.WriteLine(text)))
+                        {
+                            window.Show();
+                            Program.ClickPanel(window, typeof(JaldaTor.CleanSyringePanelControl), kit.Devices.Single(), true);
+                        }
+                    });
+                    // The user's OK on the dialog: the robot washed its first syringe (LS1).
+                    Assert.True(strokes() > before);
+                }
+                finally
+                {
+                    driver.Exit();
+                }
             }
         }
     }

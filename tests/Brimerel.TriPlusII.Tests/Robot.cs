@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using PalMachine;
 using Telbezo.Palplus.Integration.Driver;
+using Telbezo.Palplus.PalPlusApi;
 
 namespace Brimerel.TriPlusII.Tests
 {
@@ -14,6 +15,12 @@ namespace Brimerel.TriPlusII.Tests
         public Robot()
         {
             m_Host.Start(64000, Path.Combine(Path.GetDirectoryName(typeof(Robot).Assembly.Location), "PalMachine.config"));
+        }
+
+        /// <summary>The robot's own services (what the stand-in serves).</summary>
+        public IServiceFactory Machine
+        {
+            get { return m_Host.Robot; }
         }
 
         /// <summary>A Telbezo driver connected to the stand-in, as the partner's instrument manager creates it.</summary>

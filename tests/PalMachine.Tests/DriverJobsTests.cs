@@ -7,11 +7,13 @@ using System.Linq;
 using System.Text;
 using System.Threading;
 using Telbezo.Palplus.Integration.Driver;
+using Telbezo.Palplus.Integration.Driver.Activities;
 using Telbezo.Palplus.Integration.Driver.Apps;
 using Telbezo.Palplus.Integration.Driver.ClientServer;
 using Telbezo.Palplus.Integration.Driver.DataExchange;
 using Telbezo.Palplus.Integration.Driver.DataTransfer;
 using Telbezo.Palplus.Integration.Driver.Direct;
+using Telbezo.Palplus.Integration.Driver.Entities;
 using Telbezo.Palplus.Integration.Driver.Implementation.DataTransfer.Tcp;
 using Telbezo.Palplus.Integration.Driver.Modules;
 using Telbezo.Palplus.Integration.Driver.Modules.Updateable;
@@ -35,11 +37,13 @@ namespace PalMachine.Tests
 
         private static readonly string Folder = Path.GetDirectoryName(typeof(DriverJobsTests).Assembly.Location);
 
-        private static void Run(Action<IPalPlusDriver> job, IEnumerable<IScriptExtensionProvider> providers = null)
+        private static void Run(Action<IPalPlusDriver> job, IEnumerable<IScriptExtensionProvider> providers = null, string robot = "PalMachine.small.config", string activityTime = null)
         {
             using (var host = new PalMachineHost())
             {
-                host.Start(64000, Path.Combine(Folder, "PalMachine.small.config"));
+                Environment.SetEnvironmentVariable("PAL_MACHINE_ACTIVITY_TIME", activityTime);
+                host.Start(64000, Path.Combine(Folder, robot));
+                Environment.SetEnvironmentVariable("PAL_MACHINE_ACTIVITY_TIME", null);
                 using (IPalPlusDriver driver = ScriptingFactory.CreateDriver("Test", providers ?? new IScriptExtensionProvider[0]))
                 {
                     IRemoteService remote = driver.Services.GetService<IRemoteService>();
@@ -48,6 +52,13 @@ namespace PalMachine.Tests
                     remote.Disconnect();
                 }
             }
+        }
+
+        private static IPalPlusDriver Connected(string name)
+        {
+            IPalPlusDriver driver = ScriptingFactory.CreateDriver(name, new IScriptExtensionProvider[0]);
+            driver.Services.GetService<IRemoteService>().Connect("127.0.0.1", ClientRole.LC2);
+            return driver;
         }
 
         private static Stream Zipped()
@@ -74,7 +85,17 @@ namespace PalMachine.Tests
             update.Save();
 
             Assert.Equal(0.5, Convert.ToDouble(configuration.RefreshModule(arm)["AccelerationFactor"]), 9);
-        });
+
+            var temperature = configuration.CreateModuleForUpdate<ITemperatureControlUpdateable>(configuration.GetModuleByName("SyringeHeater1"));
+            temperature.Save();
+            temperature.StandbyTemperature = new Quantity(47.5, "°C");
+            temperature.Save();
+            using (IPalPlusDriver second = Connected("Second"))
+            {
+                var heater = (ITemperatureControl)second.Services.GetService<IPalPlusConfigurationService>().GetModuleByName("SyringeHeater1");
+                Assert.Equal(320.65, heater.StandbyTemperature.ConvertTo("K").Value, 9);
+            }
+        }, robot: "PalMachine.config");
 
         [Fact]
         public void D4_AnOfflineConfigurationIsReadAndComparedWithTheRobots() => Run(driver =>
@@ -96,10 +117,30 @@ namespace PalMachine.Tests
         public void D5_ADirectActivityRunsInASessionUnderTheLockAndTheRobotIsReset() => Run(driver =>
         {
             var direct = driver.Services.GetService<IPalPlusDirectService>();
-            Assert.True(direct.Lock(PalPlusResourceLockType.LeftHeadExclusive));
-            using (var session = direct.CreateExecutionSession("test", PalPlusResourceType.LeftHead, true))
+            var configuration = driver.Services.GetService<IPalPlusConfigurationService>();
+            using (IPalPlusDriver second = Connected("Second"))
             {
-                Assert.False(session.Execute(session.CreateActivity("MoveToHome")).HasRuntimeError);
+                var drivers = new[] { configuration, second.Services.GetService<IPalPlusConfigurationService>() };
+                var changed = new ConcurrentDictionary<IPalPlusConfigurationService, bool>();
+                foreach (var each in drivers)
+                {
+                    each.ToolOnHeadChanged += (s, e) => { if (e.Tool != null && e.Tool.Name == "HS1") changed[each] = true; };
+                }
+                Assert.True(direct.Lock(PalPlusResourceLockType.LeftHeadExclusive));
+                using (var session = direct.CreateExecutionSession("test", PalPlusResourceType.LeftHead, true))
+                {
+                    Assert.False(session.Execute(session.CreateActivity("MoveToHome")).HasRuntimeError);
+                    var change = session.CreateActivity<ChangeTool>();
+                    change.Tool = configuration.GetModuleByName("HS1");
+                    Assert.False(session.Execute(change).HasRuntimeError);
+                }
+                Assert.True(SpinWait.SpinUntil(() => changed.Count == drivers.Length, 20000));
+                foreach (var each in drivers)
+                {
+                    Func<string> tools = () => each.GetMountedToolForHead(PalPlusResourceType.LeftHead).Name + " "
+                        + string.Join(",", each.GetParkSlotsForStationName("ParkStation").Select(slot => slot.Name + "=" + slot.Tool?.Name));
+                    Assert.True(SpinWait.SpinUntil(() => tools() == "HS1 Slot1=LS1,Slot2=", 10000), tools());
+                }
             }
             Assert.True(direct.Reset());
             Assert.True(direct.Unlock());
@@ -117,20 +158,32 @@ namespace PalMachine.Tests
             Assert.True(scheduler.Lock(PalPlusLockType.Operation));
             var done = new List<string>();
             scheduler.JobUpdated += (s, e) => { if (e.JobInfo.HasCompleted) lock (done) done.Add(e.JobInfo.JobId + ":" + e.JobInfo.JobState); };
-            for (int index = 1; index <= 2; index++)
+            Func<int, IJobInfoBatch> start = count =>
             {
-                var sample = new ParameterCollection();
-                sample.SetValue("sampleRack", driver.Services.GetService<IPalPlusConfigurationService>().GetModuleByName("Tray1").Address);
-                sample.SetValue("sampleIndex", index);
-                scheduler.QueueForRun(method, sample);
-            }
-            var batch = scheduler.StartRun();
+                for (int index = 1; index <= count; index++)
+                {
+                    var sample = new ParameterCollection();
+                    sample.SetValue("sampleRack", driver.Services.GetService<IPalPlusConfigurationService>().GetModuleByName("Tray1").Address);
+                    sample.SetValue("sampleIndex", index);
+                    scheduler.QueueForRun(method, sample);
+                }
+                return scheduler.StartRun();
+            };
+            var batch = start(2);
             batch.Wait();
 
             Assert.All(batch.Jobs, job => Assert.Equal(PalPlusSampleResult.Success, job.JobResult));
             lock (done) Assert.Equal(batch.Jobs.Select(j => j.JobId + ":Done"), done.Distinct());
+
+            // Aborted while its first job runs on the robot (each activity takes a second), a run ends aborted, each job with it.
+            var aborted = start(3);
+            Assert.True(SpinWait.SpinUntil(() => aborted.Jobs.Any(job => job.JobState == PalPlusSampleState.Running), 20000));
+            scheduler.AbortRun(true);
+            Assert.True(System.Threading.Tasks.Task.Run(() => aborted.Wait()).Wait(30000));
+            Assert.True(aborted.IsAborted);
+            lock (done) Assert.All(aborted.Jobs, job => Assert.Contains(job.JobId + ":Aborted", done));
             Assert.True(scheduler.Unlock());
-        });
+        }, activityTime: "1");
 
         [Fact]
         public void D7_TheBuiltInMethodsAreFoundAndMethodsAreExportedAndImported() => Run(driver =>

@@ -1,5 +1,9 @@
+using System;
+using System.IO;
 using System.Linq;
+using PalMachine;
 using Telbezo.Palplus.Integration.Controls.TrayControls.ViewModel;
+using Telbezo.Palplus.Integration.Driver;
 using Telbezo.Palplus.Integration.Driver.Controls;
 using Telbezo.Palplus.Integration.Driver.Controls.TrayConfigurations;
 using Xunit;
@@ -11,6 +15,41 @@ namespace PalPlusControls.Tests
         private static TraySlot Slot1(TrayViewModelBase viewModel)
         {
             return viewModel.Holders.Single(h => h.Name == "TrayHolder").GetSlot(0);
+        }
+
+        /// <summary>The tray setup as a data system loads it over the driver, connected to the stand-in robot.</summary>
+        private static void OverTheDriver(Action<TrayViewModel, IUserControlsDataService> job)
+        {
+            using (IPalPlusDriver driver = DirectFactory.CreateDriver("Test"))
+            {
+                driver.Services.GetService<IRemoteService>().Connect("127.0.0.1");
+                var controls = driver.Services.GetService<IPalPlusConfigurationService>().UserControls;
+                var setup = new TrayViewModel();
+                setup.ControlConfiguration = controls.GetTrayConfigurationPacket().CreateConfiguration<TrayConfiguration>();
+                job(setup, controls);
+                driver.Services.GetService<IRemoteService>().Disconnect();
+            }
+        }
+
+        [Fact]
+        public void TraySetupOverTheDriverChangesASlotOfTheShippedRobotAndASecondClientReadsItBack()
+        {
+            using (var host = new PalMachineHost())
+            {
+                // The driver always connects to the robot's default port.
+                host.Start(64000, Path.Combine(Path.GetDirectoryName(typeof(Robot).Assembly.Location), "PalMachine.config"));
+                OverTheDriver((setup, controls) =>
+                {
+                    Slot1(setup).TrayType = setup.TrayTypes.Single(t => t.Name == "VT15");
+                    Slot1(setup).VialType = setup.VialTypes.Single(v => v.Name == "Vial20mL");
+                    controls.SaveUserControlData(((ControlConfiguration)setup.ControlConfiguration).SaveResult());
+                });
+                OverTheDriver((setup, controls) =>
+                {
+                    Assert.Equal("VT15", Slot1(setup).TrayType.Name);
+                    Assert.Equal("Vial20mL", Slot1(setup).VialType.Name);
+                });
+            }
         }
 
         [Fact]

@@ -108,7 +108,8 @@ namespace TerminalDesktop.Tests
                 Assert.True(t.WaitFor(() => Z(t) != top));
                 t.Press(Keys.B);
                 Assert.True(t.WaitFor(() => t.Screen is InstructionScreenModelBase));
-                Assert.Equal(top, Z(t), 6);
+                // Back up by the depth, then out of the rack to the arm's safe retract height.
+                Assert.True(t.WaitFor(() => System.Math.Abs(Z(t) - t.Module("RobotArmLeft").GetValue<double>("SafeRetrHeight")) < 1e-6));
 
                 // A rack without vial type is not checked: the message, no workflow.
                 t.Controller.AbortWorkflow();

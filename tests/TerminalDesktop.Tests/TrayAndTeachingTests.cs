@@ -38,6 +38,14 @@ namespace TerminalDesktop.Tests
             return t.Service<IMachineDataService>().GetMachineObjects(MachineObjectReference.FromDescription("TrayHolderRectangleDescription")).ToArray();
         }
 
+        /// <summary>The racks in the slots of the holder that the wizard made (the robot's own holder is TrayHolder).</summary>
+        private static List<IMachineObjectData> CreatedRacks(TerminalHarness t)
+        {
+            var holder = Holders(t).Single(h => h.Name != "TrayHolder");
+            return holder.Children.SelectMany(slot => t.Service<IMachineDataService>().GetMachineObject(slot).Children)
+                .Select(r => t.Service<IMachineDataService>().GetMachineObject(r)).ToList();
+        }
+
         [Fact]
         public void T4_TheTraySystemWizardCreatesAHolderWithThreeRacksOfTheChosenTypes()
         {
@@ -47,13 +55,30 @@ namespace TerminalDesktop.Tests
                 wizard.SelectedVialTypeIndex = wizard.VialTypeList.ToList().FindIndex(v => v.Name == "Vial2mL");
                 t.Press(Keys.B);
                 Assert.True(t.WaitFor(() => t.Screen is MainScreenModel));
-                var holder = Holders(t).Single(h => h.Name != "TrayHolder");
-                var racks = holder.Children.SelectMany(slot => t.Service<IMachineDataService>().GetMachineObject(slot).Children)
-                    .Select(r => t.Service<IMachineDataService>().GetMachineObject(r)).ToList();
+                var racks = CreatedRacks(t);
                 Assert.Equal(3, racks.Count);
                 Assert.All(racks, r => Assert.Equal("VT15", ((MachineObjectReference)r.GetValue("RackType")).ObjectName));
                 Assert.All(racks, r => Assert.Equal("Vial2mL", ((MachineObjectReference)r.GetValue("RackItemType")).ObjectName));
                 Assert.All(racks, r => Assert.Equal(15, r.GetValue<int>("PositionCount")));
+            }
+        }
+
+        [Fact]
+        public void T4_TheWizardsDefaultTrayIsCreatedWithTheTypesItOffers()
+        {
+            using (var t = Robot())
+            {
+                t.Menu(TerminalResources.MenuItem_Service, TerminalResources.MenuItem_SetupTraysystem);
+                var wizard = Assert.IsType<TraysystemWizardScreenModel>(t.Screen);
+                Assert.Equal("BRUNMRRackDescription", wizard.RackDescriptionList.First().Name);
+                wizard.SelectedVialTypeIndex = wizard.VialTypeList.ToList().FindIndex(v => v.Name == "Vial20mL");
+                t.Press(Keys.B);
+                Assert.True(t.WaitFor(() => t.Screen is MainScreenModel));
+                var racks = CreatedRacks(t);
+                Assert.Equal(3, racks.Count);
+                Assert.All(racks, r => Assert.Equal("BRUNMRRackDescription", r.DescriptionName));
+                Assert.All(racks, r => Assert.Equal("VT15", ((MachineObjectReference)r.GetValue("RackType")).ObjectName));
+                Assert.All(racks, r => Assert.Equal("Vial20mL", ((MachineObjectReference)r.GetValue("RackItemType")).ObjectName));
             }
         }
 

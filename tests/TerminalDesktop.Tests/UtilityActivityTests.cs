@@ -1,13 +1,16 @@
 using System.Linq;
 using System.Windows.Forms;
 using Telbezo.Palplus.Base;
+using Telbezo.Palplus.Base.Mathematics;
 using Telbezo.Palplus.LocalTerminal.Application.Screens;
 using Telbezo.Palplus.LocalTerminal.Application.UserActions;
+using Telbezo.Palplus.PalPlusApi;
+using Telbezo.Palplus.Resources;
 using Xunit;
 
 namespace TerminalDesktop.Tests
 {
-    /// <summary>T12 (a utility activity on a module), on the stand-in's robot.</summary>
+    /// <summary>T12 (a utility activity on a module) and T5's needle penetration check (a utility activity), on the stand-in's robot.</summary>
     public class UtilityActivityTests
     {
         [Fact]
@@ -34,6 +37,22 @@ namespace TerminalDesktop.Tests
 
                     Assert.Same(module, t.Screen);
                 }
+            }
+        }
+
+        [Fact]
+        public void T5_MoveInTheNeedlePenetrationCheckPutsTheArmOverTheTray()
+        {
+            using (var t = new TerminalHarness("PalMachine.config"))
+            {
+                t.Controller.UserRole = AccessLevels.Service | AccessLevels.Administrator;
+                t.OpenModule("Tray1");
+                t.Menu(TerminalResources.MenuItem_CheckNeedlePenetration);
+                Assert.IsType<CheckNeedlePenetrationScreenModel>(t.Screen);
+                t.Press(Keys.B);
+                Assert.True(t.WaitFor(() => t.Screen.DefaultUserAction?.Text == TerminalResources.MenuItem_NextStep));
+                Vector head = t.Service<IMachineExecutionService>().GetToolPosition(t.Module("RobotArmLeft").GetReference());
+                Assert.True(t.Module("Tray1").GetTeachPoints(RobotResources.Left).First().EpsilonEquals(head));
             }
         }
     }

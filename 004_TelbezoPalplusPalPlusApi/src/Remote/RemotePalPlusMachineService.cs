@@ -304,6 +304,11 @@ namespace Telbezo.Palplus.PalPlusApi.Remote
 			catch (Exception e)
 			{
 				client.Abort();
+				// An unreachable robot is reported as the transport reports it (the caller answers "not available").
+				if (e is CommunicationException || e is TimeoutException)
+				{
+					throw;
+				}
 				throw new PalResourceNotAvailableException(
 					string.Format(CultureInfo.InvariantCulture, "The robot at {0}:{1} ({2}) cannot be reached: {3}", host, port, protocol, e.Message), e);
 			}

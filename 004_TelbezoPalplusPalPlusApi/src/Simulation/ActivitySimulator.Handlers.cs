@@ -66,6 +66,7 @@ namespace Telbezo.Palplus.PalPlusApi.Simulation
 			h["MoveToNextSlotTeachPosition"] = r => MoveToTarget(r, r.RequireRef("Target"), 0, Vector.Zero);
 			h["CheckTeachPosition"] = CheckTeachPosition;
 			h["CheckVialPositions"] = r => MoveToTarget(r, r.RequireRef("Target"), 0, Vector.Zero);
+			h["CheckPenetrationPositionUtility"] = r => MoveToTarget(r, r.RequireRef("machineObject"), 0, Vector.Zero);
 			h["RetractNeedleGuideAboveTeachTarget"] = r => MoveToTarget(r, r.RequireRef("Target"), 0, new Vector(0, 0, r.SI("Distance") ?? 0));
 
 			// Needle in and out of objects
@@ -1186,7 +1187,7 @@ namespace Telbezo.Palplus.PalPlusApi.Simulation
 			}
 			var values = new Dictionary<string, object>();
 			AddValue(values, control, "ToolPresent", true);
-			AddValue(values, control, "ToolMountingState", (int)ToolMountingState.Idle);
+			AddValue(values, control, "ToolMountingState", (int)ToolMountingState.ModifiedAndMounted);
 			AddCount(values, control, "ToolCouplingCount", 1);
 			AddCount(values, control, "CouplingCount", 1);
 			Set(control, values);

@@ -876,8 +876,8 @@ namespace Brimerel.TriPlusII.Instrument
                 ParameterCollection sp2 = new ParameterCollection();
                 sp2.SetValue("sampleRack", sp.Tray);
                 sp2.SetValue("sampleIndex", sp.Index);
-                // sampleVolume is passed as a plain number, without a unit.
-                sp2.SetValue("sampleVolume", volume);
+                // The data system's volume is in µL.
+                sp2.SetValue("sampleVolume", volume, "µL");
 
                 LogSampleAndMethodParameters(methodName, sp2, mp);
 

@@ -78,6 +78,7 @@ namespace Telbezo.Palplus.Integration.Driver.Implementation.Configuration
             base.InitService();
             _dataLogsProcessorToEventsMediator.MachineObjectChangedDataLogReceive +=
                 dataLoggerProcessor_MachineObjectChangedDataLogReceive;
+            _dataLogsProcessorToEventsMediator.Subscribe();
             machineDataService.MachineObjectChanged += machineDataService_MachineObjectChanged;
         }
 
@@ -86,6 +87,7 @@ namespace Telbezo.Palplus.Integration.Driver.Implementation.Configuration
             base.ReleaseService();
             _dataLogsProcessorToEventsMediator.MachineObjectChangedDataLogReceive -=
                 dataLoggerProcessor_MachineObjectChangedDataLogReceive;
+            _dataLogsProcessorToEventsMediator.Unsubscribe();
             machineDataService.MachineObjectChanged -= machineDataService_MachineObjectChanged;
         }
 

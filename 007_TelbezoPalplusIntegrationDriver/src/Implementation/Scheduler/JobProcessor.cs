@@ -553,6 +553,7 @@ namespace Telbezo.Palplus.Integration.Driver.Implementation.Scheduler {
                         updateSequenceTimingStatus = true;        
                         break;
                     case SampleState.Discarded:
+                    case SampleState.Aborted:
                         finishedByTerminalState = true;
                         FetchResults(e);
                         UpdateState(jobId, PalPlusSampleState.Aborted);

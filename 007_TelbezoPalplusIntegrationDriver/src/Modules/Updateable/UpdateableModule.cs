@@ -203,6 +203,10 @@ namespace Telbezo.Palplus.Integration.Driver.Modules.Updateable
 					{
 						data.SetValue(key, MachineObjectReference.FromAddress((Uri)parameterValue.PalPlusValue));
 					}
+					else if (parameterValue.PalPlusValue is Base.Units.Quantity)
+					{
+						data.SetQuantity(key, (Base.Units.Quantity)parameterValue.PalPlusValue);
+					}
 					else
 					{
 						data.SetValue(key, parameterValue.PalPlusValue);

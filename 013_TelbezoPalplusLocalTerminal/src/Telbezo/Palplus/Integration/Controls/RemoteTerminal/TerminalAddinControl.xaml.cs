@@ -3,6 +3,7 @@ using System.Windows.Controls;
 using Telbezo.Palplus.LocalTerminal;
 using Telbezo.Palplus.PalPlusApi;
 using Telbezo.Palplus.PalPlusApi.Remote;
+using Telbezo.Palplus.Scheduler.Remote;
 
 namespace Telbezo.Palplus.Integration.Controls.RemoteTerminal
 {
@@ -67,19 +68,12 @@ namespace Telbezo.Palplus.Integration.Controls.RemoteTerminal
             if (string.IsNullOrEmpty(Host) || Port == 0)
                 return;
 
-            factory = PalPlusMachineServiceFactory.CreateRemote(TransportProtocol.NamedPipe);
+            factory = new RemoteSchedulerServiceFactory(PalPlusMachineServiceFactory.CreateRemote(TransportProtocol.NamedPipe));
 
             if (terminalModel == null)
             {
                 terminalModel = new RemoteTerminalInitializer();
-                terminalModel.Initialize(
-                    (IMachineControlService)factory.GetService(typeof(IMachineControlService)),
-                    (IMachineDataService)factory.GetService(typeof(IMachineDataService)),
-                    (IMachineExecutionService)factory.GetService(typeof(IMachineExecutionService)),
-                    (IMachineMaintenanceService)factory.GetService(typeof(IMachineMaintenanceService)),
-                    (IMachineStatusService)factory.GetService(typeof(IMachineStatusService)),
-                    (IMachineRemoteService)factory.GetService(typeof(IMachineRemoteService)),
-                    remoteTerminalHost);
+                terminalModel.Initialize(factory, remoteTerminalHost);
             }
 
             terminalModel.Connect(Host, Port);
