@@ -214,9 +214,13 @@ namespace Brimerel.TriPlusII.Tests
                         {
                             window.Show();
                             Program.ClickPanel(window, typeof(JaldaTor.CleanSyringePanelControl), kit.Devices.Single(), true);
+                            // The user's OK on the dialog: the robot washes its first syringe (LS1).
+                            for (DateTime end = DateTime.Now.AddSeconds(60); strokes() == before && DateTime.Now < end; Thread.Sleep(50))
+                            {
+                                Application.DoEvents();
+                            }
                         }
                     });
-                    // The user's OK on the dialog: the robot washed its first syringe (LS1).
                     Assert.True(strokes() > before);
                 }
                 finally

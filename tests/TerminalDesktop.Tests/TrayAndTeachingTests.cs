@@ -71,6 +71,7 @@ namespace TerminalDesktop.Tests
                 t.Menu(TerminalResources.MenuItem_Service, TerminalResources.MenuItem_SetupTraysystem);
                 var wizard = Assert.IsType<TraysystemWizardScreenModel>(t.Screen);
                 Assert.Equal("BRUNMRRackDescription", wizard.RackDescriptionList.First().Name);
+                Assert.Equal(3, wizard.NumberOfRacks);
                 wizard.SelectedVialTypeIndex = wizard.VialTypeList.ToList().FindIndex(v => v.Name == "Vial20mL");
                 t.Press(Keys.B);
                 Assert.True(t.WaitFor(() => t.Screen is MainScreenModel));
