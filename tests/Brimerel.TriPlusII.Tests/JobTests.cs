@@ -60,6 +60,7 @@ namespace Brimerel.TriPlusII.Tests
                     Assert.Contains("sample 2: injected", output);
                     Assert.DoesNotContain(kit.AuditTrail, a => a.Level == AuditLevel.Error);
                     Assert.False(manager.DriverService.IsLocked);
+                    Assert.True(SpinWait.SpinUntil(() => manager.TriPlusIIVirInstData.StatusMessage == "Idle", 20000), manager.TriPlusIIVirInstData.StatusMessage);
                 }
                 finally
                 {

@@ -294,7 +294,7 @@ namespace Brimerel.TriPlusII.CmDDK.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Can not execute command &apos;{0}&apos;. ({1}) is an invalid tray position. Please use the syntax: &lt;tray number&gt;,&lt;vial number&gt;..
+        ///   Looks up a localized string similar to Invalid tray position. Please use the syntax: &lt;tray number&gt;,&lt;vial number&gt;.
         /// </summary>
         internal static string Err_InvalidPosition {
             get {
@@ -313,7 +313,7 @@ namespace Brimerel.TriPlusII.CmDDK.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Invalid volume value in command &apos;{0}&apos;. The value must be a number in the range ({1} .. {2})..
+        ///   Looks up a localized string similar to Invalid volume value. The value must be a number.
         /// </summary>
         internal static string Err_InvalidVolume {
             get {
@@ -433,7 +433,7 @@ namespace Brimerel.TriPlusII.CmDDK.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Pos arguments must be placed before the Volume command (TcIDR={0}).
+        ///   Looks up a localized string similar to Position arguments must be placed before the Inject command.
         /// </summary>
         internal static string ERR_PosAfterInject {
             get {
@@ -460,7 +460,7 @@ namespace Brimerel.TriPlusII.CmDDK.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Volume and RetentionTime arguments must be placed before the Inject command (TcIDR={0}).
+        ///   Looks up a localized string similar to Volume and RetentionTime arguments must be placed before the Inject command.
         /// </summary>
         internal static string ERR_VolumeAfterInject {
             get {
@@ -505,7 +505,7 @@ namespace Brimerel.TriPlusII.CmDDK.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Injection volume from method: {0}.
+        ///   Looks up a localized string similar to Injection volume from method.
         /// </summary>
         internal static string Msg_ExtractInjectionVolumeFromMethod {
             get {
@@ -514,7 +514,7 @@ namespace Brimerel.TriPlusII.CmDDK.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to GetVolumeFromInjectMethod: {0}.
+        ///   Looks up a localized string similar to The injection volume is taken from the sequence, not from the method.
         /// </summary>
         internal static string Msg_IgnoreSampleVolumeFromMethod {
             get {
@@ -541,7 +541,7 @@ namespace Brimerel.TriPlusII.CmDDK.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Set VolumeFromMethods to: {0},  Set FlipPosition to: {1}.
+        ///   Looks up a localized string similar to Method parameters:
         /// </summary>
         internal static string Msg_MethodParameters {
             get {
@@ -577,7 +577,7 @@ namespace Brimerel.TriPlusII.CmDDK.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Sample {0} done.
+        ///   Looks up a localized string similar to Sample done.
         /// </summary>
         internal static string Msg_SampleDone {
             get {
@@ -586,7 +586,7 @@ namespace Brimerel.TriPlusII.CmDDK.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to sampler.
+        ///   Looks up a localized string similar to Sampler:
         /// </summary>
         internal static string Msg_Sampler {
             get {

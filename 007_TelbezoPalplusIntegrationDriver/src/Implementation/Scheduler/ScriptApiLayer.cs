@@ -49,31 +49,12 @@ namespace Telbezo.Palplus.Integration.Driver.Implementation.Scheduler
         internal PalPlusDriverScheduledService SchedulerService { get; set; }
 
         /// <summary>
-        /// The given message, else while samples of this client run a message naming the running
-        /// sample; null when there is nothing to tell.
+        /// The given message. The driver keeps what it is handed until the robot emits another
+        /// message, so no message that holds only for a while (such as a running sample) is made here.
         /// </summary>
         internal StatusMessage GetStatusMessage(StatusMessage current)
         {
-            if (current != null)
-            {
-                return current;
-            }
-            var service = executionService;
-            if (service == null || !Driver.IsConnected)
-            {
-                return null;
-            }
-
-            SampleExecutionStatus status = service.GetSampleExecutionStatus(Driver.ClientId.ToString());
-            if (status == null || !status.IsRunning)
-            {
-                return null;
-            }
-            SampleStateInfo running = (status.SampleStates ?? Enumerable.Empty<SampleStateInfo>()).FirstOrDefault(state => state.State == SampleState.Running);
-            string text = running != null
-                              ? string.Format("Running sample {0}.", running.SampleId)
-                              : "Running samples.";
-            return new StatusMessage(Driver.ClientId, null, text, new object[0]);
+            return current;
         }
 
         #region Override/Implement BaseApiLayer
