@@ -334,9 +334,12 @@ namespace Telbezo.Palplus.Integration.Controls.Pal3DViewerDesktop.Source.ViewMod
                         // descriptionName is the smart object's description name, or empty when
                         // there is no smart object.
                         var toolParameter = factory.Create(descriptionName, parameter, parameter.ParameterDescription, ToolParameterGroupEnumeration.Normal, dataService);
-                        toolParameter.IsVisibleOnGeneral = ToolParameterViewModelFactory.IsVisible(parameter.ParameterDescription);
+                        if (toolParameter != null)
+                        {
+                            toolParameter.IsVisibleOnGeneral = ToolParameterViewModelFactory.IsVisible(parameter.ParameterDescription);
 
-                        this.smartSyringeParameters.Add(toolParameter);
+                            this.smartSyringeParameters.Add(toolParameter);
+                        }
                     }
                 }
             }
