@@ -55,6 +55,10 @@ namespace Telbezo.Palplus.Integration.Controls.StatusMonitor.RobotModel
                         // type name.
                         SetTray(GetSlotParent(trayState.Index), trayState.Index, slotSpan, trayState.TrayReference, "RackType" + trayState.TrayTypeObject.Name);
                     }
+                    else
+                    {
+                        SetTray(null, slotIndex + 1, 1, null, null);
+                    }
                 }
             }
         }
@@ -139,7 +143,7 @@ namespace Telbezo.Palplus.Integration.Controls.StatusMonitor.RobotModel
         {
             var parent = Parent;
             var mainVisual = MainVisual;
-            if (parent != null && mainVisual != null)
+            if (parent != null && parent.AttachVisual != null && mainVisual != null)
             {
                 parent.AttachVisual.Children.Remove(mainVisual);
             }
