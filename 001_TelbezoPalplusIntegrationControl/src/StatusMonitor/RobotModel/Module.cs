@@ -103,9 +103,9 @@ namespace Telbezo.Palplus.Integration.Controls.StatusMonitor.RobotModel
 
             ModelVisual3D mainVi = MainVisual;
 
-            if (parent != null && mainVi != null)
+            if (parent != null && parent.AttachVisual != null && mainVi != null)
             {
-                // Unlike OnAttach, this assumes the parent has an attach visual.
+                // Like OnAttach, this skips a parent without an attach visual.
                 parent.AttachVisual.Children.Remove(mainVi);
             }
         }
