@@ -72,6 +72,11 @@ namespace Telbezo.Palplus.Integration.Controls.StatusMonitor.RobotModel
         /// </summary>
         private Viewport3D viewport;
         private IMachineDataService dataService;
+
+        /// <summary>
+        /// The DeviceSupport module, created once and reused on later updates.
+        /// </summary>
+        private Module deviceSupportModule;
         #endregion
 
         #region Public Events
@@ -286,11 +291,11 @@ namespace Telbezo.Palplus.Integration.Controls.StatusMonitor.RobotModel
 
             this.XScalingTransform.ScaleX = (1.0 / 0.85) * xWidth;
 
-            // Each call creates a new DeviceSupport module, so every UpdateData adds one more
-            // support module to the robot.
-            var supportModule = SpatialFactory.CreateSpatial("DeviceSupport") as Module;
+            // The DeviceSupport module is created on the first call and reused on later calls.
+            var supportModule = this.deviceSupportModule ?? SpatialFactory.CreateSpatial("DeviceSupport") as Module;
             if (supportModule != null)
             {
+                this.deviceSupportModule = supportModule;
                 this.AddModule(supportModule);
                 supportModule.Reload();
             }
@@ -313,11 +318,11 @@ namespace Telbezo.Palplus.Integration.Controls.StatusMonitor.RobotModel
                 {
                     MachineObjectReference toolReference = toolControl.Children.FirstOrDefault();
                     Tool robotTool = robotHead.MountedTool;
-                    // When the mounted tool already matches, the method returns. Later heads are
-                    // not checked, and no event is raised.
+                    // When the mounted tool already matches, this head is skipped. Later heads are
+                    // still checked, and no event is raised for this head.
                     if (robotTool != null && robotTool.MachineObjectReference.Equals(toolReference))
                     {
-                        return;
+                        continue;
                     }
 
                     // A tool control without children unmounts the current tool, and the event is
@@ -483,9 +488,9 @@ namespace Telbezo.Palplus.Integration.Controls.StatusMonitor.RobotModel
             get
             {
                 TranslateTransform3D origin = this.OriginTransform;
-                // The getter does not invert the setter's axis mapping, so reading Origin back
-                // does not return the value that was set.
-                return new Vector3D(origin.OffsetZ, origin.OffsetX, origin.OffsetY);
+                // The getter inverts the setter's axis mapping, so reading Origin back returns the
+                // value that was set.
+                return new Vector3D(origin.OffsetX, origin.OffsetZ, -origin.OffsetY);
             }
 
             set
