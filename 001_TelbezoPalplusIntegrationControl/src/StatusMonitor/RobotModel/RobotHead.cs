@@ -65,9 +65,9 @@ namespace Telbezo.Palplus.Integration.Controls.StatusMonitor.RobotModel
         {
             get
             {
-                // The getter returns OffsetY as stored, while the setter stores the negated value,
-                // so ZPosition does not read back what was written.
-                return this.TransformObject.OffsetY;
+                // The setter stores the negated value, so the getter negates OffsetY again
+                // and ZPosition reads back what was written.
+                return -this.TransformObject.OffsetY;
             }
 
             set
