@@ -62,10 +62,9 @@ namespace Telbezo.Palplus.Integration.Controls.StatusMonitor.RobotModel
             get
             {
                 TranslateTransform3D translation = this.TransformObject;
-                // This maps scene Y to -OffsetZ and scene Z to OffsetY, but the setter stores Y in
-                // OffsetZ and -Z in OffsetY, so a value set and read again has Y and Z with the
-                // signs flipped.
-                return new Vector3D(translation.OffsetX, -translation.OffsetZ, translation.OffsetY);
+                // This maps scene Y to OffsetZ and scene Z to -OffsetY, matching the setter, which
+                // stores Y in OffsetZ and -Z in OffsetY.
+                return new Vector3D(translation.OffsetX, translation.OffsetZ, -translation.OffsetY);
             }
 
             set
