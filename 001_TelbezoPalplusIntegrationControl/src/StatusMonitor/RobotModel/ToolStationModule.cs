@@ -36,7 +36,7 @@ namespace Telbezo.Palplus.Integration.Controls.StatusMonitor.RobotModel
             var IGripper = Robot.GetMachineObject(grippersReferences[0], ParameterFragment.Actual);
             // Needs a docking position on the first gripper and a known object state before the
             // station is drawn.
-            return TransformObject != null && MainVisual != null && IGripper.IsSet("DockingPositionLeftHead") && MachineObject.ObjectState != DataObjectState.Unknown;
+            return TransformObject != null && MainVisual != null && IGripper != null && IGripper.IsSet("DockingPositionLeftHead") && MachineObject.ObjectState != DataObjectState.Unknown;
         }
 
         /// <summary>
