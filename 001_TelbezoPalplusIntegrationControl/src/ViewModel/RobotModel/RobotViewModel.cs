@@ -109,6 +109,8 @@ namespace Telbezo.Palplus.Integration.Controls.ViewModel.RobotModel
             {
                 dataLoggers.Clear();
                 parameters.Clear();
+                allToolLocations.Clear();
+                OnPropertyChanged(() => AllToolLocations);
                 if (robot != null)
                 {
                     robot.Detach();
@@ -195,6 +197,7 @@ namespace Telbezo.Palplus.Integration.Controls.ViewModel.RobotModel
                 var refreshClientId = serviceFactory.GetService<IMachineControlService>().ClientId;
 
                 // create robot arm objects
+                robotArms.Clear();
                 foreach (var robotArm in dataService.GetMachineObjects(MachineObjectReference.FromDescription("RobotArmDescription"), ParameterFragment.Basic, false))
                 {
                     // The plain, RSI and LSI arm descriptions are appended in that order. The
@@ -620,6 +623,11 @@ namespace Telbezo.Palplus.Integration.Controls.ViewModel.RobotModel
                 }
             }
 
+            if (robotBase == null)
+            {
+                return;
+            }
+
             // obstacles
             UpdateObstacles();
 
@@ -838,7 +846,7 @@ namespace Telbezo.Palplus.Integration.Controls.ViewModel.RobotModel
 
         /// <summary>
         /// Each packet carries one axis value for one drive. It is matched against the X, Y and Z
-        /// drive of every arm. Every arm is assumed to have all three drives set.
+        /// drive of every arm. A drive the arm does not have is skipped.
         /// </summary>
         private void HandleAxisPositionUpdate(object data)
         {
@@ -865,11 +873,11 @@ namespace Telbezo.Palplus.Integration.Controls.ViewModel.RobotModel
 
             var positionValueSi = (double)dataPacket.Data;
 
-            if (robotArms.Any())
+            if (robotArms.Any() && robot != null)
             {
                 foreach (var robotArm in robotArms)
                 {
-                    if (robotArm.DriveX.ObjectId.Equals(driveId))
+                    if (robotArm.DriveX != null && robotArm.DriveX.ObjectId.Equals(driveId))
                     {
                         invokeMethod(() =>
                         {
@@ -880,7 +888,7 @@ namespace Telbezo.Palplus.Integration.Controls.ViewModel.RobotModel
                             }
                         });
                     }
-                    else if (robotArm.DriveY.ObjectId.Equals(driveId))
+                    else if (robotArm.DriveY != null && robotArm.DriveY.ObjectId.Equals(driveId))
                     {
                         invokeMethod(() =>
                         {
@@ -891,7 +899,7 @@ namespace Telbezo.Palplus.Integration.Controls.ViewModel.RobotModel
                             }
                         });
                     }
-                    else if (robotArm.DriveZ.ObjectId.Equals(driveId))
+                    else if (robotArm.DriveZ != null && robotArm.DriveZ.ObjectId.Equals(driveId))
                     {
                         invokeMethod(() =>
                         {
