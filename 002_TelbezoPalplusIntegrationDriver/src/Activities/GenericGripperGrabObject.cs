@@ -86,7 +86,7 @@ namespace Telbezo.Palplus.Integration.Driver.Activities
         public Telbezo.Palplus.Integration.Driver.IParameterDefinition GripForce_Definition { get { return Definition.GetParameterDefinition("GripForce"); } }
 
         // Grip direction.
-        public GripDirectionOptions GripDirection_Enum { get { return (GripDirectionOptions) System.Enum.Parse(typeof(GripDirectionOptions), GripDirection.ToString()); } set { GripDirection = (int)value; } }
+        public GripDirectionOptions GripDirection_Enum { get { return (GripDirectionOptions) System.Enum.Parse(typeof(GripDirectionOptions), GripDirection.GetValueOrDefault().ToString()); } set { GripDirection = (int)value; } }
         /// <summary>
         /// Stores the raw integer. GripDirection_Enum writes (int)value here and reads it back by
         /// parsing its text, so a stored 1 becomes "1" and then Outward.
