@@ -170,10 +170,9 @@ namespace Telbezo.Palplus.Integration.Driver.Activities
 	/// </summary>
 	public DrfOptionOptions DrfOption_Enum
 	{
-		// When DrfOption is unset, ToString yields an empty string and Enum.Parse throws, so check
-		// DrfOption for null first; a stored number with no member, such as 3, parses to an
-		// unnamed enum value instead of failing.
-		get { return (DrfOptionOptions) Enum.Parse(typeof (DrfOptionOptions), DrfOption.ToString()); }
+		// When DrfOption is unset, this returns the default 0, which names no member; a stored
+		// number with no member, such as 3, parses to an unnamed enum value instead of failing.
+		get { return DrfOption == null ? default(DrfOptionOptions) : (DrfOptionOptions) Enum.Parse(typeof (DrfOptionOptions), DrfOption.ToString()); }
 		// The setter always stores a value, so writing through the enum makes the parameter set.
 		set { DrfOption = (Int32) value; }
 	}
