@@ -71,7 +71,7 @@ namespace Telbezo.Palplus.Integration.Driver.Activities
 		/// </summary>
 		public ModeOptions Mode_Enum
 		{
-			get { return (ModeOptions)Enum.Parse(typeof(ModeOptions), Mode.ToString()); }
+			get { return (ModeOptions)Enum.Parse(typeof(ModeOptions), Mode.GetValueOrDefault().ToString()); }
 			// Writes the integer form, so assigning Pulse stores 2 in Mode.
 			set { Mode = (int)value; }
 		}
