@@ -396,9 +396,13 @@ namespace Telbezo.Palplus.Integration.Driver.Modules
 		 	{
 				// The nullable code is turned into text and parsed. Codes that are not defined,
 				// such as 50, come back as an undefined enum value and do not throw. When
-				// DeviceError is absent, the parse throws. BridgeOverCurrentLimit and
+				// DeviceError is absent, None is returned. BridgeOverCurrentLimit and
 				// OverCurrentOrMidVoltageError share code 6, so both names compare equal to the
 				// parsed value, and printing that value yields only one of the two names.
+				if (!DeviceError.HasValue)
+				{
+					return DeviceErrorOptions.None;
+				}
 				return (DeviceErrorOptions)Enum.Parse(typeof(DeviceErrorOptions), DeviceError.ToString());
 			}
 		 }
