@@ -66,7 +66,7 @@ namespace Telbezo.Palplus.Integration.Driver.Modules {
         /// </summary>
         public NeedleTypeSmart.PointStyleOptions PointStyle_Enum {
             get {
-                return ((NeedleTypeSmart.PointStyleOptions)(System.Enum.Parse(typeof(NeedleTypeSmart.PointStyleOptions), this.PointStyle.ToString())));
+                return ((NeedleTypeSmart.PointStyleOptions)(System.Enum.Parse(typeof(NeedleTypeSmart.PointStyleOptions), this.PointStyle.GetValueOrDefault().ToString())));
             }
         }
         
@@ -112,7 +112,7 @@ namespace Telbezo.Palplus.Integration.Driver.Modules {
         
         public NeedleTypeSmart.NeedleFlangeTypeOptions NeedleFlangeType_Enum {
             get {
-                return ((NeedleTypeSmart.NeedleFlangeTypeOptions)(System.Enum.Parse(typeof(NeedleTypeSmart.NeedleFlangeTypeOptions), this.NeedleFlangeType.ToString())));
+                return ((NeedleTypeSmart.NeedleFlangeTypeOptions)(System.Enum.Parse(typeof(NeedleTypeSmart.NeedleFlangeTypeOptions), this.NeedleFlangeType.GetValueOrDefault().ToString())));
             }
         }
         
@@ -128,7 +128,7 @@ namespace Telbezo.Palplus.Integration.Driver.Modules {
         
         public NeedleTypeSmart.NeedleCoatingOptions NeedleCoating_Enum {
             get {
-                return ((NeedleTypeSmart.NeedleCoatingOptions)(System.Enum.Parse(typeof(NeedleTypeSmart.NeedleCoatingOptions), this.NeedleCoating.ToString())));
+                return ((NeedleTypeSmart.NeedleCoatingOptions)(System.Enum.Parse(typeof(NeedleTypeSmart.NeedleCoatingOptions), this.NeedleCoating.GetValueOrDefault().ToString())));
             }
         }
         
