@@ -160,8 +160,8 @@ namespace Telbezo.Palplus.Integration.Driver.Modules {
         /// </summary>
         public DeviceErrorOptions DeviceError_Enum {
             // Parses the decimal text of DeviceError, so an unlisted code yields an unnamed enum
-            // value, while a null DeviceError gives an empty string and Enum.Parse throws.
-            get { return (DeviceErrorOptions)Enum.Parse(typeof(DeviceErrorOptions), DeviceError.ToString()); }
+            // value, while a null DeviceError reads as its default of 0.
+            get { return (DeviceErrorOptions)Enum.Parse(typeof(DeviceErrorOptions), DeviceError.GetValueOrDefault().ToString()); }
         }
 
         /// <summary>
@@ -191,8 +191,8 @@ namespace Telbezo.Palplus.Integration.Driver.Modules {
         /// Drive state
         /// </summary>
         public DeviceStateOptions DeviceState_Enum {
-            // Same parsing as DeviceError_Enum: a null DeviceState throws, and an unlisted code
-            // parses to an unnamed value.
+            // Parsed like DeviceError_Enum, except that a null DeviceState throws; an unlisted
+            // code parses to an unnamed value.
             get { return (DeviceStateOptions)Enum.Parse(typeof(DeviceStateOptions), DeviceState.ToString()); }
         }
 
