@@ -450,11 +450,9 @@ namespace Telbezo.Palplus.Integration.Driver.Modules
         { 
             get 
             { 
-                // NeedleGuideType is looked up again here, so a missing key gives null, and
-                // null.ToString() on an int? gives an empty string, which makes Enum.Parse throw
-                // ArgumentException instead of returning NotSpecified. Read NeedleGuideType first
-                // when the key may be absent.
-                return (NeedleGuideTypeOptions)Enum.Parse(typeof(NeedleGuideTypeOptions), NeedleGuideType.ToString());
+                // NeedleGuideType is looked up again here, and a missing key returns NotSpecified.
+                int? value = NeedleGuideType;
+                return value.HasValue ? (NeedleGuideTypeOptions)Enum.Parse(typeof(NeedleGuideTypeOptions), value.ToString()) : NeedleGuideTypeOptions.NotSpecified;
             }
         }
 
@@ -465,8 +463,8 @@ namespace Telbezo.Palplus.Integration.Driver.Modules
         { 
             get 
             {
-                // This raw value feeds NeedleGuideType_Enum. Test it for null before reading the
-                // enum form.
+                // This raw value feeds NeedleGuideType_Enum, which gives NotSpecified when it is
+                // null.
                 if (TryGetValue<int>("NeedleGuideType", out int result))
                 {
                     return result;
@@ -514,7 +512,7 @@ namespace Telbezo.Palplus.Integration.Driver.Modules
         { 
             get 
             { 
-                // This follows the same rule as NeedleGuideType_Enum. A missing SpmeStatus throws
+                // This parses the stored value as NeedleGuideType_Enum does. A missing SpmeStatus throws
                 // rather than mapping to Ok, although Ok is 0. A stored 3 is returned as an
                 // undefined SpmeStatusOptions value without error.
                 return (SpmeStatusOptions)Enum.Parse(typeof(SpmeStatusOptions), SpmeStatus.ToString());
