@@ -213,8 +213,10 @@ namespace Telbezo.Palplus.PalPlusApi
 
 				IMachineObjectData mobjToUpdate = null;
 
-				// The cache is read and written outside any lock, while packets run on parallel
+				// The cache is read and written under its own lock, since packets run on parallel
 				// tasks.
+				lock (_updateableObject)
+				{
 				if (!_updateableObject.TryGetValue(packet.ObjectId, out mobjToUpdate))
 				{
 					mobjToUpdate = _dataService.GetMachineObject(packet.ObjectId, ParameterFragment.CheckState) as IMachineObjectData;
@@ -227,6 +229,7 @@ namespace Telbezo.Palplus.PalPlusApi
 						_updateableObject.Add(packet.ObjectId, mobjToUpdate);
 					}
 
+				}
 				}
 
 				if (mobjToUpdate == null)
