@@ -114,9 +114,9 @@ namespace Telbezo.Palplus.PalPlusApi
 			{
 				//special case for rsi 
 				bool toolControlRsi = ControllerOrSlot.DescriptionName == "ToolControlRsiDescription";
-				// An existing current tool is kept unless the controller is the RSI type, which
-				// always re-reads its child.
-				if (CurrentTool == null || toolControlRsi)
+				// An existing current tool is kept while it is still the child, unless the controller
+				// is the RSI type, which always re-reads its child.
+				if (CurrentTool == null || toolControlRsi || CurrentTool.ObjectId != refChild.ObjectId)
 					CurrentTool = _dataService.GetMachineObject(refChild.ObjectId, ParameterFragment.UpdatedState)  as IMachineObjectData;
 			}
 			else
