@@ -187,9 +187,8 @@ namespace Telbezo.Palplus.Base
                 disposed = true;
                 lock (syncObject)
                 {
-                    // Only one waiting consumer is woken here; any other blocked consumers stay
-                    // waiting until another pulse.
-                    Monitor.Pulse(syncObject);
+                    // Every waiting consumer is woken here so each can see disposed and return.
+                    Monitor.PulseAll(syncObject);
                 }
             }
         }
