@@ -155,15 +155,15 @@ namespace Telbezo.Palplus.Base
             try
             {
                 Type type;
-                // Handlers are cached by full type name, so a later lookup by the same string
-                // skips reflection.
+                // Handlers are cached by the type name as registered, so a later lookup by the
+                // same string skips reflection.
                 sectionHandlers.TryGetValue(typeName, out type);
                 if (type == null)
                 {
                     type = Type.GetType(typeName);
                     if (type != null)
                     {
-                        sectionHandlers.Add(type.FullName, type);
+                        sectionHandlers[typeName] = type;
                     }
                 }
                 if (type != null)
@@ -178,7 +178,7 @@ namespace Telbezo.Palplus.Base
                         XmlNode configNode = sectionDefinitionNode.OwnerDocument.SelectSingleNode("/configuration/" + sectionName);
                         if (configNode != null)
                         {
-                            object parsedConfig = section.Create(section, section, configNode);
+                            object parsedConfig = section.Create(null, null, configNode);
                             // Put replaces an earlier section of the same name, so the overriding
                             // file's section wins.
                             sections.Put(sectionName, parsedConfig);
