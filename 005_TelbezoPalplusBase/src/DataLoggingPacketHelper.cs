@@ -106,9 +106,9 @@ namespace Telbezo.Palplus.Base
             {
                 throw new InvalidDataException("Packet is invalid! pack=" + packet);
             }
-            // Length counts UTF-16 characters, but the buffer holds UTF-8 bytes, so non-ASCII
-            // names can need more room than is allocated.
-            if (packet.ParameterName.Length > MAXIMUMPARAMETERLENGTH)
+            // The name is measured in UTF-8 bytes, which is what the buffer holds.
+            int nameByteCount = Encoding.UTF8.GetByteCount(packet.ParameterName);
+            if (nameByteCount > MAXIMUMPARAMETERLENGTH)
             {
                 throw new ArgumentOutOfRangeException("Packet ParamaterName can have maximun " + MAXIMUMPARAMETERLENGTH + " bytes");
             }
@@ -121,7 +121,7 @@ namespace Telbezo.Palplus.Base
 
             // Four bytes header {2 bytes preamble + 2 bytes length}
             // 16 bytes object ID + 1 byte DataType + 1 byte Topic + 8 bytes DataValue + 8 bytes TimeStamp + ParameterName (up to 128-bytes) + 2 bytes CRC
-            buffer = new byte[MINIMUMPACKLENGTH + packet.ParameterName.Length];
+            buffer = new byte[MINIMUMPACKLENGTH + nameByteCount];
 
             var offset = 4; // Skip preamble and packet length, since they are calculate at end of the buffer processing
 
@@ -202,9 +202,18 @@ namespace Telbezo.Palplus.Base
             // The buffer is sized for the largest legal packet, so the returned length, not the
             // buffer size, marks the end of the data.
             buffer = new byte[MINIMUMPACKLENGTH + MAXIMUMPARAMETERLENGTH];
-            // A single Read may return fewer than 4 bytes on a healthy stream; that case is also
-            // reported as an invalid header.
-            int readBytes = stream.Read(buffer, 0, 4);
+            // A single Read may return fewer than 4 bytes on a healthy stream, so keep reading
+            // until the header is complete or the peer closes the connection.
+            int readBytes = 0;
+            while (readBytes < 4)
+            {
+                int read = stream.Read(buffer, readBytes, 4 - readBytes);
+                if (read <= 0)
+                {
+                    break;
+                }
+                readBytes += read;
+            }
 
             // Check if we have valid packet rolling, preamble and length are valid
             if (readBytes != 4)
