@@ -29,7 +29,7 @@ namespace Telbezo.Palplus.Base.Exceptions
         {
         }
 
-        protected PalException(string message, object origin, System.Exception innerException) : this(message, null, null, null)
+        protected PalException(string message, object origin, System.Exception innerException) : this(message, innerException, null, null)
         {
         }
 
