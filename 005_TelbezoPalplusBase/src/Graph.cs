@@ -235,9 +235,9 @@ namespace Telbezo.Palplus.Base
 			if (isDirected)
 			{
 				// In a directed graph incoming edges are only stored on their source vertices, so
-				// every vertex is searched for edges that point here. The == here compares
-				// references, not through the comparer.
-				foreach (var v in Vertices.Where( v=>v.Edges.Any(e=>e.ToVertex.Data == vertex)).ToArray())
+				// every vertex is searched for edges that point here. The match uses the same
+				// comparer as the vertex dictionary.
+				foreach (var v in Vertices.Where( v=>v.Edges.Any(e=>vertices.Comparer.Equals(e.ToVertex.Data, vertex))).ToArray())
 				{
 					RemoveEdge(v.Data, vertex);
 				}
