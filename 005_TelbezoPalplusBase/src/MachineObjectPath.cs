@@ -132,9 +132,8 @@ namespace Telbezo.Palplus.Base
 
 		public override int GetHashCode()
 		{
-			// None uses reference identity for its hash, which matches Equals because None is a
-			// single instance.
-			return path == null ? base.GetHashCode() : path.GetHashCode();
+			// A null path hashes to zero, so every instance equal to None hashes alike.
+			return path == null ? 0 : path.GetHashCode();
 		}
 
 		public string ToEscapedString()
@@ -168,6 +167,12 @@ namespace Telbezo.Palplus.Base
 			}
 			// The path is taken as read, without the prefix checks of FromPath.
 			path = reader.ReadContentAsString();
+			if (path.Length == 0)
+			{
+				path = null;
+			}
+			reader.MoveToElement();
+			reader.Skip();
 		}
 
 		public void WriteXml(XmlWriter writer)
