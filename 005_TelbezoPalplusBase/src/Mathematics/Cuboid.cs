@@ -568,7 +568,7 @@ namespace Telbezo.Palplus.Base.Mathematics
         public static Cuboid CreateBoundingBox(Cuboid firstCuboid, Cuboid secondCuboid)
         {
             // A call with exactly two cuboids binds to this overload, not to the params one. Here
-            // the result takes the unit of the first cuboid's origin.
+            // the result is built in meters, like the other overloads.
             if (firstCuboid == null) throw new ArgumentNullException("firstCuboid");
             if (secondCuboid == null) throw new ArgumentNullException("secondCuboid");
 
@@ -580,7 +580,7 @@ namespace Telbezo.Palplus.Base.Mathematics
             double yMax = Math.Max(firstCuboid.MaxY, secondCuboid.MaxY);
             double zMax = Math.Max(firstCuboid.MaxZ, secondCuboid.MaxZ);
 
-            return new Cuboid(new Vector(xMin, yMin, zMin, firstCuboid.Origin.Unit), xMax - xMin, yMax - yMin, zMax - zMin);
+            return new Cuboid(new Vector(xMin, yMin, zMin, UnitPool.GetSIUnit("m")), xMax - xMin, yMax - yMin, zMax - zMin);
         }
 
         /// <summary>
