@@ -220,22 +220,22 @@ namespace Telbezo.Palplus.Base.Mathematics
         {
             // The result is labelled with SI units because the components are already SI and the
             // constructor converts again. SI conversion is taken to be the identity here.
-            return new Vector(-x, -y, -z, unitX.SIUnit, unitY.SIUnit, unitZ.SIUnit);
+            return new Vector(-x, -y, -z, UnitX.SIUnit, UnitY.SIUnit, UnitZ.SIUnit);
         }
 
         public Vector NegateX()
         {
-            return new Vector(-x, y, z, unitX.SIUnit, unitY.SIUnit, unitZ.SIUnit);
+            return new Vector(-x, y, z, UnitX.SIUnit, UnitY.SIUnit, UnitZ.SIUnit);
         }
 
         public Vector NegateY()
         {
-            return new Vector(x, -y, z, unitX.SIUnit, unitY.SIUnit, unitZ.SIUnit);
+            return new Vector(x, -y, z, UnitX.SIUnit, UnitY.SIUnit, UnitZ.SIUnit);
         }
 
         public Vector NegateZ()
         {
-            return new Vector(x, y, -z, unitX.SIUnit, unitY.SIUnit, unitZ.SIUnit);
+            return new Vector(x, y, -z, UnitX.SIUnit, UnitY.SIUnit, UnitZ.SIUnit);
         }
 
         /// <summary>
@@ -243,7 +243,7 @@ namespace Telbezo.Palplus.Base.Mathematics
         /// </summary>
         public Vector Project()
         {
-            return new Vector(x, y, 0, unitX.SIUnit, unitY.SIUnit, unitZ.SIUnit);
+            return new Vector(x, y, 0, UnitX.SIUnit, UnitY.SIUnit, UnitZ.SIUnit);
         }
 
         public Vector Cross(Vector other, Unit newUnit)
@@ -262,7 +262,7 @@ namespace Telbezo.Palplus.Base.Mathematics
             double uy = other.x * z - other.z * x;
             double uz = x * other.y - y * other.x;
 
-            return new Vector(ux, uy, uz, newUnit);
+            return new Vector(new Vector(ux, uy, uz), newUnit);
         }
 
         public double Dot(Vector other)
@@ -294,9 +294,8 @@ namespace Telbezo.Palplus.Base.Mathematics
             double vy = y * invLength;
             double vz = z * invLength;
 
-            // This reads the raw unit field, so a vector that never had a unit set has nothing to
-            // read here.
-            return new Vector(vx, vy, vz, unit.SIUnit);
+            // This reads the Unit property, which falls back to NoUnit when no unit was set.
+            return new Vector(vx, vy, vz, Unit.SIUnit);
         }
 
         /// <summary>
@@ -337,9 +336,9 @@ namespace Telbezo.Palplus.Base.Mathematics
         }
 
         /// <summary>
-        /// The raw unit field is read here as well, so this needs a vector created with a unit.
+        /// The Unit property is read here, so a vector without a unit falls back to NoUnit.
         /// </summary>
-        public Quantity LengthQuantity { get { return new Quantity(Length, unit.SIUnit); } }
+        public Quantity LengthQuantity { get { return new Quantity(Length, Unit.SIUnit); } }
 
         public override string ToString()
         {
@@ -422,9 +421,10 @@ namespace Telbezo.Palplus.Base.Mathematics
             hash = 13*hash + z.GetHashCode();
             if (!IsPromiscuous)
             {
-                // A non-promiscuous vector has its unit set only when a unit was given, so this
-                // reads that unit.
-                hash = 13*hash + unit.SIUnitSymbol.GetHashCode();
+                // Each axis is hashed by its SI unit symbol, the same way as a promiscuous vector.
+                hash = 13*hash + UnitX.SIUnitSymbol.GetHashCode();
+                hash = 13*hash + UnitY.SIUnitSymbol.GetHashCode();
+                hash = 13*hash + UnitZ.SIUnitSymbol.GetHashCode();
             }
             else
             {
@@ -475,7 +475,7 @@ namespace Telbezo.Palplus.Base.Mathematics
         public static Vector operator -(Vector value)
         {
             return new Vector(-value.X, -value.Y, -value.Z,
-                value.unitX.SIUnit, value.unitY.SIUnit, value.unitZ.SIUnit);
+                value.UnitX.SIUnit, value.UnitY.SIUnit, value.UnitZ.SIUnit);
         }
 
         public static Vector operator *(double scalar, Vector vector)
@@ -484,9 +484,9 @@ namespace Telbezo.Palplus.Base.Mathematics
                 scalar*vector.x,
                 scalar*vector.y,
                 scalar*vector.z,
-                vector.unitX.SIUnit,
-                vector.unitY.SIUnit,
-                vector.unitZ.SIUnit);
+                vector.UnitX.SIUnit,
+                vector.UnitY.SIUnit,
+                vector.UnitZ.SIUnit);
         }
 
         public static Vector operator *(Vector vector, double scalar)
@@ -509,9 +509,9 @@ namespace Telbezo.Palplus.Base.Mathematics
                return new Vector(left.x + right.x,
                                  left.y + right.y,
                                  left.z + right.z,
-                                 left.unitX.SIUnit,
-                                 left.unitY.SIUnit,
-                                 left.unitZ.SIUnit);
+                                 left.UnitX.SIUnit,
+                                 left.UnitY.SIUnit,
+                                 left.UnitZ.SIUnit);
             }
             throw new ArgumentException("can't add incompatible unit: " + u.UnitSymbol);
         }
@@ -529,9 +529,9 @@ namespace Telbezo.Palplus.Base.Mathematics
                 return new Vector(left.x - right.x,
                                  left.y - right.y,
                                  left.z - right.z,
-                                 left.unitX.SIUnit,
-                                 left.unitY.SIUnit,
-                                 left.unitZ.SIUnit);
+                                 left.UnitX.SIUnit,
+                                 left.UnitY.SIUnit,
+                                 left.UnitZ.SIUnit);
             }
             throw new ArgumentException("can't subtract incompatible unit: " + u.UnitSymbol);
         }
