@@ -78,12 +78,12 @@ namespace Telbezo.Palplus.Base.Messaging
                 availableActions.Add(defaultAction);
             }
 
-            // The default is matched by reference, and the loop stops at the first match, so an
-            // action that appears twice resolves to its earliest position. When the default is
-            // null, DefaultAction still yields null.
+            // The default is matched by equality, as in the Contains check above, and the loop stops
+            // at the first match, so an action that appears twice resolves to its earliest position.
+            // When the default is null, DefaultAction still yields null.
             for (int i = 0; i < availableActions.Count; i++)
             {
-                if (ReferenceEquals(availableActions[i], defaultAction))
+                if (Equals(availableActions[i], defaultAction))
                 {
                     this.defaultAction = i;
                     break;
