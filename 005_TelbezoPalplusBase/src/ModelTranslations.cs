@@ -274,6 +274,11 @@ namespace Telbezo.Palplus.Base
 
 				//round the mantissa
 				double mantissa = Math.Round(BaseMantissa*Math.Pow(10, mantissaDigits))/Math.Pow(10, mantissaDigits);
+				if (Math.Abs(mantissa) >= 1)
+				{
+					strStringValue = (Base + Math.Sign(mantissa)).ToString(nfi);
+					mantissa = 0;
+				}
 
 				// If the fraction rounds to zero, only base and exponent are written, for example
 				// "1e3".
