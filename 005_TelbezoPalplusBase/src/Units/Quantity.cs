@@ -202,7 +202,7 @@ namespace Telbezo.Palplus.Base.Units
         /// <returns></returns>
         public Quantity Negate()
         {
-            return new Quantity(-ValueUnit, unit);
+            return new Quantity(-ValueUnit, Unit);
         }
 
         /// <summary>
@@ -227,7 +227,7 @@ namespace Telbezo.Palplus.Base.Units
         /// <returns></returns>
         public Quantity Round(int digits)
         {
-            return new Quantity(Math.Round(ValueUnit, digits), unit);
+            return new Quantity(Math.Round(ValueUnit, digits), Unit);
         }
 
         /// <summary>
@@ -270,7 +270,7 @@ namespace Telbezo.Palplus.Base.Units
         {
             double round = value;
             round = Math.Round(round, digits);
-            return new Quantity(unit != null ? unit.ConvertFromSI(round) : round, unit);
+            return new Quantity(unit != null ? unit.ConvertFromSI(round) : round, Unit);
         }
 
         /// <summary>
