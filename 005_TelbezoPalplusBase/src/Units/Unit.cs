@@ -204,15 +204,15 @@ namespace Telbezo.Palplus.Base.Units
                 valueString = string.Format(CultureInfo.CurrentCulture, format.ToString(), value);
                 int effectiveDigits;
                 // For |value| < 1, leading zeros after the separator are not counted as
-                // significant. The search looks for '.', which assumes the current culture uses it
-                // as the decimal separator.
+                // significant. The search looks for the current culture's decimal separator.
                 if (Math.Abs(value) < 1)
                 {
-                    int dotPos = valueString.IndexOf('.');
+                    string separator = CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator;
+                    int dotPos = valueString.IndexOf(separator, StringComparison.Ordinal);
                     effectiveDigits = precision;
                     if (dotPos > 0)
                     {
-                        for (int j = dotPos + 1; j < valueString.Length; j++)
+                        for (int j = dotPos + separator.Length; j < valueString.Length; j++)
                         {
                             if ((effectiveDigits <= 0) || (valueString[j] != '0'))
                             {
