@@ -27,10 +27,11 @@ namespace Telbezo.Palplus.Base.Units
                 case "~":
                     if (operands.Count > 0)
                     {
-                        // The negated operand is popped and not pushed back, so it leaves the
+                        // The negated operand is popped and pushed back, so it stays on the
                         // stack after this step.
                         UnitParserTree minus = (UnitParserTree)operands.Pop();
                         minus.NodeUnit.Value = -minus.NodeUnit.Value;
+                        operands.Push(minus);
                         return;
                     }
                     else
