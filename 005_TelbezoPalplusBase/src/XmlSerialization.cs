@@ -43,6 +43,7 @@ public static class XmlSerialization
     private static readonly XmlSchema palPlusApiBaseSchema;
 
     private static readonly Dictionary<Type, XmlSerializer> Serializers = new Dictionary<Type, XmlSerializer>();
+    private static readonly Dictionary<Tuple<Type, string>, XmlSerializer> NamespacedSerializers = new Dictionary<Tuple<Type, string>, XmlSerializer>();
 
     #endregion
 
@@ -151,15 +152,18 @@ public static class XmlSerialization
     }
 
     /// <summary>
-    /// The cache key is the type alone. Whichever call comes first fixes the namespace for that
-    /// type, and later calls with a different namespaceUri get the cached serializer.
+    /// The cache key is the type together with the namespace, so each namespaceUri gets its own
+    /// cached serializer for that type.
     /// </summary>
     public static XmlSerializer GetXmlSerializer(Type type, string namespaceUri)
     {
         XmlSerializer xmlSerializer;
         lock(Serializers)
         {
-            if (!Serializers.TryGetValue(type, out xmlSerializer))
+            bool found = string.IsNullOrEmpty(namespaceUri)
+                ? Serializers.TryGetValue(type, out xmlSerializer)
+                : NamespacedSerializers.TryGetValue(Tuple.Create(type, namespaceUri), out xmlSerializer);
+            if (!found)
             {
                 try
                 {
@@ -172,7 +176,14 @@ public static class XmlSerialization
                 {
                     xmlSerializer = XmlSerializer.FromTypes(new[] { type })[0];
                 }
-                Serializers.Add(type, xmlSerializer);
+                if (string.IsNullOrEmpty(namespaceUri))
+                {
+                    Serializers.Add(type, xmlSerializer);
+                }
+                else
+                {
+                    NamespacedSerializers.Add(Tuple.Create(type, namespaceUri), xmlSerializer);
+                }
             }
         }
         return xmlSerializer;
