@@ -102,9 +102,8 @@ namespace Telbezo.Palplus.Integration.Controls.Base.Parameter
                 }
             }
 
-            // The result is built from the text value with its unit, not from the unit object used
-            // above.
-            return new Quantity((double)doubleValue, this.ValueUnit);
+            // The result is built from the typed number with the parameter's unit, as used above.
+            return new Quantity((double)doubleValue, this.unit);
         }
 
         public override string GetError()
