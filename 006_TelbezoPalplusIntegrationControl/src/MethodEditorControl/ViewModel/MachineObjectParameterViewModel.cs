@@ -181,8 +181,8 @@ namespace Telbezo.Palplus.Integration.Controls.MethodEditorControl.ViewModel
             }
 
         /// <summary>
-        /// Builds the choice list from enumList; any string entry, or a reference whose ObjectName
-        /// is null, becomes the empty choice, kept only when isNoneAllowed is true.
+        /// Builds the choice list from enumList; any string entry becomes the empty choice, kept
+        /// only when isNoneAllowed is true; a reference whose ObjectName is null is skipped.
         /// </summary>
         private void CreateMachineObjectEnumList(IList<object> enumList, bool fullPath, bool isNoneAllowed)
             {
@@ -191,7 +191,7 @@ namespace Telbezo.Palplus.Integration.Controls.MethodEditorControl.ViewModel
                 {
                 if (enumValue is string || ((MachineObjectReference)enumValue).ObjectName == null)
                     {
-                    if (isNoneAllowed)
+                    if (isNoneAllowed && enumValue is string)
                         {
                         enumValues.Add(new MachineObjectMapper(null, enumValue as string));
                         }
