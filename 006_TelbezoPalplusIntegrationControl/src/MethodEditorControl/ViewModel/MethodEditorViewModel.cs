@@ -639,7 +639,7 @@ namespace Telbezo.Palplus.Integration.Controls.MethodEditorControl.ViewModel
                 else
                 {
                     FormattedText valueText = new FormattedText(
-                        ((ParameterViewModel)parameterViewModel).Value.ToString(),
+                        Convert.ToString(((ParameterViewModel)parameterViewModel).Value),
                         System.Globalization.CultureInfo.CurrentUICulture,
                         FlowDirection.LeftToRight,
                         new Typeface(ParameterFontFamily),
@@ -960,9 +960,10 @@ namespace Telbezo.Palplus.Integration.Controls.MethodEditorControl.ViewModel
                 if (Value is double)
                 {
                     // A double is compared with a relative tolerance, so rounding during the unit
-                    // round trip does not mark the parameter dirty. The cast needs initialValue to
-                    // be a double too, or it throws.
-                    retVal = !NearlyEqual((double)this.initialValue, (double)this.paramValue);
+                    // round trip does not mark the parameter dirty. An initial value kept as text is
+                    // read in the current culture, and text that does not parse counts as dirty.
+                    double initial;
+                    retVal = !double.TryParse(Convert.ToString(this.initialValue, CultureInfo.CurrentCulture), NumberStyles.Any, CultureInfo.CurrentCulture, out initial) || !NearlyEqual(initial, (double)this.paramValue);
                 }
                 else
                 {
@@ -983,11 +984,10 @@ namespace Telbezo.Palplus.Integration.Controls.MethodEditorControl.ViewModel
                 if (HasUnit)
                 {
                     var sourceUnit = Unit;
-                    Quantity quantity = new Quantity(Convert.ToDouble(this.parameterDescription.DefaultValue), sourceUnit);
-                    // With a unit, the default is treated as an SI value. The Quantity built in
-                    // the display unit is converted back out of SI, and the result is kept as text
-                    // in the current culture, the same form a user would type.
-                    this.paramValue = Unit.ConvertFromSI(quantity.ValueSI).ToString(CultureInfo.CurrentCulture);
+                    // With a unit, the default is treated as an SI value. It is converted to the
+                    // display unit, and the result is kept as text in the current culture, the
+                    // same form a user would type.
+                    this.paramValue = sourceUnit.ConvertFromSI(Convert.ToDouble(this.parameterDescription.DefaultValue)).ToString(CultureInfo.CurrentCulture);
                 }
                 else
                 {
@@ -1050,12 +1050,11 @@ namespace Telbezo.Palplus.Integration.Controls.MethodEditorControl.ViewModel
                     }
                 }
 
-                // The cast to double assumes the parameter is double-typed. An int-typed parameter
-                // that has a unit stores a boxed int here, and unboxing that as double throws
-                // InvalidCastException.
+                // The stored number is converted to double, so an int-typed parameter that has a
+                // unit, which stores a boxed int here, also works.
                 if (HasUnit)
                 {
-                    return new Quantity((double)this.paramValue, Unit);
+                    return new Quantity(Convert.ToDouble(this.paramValue, CultureInfo.CurrentCulture), Unit);
                 }
 
                 return Value;
@@ -1100,7 +1099,7 @@ namespace Telbezo.Palplus.Integration.Controls.MethodEditorControl.ViewModel
                     // Parsing uses the invariant culture and NumberStyles.Any, but GetValue
                     // converts with the current culture. In a culture with a decimal comma, the
                     // two parses can read the same text differently.
-                    var isValid = double.TryParse(Value.ToString(), NumberStyles.Any, CultureInfo.InvariantCulture, out result);
+                    var isValid = double.TryParse(Convert.ToString(Value), NumberStyles.Any, CultureInfo.InvariantCulture, out result);
 
                     if (isValid == false)
                     {
@@ -1112,9 +1111,8 @@ namespace Telbezo.Palplus.Integration.Controls.MethodEditorControl.ViewModel
                         return true;
                     }
 
-                    // Value.ToString() above has already run, so a null paramValue would throw
-                    // NullReferenceException before this point. That exception is not caught,
-                    // since only FormatException is.
+                    // A null paramValue gives empty text above, which does not parse, so it is
+                    // already reported invalid before this point.
                     if (this.paramValue == null)
                     {
                         return false;
