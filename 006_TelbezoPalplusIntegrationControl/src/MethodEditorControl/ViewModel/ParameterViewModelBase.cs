@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Threading;
 using System.Windows.Input;
 using Telbezo.Palplus.Integration.Controls.MethodEditorControl.ViewModel;
 using Telbezo.Palplus.Integration.Driver.Controls;
@@ -475,13 +476,18 @@ namespace Telbezo.Palplus.Integration.Controls.MethodEditorControl.ViewModel
                     }
                 }
 
-                if (this.RequestParameterValidation != null)
+                EventHandler validationHandler = this.RequestParameterValidation;
+                if (validationHandler != null)
                 {
-                    // Raised asynchronously with BeginInvoke, which needs exactly one subscriber
-                    // and runs it on a thread-pool thread, not the UI thread. Raising it
+                    // Raised asynchronously by posting to the current synchronization context, so
+                    // handlers run on the UI thread after this validation has finished. Raising it
                     // synchronously inside the indexer would let a handler validate again while
                     // this validation is still running.
-                    this.RequestParameterValidation.BeginInvoke(this, EventArgs.Empty, null, null);
+                    SynchronizationContext context = SynchronizationContext.Current;
+                    if (context != null)
+                        context.Post(state => validationHandler(this, EventArgs.Empty), null);
+                    else
+                        ThreadPool.QueueUserWorkItem(state => validationHandler(this, EventArgs.Empty));
                 }
 
                 return this.Error;
