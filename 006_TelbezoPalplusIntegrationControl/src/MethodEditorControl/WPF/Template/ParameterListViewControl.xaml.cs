@@ -71,8 +71,8 @@ namespace Telbezo.Palplus.Integration.Controls.MethodEditorControl.WPF.Template
             System.Windows.DependencyObject parent = VisualTreeHelper.GetParent(sender as UIElement);
             while (parent != null)
             {
-                // Walks up the whole visual tree without stopping at the first Expander, so every
-                // enclosing Expander gets the group's flag.
+                // Walks up the visual tree and stops at the first Expander, so only the group's
+                // own Expander gets the group's flag.
                 parent = VisualTreeHelper.GetParent(parent as UIElement);
                 var expander = parent as Expander;
                 if (expander == null)
@@ -81,6 +81,7 @@ namespace Telbezo.Palplus.Integration.Controls.MethodEditorControl.WPF.Template
                 var groupViewModel = GetMethodGroup(str.Text);
                 // A group without a view model stays expanded.
                 expander.IsExpanded = (groupViewModel == null || groupViewModel.IsExpanded);
+                break;
             }
         }
 
