@@ -104,6 +104,7 @@ namespace Telbezo.Palplus.Integration.Controls.OverlappingChart
 		public OverlappingChartControl()
 		{
 			InitializeComponent();
+			SetCurrentValue(ScheduledJobsProperty, new ObservableCollection<JobViewModel>());
 			zoomX = LogScaleToZoomFactorConverter.Convert(ZoomDefaultValue);
 			zoomY = LogScaleToZoomFactorConverter.Convert(ZoomDefaultValue);
 			this.Loaded += OnOverlappingChartControlLoaded;
@@ -150,6 +151,12 @@ namespace Telbezo.Palplus.Integration.Controls.OverlappingChart
 			this.SizeChanged += OnControlSizeChanged;
 			this.DataContextChanged += OnDataContextChanged;
 			scrollViewer.ScrollChanged += OnScrollChanged;
+			var viewModel = DataContext as INotifyPropertyChanged;
+			if (viewModel != null)
+			{
+				viewModel.PropertyChanged -= OnViewModelPropertyChanged;
+				viewModel.PropertyChanged += OnViewModelPropertyChanged;
+			}
 		}
 
 		private void OnOverlappingChartControlUnloaded(object sender, RoutedEventArgs e)
@@ -157,6 +164,9 @@ namespace Telbezo.Palplus.Integration.Controls.OverlappingChart
 			this.SizeChanged -= OnControlSizeChanged;
 			this.DataContextChanged -= OnDataContextChanged;
 			scrollViewer.ScrollChanged -= OnScrollChanged;
+			var viewModel = DataContext as INotifyPropertyChanged;
+			if (viewModel != null)
+				viewModel.PropertyChanged -= OnViewModelPropertyChanged;
 		}
 
 		public ObservableCollection<JobViewModel> ScheduledJobs
@@ -190,6 +200,7 @@ namespace Telbezo.Palplus.Integration.Controls.OverlappingChart
 			// Only the new collection is hooked. Its existing items get no PropertyChanged
 			// handler; only items added later do.
 			dasChartPanel.ScheduledJobs.CollectionChanged += dasChartPanel.OnScheduledJobsCollectionChanged;
+			dasChartPanel.UpdateView();
 		}
 
 		private void OnScheduledJobsCollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
