@@ -35,6 +35,9 @@ namespace Telbezo.Palplus.Integration.Controls.OverlappingChart
         private DateTime executionEndTime;
         private DateTime systemTime;
         private List<Int32> jitteringActionBlockIds;
+        private ScheduleRuntimeEvent jitterRuntimeEvent;
+        private Int32 jitterActionBlockId;
+        private DateTime jitterTimeStamp;
 
         public const Int32 RecalculationThreshold = 5;
         internal const string ScheduleProperty = "Schedule";
@@ -224,11 +227,14 @@ namespace Telbezo.Palplus.Integration.Controls.OverlappingChart
                     break;
 
                 case ScheduleRuntimeEvent.ActionBlockJitter:
-                    if (!jitteringActionBlockIds.Contains(e.ActionBlockId))
+                    Dispatcher.BeginInvoke(new Action(() =>
                     {
-                        jitteringActionBlockIds.Add(e.ActionBlockId);
-                    }
-                    StartJitterTimer(e.Event, e.ActionBlockId, e.TimeStamp.AddMilliseconds(JitterTimerInterval * 1000));
+                        if (!jitteringActionBlockIds.Contains(e.ActionBlockId))
+                        {
+                            jitteringActionBlockIds.Add(e.ActionBlockId);
+                        }
+                        StartJitterTimer(e.Event, e.ActionBlockId, e.TimeStamp.AddMilliseconds(JitterTimerInterval * 1000));
+                    }));
                     break;
             }
         }
@@ -986,14 +992,16 @@ namespace Telbezo.Palplus.Integration.Controls.OverlappingChart
 
         private void StartJitterTimer(ScheduleRuntimeEvent runtimeEvent, Int32 actionblockId, DateTime timestamp)
         {
+            jitterRuntimeEvent = runtimeEvent;
+            jitterActionBlockId = actionblockId;
+            jitterTimeStamp = timestamp;
             if (jitterTimer == null)
             {
                 jitterTimer = new Timer(JitterTimerInterval * 1000);
                 jitterTimer.Elapsed +=
                     (a, b) => 
                     {
-                        var e = new ScheduleEventArgs(runtimeEvent, actionblockId, timestamp);
-                        Dispatcher.BeginInvoke(new Action(() => { HandleActionBlockJitterEvent(e); }));
+                        Dispatcher.BeginInvoke(new Action(() => { HandleActionBlockJitterEvent(new ScheduleEventArgs(jitterRuntimeEvent, jitterActionBlockId, jitterTimeStamp)); }));
                     };
             }
             if (!jitterTimer.Enabled)
