@@ -87,6 +87,7 @@ namespace Telbezo.Palplus.Integration.Controls.ToolControls.ViewModel
             selectedNeedle = null;
             selectedAdapterType = null;
             selectedNeedleGuideType = null;
+            _toolParameters.Clear();
             IMachineObjectData toolData = ControlConfiguration.ToolData;
             if (toolData == null)
             {
@@ -221,6 +222,7 @@ namespace Telbezo.Palplus.Integration.Controls.ToolControls.ViewModel
                         parameter.ParameterDescription,
                         ToolParameterGroupEnumeration.General,
                         ControlConfiguration.DataService);
+                        if (toolParameterViewModel == null) continue;
                         toolParameterViewModel.IsVisibleOnGeneral = toolParameterViewModel.IsVisible;
                         _toolParameters.Add(toolParameterViewModel);
                     }
@@ -249,6 +251,7 @@ namespace Telbezo.Palplus.Integration.Controls.ToolControls.ViewModel
                 _toolMode = ToolMode.Old;
 
                 syringes.Clear();
+                adapterTypes.Clear();
 
                 // A valid arm holding this tool makes the screen editable. The IsToolInHead block
                 // below sets IsReadOnly again in both of its cases, so the final value follows
@@ -402,6 +405,7 @@ namespace Telbezo.Palplus.Integration.Controls.ToolControls.ViewModel
                             ToolParameterGroupEnumeration.General,
                             ControlConfiguration.DataService);
 
+                        if (toolParameterViewModel == null) continue;
                         // A Gasbench parameter appears on the General page only when it is both
                         // visible and editable. Read-only parameters stay read-only there.
                         toolParameterViewModel.IsVisibleOnGeneral = toolParameterViewModel.IsVisible && !toolParameterViewModel.IsReadOnly;
