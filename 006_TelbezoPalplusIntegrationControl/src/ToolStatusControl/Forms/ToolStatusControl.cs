@@ -44,10 +44,13 @@ namespace Telbezo.Palplus.Integration.Controls.ToolStatusControl.Forms
         /// <param name="e">An <see cref="T:System.EventArgs"/> that contains the event data.</param>
         protected override void OnHandleDestroyed(EventArgs e)
         {
-            // The control disposes itself once its window handle is gone, so it can't be shown
-            // again after that.
+            // The control disposes itself once its window handle is gone for good (not while
+            // the handle is being recreated), so it can't be shown again after that.
             base.OnHandleDestroyed(e);
-            this.Dispose();
+            if (!this.RecreatingHandle)
+            {
+                this.Dispose();
+            }
         }
 
         /// <summary>
