@@ -527,9 +527,16 @@ namespace Telbezo.Palplus.Integration.Controls.ToolStatusControl.ViewModel
             //when no tool description the calling of the parameters can crash foreach loops
             if (toolDescription == null)
             {
-                // An early return here skips the visibility pass, the progress bar pass and the
-                // change notifications below, so only the smart parameters are built and the
-                // bindings are not refreshed.
+                // An early return here skips the tool parameter merge, so only the smart
+                // parameters are built. The visibility pass, the progress bar pass and the change
+                // notifications still run before returning.
+                HandlingParameterVisibility(smartSyringeParameters);
+                HandleProgressBarParameters(smartSyringeParameters);
+
+                OnPropertyChanged(() => DetailsSmartSyringeParameters);
+                OnPropertyChanged(() => GeneralSmartSyringeParameters);
+                OnPropertyChanged(() => IsOnePage);
+                OnPropertyChanged(() => IsToolInHead);
                 return;
             }
 
