@@ -202,7 +202,7 @@ namespace Telbezo.Palplus.Integration.Controls.ToolStatusControl.ViewModel
             var toolStatusViewModel = toolStatusViewModels.FirstOrDefault(x => x.Tool.MachineObject.Parent.ObjectId.Equals(parentGuid));
             if (toolStatusViewModel != null)
             {
-                if (toolStatusViewModels.Any(x => !x.IsToolStatusCollapsed))
+                if (toolStatusViewModels.Any(x => !x.IsShowingOverview))
                 {
                     var alreadyExpanded = toolStatusViewModels.FirstOrDefault(x => !x.IsShowingOverview);
                     if (alreadyExpanded != null && alreadyExpanded.Tool.Name.Equals(toolStatusViewModel.Tool.Name) && !fromHead)
