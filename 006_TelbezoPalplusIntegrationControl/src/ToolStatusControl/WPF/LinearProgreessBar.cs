@@ -68,9 +68,10 @@ namespace Telbezo.Palplus.Integration.Controls.ToolStatusControl.WPF
 
         void OnLoaded(object sender, RoutedEventArgs e)
         {
-            // The segment list is built once on load from ProgressBarTypeValue. Changing the type
+            // The segment list is rebuilt on each load from ProgressBarTypeValue. Changing the type
             // later does not change the segment count. Normal gives 7 Good, 2 Warning and 1 Error
             // cell (10 in all). Any other type gives 3 Good, 1 Warning and 1 Error (5 in all).
+            this.progressBarSegments.Clear();
             this.progressBarSegments.Add(new ProgressBarSegment { ValueType = ProgressBarSegment.ValueTypes.Good });
             this.progressBarSegments.Add(new ProgressBarSegment { ValueType = ProgressBarSegment.ValueTypes.Good });
             this.progressBarSegments.Add(new ProgressBarSegment { ValueType = ProgressBarSegment.ValueTypes.Good });
@@ -88,7 +89,10 @@ namespace Telbezo.Palplus.Integration.Controls.ToolStatusControl.WPF
             this.ProgressBarSegments.Add(new ProgressBarSegment { ValueType = ProgressBarSegment.ValueTypes.Error });
 
             this.BorderThickness = new Thickness(1);
-            this.UseOverfillPattern = false;
+            if (DependencyPropertyHelper.GetValueSource(this, UseOverfillPatternProperty).BaseValueSource == BaseValueSource.Default)
+            {
+                this.UseOverfillPattern = false;
+            }
 
             this.BorderBrush = System.Windows.Media.Brushes.Black;
             this.Child = this.layoutGrid;
@@ -314,6 +318,7 @@ namespace Telbezo.Palplus.Integration.Controls.ToolStatusControl.WPF
             try
             {
                 this.stepsGrid.Children.Clear();
+                this.layoutGrid.Children.Clear();
 
                 // With no segments, for example before the control has loaded, the bar is only
                 // cleared.
