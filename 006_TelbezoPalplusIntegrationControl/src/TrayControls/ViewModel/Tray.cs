@@ -102,9 +102,9 @@ namespace Telbezo.Palplus.Integration.Controls.TrayControls.ViewModel
                 }
                 else
                 {
-                    // Column-major lookup: on a 3-row tray, row 1 of column 2 is entry 1 + 2 * 3 =
-                    // 7, counted down each column.
-                    int index = row + (column * TrayType.Rows);
+                    // Positions are still stored row by row here, so the lookup is row-major: on a
+                    // 4-column tray, column 2 of row 1 is entry 2 + 1 * 4 = 6.
+                    int index = column + (row * TrayType.Columns);
                     return this[index];
                 }
             }
