@@ -147,8 +147,8 @@ namespace Telbezo.Palplus.Integration.Controls.TrayControls.ViewModel
 					var tSize = 0;
 					foreach (var slot in slots)
 					{
-						tSize += slot.TrayType.SlotSpan;
-						lengthX += slot.TrayType.LengthX;
+						tSize += (slot.TrayType ?? TrayType.None).SlotSpan;
+						lengthX += (slot.TrayType ?? TrayType.None).LengthX;
 						if (tSize >= slots.Count)
 						{
 							return 0.702d;
@@ -159,7 +159,7 @@ namespace Telbezo.Palplus.Integration.Controls.TrayControls.ViewModel
 				{
 					foreach (var slot in this.slots)
 					{
-						lengthX = System.Math.Max(slot.TrayType.LengthX, lengthX);
+						lengthX = System.Math.Max((slot.TrayType ?? TrayType.None).LengthX, lengthX);
 					}
 				}
 
@@ -185,7 +185,7 @@ namespace Telbezo.Palplus.Integration.Controls.TrayControls.ViewModel
 					{
 						foreach (var slot in this.slots)
 						{
-							lengthY = System.Math.Max(slot.TrayType.LengthY, lengthY);
+							lengthY = System.Math.Max((slot.TrayType ?? TrayType.None).LengthY, lengthY);
 						}
 					}
 					else
@@ -194,8 +194,8 @@ namespace Telbezo.Palplus.Integration.Controls.TrayControls.ViewModel
 						{
 							// Ordinary holders stack their trays, so heights are added until the
 							// spans cover every slot.
-							span = span + slot.TrayType.SlotSpan;
-							lengthY += slot.TrayType.LengthY;
+							span = span + (slot.TrayType ?? TrayType.None).SlotSpan;
+							lengthY += (slot.TrayType ?? TrayType.None).LengthY;
 							if (span >= this.slots.Count)
 							{
 								return lengthY;
