@@ -209,9 +209,9 @@ namespace Telbezo.Palplus.Integration.Controls.TrayControls.ViewModel
 			get
 			{
 				// Pitch between neighbouring rows: the distance from first to last row, divided by
-				// the gaps between them. Five rows over 0.08 m gives 0.02 m. A single row divides
-				// by zero and yields infinity or NaN.
-				return this.totalRowLengthY / (this.Rows - 1);
+				// the gaps between them. Five rows over 0.08 m gives 0.02 m. A single row has no
+				// pitch and yields zero.
+				return this.Rows > 1 ? this.totalRowLengthY / (this.Rows - 1) : 0D;
 			}
 		}
 
@@ -221,7 +221,7 @@ namespace Telbezo.Palplus.Integration.Controls.TrayControls.ViewModel
 			{
 				// Pitch between neighbouring columns, as for rows: six columns over 0.1 m gives
 				// 0.02 m.
-				return this.totalColumnLengthX / (this.Columns - 1);
+				return this.Columns > 1 ? this.totalColumnLengthX / (this.Columns - 1) : 0D;
 			}
 		}
 
