@@ -26,8 +26,8 @@ namespace Telbezo.Palplus.Integration.Controls.ValveDriveControl.ViewModel
             // If any of the three parameters is missing, construction ends here and the positions
             // and names keep their defaults.
             if (!valve.MachineObjectDescription.HasParameter(ActualPositionParameterName)
-                || !valve.MachineObjectDescription.HasParameter(ActiveLoadPositionParameterName)
-                || !valve.MachineObjectDescription.HasParameter(StandbyInjectPositionParameterName))
+                || !injectorValve.MachineObjectDescription.HasParameter(ActiveLoadPositionParameterName)
+                || !injectorValve.MachineObjectDescription.HasParameter(StandbyInjectPositionParameterName))
             {
                 return;
             }
