@@ -42,8 +42,8 @@ namespace Telbezo.Palplus.Integration.Controls.ValveDriveControl.ViewModel
             // is missing or not an int.
             this.NumberOfPorts = (int)selectorValve.GetParameter(NumberOfPortsParameterName).Value;
             var quantity = selectorValve.GetParameter(OffsetPort1ParameterName).QuantityValue;
-            // Unlike ActualPosition, the offset is not converted to degrees here.
-            this.OffsetPort1 = quantity.ValueUnit;
+            // Like ActualPosition, the offset is converted to degrees here.
+            this.OffsetPort1 = quantity.ConvertTo("deg").ValueUnit;
 
             // Name of selector valve drive
             this.Name = valve.Name;
