@@ -33,8 +33,8 @@ namespace Telbezo.Palplus.Integration.Controls.ValveDriveControl.ViewModel
             // A malformed GUID string throws FormatException here instead of being skipped.
             var guid = new Guid(guidStr);
 
-            if (!data.TryGetValue("Port", out portName) &&
-                !data.TryGetValue("Status", out status) &&
+            if (!data.TryGetValue("Port", out portName) &
+                !data.TryGetValue("Status", out status) &
                 !data.TryGetValue("ShowLocation", out showLocation))
             {
                 return;
