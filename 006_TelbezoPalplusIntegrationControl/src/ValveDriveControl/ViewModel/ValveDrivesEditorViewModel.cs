@@ -70,6 +70,7 @@ namespace Telbezo.Palplus.Integration.Controls.ValveDriveControl.ViewModel
                 // With no stored configuration the editor works on the default arrangement list
                 // itself, so edits change that same list.
                 arrangements = defaultArrangements;
+                ConfigurationName = name;
                 return;
             }
 
