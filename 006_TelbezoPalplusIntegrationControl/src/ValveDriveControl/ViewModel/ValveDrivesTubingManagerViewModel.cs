@@ -120,14 +120,12 @@ namespace Telbezo.Palplus.Integration.Controls.ValveDriveControl.ViewModel
 
         private void RemoveExecute(object obj)
         {
-            // The match is on ConfigurationName in the full list, including removed entries. The
-            // first editor with that name is the one flagged.
-            configurationList.First(x => x.ConfigurationName.Equals(SelectedConfiguration.ConfigurationName)).IsRemoved = true;
+            // The selected editor itself is flagged as removed.
+            SelectedConfiguration.IsRemoved = true;
             if (ConfigurationList.Any())
             {
-                // The backing field is set directly, so the setter's ToSave reset does not run.
-                // The previously selected configuration stays flagged.
-                selectedConfiguration = ConfigurationList.First();
+                // The setter runs, so the ToSave flags are reset and the new selection is marked.
+                SelectedConfiguration = ConfigurationList.First();
                 OnPropertyChanged("SelectedConfiguration");
             }
             OnPropertyChanged("ConfigurationList");
