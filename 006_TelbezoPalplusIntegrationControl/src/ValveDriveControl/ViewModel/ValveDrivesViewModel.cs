@@ -127,10 +127,10 @@ namespace Telbezo.Palplus.Integration.Controls.ValveDriveControl.ViewModel
                InitDefaultArrangement();
            }  
           
-            // Max throws InvalidOperationException when there are no view models. The screen size
+            // With no view models the screen size is zero. The screen size
             // is the furthest end point on each axis.
-            ScreenWidth = valveDriveViewModels.Select(x => x.EndPoint.X).ToArray().Max();
-            ScreenHeight = valveDriveViewModels.Select(x => x.EndPoint.Y).ToArray().Max();
+            ScreenWidth = valveDriveViewModels.Select(x => x.EndPoint.X).DefaultIfEmpty().Max();
+            ScreenHeight = valveDriveViewModels.Select(x => x.EndPoint.Y).DefaultIfEmpty().Max();
             // Subscription follows the rebuild, so only the current view models raise
             // PortListChanged into this class.
             SubscribeToPortListChange();
@@ -300,12 +300,12 @@ namespace Telbezo.Palplus.Integration.Controls.ValveDriveControl.ViewModel
         }
 
         /// <summary>
-        /// The default layout is built once and cached. Later calls reuse it by index, so there
-        /// must be no more view models than cached entries, or ElementAt throws.
+        /// The default layout is cached and rebuilt whenever the number of view models changes.
+        /// Later calls reuse it by index.
         /// </summary>
         private void InitDefaultArrangement()
         {
-            if (defaultArrangements == null)
+            if (defaultArrangements == null || defaultArrangements.Count != ValveDriveViewModels.Count)
             {
                 defaultArrangements = new List<ValveDriveArrangement>();
                 for (int i = 0; i < ValveDriveViewModels.Count; i++)
@@ -579,8 +579,8 @@ namespace Telbezo.Palplus.Integration.Controls.ValveDriveControl.ViewModel
                 // for this configuration.
                 isInit = false;
 
-                ScreenWidth = valveDriveViewModels.Select(x => x.EndPoint.X).ToArray().Max();
-                ScreenHeight = valveDriveViewModels.Select(x => x.EndPoint.Y).ToArray().Max();
+                ScreenWidth = valveDriveViewModels.Select(x => x.EndPoint.X).DefaultIfEmpty().Max();
+                ScreenHeight = valveDriveViewModels.Select(x => x.EndPoint.Y).DefaultIfEmpty().Max();
             }
         }
 
