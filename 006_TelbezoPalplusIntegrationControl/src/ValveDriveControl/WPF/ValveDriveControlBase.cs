@@ -399,12 +399,12 @@ namespace Telbezo.Palplus.Integration.Controls.ValveDriveControl.WPF
                 {
                     // Renumbering applies only when the start angle is non-zero and smaller than
                     // one port step. In that case port numbers shift down by one when clockwise
-                    // and up by one when counter-clockwise, and the last index maps to number 1.
+                    // and up by one when counter-clockwise, wrapping around at the ends.
                     if (startAngleUsuallyStandbyPort - anglePerPort < 0 && Math.Abs(startAngleUsuallyStandbyPort) > Epsilon)
                     {
-                        if (portNumber == numberOfPorts)
+                        if (portNumber == 1)
                         {
-                            port = new Port(CalculatePoint(angle), 1, angle);
+                            port = new Port(CalculatePoint(angle), numberOfPorts, angle);
                         }
                         else
                         {
@@ -456,9 +456,11 @@ namespace Telbezo.Palplus.Integration.Controls.ValveDriveControl.WPF
                 {
                     double angle1 = port1.Angle;
                     double angle2 = port2.Angle;
-                    // Half the absolute difference of the two angles. Example: port 1 at 0 and
-                    // port 2 at 60 give 30, which is midway only when port 1 sits at angle 0.
-                    double angleOfPort1Half = Math.Abs((angle1 - angle2) / 2);
+                    // The angle midway between the two ports along the shorter arc. Example: port 1
+                    // at 0 and port 2 at 60 give 30.
+                    double angleDelta = angle2 - angle1;
+                    angleDelta -= CircleDegree * Math.Round(angleDelta / CircleDegree);
+                    double angleOfPort1Half = angle1 + angleDelta / 2;
 
                     var dummy1Port = new Port(CalculatePoint(angleOfPort1Half), 99, angleOfPort1Half);
                     Ports.Add(dummy1Port);
