@@ -112,8 +112,7 @@ namespace Telbezo.Palplus.Integration.Controls.Wizards.ViewModel
 
             // Offline and ReadTool use a single data step; Rsi and Lsi first move to the exchange
             // position and guide the manual change, then read the new tool data. Any other
-            // handling adds no step, so StartNextStep sees index -1 and loads step 0 from an empty
-            // list.
+            // handling adds no step, so StartNextStep finds no step and finalizes the wizard.
             if (ControlConfiguration.IsOfflineSimulation)
             {
                 var stepChangeToolData = new ExchangeSyringeWizardChangeToolDataStepViewModel(this, toolConfig, ToolHandlingForChoosenArm, _showUserDescription, _hideSampleLeft, true);
@@ -255,7 +254,7 @@ namespace Telbezo.Palplus.Integration.Controls.Wizards.ViewModel
             // Advance when nothing has started yet, or when the current step shows Next and
             // another step follows; e.g. with 3 steps and stepIndex 2, 3 > 3 is false so the
             // wizard finishes.
-            if (((this.CurrentStep == null) && (stepIndex == -1))
+            if (((this.CurrentStep == null) && (stepIndex == -1) && (this.WizardSteps.Count() > 0))
                 || ((this.CurrentStep != null) && (this.CurrentStep.IsNextVisible) && (this.WizardSteps.Count() > stepIndex + 1)))
             {
                 this.CurrentStep = this.WizardSteps[stepIndex + 1];
@@ -414,7 +413,7 @@ namespace Telbezo.Palplus.Integration.Controls.Wizards.ViewModel
         /// </summary>
         private void DoLongRunningCancelOrCloseDeactivationProcess()
         {
-            // If the reset fails, the wizard stays open with all buttons disabled.
+            // If the reset fails, the wizard stays open and the buttons are enabled again.
             if (this.CurrentStep.Deactivate(WizardButtonEnum.CancelOrClose))
             {
                 this.Invoke(() =>
@@ -422,6 +421,11 @@ namespace Telbezo.Palplus.Integration.Controls.Wizards.ViewModel
                     IsConnecting = true;
                     this.FinalStepCompleted();
                 });
+            }
+            else
+            {
+                isCancelled = false;
+                EnableAllButtons();
             }
         }
 
@@ -607,8 +611,13 @@ namespace Telbezo.Palplus.Integration.Controls.Wizards.ViewModel
         /// <param name="closed">Action invoked when everything could be be cancelled.</param>
         public void ProcessClosing(Action closed)
         {
-            // The closed argument is not used; FinalStepCompleted runs as the callback instead.
-            this.BeginClosing(this.FinalStepCompleted);
+            // FinalStepCompleted runs first, then the closed argument is invoked.
+            this.BeginClosing(() =>
+            {
+                this.FinalStepCompleted();
+                if (closed != null)
+                    closed();
+            });
         }
 
         private void BeginClosing(Action callback)
