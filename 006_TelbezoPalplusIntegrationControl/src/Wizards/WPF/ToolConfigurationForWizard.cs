@@ -130,7 +130,8 @@ namespace Telbezo.Palplus.Integration.Controls.Wizards.WPF
 
         public void Dispose()
         {
-            // Requires a view model; after a tool-less configuration, viewModel is null here.
+            // Nothing to release without a view model, e.g. after a tool-less configuration.
+            if( viewModel == null ) return;
             viewModel.Unsubscribe();
 
             viewModel.UpdateCanSaveEventHandler -= ViewModel_UpdateCanSaveEventHandler1;
