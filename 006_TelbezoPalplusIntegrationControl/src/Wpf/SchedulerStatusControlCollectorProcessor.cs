@@ -64,7 +64,7 @@ namespace Telbezo.Palplus.Integration.Controls.Wpf
                     // Expected payload layout: [0] start time, [1] ITimingInformation, [2]
                     // SampleExecutionStatus, [3] status message.
                     List<object> data = (List<object>)row.Data;
-                    DateTime startTime = (DateTime)data[0];
+                    DateTime startTime = data[0] == null ? DateTime.Now : (DateTime)data[0];
                     ITimingInformation scheduleModel = (ITimingInformation)data[1];
                     SampleExecutionStatus status = (SampleExecutionStatus)data[2];
                     this.Model.StatusMessage = (string)data[3];
