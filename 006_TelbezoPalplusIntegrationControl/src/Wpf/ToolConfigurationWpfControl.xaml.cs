@@ -187,6 +187,11 @@ namespace Telbezo.Palplus.Integration.Controls.Wpf
 		{
 			// Unsubscribes only the current view model; earlier ones replaced by Configuration
 			// keep their subscription.
+			if (this.viewModel == null)
+			{
+				return;
+			}
+
 			this.viewModel.Unsubscribe();
 			this.viewModel.UpdateCanSaveEventHandler -= this.ViewModel_UpdateCanSaveEventHandler1;
 		}
