@@ -21,13 +21,17 @@ namespace Telbezo.Palplus.Integration.Controls.Wpf
     }
 
     /// <summary>
-    /// A private field still works for binding, because WPF resolves the property by its name
-    /// "Slot".
+    /// The registration of the dependency property backing "Slot".
     /// </summary>
     private static readonly System.Windows.DependencyProperty slotProperty = System.Windows.DependencyProperty.Register(
             "Slot",
             typeof(TraySlot),
             typeof(TraySlotConfigurationControl),
             new System.Windows.PropertyMetadata(null));
+
+    /// <summary>
+    /// Identifies the Slot dependency property for XAML and binding.
+    /// </summary>
+    public static readonly System.Windows.DependencyProperty SlotProperty = slotProperty;
   }
 }
