@@ -341,7 +341,7 @@ namespace Telbezo.Palplus.Integration.Controls.Wpf
 
             // Re-reads the view model from DataContext because the size events can fire after
             // DataContext has been replaced.
-            viewModel = this.DataContext as TrayStatusViewModel;
+            viewModel = this.DataContext as TrayStatusViewModel ?? viewModel;
             if (viewModel != null && this.viewModel.SelectedHolder != null)
             {
                 var holder = this.viewModel.SelectedHolder;
