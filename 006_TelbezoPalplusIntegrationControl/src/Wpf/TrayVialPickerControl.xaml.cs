@@ -279,9 +279,9 @@ namespace Telbezo.Palplus.Integration.Controls.Wpf
                     foreach(var selectedPosition in selectedPositions)
                     {
                         this.ViewModel.GetPosition(selectedPosition.ContainerName, selectedPosition.SlotIndex, selectedPosition.Index).IsSelected = true;
-                        // When MultiSelection is true, the loop stops after the first position, so
+                        // When MultiSelection is false, the loop stops after the first position, so
                         // only one vial is marked.
-                        if(this.MultiSelection)
+                        if(!this.MultiSelection)
                         {
                             break;
                         }
