@@ -20,6 +20,7 @@ namespace Telbezo.Palplus.Integration.Driver.Implementation.Apps
 
         private PalPlusAppsService _launcher;
         private Process _process;
+        private bool _closed;
 
         protected PalPlusAppsService Launcher;
         protected PalAppArguments Arguments;
@@ -67,8 +68,13 @@ namespace Telbezo.Palplus.Integration.Driver.Implementation.Apps
                 {
                     _process.CloseMainWindow();
                     // Waits at most ten seconds for the app to close after the close request.
-                    _process.WaitForExit(10000);
+                    if (!_process.WaitForExit(10000))
+                    {
+                        _process.Kill();
+                        _process.WaitForExit();
+                    }
                     _process.Close();
+                    _closed = true;
                 }
                 finally
                 {
@@ -84,7 +90,9 @@ namespace Telbezo.Palplus.Integration.Driver.Implementation.Apps
 
         public bool HasFinished
         {
-            get { return _process.HasExited; }
+            // Once Close has released the process handle, HasExited would throw; the app has
+            // finished then.
+            get { return _closed || _process.HasExited; }
         }
 
         public void WaitForInputIdle()
