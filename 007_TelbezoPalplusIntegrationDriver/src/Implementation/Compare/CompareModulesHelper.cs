@@ -198,9 +198,14 @@ namespace Telbezo.Palplus.Integration.Driver.Implementation.Compare
 
                             var childrenModule =
                                 _driver2.Services.GetConfigurationService().GetModule(children);
+                            if (childrenModule == null)
+                            {
+                                diffList.Add(new DiffObjectRemovedAdded(DiffReason.Added, children.Name, children.ModuleTypeName));
+                                continue;
+                            }
                             // In a module pass, tools are skipped here because the tool pass
-                            // reports them. Unlike the removed branch below, childrenModule is not
-                            // null-checked here.
+                            // reports them. As in the removed branch below, a missing
+                            // childrenModule is reported from the reference.
                             if (type.Equals(ModuleType.Module) && childrenModule.Definition.HasCapability("ITool"))
                             {
                                 continue;
@@ -357,16 +362,16 @@ namespace Telbezo.Palplus.Integration.Driver.Implementation.Compare
         public void Dispose(bool onlyOne)
         {
             // With onlyOne true, the first driver survives so that a later comparison can reuse it
-            // and replace only the second configuration. Both refresh flags are still set, so the
-            // next GetDriver call reloads both slots.
+            // and replace only the second configuration. Only the second refresh flag is set then,
+            // so the next GetDriver call reloads only the second slot.
             if (!onlyOne)
             {
                 _driver1?.Dispose();
                 _driver1 = null;
+                _isRefresh1 = true;
             }
             _driver2?.Dispose();
             _driver2 = null;
-            _isRefresh1 = true;
             _isRefresh2 = true;
         }
 
