@@ -51,12 +51,12 @@ namespace Telbezo.Palplus.Integration.Driver.Implementation.Configuration
     {
         private static readonly Logger logger = LogManager.GetCurrentClassLogger();
         /// <summary>
-        /// The "holder" group takes as much as it can up to a colon, and ".+" is greedy, so "slot"
-        /// captures only the last digit of the text. For "Tray1:Slot12", holder is "Tray1" and slot
-        /// is 2.
+        /// The "holder" group takes as much as it can up to a colon, and ".+?" is lazy, so "slot"
+        /// captures the whole first run of digits after it. For "Tray1:Slot12", holder is "Tray1"
+        /// and slot is 12.
         /// </summary>
         private static readonly Regex holderSlotRegex =
-            new Regex("^(?<holder>.+):.+(?<slot>\\d+)", RegexOptions.Compiled);
+            new Regex("^(?<holder>.+):.+?(?<slot>\\d+)", RegexOptions.Compiled);
 
         private UserControlsDataService _userControlDataPacketAccessor;
         /// <summary>
