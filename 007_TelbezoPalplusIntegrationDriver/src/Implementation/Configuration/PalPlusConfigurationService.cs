@@ -609,7 +609,7 @@ namespace Telbezo.Palplus.Integration.Driver.Implementation.Configuration
                 try
                 {
                     machineControlService.EnterActivityExecutionMode(Driver.ClientId);
-                    if (machineControlService.GetStateDescription().ReservationMode != AccessMode.Exclusive)
+                    if (machineControlService.GetStateDescription().ReservationMode == AccessMode.Exclusive)
                     {
                         machineControlService.SetSharedAccess(Driver.ClientId);
                     }
