@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.IO.Pipes;
+using System.Security.Principal;
 using Telbezo.Palplus.Integration.Driver.DataTransfer;
 
 namespace Telbezo.Palplus.Integration.Driver.Implementation.DataTransfer.NamedPipe
@@ -17,7 +18,7 @@ namespace Telbezo.Palplus.Integration.Driver.Implementation.DataTransfer.NamedPi
             Name = pipeName;
 
             PipeSecurity pipeSecurity = new PipeSecurity();
-            pipeSecurity.AddAccessRule(new PipeAccessRule("Everyone", PipeAccessRights.ReadWrite, System.Security.AccessControl.AccessControlType.Allow));
+            pipeSecurity.AddAccessRule(new PipeAccessRule(new SecurityIdentifier(WellKnownSidType.WorldSid, null), PipeAccessRights.ReadWrite, System.Security.AccessControl.AccessControlType.Allow));
 
             _server = new NamedPipeServerStream(pipeName, PipeDirection.In, 1, PipeTransmissionMode.Byte, PipeOptions.Asynchronous, 4096, 4096, pipeSecurity);
 
@@ -77,7 +78,7 @@ namespace Telbezo.Palplus.Integration.Driver.Implementation.DataTransfer.NamedPi
                 GC.Collect();
 
                 PipeSecurity pipeSecurity = new PipeSecurity();
-                pipeSecurity.AddAccessRule(new PipeAccessRule("Everyone", PipeAccessRights.ReadWrite, System.Security.AccessControl.AccessControlType.Allow));
+                pipeSecurity.AddAccessRule(new PipeAccessRule(new SecurityIdentifier(WellKnownSidType.WorldSid, null), PipeAccessRights.ReadWrite, System.Security.AccessControl.AccessControlType.Allow));
 
                 _server = new NamedPipeServerStream(Name, PipeDirection.In, 1, PipeTransmissionMode.Byte, PipeOptions.Asynchronous, 4096, 4096, pipeSecurity);
             }
@@ -93,12 +94,19 @@ namespace Telbezo.Palplus.Integration.Driver.Implementation.DataTransfer.NamedPi
             {
                 if (_currentReadOperation == null)
                 {
+                    _currentReadBuffer = buffer;
                     _currentReadOperation = _server.BeginRead(buffer, 0, buffer.Length, null, null);
                 }
                 if (_currentReadOperation.AsyncWaitHandle.WaitOne(timeout))
                 {
                     int i = _server.EndRead(_currentReadOperation);
                     _currentReadOperation = null;
+                    if (!ReferenceEquals(_currentReadBuffer, buffer))
+                    {
+                        i = Math.Min(i, buffer.Length);
+                        Buffer.BlockCopy(_currentReadBuffer, 0, buffer, 0, i);
+                    }
+                    _currentReadBuffer = null;
                     return i;
                 }
             }
@@ -112,6 +120,7 @@ namespace Telbezo.Palplus.Integration.Driver.Implementation.DataTransfer.NamedPi
 
         private NamedPipeServerStream _server;
         private IAsyncResult _currentReadOperation;
+        private byte[] _currentReadBuffer;
         private IAsyncResult _currentBeginWaitForConnection;
     }
 }
