@@ -204,8 +204,12 @@ namespace Telbezo.Palplus.Integration.Driver.Implementation.DataTransfer
               }
             }
 
-            if (!this._client.Write(WRITETIMEOUT, this._buffer, bufferPosition) && !this.IsConnected)
+            if (!this._client.Write(WRITETIMEOUT, this._buffer, bufferPosition))
             {
+              if (this.IsConnected)
+              {
+                this._client.Disconnect();
+              }
               hasBufferCapacity = false;
             }
 
