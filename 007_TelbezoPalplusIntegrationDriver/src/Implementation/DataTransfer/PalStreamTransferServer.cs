@@ -67,11 +67,11 @@ namespace Telbezo.Palplus.Integration.Driver.Implementation.DataTransfer
         return;
       }
 
+      this._isRunning = true;
       Task.Factory.StartNew
       (
         () =>
         {
-          this._isRunning = true;
           var connectionState = false;
 
           while (this._isRunning && !connectionState)
@@ -85,6 +85,7 @@ namespace Telbezo.Palplus.Integration.Driver.Implementation.DataTransfer
           }
 
           
+          this._received.SetLength(0);
           this._received.Position = 0;
 
           var isEscaped = false;
@@ -116,20 +117,23 @@ namespace Telbezo.Palplus.Integration.Driver.Implementation.DataTransfer
                     {
                       this._received.Position = 0;
 
-                      if (this._dataReceivedHandler == null)
+                      lock (this._lockObject)
                       {
-                        var copyingStream = new MemoryStream();
-                        int read;
-                        var readBuffer = new byte[this._received.Length];
-                        while ((read = this._received.Read(readBuffer, 0, readBuffer.Length)) > 0)
+                        if (this._dataReceivedHandler == null)
                         {
-                          copyingStream.Write(readBuffer, 0, read);
+                          var copyingStream = new MemoryStream();
+                          int read;
+                          var readBuffer = new byte[this._received.Length];
+                          while ((read = this._received.Read(readBuffer, 0, readBuffer.Length)) > 0)
+                          {
+                            copyingStream.Write(readBuffer, 0, read);
+                          }
+                          this._receivedStreams.Add(copyingStream);
                         }
-                        this._receivedStreams.Add(copyingStream);
-                      }
-                      else
-                      {
-                        this._dataReceivedHandler?.Invoke(this, new PalDataTransferEventArgs<Stream> {Data = this._received});
+                        else
+                        {
+                          this._dataReceivedHandler?.Invoke(this, new PalDataTransferEventArgs<Stream> {Data = this._received});
+                        }
                       }
 
                       this._received.Dispose();
