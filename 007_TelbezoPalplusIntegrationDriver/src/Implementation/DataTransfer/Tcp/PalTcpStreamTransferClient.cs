@@ -194,8 +194,8 @@ namespace Telbezo.Palplus.Integration.Driver.Implementation.DataTransfer.Tcp
     /// </summary>
     public void Close()
     {
-      this._networkStream.Close();
-      this._client.Close();
+      this._networkStream?.Close();
+      this._client?.Close();
       this._client = null;
     }
 
