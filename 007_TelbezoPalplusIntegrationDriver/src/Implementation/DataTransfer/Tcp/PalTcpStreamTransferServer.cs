@@ -28,6 +28,11 @@ namespace Telbezo.Palplus.Integration.Driver.Implementation.DataTransfer.Tcp
     /// </summary>
     private IAsyncResult _currentReadOperation;
 
+    /// <summary>
+    /// The buffer the current read operation writes into
+    /// </summary>
+    private byte[] _currentReadBuffer;
+
     private NetworkStream _networkStream;
 
     #endregion
@@ -124,6 +129,7 @@ namespace Telbezo.Palplus.Integration.Driver.Implementation.DataTransfer.Tcp
       {
         if (this._currentReadOperation == null)
         {
+          this._currentReadBuffer = buffer;
           this._currentReadOperation = this._networkStream.BeginRead(buffer, 0, buffer.Length, null, null);
         }
 
@@ -131,6 +137,13 @@ namespace Telbezo.Palplus.Integration.Driver.Implementation.DataTransfer.Tcp
         {
           var bytesRead = this._networkStream.EndRead(this._currentReadOperation);
           this._currentReadOperation = null;
+          if (!ReferenceEquals(this._currentReadBuffer, buffer))
+          {
+            bytesRead = Math.Min(bytesRead, buffer.Length);
+            Buffer.BlockCopy(this._currentReadBuffer, 0, buffer, 0, bytesRead);
+          }
+
+          this._currentReadBuffer = null;
 
           return bytesRead;
         }
