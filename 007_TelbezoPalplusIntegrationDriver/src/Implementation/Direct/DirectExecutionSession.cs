@@ -628,6 +628,7 @@ namespace Telbezo.Palplus.Integration.Driver.Implementation.Direct
 
             // Also reports mandatory parameters that have no value and no default. A parameter
             // that fails in both checks gives two messages.
+            if (activity.Definition != null)
             foreach (IParameterDefinition param in activity.Definition)
             {
                 if ((param.IsMandatory) && (!param.HasDefault) && (!activity.Parameters.HasParameter(param.Name)))
