@@ -63,6 +63,8 @@ namespace Telbezo.Palplus.Integration.Driver.Implementation.InformationCenter.Fo
         /// </summary>
         protected override void OnClosing(CancelEventArgs e)
         {
+            var closingArgs = e as FormClosingEventArgs;
+            if (closingArgs != null && closingArgs.CloseReason != CloseReason.UserClosing) return;
             Hide();
             e.Cancel = true;
         }
