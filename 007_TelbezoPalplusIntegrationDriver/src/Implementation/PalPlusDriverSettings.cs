@@ -130,6 +130,10 @@ namespace Telbezo.Palplus.Integration.Driver.Implementation
                 }
 
                 panelModel.PanelVisibility = visibility;
+                if (_driverSettingsCache.ContainsKey(robotInformationPanel))
+                {
+                    _driverSettingsCache[robotInformationPanel] = visibility;
+                }
             }
             else
             {
