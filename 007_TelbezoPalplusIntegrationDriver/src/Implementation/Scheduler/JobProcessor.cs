@@ -192,8 +192,10 @@ namespace Telbezo.Palplus.Integration.Driver.Implementation.Scheduler {
         internal TimeSpan GetJobRemainingTime(string jobId) {
             JobTimingStatus jobTimingStatus;
             // Unknown or finished jobs report zero remaining time.
-            if (_activeSequenceTimingJobStatuses.TryGetValue(jobId, out jobTimingStatus))
-                return jobTimingStatus.RemainingTime;
+            lock (syncSequencTimingObject) {
+                if (_activeSequenceTimingJobStatuses.TryGetValue(jobId, out jobTimingStatus))
+                    return jobTimingStatus.RemainingTime;
+            }
             return TimeSpan.Zero;
         }
 
@@ -223,6 +225,7 @@ namespace Telbezo.Palplus.Integration.Driver.Implementation.Scheduler {
                         return;
                     }
 
+                    lock (syncSequencTimingObject) {
                     if (sequenceState != null && sequenceState.CurrentSample != null) {
                         
                         // Current Job Timing update
@@ -264,6 +267,7 @@ namespace Telbezo.Palplus.Integration.Driver.Implementation.Scheduler {
                     logger.Debug("SequenceTimingStatusUpdate {0}", _currentSequenceTimingStatus);
                     OnBatchJobTimingUpate(new JobBatchTimingUpdatedEventArgs(_currentSequenceTimingStatus,
                                                                                          _activeSequenceTimingJobStatuses.Values));                    
+                    }
                 });                
             }            
         }
@@ -512,7 +516,7 @@ namespace Telbezo.Palplus.Integration.Driver.Implementation.Scheduler {
                 // Any state other than Running drops the job's timing entry; the returned flag is
                 // true only if an entry existed, so a timing refresh is requested only when the
                 // set of timed jobs actually changed.
-                updateSequenceTimingStatus = _activeSequenceTimingJobStatuses.Remove(jobId);
+                lock (syncSequencTimingObject) updateSequenceTimingStatus = _activeSequenceTimingJobStatuses.Remove(jobId);
             }
             try {
                 // Process depending on job's state.
@@ -603,7 +607,8 @@ namespace Telbezo.Palplus.Integration.Driver.Implementation.Scheduler {
 
         public void RecoverState(Guid clientId) {
             // Resets the running count and drops all batches and timing entries; the given client
-            // id is not stored here.
+            // id is kept so that its sample events are still accepted.
+            RecoveredClientId = clientId;
             Interlocked.Exchange(ref jobsRunning, 0);            
             Clear();
         }
@@ -686,7 +691,11 @@ namespace Telbezo.Palplus.Integration.Driver.Implementation.Scheduler {
             Stopwatch watch = new Stopwatch();
             watch.Start();
             // wait until all batches are started.
-            foreach (var batch in _batches) {
+            List<JobBatch> batches;
+            lock (_batches) {
+                batches = _batches.ToList();
+            }
+            foreach (var batch in batches) {
                 // Waits up to 20 s per batch, so the total wait grows with the number of batches.
                 batch.WaitToBeStarted(20000);
             }
@@ -826,7 +835,7 @@ namespace Telbezo.Palplus.Integration.Driver.Implementation.Scheduler {
                 _batches.Clear();
                 // Timing entries are cleared with the batches since their ids would no longer
                 // resolve to a job.
-                _activeSequenceTimingJobStatuses.Clear();
+                lock (syncSequencTimingObject) _activeSequenceTimingJobStatuses.Clear();
             }
         }
 
