@@ -116,9 +116,9 @@ namespace Telbezo.Palplus.Integration.Driver.Implementation.Scheduler
         // Acquires an exclusive lock (maintenance or operation)
         public bool AcquireLock(PalPlusLockType lockType)
         {
-            // This early refusal only applies while no lock is held; while either lock is held the
-            // request goes on to the service.
-            if (!IsLocked)
+            // This early refusal applies while a conflicting lock is held; otherwise the request
+            // goes on to the service.
+            if (IsLocked)
             {
                 if (lockType == PalPlusLockType.Operation && operationLock || lockType == PalPlusLockType.Sample && maintenanceLock)
                 {
