@@ -269,6 +269,10 @@ namespace Telbezo.Palplus.Integration.Driver.Implementation.Scheduler.Validation
                     && parameterDefinition.MinValueObject is IComparable 
                     && parameterDefinition.MaxValueObject is IComparable)
                 {
+                    // an integer given for a floating-point parameter is compared as a Double
+                    if ((valueObject is Int32) && parameterDefinition.ValueType == typeof(Double))
+                        valueObject = (Double)(Int32)valueObject;
+
                     // a plain SI value of a parameter with unit is turned into a quantity of that unit
                     if ((valueObject is Double) && parameterDefinition.HasUnit)
                     {
@@ -394,7 +398,8 @@ namespace Telbezo.Palplus.Integration.Driver.Implementation.Scheduler.Validation
                                 } 
 
                                 // workaround: both are numeric values, maybe with different type
-                                if (valueObject is IConvertible && optionValue is IConvertible)
+                                if (valueObject is IConvertible && optionValue is IConvertible
+                                    && !(valueObject is String) && !(optionValue is String))
                                 {
                                     Double parameterValueNumeric = Convert.ToDouble(valueObject, CultureInfo.InvariantCulture);
                                     Double optionValueNumeric = Convert.ToDouble(optionValue, CultureInfo.InvariantCulture);
