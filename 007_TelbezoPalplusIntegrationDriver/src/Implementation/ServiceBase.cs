@@ -72,12 +72,12 @@ namespace Telbezo.Palplus.Integration.Driver.Implementation
 
         protected static DriverException RaiseDriverOperationFailed(string message, System.Exception exception)
         {
-            // The wrapped exception is only logged; the original exception is what gets thrown.
+            // The wrapped exception is logged and then thrown.
             DriverOperationFailedException ex = new DriverOperationFailedException(
                 DriverException.GetMessage(exception),
                 exception);
             logger.ErrorException(message, ex);
-            throw exception;
+            throw ex;
         }
     }
 }
