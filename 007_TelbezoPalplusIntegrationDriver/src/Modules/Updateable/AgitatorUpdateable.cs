@@ -41,11 +41,11 @@ namespace Telbezo.Palplus.Integration.Driver.Modules.Updateable
 				string reservedParameterName = GetReservedParameterName(pos);
 				this.RegisterWritableParameter(reservedParameterName);
 				// Reads the current values straight from the module data; a null vial reference
-				// here would throw.
+				// leaves the slot without a vial type.
 				Parameter<MachineObjectReference> vialRef = this.module.DataObject.GetParameter<MachineObjectReference>(vialTypeParameterName);
 				// Slots keep their own copy of reserved and vial type; edits are written back only
 				// in BeforeSave.
-				slots.Add(new AgitatorUpdateableSlot(pos, module.DataObject.GetParameter<bool>(reservedParameterName).Value, ModuleReference.FromAddress(vialRef.Value.Address)));
+				slots.Add(new AgitatorUpdateableSlot(pos, module.DataObject.GetParameter<bool>(reservedParameterName).Value, vialRef.Value == null ? null : ModuleReference.FromAddress(vialRef.Value.Address)));
 			}
 		}
 
