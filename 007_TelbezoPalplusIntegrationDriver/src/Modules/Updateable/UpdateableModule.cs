@@ -119,16 +119,9 @@ namespace Telbezo.Palplus.Integration.Driver.Modules.Updateable
 			{
 				if (writeableParameters.Contains(parameterName))
 				{
-					// Assigning null removes the value, and PrepareToSaveData then writes null for
+					// Assigning null stores null as the value, and PrepareToSaveData then writes null for
 					// it when it is saved.
-					if (null == value)
-					{
-						parameters.RemoveParameter(parameterName);
-					}
-					else
-					{
-						parameters[parameterName] = value;
-					}
+					parameters[parameterName] = value;
 				}
 			}
 		}
@@ -142,7 +135,7 @@ namespace Telbezo.Palplus.Integration.Driver.Modules.Updateable
 		{
 			if (writeableParameters.Contains(parameterName))
 			{
-				// Unlike the indexer, null is stored as given rather than removing the parameter.
+				// As with the indexer, null is stored as given.
 				parameters[parameterName] = value;
 			}
 		}
