@@ -52,9 +52,9 @@ namespace Telbezo.Palplus.Integration.Driver
 			{
 				foreach (Type type in assembly.GetTypes())
 				{
-					// Matches by interface name, not by type identity, and abstract types or types
+					// Matches by interface name, not by type identity; abstract types are skipped, and types
 					// without a parameterless constructor make CreateInstance throw.
-					if (type.GetInterface(typeof(IScriptExtensionProvider).Name) != null)
+					if (!type.IsAbstract && type.GetInterface(typeof(IScriptExtensionProvider).Name) != null)
 					{
 						yield return (IScriptExtensionProvider)Activator.CreateInstance(type);
 					}
