@@ -16,8 +16,8 @@ namespace Telbezo.Palplus.Integration.Driver.Controls.Collectors
    public class ControlCollectorDataPackage : ExchangeDataPackage
    {
       /// <summary>
-      /// The rows constructor below does not chain to this one, so Type and ExchangeStateInternal
-      /// are not set there.
+      /// The rows constructor below chains to this one, so Type and ExchangeStateInternal
+      /// are set there too.
       /// </summary>
       public ControlCollectorDataPackage()
       {
@@ -30,6 +30,7 @@ namespace Telbezo.Palplus.Integration.Driver.Controls.Collectors
       { get; protected internal set; }
 
       internal ControlCollectorDataPackage(IEnumerable<ControlDataCollectorRow> dataRows)
+         : this()
       {
          // Copies the rows, so clearing the collector's list afterwards leaves this package
          // unchanged. A null dataRows throws ArgumentNullException.
