@@ -252,8 +252,10 @@ namespace Telbezo.Palplus.Integration.Driver.Controls.MethodEditorConfigurations
                     // with identical data.
                     ms.Write(byteArray, 0, byteArray.Length);
                     //// This is to fix exception "Parameter is not valid"
-                    System.Drawing.Image image = System.Drawing.Image.FromStream(ms, true);
-                    return image;
+                    using (System.Drawing.Image image = System.Drawing.Image.FromStream(ms, true))
+                    {
+                        return new System.Drawing.Bitmap(image);
+                    }
                 }
             }
             catch (System.SystemException sysex)
