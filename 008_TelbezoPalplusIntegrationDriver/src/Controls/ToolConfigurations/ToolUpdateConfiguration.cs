@@ -353,9 +353,8 @@ namespace Telbezo.Palplus.Integration.Driver.Controls.ToolConfigurations
         /// <returns>List of enmarated values.</returns>
         public IEnumerable<MachineObjectReference> GetEnumMachineObjectReferenceList(string parameterDescription)
         {
-            // This reads the field directly, not the ToolData property. It uses whatever value has
-            // already been loaded or set.
-            return this.DataService.GetMatchingObjects(this.toolData.GetReference(), (ParameterDescription<MachineObjectReference>)this.toolData.GetParameter<MachineObjectReference>(parameterDescription).Description);
+            // This reads the ToolData property, which loads the tool data on first use.
+            return this.DataService.GetMatchingObjects(this.ToolData.GetReference(), (ParameterDescription<MachineObjectReference>)this.ToolData.GetParameter<MachineObjectReference>(parameterDescription).Description);
         }
 
         /// <summary>
@@ -473,6 +472,7 @@ namespace Telbezo.Palplus.Integration.Driver.Controls.ToolConfigurations
                 // back in finally.
                 this.Tool = arm.ToolReference.Address;
                 this.ToolData = arm.ToolData;
+                this.SmartObjectMachineObjectData = null;
                 if (this.ToolData != null)
                 {
                     // This is the same search as the SmartObjectMachineObjectData getter, but it
