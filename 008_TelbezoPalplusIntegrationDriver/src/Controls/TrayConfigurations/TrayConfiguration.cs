@@ -52,6 +52,8 @@ namespace Telbezo.Palplus.Integration.Driver.Controls.TrayConfigurations
                 yield return MachineObjectReference.FromDescription("RackCavityDescription");
                 yield return MachineObjectReference.FromDescription("WellPlateCavityDescription");
                 yield return MachineObjectReference.FromCapability("IRackItemType");
+                yield return MachineObjectReference.FromCapability("IRackType");
+                yield return MachineObjectReference.FromCapability("IWellPlateType");
             }
         }
 
@@ -168,8 +170,7 @@ namespace Telbezo.Palplus.Integration.Driver.Controls.TrayConfigurations
         }
 
         /// <summary>
-        /// Takes either a placed tray ("RackDescription") or a rectangle type description. Custom
-        /// type descriptions map to None.
+        /// Takes either a placed tray ("RackDescription") or a rectangle or custom type description.
         /// </summary>
         private TrayKind GetTrayKind(MachineObjectReference trayOrType)
         {
@@ -178,11 +179,11 @@ namespace Telbezo.Palplus.Integration.Driver.Controls.TrayConfigurations
                 return TrayKind.None;
             }
 
-            if (trayOrType.DescriptionName == "RackTypeRectangleDescription" || trayOrType.DescriptionName == "RackDescription")
+            if (trayOrType.DescriptionName == "RackTypeRectangleDescription" || trayOrType.DescriptionName == "RackTypeCustomDescription" || trayOrType.DescriptionName == "RackDescription")
             {
                 return TrayKind.Rack;
             }
-            if (trayOrType.DescriptionName == "WellPlateTypeRectangleDescription" || trayOrType.DescriptionName == "WellPlateDescription")
+            if (trayOrType.DescriptionName == "WellPlateTypeRectangleDescription" || trayOrType.DescriptionName == "WellPlateTypeCustomDescription" || trayOrType.DescriptionName == "WellPlateDescription")
             {
                 return TrayKind.Wellplate;
             }
@@ -209,9 +210,8 @@ namespace Telbezo.Palplus.Integration.Driver.Controls.TrayConfigurations
             }
 
             MachineObjectReference existingTrayReference = trayHolderData.Children.FirstOrDefault();
-            // With custom type descriptions, GetTrayKind returns None, which never equals Rack or
-            // Wellplate. So an existing tray is deleted and then recreated, and its identity is
-            // lost.
+            // GetTrayKind maps rectangle and custom type descriptions to the kind of the placed
+            // tray, so an existing tray of the same kind is kept.
             if (trayType == null || GetTrayKind(existingTrayReference) != GetTrayKind(trayType))
             {
                 if (existingTrayReference != null)
