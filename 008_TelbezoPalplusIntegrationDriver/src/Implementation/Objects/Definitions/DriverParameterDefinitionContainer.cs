@@ -175,6 +175,10 @@ namespace Telbezo.Palplus.Integration.Driver.Implementation.Objects.Definitions
         {
             get
             {
+                if (this.inheritedCapabilities == null)
+                {
+                    yield break;
+                }
                 foreach (DriverCapabilityDefinition capability in this.inheritedCapabilities)
                 {
                     if (this.inheritedCapabilities.FirstOrDefault(c => c != capability && c.Implements(capability)) != null)
