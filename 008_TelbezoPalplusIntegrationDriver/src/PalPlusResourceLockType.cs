@@ -14,7 +14,7 @@ namespace Telbezo.Palplus.Integration.Driver
       Operation = 3,
       Maintenance = 4,
       TerminalStop = 8,//RequestTerminalStop is triggered.
-      All = LeftHead | RightHead | Operation, //Actuall value is 7
+      All = LeftHead | RightHead | Operation | Maintenance, //Actuall value is 7
       LeftHeadExclusive = LeftHead,
       DualHeadExclusive = LeftHead | RightHead,
       Specialist = Maintenance,
