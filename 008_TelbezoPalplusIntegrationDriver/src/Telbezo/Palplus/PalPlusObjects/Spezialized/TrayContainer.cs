@@ -177,7 +177,7 @@ namespace Telbezo.Palplus.PalPlusObjects.Spezialized
         {
             get
             {
-                return this.containerObject.Children.Count();
+                return this.traySlots.Count;
             }
         }
 
