@@ -72,6 +72,7 @@ namespace Telbezo.Palplus.PalPlusObjects.Spezialized
 
             if (trayReference == null)
             {
+                MakeSlotEmpty();
                 return;
             }
 
