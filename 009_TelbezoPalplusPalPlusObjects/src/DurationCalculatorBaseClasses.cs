@@ -179,6 +179,9 @@ namespace Telbezo.Palplus.PalPlusObjects
                             string.Format("{0}: Reading {1} failed!", ActivityName, "duration"));
                 }
             }
+
+            reader.MoveToElement();
+            reader.Skip();
         }
 
         /// <summary>
