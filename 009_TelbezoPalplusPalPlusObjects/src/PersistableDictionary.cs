@@ -19,22 +19,30 @@ namespace Telbezo.Palplus.PalPlusObjects
         }
 
         /// <summary>
-        /// The reader must be on an items element holding item elements, each with a key and a
+        /// The reader must be on an items element, or on the element that wraps it. The items
+        /// element holds item elements, each with a key and a
         /// value child. A repeated key makes Add throw ArgumentException.
         /// </summary>
         public void ReadXml(XmlReader reader)
         {
+            var wrapped = !reader.IsStartElement("items");
+            if (wrapped)
+            {
+                reader.ReadStartElement();
+            }
+
             if (!reader.IsStartElement("items"))
             {
                 throw new XmlException("Element 'items' is missing.");
             }
 
+            var itemsEmpty = reader.IsEmptyElement;
             reader.ReadStartElement("items");
 
             var keySerializer = new XmlSerializer(typeof(TKey));
             var valueSerializer = new XmlSerializer(typeof(TValue));
 
-            while (reader.NodeType != XmlNodeType.EndElement)
+            while (!itemsEmpty && reader.MoveToContent() != XmlNodeType.EndElement)
             {
                 reader.ReadStartElement("item");
                 reader.ReadStartElement("key");
@@ -45,12 +53,19 @@ namespace Telbezo.Palplus.PalPlusObjects
                 var value = (TValue)valueSerializer.Deserialize(reader);
                 this.Add(key, value);
 
-                // The value may leave the reader inside its element, so the reader skips ahead to
-                // the next item. With no further item the loop ends.
-                if (!reader.ReadToFollowing("item"))
-                {
-                    break;
-                }
+                // Close the value and item elements before moving on to the next item.
+                reader.ReadEndElement();
+                reader.ReadEndElement();
+            }
+
+            if (!itemsEmpty)
+            {
+                reader.ReadEndElement();
+            }
+
+            if (wrapped)
+            {
+                reader.ReadEndElement();
             }
         }
 
