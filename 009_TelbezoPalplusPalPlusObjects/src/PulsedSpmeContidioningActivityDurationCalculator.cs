@@ -21,8 +21,8 @@ namespace Telbezo.Palplus.PalPlusObjects
             var pauseDuration = ConvertToSeconds(typedData.PauseDuration);
             var pulseDuration = ConvertToSeconds(typedData.PulseDuration);
 
-            // Zero pulse and pause lengths are estimated as zero.
-            if ((pulseDuration + pauseDuration) == 0)
+            // A zero pulse length, or zero pulse and pause lengths, are estimated as zero.
+            if (pulseDuration == 0 || (pulseDuration + pauseDuration) == 0)
             {
                 return 0;
             }
