@@ -177,6 +177,7 @@ namespace Telbezo.Palplus.PalPlusObjects.Specialized.PalSystem
             // Reset first so tool data from an earlier update does not survive when no tool is
             // mounted now.
             this.ToolData = null;
+            this.SmartObjectMachineObjectData = null;
             this.DriverToolModule = null;
 
             if (this.ToolReference != null)
