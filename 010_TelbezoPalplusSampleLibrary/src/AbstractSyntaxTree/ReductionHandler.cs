@@ -31,6 +31,9 @@ namespace Telbezo.Palplus.SampleLibrary.AbstractSyntaxTree {
             var firstArgument = inputArguments as Expression;
             if(firstArgument != null) {
                 arguments = new Argument(firstArgument, inputArguments.Bounds);
+            } else if(inputArguments != null && !(inputArguments is Argument) &&
+                      !(inputArguments is ListNode<Argument>)) {
+                arguments = CreateArgument(2);
             } else {
                 arguments = inputArguments;
             }
