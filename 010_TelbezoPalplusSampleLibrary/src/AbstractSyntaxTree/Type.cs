@@ -237,8 +237,9 @@ namespace Telbezo.Palplus.SampleLibrary.AbstractSyntaxTree {
                 return MachineAccess.GetMachineObjectDescription(targetType + descriptionSuffix).HasCapability(sourceType);
             }
             // Both sides are capabilities at this point, so the source must inherit from the
-            // target; if the source has no capability description this call throws.
-            return MachineAccess.GetCapabilityDescription(sourceType).InheritsFrom(targetType);
+            // target; a source without a capability description is not compatible.
+            var sourceCapability = MachineAccess.GetCapabilityDescription(sourceType);
+            return sourceCapability != null && sourceCapability.InheritsFrom(targetType);
         }
         /// <summary>
         /// A type name without a leading "I" is prefixed with it before lookup, so "Pump" is
@@ -299,7 +300,7 @@ namespace Telbezo.Palplus.SampleLibrary.AbstractSyntaxTree {
                 return true;
             }
             if (MachineAccess.GetMachineObjectDescription(objectType) != null) {
-                if (MachineAccess.GetMachineObjectDescription(candiateType) != null) {
+                if (MachineAccess.GetMachineObjectDescription(candiateType + descriptionSuffix) != null) {
                     return candiateType + descriptionSuffix == objectType;
                 }
                 return MachineAccess.GetMachineObjectDescription(objectType).HasCapability(candiateType);
