@@ -149,11 +149,12 @@ namespace Telbezo.Palplus.SampleLibrary.ContextAnalysis
             }
 
             var activityDescription = this.machineDataService.GetActivityDescription(activityName, true);
-            // Cached as available without checking, so a null from the service is cached and
-            // returned as null.
-            var cache = new ActivityDescriptionDataWrapper(true, activityDescription);
+            // Availability is taken from a second call excluding unavailable ones; a null from the
+            // service is cached and returned as null.
+            var available = this.machineDataService.GetActivityDescription(activityName, false) != null;
+            var cache = new ActivityDescriptionDataWrapper(available, activityDescription);
             this.cachedActivityDescriptions.Add(new KeyValuePair<string, ActivityDescriptionDataWrapper>(activityName, cache));
-            return activityDescription;
+            return available ? activityDescription : null;
         }
 
         #region private fields
