@@ -1620,7 +1620,7 @@ namespace Telbezo.Palplus.SampleLibrary.ContextAnalysis
                     {
                         // Find the enum value, which is equal to the rightOperand, and use the dataType of that set element.
                         SetElement setElement = formalParameterDeclaration.OptionalSet.Elements.List.Find(
-                            s => (string)s.OptionalName.Value == (string)expression.RightOperand.Value);
+                            s => s.OptionalName != null && (string)s.OptionalName.Value == (string)expression.RightOperand.Value);
                         if (setElement != null)
                         {
                             // When no set element has that name the operand stays Enumeration and
@@ -2413,7 +2413,7 @@ namespace Telbezo.Palplus.SampleLibrary.ContextAnalysis
                                 if (argument.ArgumentExpression.DataType == "Enumeration" && argument.Parameter.OptionalSet != null)
                                 {
                                     if (argument.Parameter.OptionalSet.Elements.List.Find(
-                                        s => (string)s.OptionalName.Value == (string)argument.ArgumentExpression.Value) == null)
+                                        s => s.OptionalName != null && (string)s.OptionalName.Value == (string)argument.ArgumentExpression.Value) == null)
                                     {
                                         this.environment.ErrorLogger.AddIncompatibleTypesError(
                                             argument.ArgumentExpression.Bounds,
@@ -4311,6 +4311,7 @@ namespace Telbezo.Palplus.SampleLibrary.ContextAnalysis
                 if (argument.IsNamedArgument() == false)
                 {
                     this.environment.ErrorLogger.AddNamedArgumentExpectedError(argument.Bounds);
+                    validationSuccess = false;
                 }
                 else
                 {
