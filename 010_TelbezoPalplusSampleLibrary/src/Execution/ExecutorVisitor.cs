@@ -740,7 +740,7 @@ namespace Telbezo.Palplus.SampleLibrary.Execution
                 // The activity description is looked up by name at run time, each time Invoke
                 // executes.
                 fce.Call.ActivityDescription = Environment.MachineAccess.GetActivityDescription(fce.Call.Identifier.Token.String, true);
-                if (call.ActivityDescription == null)
+                if (fce.Call.ActivityDescription == null)
                 {
                     throw new PalInvalidOperationException(string.Format("Unavailable activity '{0}' in Invoke.", fce.Call.Identifier.Token.String));
                 }
