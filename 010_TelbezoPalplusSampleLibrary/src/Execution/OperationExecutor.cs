@@ -564,9 +564,11 @@ namespace Telbezo.Palplus.SampleLibrary.Execution
                             if (is_rightOperand_Quantity)
                             {
                                 Quantity rightQuantity = (Quantity)rightOperand;
-                                // Unlike the int case above, this divides by ValueSI and scales by
-                                // 100, so it does not mirror the int / quantity branch.
-                                return new Quantity(leftDouble / rightQuantity.ValueSI * 100, rightQuantity.Unit.UnitSymbol == percentSign ? percentSign : rightQuantity.Unit.UnitSymbol);
+                                // A percentage divisor divides by ValueSI and scales by 100; other
+                                // quantities mirror the int / quantity branch.
+                                if (rightQuantity.Unit.UnitSymbol == percentSign)
+                                    return new Quantity(leftDouble / rightQuantity.ValueSI * 100, percentSign);
+                                return new Quantity(leftDouble / rightQuantity.ValueUnit, rightQuantity.Unit.UnitSymbol);
                             }
                         }
                         if (is_leftOperand_Quantity)
