@@ -558,12 +558,7 @@ namespace Telbezo.Palplus.SampleLibrary.Execution
             // Environment.CurrentActivity.
             Environment.CurrentActivity = activityData;
             Environment.CurrentActivityBounds = call.Bounds;
-            // Arguments are evaluated in a first pass, and each expression is evaluated again in
-            // the conversion pass. Side effects in an argument expression therefore run twice.
-            foreach (Argument argument in call.Arguments.List)
-            {
-                argument.Visit(this, null);
-            }
+            // Each argument expression is evaluated once, in the conversion pass.
             foreach (Argument argument in call.Arguments.List)
             {
                 DoVisitActivityCallArgumentExpression(call, argument, activityDescription, activityData);
@@ -1545,8 +1540,8 @@ namespace Telbezo.Palplus.SampleLibrary.Execution
             else if (machineObjectDescriptionData.HasCapability("IIndexableComposite"))
             {
                 // ElementAt is zero-based while script indices start at 1, so index 1 selects the
-                // child at position 1, the second one.
-                var machineObjectReference = expression.ValidVolatileVialParent.Children.ElementAt(currentIndex);
+                // child at position 0, the first one.
+                var machineObjectReference = expression.ValidVolatileVialParent.Children.ElementAt(currentIndex - 1);
                 expression.Value = machineObjectReference;
             }
             return null;
