@@ -82,6 +82,12 @@ namespace Telbezo.Palplus.SampleLibrary.Implementation {
                     // Blocks the caller until the worker signals, either at the end of a timed
                     // block or when the whole run has finished.
                     this.WaitUntilWaitOverlap.WaitOne();
+                    if (sample.State != SampleState.Running) {
+                        this.WaitInWaitOverlap.Close();
+                        this.WaitUntilWaitOverlap.Close();
+                        this.worker = null;
+                    }
+
                     return;
                 }
             }
@@ -146,14 +152,26 @@ namespace Telbezo.Palplus.SampleLibrary.Implementation {
         public override void Abort() {
             // Abort only wakes a worker paused between blocks; the abort itself must already be
             // requested on the sample so the resumed script stops.
-            if (this.WaitInWaitOverlap != null) {
-                this.WaitInWaitOverlap.Set();
+            AutoResetEvent resetEvent = this.WaitInWaitOverlap;
+            if (resetEvent != null) {
+                try {
+                    resetEvent.Set();
+                } catch (ObjectDisposedException) {
+                    // The run has already ended and its handles were closed; nothing is waiting.
+                }
             }
         }
 
         private void DoRun() {
             try {
-                this.innerStrategy.Run(this.sample);
+                try {
+                    this.innerStrategy.Run(this.sample);
+                } catch (Exception ex) {
+                    // The inner strategy has already ended the run in error; it finishes below like
+                    // any other run, so no caller or callback is left waiting.
+                    logger.FatalException("Unhandled exception occurred.", ex);
+                }
+
                 // Released before the callback and EndExecution, so a synchronous caller blocked
                 // in Run returns as soon as the script has finished.
                 this.WaitUntilWaitOverlap.Set();
@@ -164,10 +182,8 @@ namespace Telbezo.Palplus.SampleLibrary.Implementation {
 
                 this.sample.EndExecution();
             } catch (Exception ex) {
+                // Logged only, instead of ending the worker thread unhandled.
                 logger.FatalException("Unhandled exception occurred.", ex);
-                // Rethrown after logging, so an exception here still ends the worker thread
-                // unhandled.
-                throw;
             }
         }
     }
