@@ -32,6 +32,7 @@ namespace Telbezo.Palplus.SampleLibrary.Implementation
                 throw new XmlException("Missing element 'SampleMetaData'. Current element: " + reader.Name);
             }
 
+            var isEmptyElement = reader.IsEmptyElement;
             reader.ReadStartElement();
 
             var result = new SampleMetaData();
@@ -46,6 +47,10 @@ namespace Telbezo.Palplus.SampleLibrary.Implementation
                 reader.ReadStartElement();
             }
             // A missing SchedulerDeclarations element gives metadata with no declarations.
+            if (!isEmptyElement)
+            {
+                reader.ReadEndElement();
+            }
             return result;
         }
 
