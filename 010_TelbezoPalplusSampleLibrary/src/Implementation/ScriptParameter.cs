@@ -12,8 +12,7 @@ namespace Telbezo.Palplus.SampleLibrary.Implementation
 
         /// <summary>
         /// Stored as object so the Value property can follow IScriptParameter. The getter casts
-        /// back to T, so a value of another type set through Value makes the getter throw
-        /// InvalidCastException.
+        /// back to T; the Value setter rejects a value of another type.
         /// </summary>
         private object value;
 
@@ -95,10 +94,14 @@ namespace Telbezo.Palplus.SampleLibrary.Implementation
 
             set
             {
-                // Calls Equals on the incoming value, so setting null throws
-                // NullReferenceException. No cast is made, so a non-T value is accepted and only
-                // fails later in the getter.
-                if (value.Equals(this.value))
+                // Only a T, or null where T allows it, is accepted; anything else throws
+                // ArgumentException.
+                if (!(value is T) && (value != null || default(T) != null))
+                {
+                    throw new ArgumentException("Value must be of type " + typeof(T).Name + ".", "value");
+                }
+
+                if (object.Equals(value, this.value))
                 {
                     return;
                 }
