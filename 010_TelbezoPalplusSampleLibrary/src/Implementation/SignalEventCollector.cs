@@ -219,9 +219,9 @@ namespace Telbezo.Palplus.SampleLibrary.Implementation
         {
             signalEvent = null;
 
-            // Only State or SignalOn packets with boolean data are kept; a false value still
-            // yields an event, so on and off cannot be told apart.
-            if ((packet.ParameterName != "State" && packet.ParameterName != "SignalOn") || !(packet.Data is bool))
+            // Only State or SignalOn packets with boolean data are kept; a false value yields
+            // no event, so only switching on is reported.
+            if ((packet.ParameterName != "State" && packet.ParameterName != "SignalOn") || !(packet.Data is bool) || !(bool)packet.Data)
             {
                 return false;
             }
