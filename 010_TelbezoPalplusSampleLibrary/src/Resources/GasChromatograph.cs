@@ -97,10 +97,10 @@ namespace Telbezo.Palplus.SampleLibrary.Resources
         /// <returns> boolean</returns>
         override public bool DoFakeInjection(ISampleContext sampleContext)
         {
-            // The delay is waited out only when it is above 1.0, so any delay of 1.0 or less skips
+            // The delay is waited out only when it is above zero, so a delay of zero or less skips
             // the Wait activity altogether.
             double injectionDelayMinutes = FakeInjectionDelay;
-            if (injectionDelayMinutes > 1.0)
+            if (injectionDelayMinutes > 0.0)
             {
                 // The delay is treated as minutes by its name and is passed to both the status
                 // message and the Wait activity's Time.
