@@ -244,7 +244,7 @@ namespace Telbezo.Palplus.SampleLibrary.Resources
                 }
 
                 //check if at least one configured destination
-                if (listOfInjectedMachineObject.TrueForAll((outputSignal) => outputSignal.Destination == null) || listOfInjectedMachineObject.TrueForAll((outputSignal) => outputSignal.Destination.Value == null))
+                if (listOfInjectedMachineObject.TrueForAll((outputSignal) => outputSignal.Destination == null || outputSignal.Destination.Value == null))
                 {
                     configurationError = string.Format("At least one {0}.Injected.Destination parameter must be configured.", Name);
                     return false;
