@@ -561,9 +561,9 @@ namespace Telbezo.Palplus.SampleLibrary
                         procedureScriptBuilder.Append(parameter.Name + " = " + parameter.Name + ", ");
                     }
                 }
-                if (subProceduresParameterValues.ElementAt(j).Count > 0)
+                if (subProceduresParameterValues.ElementAt(j).Count > 0 && procedureScriptBuilder.ToString().EndsWith(", ", StringComparison.Ordinal))
                 {
-                    // Trims only when the dictionary has entries. An entry with a null value
+                    // Trims only when an argument was written. An entry with a null value
                     // writes nothing in the first loop and is written in the second loop only if
                     // an enclosing parameter has the same name. The trailing ", " is therefore
                     // present only when at least one argument was written.
