@@ -41,7 +41,7 @@ namespace Telbezo.Palplus.SampleLibrary.TimingInformation {
         /// </summary>
         public ActionBlock FindLastBefore(int endIndex, System.Predicate<ActionBlock> match) {
             if ((((endIndex - 1) < 0) 
-                        || (endIndex >= this.Count))) {
+                        || (endIndex > this.Count))) {
                 return null;
             }
             int index = this.FindLastIndex((endIndex - 1), endIndex, match);
