@@ -50,11 +50,11 @@ namespace Telbezo.Palplus.SampleLibrary.TimingInformation
         public static int GetOverlapping(this ActionBlock actionBlock, ActionBlock otherActionBlock)
         {
             int overlappingTime = 0;
-            // Other block starts inside this one; the overlap runs to this block's end even if the
-            // other ends earlier, e.g. this 0-10, other 2-5 gives 8.
+            // Other block starts inside this one; the overlap runs to whichever block ends first,
+            // e.g. this 0-10, other 2-5 gives 3.
             if (otherActionBlock.StartTime >= actionBlock.StartTime && otherActionBlock.StartTime <= actionBlock.EndTime)
             {
-                overlappingTime = actionBlock.EndTime - otherActionBlock.StartTime;
+                overlappingTime = System.Math.Min(actionBlock.EndTime, otherActionBlock.EndTime) - otherActionBlock.StartTime;
             }
             else if (otherActionBlock.StartTime < actionBlock.StartTime && otherActionBlock.EndTime > actionBlock.StartTime && otherActionBlock.EndTime <= actionBlock.EndTime)
             {
