@@ -445,6 +445,9 @@ namespace Telbezo.Palplus.SampleLibrary.TimingInformation
             writer.WriteEndAttribute();
             writer.WriteAttributeString("durationVariableName", this.SampleListDurationParamName);
             writer.WriteAttributeString("maxDurationVariableName", this.SampleListMaxDurationParamName);
+            writer.WriteStartAttribute("state");
+            writer.WriteValue((int)this.State);
+            writer.WriteEndAttribute();
             writer.WriteStartElement("startTimeOffsetVariableNames");
             foreach (string offsetVariableName in this.StartTimeOffsetVariableNames) {
                 writer.WriteStartElement("startTimeOffsetVariableName");
