@@ -95,7 +95,9 @@ namespace Telbezo.Palplus.Scheduler.DtoImplementation
             {
                 var lastActionBlock = GetLastActionBlockTiming();
                 // With no action block, or none ending after time 0, lastActionBlock is null and
-                // this throws. Blocks at 0+10 and 5+20 give 25.
+                // the duration is 0. Blocks at 0+10 and 5+20 give 25.
+                if (lastActionBlock == null)
+                    return 0;
                 return lastActionBlock.StartTime + lastActionBlock.Duration;
             }
         }
@@ -152,6 +154,7 @@ namespace Telbezo.Palplus.Scheduler.DtoImplementation
             if(!reader.IsEmptyElement)
             {
                 reader.MoveToElement();
+                var depth = reader.Depth;
                 if(reader.ReadToDescendant("ActionBlocks") && !reader.IsEmptyElement)
                 {
                     reader.Read();
@@ -163,6 +166,12 @@ namespace Telbezo.Palplus.Scheduler.DtoImplementation
                         actionblocks.Add(ab);
                         reader.Read();
                     }
+                }
+                // Steps from the ActionBlocks node to this element's end tag.
+                if(reader.Depth > depth)
+                {
+                    reader.Skip();
+                    reader.MoveToContent();
                 }
             }
             // Moves past the current node so the caller's reader continues after this element.
