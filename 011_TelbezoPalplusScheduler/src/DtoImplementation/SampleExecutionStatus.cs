@@ -133,6 +133,7 @@ namespace Telbezo.Palplus.Scheduler.DtoImplementation
                         }
                         SampleStates = samples;
                     }
+                    reader.Read(); // advance past "</SampleStates>" or "SampleStates/>"
                 }
             }
             // Steps past the closing tag of this element so the caller's reader stands on the next
