@@ -259,13 +259,18 @@ namespace Telbezo.Palplus.Scheduler.DtoImplementation
             }
             this.methodName = reader.ReadContentAsString();
 
+            // methodVersion
+            if (reader.MoveToAttribute("methodVersion"))
+            {
+                this.methodVersion = reader.ReadContentAsString();
+            }
+
             // methodHash
             if (!reader.MoveToAttribute("methodHash"))
             {
                 throw new System.Xml.XmlException("Missing methodHash attribute");
             }
-            // WriteXml also emits a methodVersion attribute, but it is not read here, so
-            // MethodVersion does not survive a round trip.
+            // WriteXml also emits a methodVersion attribute; it is read above when present.
             this.methodHash = reader.ReadContentAsString();
 
             // returnValueTypeName
