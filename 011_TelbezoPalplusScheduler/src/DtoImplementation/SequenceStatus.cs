@@ -165,26 +165,41 @@ namespace Telbezo.Palplus.Scheduler.DtoImplementation
             }
 
             reader.MoveToElement();
+            int statusDepth = reader.Depth;
             // CurrentSample and NextSample are looked up without a namespace, matching WriteXml,
             // which writes them without one.
             if (reader.ReadToDescendant("CurrentSample"))
             {
-                // An empty element is written for a null sample, so it reads back as null.
-                if (!reader.IsEmptyElement)
+                // The sample is written as attributes of the element, none for a null sample, so
+                // an element without attributes reads back as null.
+                if (reader.HasAttributes)
                 {
-                    this.CurrentSample = SampleStateInfo.FromXml(reader);
+                    using (XmlReader sampleReader = reader.ReadSubtree())
+                    {
+                        sampleReader.Read();
+                        this.CurrentSample = SampleStateInfo.FromXml(sampleReader);
+                    }
+                }
+
+                // Searches the siblings after CurrentSample; the subtree reader leaves the reader on
+                // the CurrentSample element or its end tag.
+                if (reader.ReadToNextSibling("NextSample"))
+                {
+                    if (reader.HasAttributes)
+                    {
+                        using (XmlReader sampleReader = reader.ReadSubtree())
+                        {
+                            sampleReader.Read();
+                            this.NextSample = SampleStateInfo.FromXml(sampleReader);
+                        }
+                    }
                 }
             }
 
-            // Searches below the reader's position after CurrentSample was read, so it relies on
-            // where FromXml leaves the reader.
-            if (reader.ReadToDescendant("NextSample"))
+            while (!(reader.NodeType == XmlNodeType.EndElement && reader.Depth == statusDepth) && reader.Read())
             {
-                if (!reader.IsEmptyElement)
-                {
-                    this.NextSample = SampleStateInfo.FromXml(reader);
-                }
             }
+            reader.ReadEndElement();
         }
 
         public void WriteXml(XmlWriter writer)
@@ -200,8 +215,8 @@ namespace Telbezo.Palplus.Scheduler.DtoImplementation
             writer.WriteStartAttribute("endTime");
             writer.WriteValue(this.EndTime);
             writer.WriteEndAttribute();
-            // Both child elements are always written, empty for a null sample, so ReadXml can
-            // treat an empty element as null.
+            // Both child elements are always written, without attributes for a null sample, so
+            // ReadXml can treat such an element as null.
             writer.WriteStartElement("CurrentSample");
             if (this.CurrentSample != null)
             {
