@@ -258,6 +258,12 @@ namespace Telbezo.Palplus.Scheduler.DtoImplementation
                         throw new XmlException("unexpected xml-structure!");
                     }
                 }
+
+                // Consumes the end tag of the memorized element.
+                if (reader.NodeType == XmlNodeType.EndElement)
+                {
+                    reader.Read();
+                }
             }
         }
 
