@@ -140,14 +140,14 @@ namespace Telbezo.Palplus.Scheduler.Execution
                 catch (PalActivityRuntimeError ex)
                 {
                     logger.ErrorException(string.Format("Runtime error while running activity '{1}': {0}", ex.Message, due.Name), ex);
-                    // After the first runtime or state error, the remaining due calls are skipped;
-                    // they are already off the list and are not added back.
-                    break;
+                    // After a runtime or state error, the remaining due calls still run; the failed
+                    // call is already off the list and is not added back.
+                    continue;
                 }
                 catch (PalIllegalStateException ex)
                 {
                     logger.ErrorException(string.Format("An error occured when invoking activity '{0}: {1}'", due.Name, ex.Message), ex);
-                    break;
+                    continue;
                 }
             }
 
