@@ -30,6 +30,7 @@ namespace Telbezo.Palplus.Scheduler.Execution
         /// no: 2147483648 % 2147483647 = 1), so ids run from 1 and stay within [0; Int32.Max).
         /// </summary>
         private static volatile uint _id = int.MaxValue;
+        private static readonly object IdLock = new object();
         /// <summary>
         /// Shared marker batch: NonScheduled with empty client and no samples, which is exactly
         /// what IsEmptyBatch tests for.
@@ -50,12 +51,15 @@ namespace Telbezo.Palplus.Scheduler.Execution
             get
             {
                 // Increment and modulo are two separate steps on a volatile field; volatile does
-                // not make the pair atomic.
-                _id++;
-                // ReSharper disable once RedundantAssignment
-                _id %= int.MaxValue;
-                // After the modulo, _id is below int.MaxValue, so the cast never overflows.
-                return (int)_id;
+                // not make the pair atomic, so the lock keeps them together.
+                lock (IdLock)
+                {
+                    _id++;
+                    // ReSharper disable once RedundantAssignment
+                    _id %= int.MaxValue;
+                    // After the modulo, _id is below int.MaxValue, so the cast never overflows.
+                    return (int)_id;
+                }
             }
         }
 
