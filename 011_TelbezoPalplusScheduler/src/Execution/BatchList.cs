@@ -139,9 +139,9 @@ namespace Telbezo.Palplus.Scheduler.Execution
         {
             lock (syncObject)
             {
-                // The lock only covers creating the enumerator; iterating then runs unlocked over
-                // the live list and throws if the list changes during iteration.
-                return batchList.GetEnumerator();
+                // The enumerator runs over a copy taken under the lock, so later changes to the
+                // list do not affect an iteration in progress.
+                return batchList.ToList().GetEnumerator();
             }
         }
 
