@@ -408,6 +408,10 @@ namespace Telbezo.Palplus.Scheduler.Execution
             batch.Executor = executor;
             executor.BatchFinished += this.OnBatchFinished;
             executor.JobFinished += this.OnJobFinished;
+            if (batch.TimingRun)
+            {
+              executor.TimingRunFinished += this.OnTimingRunFinished;
+            }
             executor.Run(batch);
             this.NotifyBatchRunning(batch);
           }
@@ -416,6 +420,10 @@ namespace Telbezo.Palplus.Scheduler.Execution
             var executor = batch.Executor as ScheduleExecutor;
             if (executor != null)
             {
+              if (batch.TimingRun)
+              {
+                executor.TimingRunFinished += this.OnTimingRunFinished;
+              }
               executor.Continue(batch);
             }
           }
@@ -450,8 +458,7 @@ namespace Telbezo.Palplus.Scheduler.Execution
         if (scheduleExecutor != null)
         {
           // The handler is detached in finally so it does not stay on an executor that Continue
-          // reuses.
-          scheduleExecutor.TimingRunFinished += this.OnTimingRunFinished;
+          // reuses. RunBatch attaches it before the executor starts.
           try
           {
             this.WaitUntilTimingRunFinished();
@@ -922,6 +929,7 @@ namespace Telbezo.Palplus.Scheduler.Execution
             "{1}: Batch.{0} processing failed. {2}", batch.BatchId, processor.GetType().Name, ex.Message);
           logger.ErrorException(
             message, ex);
+          success = false;
         }
       }
 
