@@ -103,7 +103,7 @@ namespace Telbezo.Palplus.Scheduler.Execution
                             // start, e.g. start 10, duration 5, wait 20, follower at 30 gives 5.
                             int cancelWaitTime = antecedentRobotAction.StartTime + antecedentRobotAction.Duration + waitTime - followingRobotAction.StartTime;
 
-                            if (cancelWaitTime != 0)
+                            if (cancelWaitTime > 0)
                             {
                                 // add time delta to all follower-blocks
                                 // because changing the wait time b (e.g. duration of action block x),
@@ -140,8 +140,11 @@ namespace Telbezo.Palplus.Scheduler.Execution
 
                         // update setBusyBlock
                         job.DoTimingRun = true;
-                        // This assumes a SetBusy block exists; when it is absent this line throws.
-                        setBusyBlock.WaitForReady = true;
+                        // The SetBusy block may be absent; then there is nothing to update.
+                        if (setBusyBlock != null)
+                        {
+                            setBusyBlock.WaitForReady = true;
+                        }
                     }
                 }
 
