@@ -64,10 +64,10 @@ namespace Telbezo.Palplus.Scheduler.Execution
                         // one ends at 100, the next starts at 130, setting 50: buffer 30 starting
                         // at 100.
                         var maxBuffer = followingRobotAction.StartTime - antecedentRobotAction.EndTime;
-                        // bufferTime is reassigned, so a clamp made for one wait also limits every
-                        // later wait in this job.
-                        bufferTime = (bufferTime > maxBuffer) ? maxBuffer : bufferTime;
-                        var startBufferTime = followingRobotAction.StartTime - bufferTime;
+                        // The clamp applies to this wait only; later waits start again from the
+                        // configured buffer time.
+                        var waitBufferTime = (bufferTime > maxBuffer) ? maxBuffer : bufferTime;
+                        var startBufferTime = followingRobotAction.StartTime - waitBufferTime;
                         var actionBlocks = job.ActionBlocks;
                         var index = job.ActionBlocks.IndexOf(followingRobotAction);
                         var buffer = new BufferActionBlock
@@ -75,7 +75,7 @@ namespace Telbezo.Palplus.Scheduler.Execution
                             Id = -1,
                             AssignedResource = robotResource,
                             AssociatedJob = job,
-                            Duration = bufferTime,
+                            Duration = waitBufferTime,
                             StartTime = startBufferTime,
                             State = ActionBlockState.Waiting,
                         };
@@ -86,10 +86,10 @@ namespace Telbezo.Palplus.Scheduler.Execution
                         // setBusy block, integrate it into the buffer action.
                         if (followingRobotAction.Type == ActionBlockType.SetBusy)
                         {
-                            var setBusy = job.ActionBlocks.OfType<SetBusyActionBlock>().FirstOrDefault();
+                            var setBusy = followingRobotAction as SetBusyActionBlock;
                             if (setBusy != null)
                             {
-                                // Pulls the first SetBusy block in the job back to the buffer
+                                // Pulls the following SetBusy block back to the buffer
                                 // start while keeping its end. Example: start 125, duration 10,
                                 // buffer start 100: start 100, duration 35, end still 135.
                                 var delta = setBusy.StartTime - startBufferTime;
