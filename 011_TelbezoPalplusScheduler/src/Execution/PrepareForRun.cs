@@ -29,7 +29,7 @@ namespace Telbezo.Palplus.Scheduler.Execution
             if (job.ActionBlocks.Count(ab => ab.Type == ActionBlockType.Grip) == 1)
             {
                 // Release tool as different sample might use the same tool
-                var gripActionBlockList = job.ActionBlocks.Where(ab => ab.AssignedResource.ResourceType != ResourceType.RobotResource).ToList();
+                var gripActionBlockList = job.ActionBlocks.Where(ab => ab.Type == ActionBlockType.Grip && ab.AssignedResource.ResourceType != ResourceType.RobotResource).ToList();
                 // Resources are released before the blocks are removed from the job and the shared
                 // list, so another sample can use the tool.
                 gripActionBlockList.ForEach(ab => ab.DeallocateResource());
