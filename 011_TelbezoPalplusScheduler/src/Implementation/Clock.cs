@@ -27,7 +27,7 @@ namespace Telbezo.Palplus.Scheduler.Implementation
         /// <summary>
         /// The lock object.
         /// </summary>
-        private static readonly object lockObject = new object();
+        private readonly object lockObject = new object();
 
         /// <summary>
         /// The reentrancy count.
@@ -166,8 +166,8 @@ namespace Telbezo.Palplus.Scheduler.Implementation
                 // This counter is changed without synchronization by concurrent timer callbacks,
                 // so it is only a rough count for logging.
                 ++this.reentrancyCount;
-                // The lock is static, so an overlapping tick from any Clock instance, not only
-                // this one, is skipped rather than queued. For example, a 1000 ms interval with a
+                // The lock is per instance, so an overlapping tick of this Clock is skipped
+                // rather than queued. For example, a 1000 ms interval with a
                 // 2500 ms handler drops two ticks.
                 lockAcquired = Monitor.TryEnter(lockObject);
                 if (lockAcquired)
