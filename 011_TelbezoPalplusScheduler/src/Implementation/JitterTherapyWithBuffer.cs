@@ -146,8 +146,8 @@ namespace Telbezo.Palplus.Scheduler.Implementation
                 // PalletRobot block, so every job reaching this point must contain one.
                 var lastRoboticActionBlock = jobOfJitteringActionBlock.ActionBlocks.Last(actionblock => actionblock.AssignedResource.ResourceType == ResourceType.PalletRobot);
                 // Block times are offsets from their job's start. Example: job start 100, last
-                // robot block offset 40 gives 140.
-                var actualEndTimeOfJobOfJitteringActionBlock = lastRoboticActionBlock.AssociatedJob.StartTime + lastRoboticActionBlock.StartTime;
+                // robot block end offset 40 gives 140.
+                var actualEndTimeOfJobOfJitteringActionBlock = lastRoboticActionBlock.AssociatedJob.StartTime + lastRoboticActionBlock.EndTime;
                 // If the next job is planned to start before that point, the two jobs overlap.
                 // Otherwise they run one after the other.
                 if (succeedingJob.StartTime < actualEndTimeOfJobOfJitteringActionBlock)
