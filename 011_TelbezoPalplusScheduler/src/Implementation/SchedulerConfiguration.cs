@@ -232,7 +232,7 @@ namespace Telbezo.Palplus.Scheduler.Implementation
                 {
                     logger.ErrorException("Unable to enter Activity execution mode.", e);
                     // Unlocks the robot resource lock
-                    controlService.UnlockResource(MachineAccessHelper.SchedulerClientId, RobotResources.MotionMaster);
+                    controlService.UnlockResource(MachineAccessHelper.SchedulerClientId, robotResources);
                     hasLock = false;
                     success = false;
                 }
