@@ -723,7 +723,17 @@ namespace Telbezo.Palplus.Scheduler.Implementation
       // The method name is taken from the file name without its extension, matching the name +
       // ".timing" scheme used in GetFileName.
       string sampleMethodName = GetMethodName(oldestFilePathName);
-      string methodHash = GetMethodHash(oldestFilePathName);
+      string methodHash;
+      try
+      {
+        methodHash = GetMethodHash(oldestFilePathName);
+      }
+      catch (XmlException)
+      {
+        // The file is not valid XML, so it is removed by its path.
+        File.Delete(oldestFilePathName);
+        return;
+      }
 
       DeleteTimingInformation(sampleMethodName, methodHash);
     }
