@@ -379,9 +379,9 @@ namespace Telbezo.Palplus.Scheduler.JobExecution
 
       // Takes the second dot-separated part of the source name as the extension to carry over. For
       // example, "job.v2" with destination "copy" gives "copy.v2" plus fileExtension. A name with
-      // no dot makes ElementAt throw ArgumentOutOfRangeException before any file check.
-      string extension = sourceFileName.Split('.').ElementAt(1);
-      string destinationFilePath = this.BuildFilePath(destinationFileName + "." + extension);
+      // no dot carries no extension over, so the destination name is used as given.
+      string extension = sourceFileName.Split('.').ElementAtOrDefault(1);
+      string destinationFilePath = this.BuildFilePath(extension == null ? destinationFileName : destinationFileName + "." + extension);
       
       lock (syncObject)
       {
