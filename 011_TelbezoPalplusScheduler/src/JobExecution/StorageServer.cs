@@ -295,9 +295,8 @@ namespace Telbezo.Palplus.Scheduler.JobExecution
                 using (StreamReader reader = new StreamReader(xmlStream))
                 {
                     var xml = reader.ReadToEnd();
-                    // The key is built from the script's DisplayName, while CreateMethod and
-                    // SaveMethodDescription use the script name. The file written here may
-                    // therefore differ from the one that was loaded.
+                    // The key is built from the script's DisplayName, the script's file name that
+                    // CreateMethod and SaveMethodDescription use too.
                     this.methodStore.Save(method.Name + "." + method.ScriptDescription.DisplayName, xml);
                 }
             }
@@ -404,7 +403,7 @@ namespace Telbezo.Palplus.Scheduler.JobExecution
                     var xml = reader.ReadToEnd();
                     // No existence check is made, so copying onto an existing method name
                     // overwrites that method through Save.
-                    this.methodStore.Save(methodDescription.Name + "." + methodDescription.ScriptDescription.Name, xml);
+                    this.methodStore.Save(methodDescription.Name + "." + methodDescription.ScriptDescription.DisplayName, xml);
                 }
             }
         }
