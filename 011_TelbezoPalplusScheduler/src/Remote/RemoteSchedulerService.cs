@@ -1542,12 +1542,12 @@ namespace Telbezo.Palplus.Scheduler.Remote
                 return null;
             }
 
-            // Current and next sample are dereferenced without null checks.
+            // Current and next sample stay null when the service reports none.
             var result = new SequenceStatus
             {
                 StartTime = response.startTime,
                 EndTime = response.endTime,
-                CurrentSample = new SampleStateInfo
+                CurrentSample = response.CurrentSample == null ? null : new SampleStateInfo
                     {
                         ClientId = response.CurrentSample.clientId,
                         SampleId = response.CurrentSample.sampleId,
@@ -1555,7 +1555,7 @@ namespace Telbezo.Palplus.Scheduler.Remote
                         StartTime = response.CurrentSample.startTime,
                         EndTime = response.CurrentSample.endTime
                     },
-                NextSample = new SampleStateInfo
+                NextSample = response.NextSample == null ? null : new SampleStateInfo
                     {
                         ClientId = response.NextSample.clientId,
                         SampleId = response.NextSample.sampleId,
