@@ -163,15 +163,10 @@ namespace Telbezo.Palplus.Scheduler.Remote
             {
                 Uri endpoint = remoteService.ConnectedEndpoint;
 
-                string endpointAddress = string.Format(
-                    CultureInfo.InvariantCulture,
-                    "http://{0}:{1}/{2}", endpoint.Host, endpoint.Port, "PalPlusSchedulerWebservice");
+                Uri endpointAddress = this.transportFactory.GetEndpointUri(endpoint.Host, endpoint.Port, "PalPlusSchedulerWebservice");
 
-                string endpointConfigurationName = "PalPlusSchedulerWebserviceSoap";
-
-                // This proxy takes its binding from the named client configuration entry, not from
-                // the binding created in the constructor.
-                this.ClientProxy = new PalPlusSchedulerWebserviceSoapClient(endpointConfigurationName, endpointAddress);
+                // This proxy uses the binding created in the constructor from the transport factory.
+                this.ClientProxy = new PalPlusSchedulerWebserviceSoapClient(this.binding, new EndpointAddress(endpointAddress));
 
                 this.connected = true;
             }
@@ -446,11 +441,29 @@ namespace Telbezo.Palplus.Scheduler.Remote
             // Repeated calls do nothing after the first.
             if (!this.disposed)
             {
-                // Close is called only on a managed dispose. Unlike CloseProxy, an exception from
-                // Close is not caught here.
+                // Close is called only on a managed dispose. A faulted proxy, or one whose Close
+                // fails with a communication or timeout error, is aborted instead.
                 if (disposing && ClientProxy != null)
                 {                    
-                    ClientProxy.Close();
+                    try
+                    {
+                        if (ClientProxy.State == CommunicationState.Faulted)
+                        {
+                            ClientProxy.Abort();
+                        }
+                        else
+                        {
+                            ClientProxy.Close();
+                        }
+                    }
+                    catch (CommunicationException)
+                    {
+                        ClientProxy.Abort();
+                    }
+                    catch (TimeoutException)
+                    {
+                        ClientProxy.Abort();
+                    }
                 }
 
                 this.disposed = true;
