@@ -74,9 +74,9 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Extensions
             // duplicate or null name throws here.
             var utilityCommands = ScreenModel.UserActions.Where(a => a is ExecuteUtilityActivityUserAction).ToDictionary(a => a.Name);
 
-            // Starting with the first command's group means the first entry gets no separator. The
-            // -1 is only used when the list is empty.
-            int currentGroup = menuCommands.Count > 0 ? menuCommands[0].Group : -1;
+            // Starting with the first non-null command's group means the first entry gets no
+            // separator. The -1 is only used when the list has no non-null command.
+            int currentGroup = menuCommands.Where(c => c != null).Select(c => c.Group).DefaultIfEmpty(-1).First();
             foreach (UIFramework.IUserAction command in menuCommands)
             {
                 if (command != null)
