@@ -174,9 +174,9 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Main.JobExecution
         {
             get
             {
-                // Counts only after the job is Done. For range 3..7 stopped at NextSampleIndex 5
-                // this gives 7 - 5 + 1 = 3, namely samples 5, 6 and 7.
-                if (JobStatus != JobStates.Done)
+                // Counts only after a job with a sample index range is Done. For range 3..7
+                // stopped at NextSampleIndex 5 this gives 7 - 5 + 1 = 3, namely samples 5, 6 and 7.
+                if (JobStatus != JobStates.Done || !HasSampleIndex)
                     return 0;
 
                 if (IsSampleIndexAscending)
