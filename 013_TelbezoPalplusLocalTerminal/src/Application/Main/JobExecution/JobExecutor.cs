@@ -128,6 +128,14 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Main.JobExecution
                         tempJobList.JobStatus = JobData.JobStates.Done;
                     }
                     logger.Debug("Error in ExecuteJobs(..). {0}", ex.Message);
+                    try
+                    {
+                        ReleaseRobotAfterSampleExecution();
+                    }
+                    catch (Exception releaseEx)
+                    {
+                        logger.Debug("Error releasing robot in ExecuteJobs(..). {0}", releaseEx.Message);
+                    }
                     throw;
                 }
             }
