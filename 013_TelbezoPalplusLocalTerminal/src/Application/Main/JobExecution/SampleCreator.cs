@@ -94,7 +94,16 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Main.JobExecution
                     // The definition is propagated before the value is set, so the method
                     // definition knows the parameter when SetParameter runs.
                     tSampleDescription.MethodDefinition.PropagateParameterDefinition(this.ConvertToScriptParameterDescription(parameter.ParameterDescription));
-                    tSampleDescription.MethodDefinition.SetParameter(parameter);
+                    // A float value is set as a double, the type of the definition it shares
+                    // with double parameters.
+                    if (parameter.Value is float)
+                    {
+                        tSampleDescription.MethodDefinition.SetValue(parameter.Name, Convert.ToDouble(parameter.Value));
+                    }
+                    else
+                    {
+                        tSampleDescription.MethodDefinition.SetParameter(parameter);
+                    }
 
                     logger.Debug("MethodParameter set in sampleDescription. ParameterName: {0} - Value: {1}", parameter.ParameterDescription.DisplayName, parameter.Value);
                 }
@@ -164,8 +173,9 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Main.JobExecution
         /// </returns>
         private IScriptParameterDescription ConvertToScriptParameterDescription(IParameterDescription parameterDescription)
         {
-            // Maps the value type to a typed factory; each branch casts the boxed default, min,
-            // max and increment, so a boxed value of another type throws InvalidCastException.
+            // Maps the value type to a typed factory; each branch but the double one casts the
+            // boxed default, min, max and increment, so a boxed value of another type throws
+            // InvalidCastException.
             if (parameterDescription.ValueType == typeof(int))
             {
                 var parameterFactoryInt = new ScriptParameterFactory<int>
@@ -187,22 +197,22 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Main.JobExecution
                 return parameterFactoryInt.Create(parameterDescription.Name);
             }
 
-            // Float parameters share the double factory, so their boxed values must already be
-            // doubles for the casts to succeed.
+            // Float parameters share the double factory, so their boxed values are converted to
+            // double.
             if (parameterDescription.ValueType == typeof(double) || parameterDescription.ValueType == typeof(float))
             {
                 var parameterFactoryDouble = new ScriptParameterFactory<double>
                 {
                     Name = parameterDescription.Name,
-                    DefaultValue = (double)parameterDescription.DefaultValue,
-                    MinValue = (double)parameterDescription.MinValue,
-                    MaxValue = (double)parameterDescription.MaxValue,
+                    DefaultValue = Convert.ToDouble(parameterDescription.DefaultValue),
+                    MinValue = Convert.ToDouble(parameterDescription.MinValue),
+                    MaxValue = Convert.ToDouble(parameterDescription.MaxValue),
                     AccessLevel = parameterDescription.AccessLevel,
                     Attributes = parameterDescription.Attributes,
                     Direction = parameterDescription.Direction,
                     DisplayName = parameterDescription.DisplayName,
                     Enumeration = (Enumeration<double>)parameterDescription.EnumValues,
-                    IncrementValue = (double)parameterDescription.IncrementValue,
+                    IncrementValue = Convert.ToDouble(parameterDescription.IncrementValue),
                     HasBounds = parameterDescription.HasBounds,
                     Unit = parameterDescription.Unit
                 };
@@ -308,7 +318,8 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Main.JobExecution
                 }
                 else
                 {
-                    var v = parameter.Value;
+                    // A float value is set as a double, as for the method parameters.
+                    var v = parameter.Value is float ? Convert.ToDouble(parameter.Value) : parameter.Value;
                     if (parameter.Name.Equals("sampleIndex", StringComparison.InvariantCultureIgnoreCase))
                     {
                         // sampleIndex is overwritten with this sample's index instead of the
