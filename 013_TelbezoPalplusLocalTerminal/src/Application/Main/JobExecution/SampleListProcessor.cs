@@ -46,9 +46,8 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Main.JobExecution
         {
             this.sampleCreator = new SampleCreator();
             this.sampleStates = new Dictionary<string, SampleState>();
-            // A Guid built with new Guid() is always the all-zero value, so its string is never
-            // empty and the checks below never fire.
-            this.clientId = new Guid().ToString();
+            // A Guid string is never empty, so the checks below never fire.
+            this.clientId = Guid.NewGuid().ToString();
         }
 
         #endregion
