@@ -47,7 +47,7 @@ namespace Telbezo.Palplus.Integration.Driver.Activities
         public Telbezo.Palplus.Integration.Driver.IParameterDefinition GripForce_Definition { get { return Definition.GetParameterDefinition("GripForce"); } }
 
         // Grip direction.
-        public GripDirectionOptions GripDirection_Enum { get { return (GripDirectionOptions) System.Enum.Parse(typeof(GripDirectionOptions), GripDirection.ToString()); } set { GripDirection = (int)value; } }
+        public GripDirectionOptions GripDirection_Enum { get { return (GripDirectionOptions) System.Enum.Parse(typeof(GripDirectionOptions), GripDirection.GetValueOrDefault().ToString()); } set { GripDirection = (int)value; } }
         /// <summary>
         /// The raw integer behind GripDirection_Enum. A stored 0 reads back as Inward through the
         /// text parse.
