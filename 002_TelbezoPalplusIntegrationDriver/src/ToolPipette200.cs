@@ -399,8 +399,8 @@ namespace
                 // The stored int is parsed from its decimal text. For example, a stored 8 becomes
                 // "8" and then Pipette200uL. A number with no member, such as 7, comes back as an
                 // unnamed value without error. When the key is missing, the nullable gives no
-                // number to parse, and Enum.Parse throws ArgumentException instead of returning
-                // NotSpecified.
+                // number to parse, so NotSpecified is returned.
+                if (!NeedleGuideType.HasValue) return NeedleGuideTypeOptions.NotSpecified;
                 return (NeedleGuideTypeOptions)Enum.Parse(typeof(NeedleGuideTypeOptions), NeedleGuideType.ToString());
             }
         }
@@ -427,8 +427,9 @@ namespace
             get 
             {
                 // This uses the same conversion against the facade enum. A stored 8 has no member
-                // here and comes back as an unnamed value, while a missing key throws
-                // ArgumentException.
+                // here and comes back as an unnamed value, while a missing key gives
+                // NotSpecified.
+                if (!NeedleGuideTypeFacade.HasValue) return NeedleGuideTypeFacadeOptions.NotSpecified;
                 return (NeedleGuideTypeFacadeOptions)Enum.Parse(typeof(NeedleGuideTypeFacadeOptions), NeedleGuideTypeFacade.ToString());
             }
         }
