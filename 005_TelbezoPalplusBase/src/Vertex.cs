@@ -165,9 +165,8 @@ namespace Telbezo.Palplus.Base
 			for (int i=0; i < adjacents.Count; i++)
 			{
 				Edge<TVertex, TEdge> edge = adjacents[i];
-				// Matches by reference, not through the vertex comparer, so equal but distinct
-				// data objects do not match here.
-				if (edge.ToVertex.Data == to)
+				// Matches through the vertex comparer, like GetEdgeData.
+				if (VertexEquals(edge.ToVertex.Data, to))
 				{
 					adjacents.RemoveAt(i);
 					return edge;
