@@ -5,6 +5,7 @@ using Telbezo.Palplus.Integration.Controls.Base.Interface;
 using Telbezo.Palplus.Integration.Driver.Controls;
 using System.ComponentModel;
 using System.Text.RegularExpressions;
+using System.Threading;
 
 namespace Telbezo.Palplus.Integration.Controls.Base.Parameter
 {
@@ -143,11 +144,16 @@ namespace Telbezo.Palplus.Integration.Controls.Base.Parameter
                     }
                 }
 
-                if (RequestParameterValidation != null)
+                EventHandler validationHandler = RequestParameterValidation;
+                if (validationHandler != null)
                 {
-                    // BeginInvoke runs the handlers on a thread-pool thread; it throws
-                    // NotSupportedException if more than one handler is attached.
-                    RequestParameterValidation.BeginInvoke(this, EventArgs.Empty, null, null);
+                    // Raised asynchronously by posting to the current synchronization context, so
+                    // handlers run on the UI thread after this validation has finished.
+                    SynchronizationContext context = SynchronizationContext.Current;
+                    if (context != null)
+                        context.Post(state => validationHandler(this, EventArgs.Empty), null);
+                    else
+                        ThreadPool.QueueUserWorkItem(state => validationHandler(this, EventArgs.Empty));
                 }
 
                 // For other columns this returns the error from the last ParameterValue check.
