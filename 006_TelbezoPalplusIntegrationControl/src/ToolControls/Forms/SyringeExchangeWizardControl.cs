@@ -38,7 +38,10 @@ namespace Telbezo.Palplus.Integration.Controls.ToolControls.Forms
         protected override void OnHandleDestroyed(EventArgs e)
         {
             base.OnHandleDestroyed(e);
-            this.Dispose();
+            if (!this.RecreatingHandle)
+            {
+                this.Dispose();
+            }
         }
 
         /// <summary>
