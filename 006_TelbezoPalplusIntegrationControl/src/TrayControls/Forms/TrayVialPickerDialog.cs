@@ -49,7 +49,10 @@ namespace Telbezo.Palplus.Integration.Controls.TrayControls.Forms
         protected override void OnHandleDestroyed(EventArgs e)
         {
             base.OnHandleDestroyed(e);
-            Dispose();
+            if (!RecreatingHandle)
+            {
+                Dispose();
+            }
         }
 
         public void SetConfiguration(UserControlDataPacket configurationPackage)
