@@ -52,7 +52,10 @@ namespace Telbezo.Palplus.Integration.Controls.ToolControls.Forms
         protected override void OnHandleDestroyed(EventArgs e)
         {
             base.OnHandleDestroyed(e);
-            this.Dispose();
+            if (!this.RecreatingHandle)
+            {
+                this.Dispose();
+            }
         }
 
         public void SetConfiguration(UserControlDataPacket configurationPackage)
@@ -131,6 +134,12 @@ namespace Telbezo.Palplus.Integration.Controls.ToolControls.Forms
         /// </summary>
         public void OnClosing()
         {
+            // After a configuration without a tool there is no view model to unsubscribe.
+            if (_wpfControl.ViewModel == null)
+            {
+                return;
+            }
+
             _wpfControl.ViewModel.Unsubscribe();
         }
 
