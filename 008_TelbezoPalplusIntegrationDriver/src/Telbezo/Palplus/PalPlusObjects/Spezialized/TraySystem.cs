@@ -455,6 +455,16 @@ namespace Telbezo.Palplus.PalPlusObjects.Spezialized
         }
 
         /// <summary>
+        /// The kind of the tray placed for a tray type: a custom rack or well plate type is placed
+        /// as an ordinary rack or well plate, so it compares equal to that tray's kind.
+        /// </summary>
+        private static TrayKind GetPlacedTrayKind(MachineObjectReference trayType)
+        {
+            TrayKind kind = GetTrayKind(trayType);
+            return kind == TrayKind.RackCustom ? TrayKind.Rack : kind == TrayKind.WellplateCustom ? TrayKind.Wellplate : kind;
+        }
+
+        /// <summary>
         /// Deletes the slot's current tray only when its kind differs from the kind of the
         /// requested type. A missing slot is logged and skipped.
         /// </summary>
@@ -473,7 +483,7 @@ namespace Telbezo.Palplus.PalPlusObjects.Spezialized
             MachineObjectReference trayReferenceCurrent = slotData.Children.FirstOrDefault();
             TrayKind trayKindCurrent = GetTrayKind(trayReferenceCurrent);
             
-            TrayKind trayKindNew = GetTrayKind(trayType);
+            TrayKind trayKindNew = GetPlacedTrayKind(trayType);
             bool isChanging = (trayKindNew != trayKindCurrent);
             if (isChanging && trayReferenceCurrent != null)
             {
@@ -503,7 +513,7 @@ namespace Telbezo.Palplus.PalPlusObjects.Spezialized
             slot.TrayObject = null;
 
             TrayKind trayKindCurrent = GetTrayKind(slot.TrayReference);
-            TrayKind trayKindNew = GetTrayKind(trayTypeRef);
+            TrayKind trayKindNew = GetPlacedTrayKind(trayTypeRef);
             if (trayKindNew != trayKindCurrent)
             {
                 // Create New Tray 
