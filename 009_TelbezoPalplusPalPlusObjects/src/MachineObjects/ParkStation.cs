@@ -54,7 +54,7 @@ namespace Telbezo.Palplus.PalPlusObjects.MachineObjects
             get { return new ParameterAccessor<int>(this, "DeviceError"); }
         }
 
-        [ParameterMetadata(IsPartOfContainer = false, ParameterDataSubType = ParameterDataSubType.Text, Name = "DeviceState", DefaultValue = "", Description = "PalParam_DeviceState_Description")]
+        [ParameterMetadata(IsPartOfContainer = false, ParameterDataSubType = ParameterDataSubType.Number, Name = "DeviceState", DefaultValue = "", Description = "PalParam_DeviceState_Description")]
         public ParameterAccessor<int> DeviceState
         {
             get { return new ParameterAccessor<int>(this, "DeviceState"); }
