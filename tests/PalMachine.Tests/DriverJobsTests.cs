@@ -98,6 +98,19 @@ namespace PalMachine.Tests
         }, robot: "PalMachine.config");
 
         [Fact]
+        public void D3_AnAgitatorPositionsVialTypeIsClearedAndTheAgitatorIsOpenedAgain() => Run(driver =>
+        {
+            var configuration = driver.Services.GetService<IPalPlusConfigurationService>();
+            var agitator = configuration.CreateModuleForUpdate<AgitatorUpdateable>(configuration.GetModuleByName("Agitator"));
+            agitator[2].VialType = null;
+            agitator.Save();
+
+            var again = configuration.CreateModuleForUpdate<AgitatorUpdateable>(configuration.GetModuleByName("Agitator"));
+            Assert.Null(again[2].VialType);
+            Assert.Equal("Vial20mL", again[1].VialType.Name);
+        });
+
+        [Fact]
         public void D4_AnOfflineConfigurationIsReadAndComparedWithTheRobots() => Run(driver =>
         {
             var offline = driver.Services.GetService<IPalPlusOfflineConfigurationService>();
@@ -184,6 +197,20 @@ namespace PalMachine.Tests
             lock (done) Assert.All(aborted.Jobs, job => Assert.Contains(job.JobId + ":Aborted", done));
             Assert.True(scheduler.Unlock());
         }, activityTime: "1");
+
+        [Fact]
+        public void D6_AWholeNumberForAMethodsTimeIsCheckedAgainstItsBounds() => Run(driver =>
+        {
+            var scheduler = driver.Services.GetService<IPalPlusSchedulerService>();
+            string method = Load(scheduler);
+            var parameters = scheduler.GetMethodParameters(method);
+            parameters.SetValue("waitTime", 2);
+            scheduler.SetMethodParameters(method, parameters);
+            Assert.Empty(scheduler.ValidateMethod(method));
+
+            parameters.SetValue("waitTime", 90);
+            Assert.Contains(scheduler.ValidateMethodParameters(method, parameters), message => message.Topic == "waitTime");
+        });
 
         [Fact]
         public void D7_TheBuiltInMethodsAreFoundAndMethodsAreExportedAndImported() => Run(driver =>

@@ -98,6 +98,52 @@ namespace PalMachine.Tests
         }
 
         [Fact]
+        public void TheTimingOfASampleIsStoredWhenTheFullTimingStoreHoldsADamagedOldestFile()
+        {
+            DateTime start = DateTime.Now.AddSeconds(-1);
+            string timingDirectory = SchedulerConfiguration.Instance.TimingInformationStorageDirectory;
+            Directory.CreateDirectory(timingDirectory);
+            // The store keeps 100 files; the least recently used one was cut short (for example by a power loss).
+            var added = new List<string>();
+            for (int i = Directory.GetFiles(timingDirectory).Length; i < 99; i++)
+            {
+                added.Add(Path.Combine(timingDirectory, "Method" + Guid.NewGuid().ToString("N") + ".timing"));
+                File.WriteAllText(added.Last(), "<SampleTimingInfoEntity />");
+            }
+            string damaged = Path.Combine(timingDirectory, "Damaged" + Guid.NewGuid().ToString("N") + ".timing");
+            added.Add(damaged);
+            File.WriteAllText(damaged, "<SampleTimingInfoEntity methodHash=");
+            File.SetLastAccessTime(damaged, new DateTime(2000, 1, 1));
+            int count = Directory.GetFiles(timingDirectory).Length;
+            try
+            {
+                int port = RemoteClientTests.FreePort();
+                using (var host = new PalMachineHost())
+                {
+                    host.Start(port, Config);
+                    IServiceFactory factory = Connect(port, Guid.NewGuid());
+                    var execution = factory.GetService<ISampleExecutionService>();
+                    var updated = new ManualResetEvent(false);
+                    execution.ScheduleUpdated += (s, e) => updated.Set();
+                    execution.CalculateSchedule(factory.GetService<ISchedulerAdministrationService>().ClientId, new[] { ScriptFactory.CreateSampleFromScript("A1", Script.Replace("2 s", "3 s"), "Test") });
+                    Assert.True(updated.WaitOne(TimeSpan.FromSeconds(60)));
+
+                    // The damaged file made room for the timing of the sample's method.
+                    Assert.False(File.Exists(damaged));
+                    Assert.Equal(count, Directory.GetFiles(timingDirectory).Length);
+                }
+            }
+            finally
+            {
+                // The method's timing is removed too, so that a later run calculates and stores it again.
+                foreach (string file in Directory.GetFiles(timingDirectory).Where(f => added.Contains(f) || File.GetLastWriteTime(f) >= start))
+                {
+                    File.Delete(file);
+                }
+            }
+        }
+
+        [Fact]
         public void TheOfflineSchedulerComputesAScheduleForTwoSamples()
         {
             IServiceFactory robot = PalPlusMachineServiceFactory.CreateSimulatedOffline();

@@ -47,5 +47,24 @@ namespace PalPlusControls.Tests
             flush.SetToDefault();
             Assert.True((bool)flush.GetValue());
         }
+
+        [Fact]
+        public void AMethodParameterWithAUnitAndNoBoundsShowsItsDefaultInItsUnitAndIsResetToIt()
+        {
+            // A depth in millimetres without bounds; its default is kept in SI (metres).
+            var depth = new ParameterViewModel(new ParameterFactory<double>
+            {
+                Unit = UnitPool.GetUnit("mm"), DefaultValue = 0.01, HasDefault = true
+            }.Create("InjectionDepth"));
+            depth.SetInitialValue(new Quantity(20, "mm"));
+            depth.SetToDefault();
+            Assert.True(depth.IsDirty);
+
+            // Not yet stored in the method: the default is shown in millimetres.
+            depth.SetInitialValue(null);
+            Assert.Equal("10", depth.Value);
+            depth.SetToDefault();
+            Assert.False(depth.IsDirty);
+        }
     }
 }

@@ -18,10 +18,10 @@ namespace PalPlusControls.Tests
     /// </summary>
     internal static class Robot
     {
-        public static IServiceFactory Open()
+        public static IServiceFactory Open(string configuration = "PalMachine.small.config")
         {
             IServiceFactory robot = PalPlusMachineServiceFactory.CreateSimulatedOffline();
-            string path = Path.Combine(Path.GetDirectoryName(typeof(Robot).Assembly.Location), "PalMachine.small.config");
+            string path = Path.Combine(Path.GetDirectoryName(typeof(Robot).Assembly.Location), configuration);
             using (var provider = new FilePalPlusDataProvider(path))
             {
                 robot.GetService<IMachineOfflineService>().ReadConfiguration(provider);

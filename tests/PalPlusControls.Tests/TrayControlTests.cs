@@ -77,6 +77,71 @@ namespace PalPlusControls.Tests
             Assert.Null(emptied.GetPosition("TrayHolder", 1, 3));
         }
 
+        /// <summary>The shipped robot (its Slot1 holds a rack), with a custom rack type beside the rectangle ones.</summary>
+        private static Telbezo.Palplus.PalPlusApi.IServiceFactory WithCustomRackType()
+        {
+            Telbezo.Palplus.PalPlusApi.IServiceFactory robot = Robot.Open("PalMachine.config");
+            robot.GetService<Telbezo.Palplus.PalPlusApi.IMachineDataService>().CreateMachineObject(Telbezo.Palplus.Base.MachineObjectReference.FromObject("RackTypeCustomDescription", "Custom1", Guid.NewGuid()));
+            return robot;
+        }
+
+        private static Guid RackOfSlot1(TrayViewModel viewModel)
+        {
+            viewModel.ControlConfiguration.GetSlotConfiguration(Slot1(viewModel).SlotReference, out _, out _, out Telbezo.Palplus.PalPlusApi.IMachineObjectData rack);
+            return rack.ObjectId;
+        }
+
+        [Fact]
+        public void TraySetupKeepsTheSlotsRackWhenACustomRackTypeIsChosen()
+        {
+            var setup = new TrayViewModel();
+            setup.ControlConfiguration = Robot.Packet(WithCustomRackType(), new TrayConfiguration()).CreateConfiguration<TrayConfiguration>();
+            Guid shippedRack = RackOfSlot1(setup);
+
+            Slot1(setup).TrayType = setup.TrayTypes.Single(t => t.Name == "Custom1");
+            var saved = new TrayViewModel();
+            saved.ControlConfiguration = Robot.Wire(((ControlConfiguration)setup.ControlConfiguration).SaveResult()).CreateConfiguration<TrayConfiguration>();
+            Assert.Equal("Custom1", Slot1(saved).TrayType.Name);
+            Assert.Equal(shippedRack, RackOfSlot1(saved));
+        }
+
+        [Fact]
+        public void TraySetupOverTheDriverKeepsTheRobotsRackWhenACustomRackTypeIsChosen()
+        {
+            string configuration = Path.GetTempFileName();
+            WithCustomRackType().GetService<Telbezo.Palplus.PalPlusApi.Offline.IMachineOfflineService>().WriteConfiguration(new Telbezo.Palplus.PalPlusApi.Offline.FilePalPlusDataProvider(configuration));
+            using (var host = new PalMachineHost())
+            {
+                host.Start(64000, configuration);
+                Guid shippedRack = Guid.Empty;
+                OverTheDriver((setup, controls) =>
+                {
+                    shippedRack = RackOfSlot1(setup);
+                    Slot1(setup).TrayType = setup.TrayTypes.Single(t => t.Name == "Custom1");
+                    controls.SaveUserControlData(((ControlConfiguration)setup.ControlConfiguration).SaveResult());
+                });
+                OverTheDriver((setup, controls) =>
+                {
+                    Assert.Equal("Custom1", Slot1(setup).TrayType.Name);
+                    Assert.Equal(shippedRack, RackOfSlot1(setup));
+                });
+            }
+            File.Delete(configuration);
+        }
+
+        [Fact]
+        public void ATrayGivesTheVialAtAColumnAndRow()
+        {
+            var setup = new TrayViewModel();
+            setup.ControlConfiguration = Robot.Packet(Robot.Open(), new TrayConfiguration()).CreateConfiguration<TrayConfiguration>();
+
+            // The shipped VT54 rack: 9 columns and 6 rows, its vials numbered down each column.
+            Position vial = Slot1(setup).Tray.GetPosition(1, 0);
+            Assert.Equal(1, vial.Column);
+            Assert.Equal(0, vial.Row);
+            Assert.Equal(7, vial.Index);
+        }
+
         [Fact]
         public void TrayStatusShowsTheVialStatesOfTheCollectorPackages()
         {

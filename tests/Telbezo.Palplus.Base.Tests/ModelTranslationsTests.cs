@@ -14,6 +14,13 @@ namespace Telbezo.Palplus.Base.Tests
         }
 
         [Fact]
+        public void FormatMessageRoundsAQuantityUpToTheNextWholeUnit()
+        {
+            string text = ModelTranslations.FormatMessage(MessagesKeys.MessageExecuteTaskFailedInfo, new object[] { new Units.Quantity(9.9996, "mm") });
+            Assert.Contains("10 mm", text);
+        }
+
+        [Fact]
         public void FormatMessageOfAnUnknownKeyIsNull()
         {
             Assert.Null(ModelTranslations.FormatMessage("NoSuchKey"));

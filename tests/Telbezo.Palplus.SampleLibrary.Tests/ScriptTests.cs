@@ -51,5 +51,23 @@ namespace Telbezo.Palplus.SampleLibrary.Tests
             Assert.False(sample.Script.Parse(sample.Context));
             Assert.Contains("Line 3", sample.Context.ErrorLogger.LastErrorReason);
         }
+
+        [Fact]
+        public void AVariableAsAnUnnamedArgumentIsReportedWithItsPosition()
+        {
+            ISample sample = Load("program Test()\nvar\n   t : Time;\nbegin\n   t = 2 s\n   Wait(t)\nend\n");
+            Assert.True(sample.Script.Parse(sample.Context), sample.Context.ErrorLogger.LastErrorReason);
+            Assert.False(sample.Script.Validate(sample.Context));
+            Assert.Contains("Line 6", sample.Context.ErrorLogger.LastErrorReason);
+        }
+
+        [Fact]
+        public void ANameOutsideASetWithoutNamesIsReportedWithItsPosition()
+        {
+            ISample sample = Load("program Test()\nprocedure P(v : Integer { 1, 2 })\nbegin\n   if v == <B> then\n      Wait(time = 1 s)\n   end\nend\nbegin\n   P(v = <B>)\nend\n");
+            Assert.True(sample.Script.Parse(sample.Context), sample.Context.ErrorLogger.LastErrorReason);
+            Assert.False(sample.Script.Validate(sample.Context));
+            Assert.Contains("Line 9", sample.Context.ErrorLogger.LastErrorReason);
+        }
     }
 }

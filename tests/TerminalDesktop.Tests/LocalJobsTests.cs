@@ -119,6 +119,31 @@ namespace TerminalDesktop.Tests
         }
 
         [Fact]
+        public void AJobWithAFloatMethodParameterAndNoEndIndexRunsItsOneSampleAndDeletesNone()
+        {
+            // A script whose method has a Float parameter and whose job has a sampleIndex but no endIndex (one sample).
+            string script = Script.Replace("TermMove", "TermFloat").Replace("</MethodParameters>", "<FloatParameterDescription name=\"factor\" defaultValue=\"1.5\" minValue=\"0\" maxValue=\"10\" /></MethodParameters>")
+                .Replace("<IntParameterDescription name=\"endIndex\" mandatory=\"true\" defaultValue=\"1\" minValue=\"1\" maxValue=\"54\" />", "")
+                .Replace("waitTime : Time,", "waitTime : Time, factor : Float,");
+            using (var t = new TerminalHarness())
+            {
+                Storage(t).ImportScriptXml("TermFloat", script);
+                Storage(t).CreateMethod("TermFloat", "Floating");
+                var method = Storage(t).GetMethod("Floating.TermFloat");
+                method.SetValue("tool", Ref(t, "HS1"));
+                Storage(t).SaveMethod(method);
+                Storage(t).CreateJob("Floating.TermFloat", "FloatingJob");
+                var job = Storage(t).GetJob("FloatingJob.Floating");
+                Storage(t).SaveJob(new JobDescription("FloatingJob", "Floating", job.SampleParameters.Select(p => p.Name == "sampleTray" ? p.ParameterDescription.CreateParameterFromObject(Ref(t, "Tray1")) : p), job.SampleParameterDescriptions));
+                StartJob(t, "FloatingJob.Floating");
+                Assert.True(t.WaitFor(() => t.Screen is JobListExecutionScreenModel && !t.Controller.JobExecutor.IsRunning));
+                var done = t.Controller.JobExecutor.JobLists.Single();
+                Assert.Equal(1, done.SamplesDone);
+                Assert.Equal(0, done.SamplesDeleted);
+            }
+        }
+
+        [Fact]
         public void MethodAndJobNamesStartWithALetterOrUnderscoreAndAreNotTakenTwice()
         {
             Assert.True(new SetMethodNameScreenModel { Text = " _Move2 " }.ValidateChildMachineObjectName());
