@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Linq.Expressions;
+using System.Threading;
 
 namespace Telbezo.Palplus.Integration.Driver.Controls
 {
@@ -47,6 +48,24 @@ namespace Telbezo.Palplus.Integration.Driver.Controls
         protected void Notify(string propertyName)
         {
             this.OnPropertyChanged(propertyName);
+        }
+
+        /// <summary>
+        /// Raises the event after the current work: posted to the current synchronization context
+        /// (the UI thread), or queued to the thread pool where there is none. Each handler is
+        /// called, however many there are.
+        /// </summary>
+        protected void RaiseLater(EventHandler handler)
+        {
+            if (handler == null)
+            {
+                return;
+            }
+            SynchronizationContext context = SynchronizationContext.Current;
+            if (context != null)
+                context.Post(state => handler(this, EventArgs.Empty), null);
+            else
+                ThreadPool.QueueUserWorkItem(state => handler(this, EventArgs.Empty));
         }
     }
 }

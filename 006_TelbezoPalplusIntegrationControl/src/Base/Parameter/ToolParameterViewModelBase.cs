@@ -5,7 +5,6 @@ using Telbezo.Palplus.Integration.Controls.Base.Interface;
 using Telbezo.Palplus.Integration.Driver.Controls;
 using System.ComponentModel;
 using System.Text.RegularExpressions;
-using System.Threading;
 
 namespace Telbezo.Palplus.Integration.Controls.Base.Parameter
 {
@@ -144,17 +143,9 @@ namespace Telbezo.Palplus.Integration.Controls.Base.Parameter
                     }
                 }
 
-                EventHandler validationHandler = RequestParameterValidation;
-                if (validationHandler != null)
-                {
-                    // Raised asynchronously by posting to the current synchronization context, so
-                    // handlers run on the UI thread after this validation has finished.
-                    SynchronizationContext context = SynchronizationContext.Current;
-                    if (context != null)
-                        context.Post(state => validationHandler(this, EventArgs.Empty), null);
-                    else
-                        ThreadPool.QueueUserWorkItem(state => validationHandler(this, EventArgs.Empty));
-                }
+                // Raised asynchronously by posting to the current synchronization context, so
+                // handlers run on the UI thread after this validation has finished.
+                RaiseLater(RequestParameterValidation);
 
                 // For other columns this returns the error from the last ParameterValue check.
                 return Error;

@@ -1,6 +1,5 @@
 using System;
 using System.ComponentModel;
-using System.Threading;
 using System.Windows.Input;
 using Telbezo.Palplus.Integration.Controls.MethodEditorControl.ViewModel;
 using Telbezo.Palplus.Integration.Driver.Controls;
@@ -476,19 +475,11 @@ namespace Telbezo.Palplus.Integration.Controls.MethodEditorControl.ViewModel
                     }
                 }
 
-                EventHandler validationHandler = this.RequestParameterValidation;
-                if (validationHandler != null)
-                {
-                    // Raised asynchronously by posting to the current synchronization context, so
-                    // handlers run on the UI thread after this validation has finished. Raising it
-                    // synchronously inside the indexer would let a handler validate again while
-                    // this validation is still running.
-                    SynchronizationContext context = SynchronizationContext.Current;
-                    if (context != null)
-                        context.Post(state => validationHandler(this, EventArgs.Empty), null);
-                    else
-                        ThreadPool.QueueUserWorkItem(state => validationHandler(this, EventArgs.Empty));
-                }
+                // Raised asynchronously by posting to the current synchronization context, so
+                // handlers run on the UI thread after this validation has finished. Raising it
+                // synchronously inside the indexer would let a handler validate again while
+                // this validation is still running.
+                this.RaiseLater(this.RequestParameterValidation);
 
                 return this.Error;
             }

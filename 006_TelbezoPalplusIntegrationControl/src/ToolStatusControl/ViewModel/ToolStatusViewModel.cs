@@ -525,25 +525,13 @@ namespace Telbezo.Palplus.Integration.Controls.ToolStatusControl.ViewModel
             }
 
             //when no tool description the calling of the parameters can crash foreach loops
-            if (toolDescription == null)
-            {
-                // An early return here skips the tool parameter merge, so only the smart
-                // parameters are built. The visibility pass, the progress bar pass and the change
-                // notifications still run before returning.
-                HandlingParameterVisibility(smartSyringeParameters);
-                HandleProgressBarParameters(smartSyringeParameters);
-
-                OnPropertyChanged(() => DetailsSmartSyringeParameters);
-                OnPropertyChanged(() => GeneralSmartSyringeParameters);
-                OnPropertyChanged(() => IsOnePage);
-                OnPropertyChanged(() => IsToolInHead);
-                return;
-            }
-
+            // Without one, the merge below skips every tool parameter, so only the smart parameters
+            // are built; the visibility pass, the progress bar pass and the change notifications at
+            // the end still run.
             //foreach parameter of tool object
             foreach (IParameter parameter in tool.Parameters)
             {
-                if (parameter != null)
+                if (parameter != null && toolDescription != null)
                 {
                     IParameterDescription parameterDescription = null;
 
