@@ -160,8 +160,8 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Main
                     this.teachingReferenceRightArm = this.referencePoint.TeachingReferenceRightArm.Value;
                     this.referencePointId = this.referencePoint.ReferencePointId.Value;
                     ejectPosition = tempRobotArm.EjectPosition.Value;
-                    // Example: a stored height of 10 cm becomes 9.5 cm.
-                    this.MinRetractionHeight = tempRobotArm.MinRetrHeight.QuantityValue - retractionHeightOffset;
+                    // Example: a stored height of 10 cm becomes 10.5 cm.
+                    this.MinRetractionHeight = tempRobotArm.MinRetrHeight.QuantityValue + retractionHeightOffset;
                     this.HomingStrategy = (HomingStrategy)tempRobotArm.HomingStrategy.Value;
 
                     // Only children with these exact description names are used; a drive not found
