@@ -554,10 +554,10 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Main
 
                 foreach (var terminalActivityExecutor in terminalActivityExecutors.Values)
                 {
-                    // Running tasks are aborted but the executors stay enabled; Activate
-                    // re-enables them anyway.
+                    // Running tasks are aborted and the executors are disabled; Activate
+                    // re-enables them.
                     terminalActivityExecutor.AbortTasks();
-                    terminalActivityExecutor.Enabled = true;
+                    terminalActivityExecutor.Enabled = false;
                 }
 
                 var screenModel = CurrentScreen as ApplicationScreenModelBase;
@@ -573,8 +573,8 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Main
 
                 if (cleanMessageTimer != null)
                 {
-                    // The timer is disposed and set to null. Activate creates a new one, so status
-                    // messages arriving before that would throw in ShowStatusMessage.
+                    // The timer is disposed and set to null. Activate creates a new one; status
+                    // messages arriving before that are shown without a scheduled clear.
                     cleanMessageTimer.Dispose();
                     cleanMessageTimer = null;
                 }
@@ -1592,12 +1592,16 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Main
                     // Any pending clear is cancelled first. A new one is started only when the
                     // message has text, so empty messages stay until the next message replaces
                     // them.
-                    cleanMessageTimer.Change(Timeout.Infinite, Timeout.Infinite);
-
-                    // Start a new one
-                    if (message.Message != null)
+                    var timer = cleanMessageTimer;
+                    if (timer != null)
                     {
-                        cleanMessageTimer.Change(message.DisplayDurationMs, Timeout.Infinite);
+                        timer.Change(Timeout.Infinite, Timeout.Infinite);
+
+                        // Start a new one
+                        if (message.Message != null)
+                        {
+                            timer.Change(message.DisplayDurationMs, Timeout.Infinite);
+                        }
                     }
                 }
             }
