@@ -83,9 +83,10 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
       var noAnswerSelected = false;
 
 
-      // Unlike the delete path in the model, this reads the parameter directly and casts it, so
-      // the tray must carry IsThreePointTaught as a bool.
-      if ((bool)((IParameterContainer) machineObject).GetParameter("IsThreePointTaught").Value)
+      // Unlike the delete path in the model, this reads the parameter directly and casts it; a
+      // tray without IsThreePointTaught counts as not taught.
+      var threePointTaught = ((IParameterContainer) machineObject).GetParameter("IsThreePointTaught");
+      if (threePointTaught != null && (bool)threePointTaught.Value)
       {
         // Only these three type parameters reset the teaching. Other enum edits on a taught tray
         // are saved without a prompt.
