@@ -164,8 +164,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
             {
                 // The timer is disposed and cleared under the lock the callbacks use, so a tick
                 // cannot call Change on a timer whose disposal is in progress. A callback already
-                // running may still reach a null timer; that exception is caught and logged only
-                // inside the try block.
+                // running may still find the timer null and then stops.
                 lock (syncObject)
                 {
                     retentionTimer.Dispose();
@@ -498,6 +497,10 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
                         {
                             // Stop further ticks while this callback moves the arm; without this,
                             // a slow move could overlap with the next one-second tick.
+                            if (retentionTimer == null)
+                            {
+                                return;
+                            }
                             retentionTimer.Change(Timeout.Infinite, Timeout.Infinite);
                         }
 
@@ -543,7 +546,16 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
 
                         // The actual Z position is read after teaching mode has been left; the
                         // comparison below uses this reading.
-                        var currentZPostion = ActualZPosition;
+                        double currentZPostion;
+                        try
+                        {
+                            currentZPostion = ActualZPosition;
+                        }
+                        catch (Exception e)
+                        {
+                            logger.ErrorException("Retention-timer callback: Error encountered!", e);
+                            return;
+                        }
 
                         // check current z-position for compliance with original check-position.
                         // only start retention-task again, if z-positions of both are not accordant
@@ -553,7 +565,10 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
                             // restart periodic timer:
                             lock (syncObject)
                             {
-                                retentionTimer.Change(1000, 1000);
+                                if (retentionTimer != null)
+                                {
+                                    retentionTimer.Change(1000, 1000);
+                                }
                             }
                         }
                     };
