@@ -71,9 +71,9 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
 			{
 				foreach (var item in this.parameterList.Items)
 				{
-					// Applies to every row, so rows marked read-only by their parameter
-					// description become editable when editing is allowed.
-					item.IsReadOnly = !this.ScreenModel.CanBeEdited;
+					// Rows marked read-only by their parameter description stay read-only.
+					var rowParameter = item.DataObject as IParameter;
+					item.IsReadOnly = !this.ScreenModel.CanBeEdited || (rowParameter != null && rowParameter.ParameterDescription.IsReadOnly);
 				}
 			}
 			else if (e.PropertyName.Equals("ParameterEdit"))
@@ -333,8 +333,8 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
 		}
 
 		/// <summary>
-		/// Only changes made during an active edit move the arm. Only X is written into the new
-		/// vector; for any other edit axis the current teach point is sent back unchanged.
+		/// Only changes made during an active edit move the arm. The value is written into the
+		/// component of the new vector that matches the edit axis.
 		/// </summary>
 		private void HandleTeachableParamChanged(object sender, EventArgs e)
 		{
@@ -348,6 +348,14 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
 				if (editAxis == RobotAxis.X)
 				{
 					position = new Vector(item.Value, position.Y, position.Z, this.ScreenModel.TeachPointUnit.SIUnit);
+				}
+				else if (editAxis == RobotAxis.Y)
+				{
+					position = new Vector(position.X, item.Value, position.Z, this.ScreenModel.TeachPointUnit.SIUnit);
+				}
+				else if (editAxis == RobotAxis.Z)
+				{
+					position = new Vector(position.X, position.Y, item.Value, this.ScreenModel.TeachPointUnit.SIUnit);
 				}
 
 				this.ScreenModel.TeachPoint = position;
@@ -377,9 +385,11 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
 				{
 					this.ScreenModel.IsInEditMode = false;
 
-					// Leaving edit mode saves the current value whether the edit was confirmed or
-					// cancelled.
-					this.ScreenModel.SaveChangedParameter(parameter.Name, item.Value);
+					// Leaving edit mode saves the current value unless the edit was cancelled.
+					if (e.Reason != EditModeChangeReason.CancelEdit)
+					{
+						this.ScreenModel.SaveChangedParameter(parameter.Name, item.Value);
+					}
 				}
 			}
 		}
@@ -392,9 +402,9 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
 			{
 				if (item.IsEditing)
 				{
-					// Every teachable edit is recorded as an X-axis edit, whichever row started
-					// it.
-					this.ScreenModel.InEditingPositionAxis = RobotAxis.X;
+					// The edit axis follows the row that started it; other rows count as X.
+					var tag = item.Tag as string;
+					this.ScreenModel.InEditingPositionAxis = tag == "yPosition" ? RobotAxis.Y : (tag == "zPosition" ? RobotAxis.Z : RobotAxis.X);
 					this.ScreenModel.StartEditingPosition();
 				}
 				else
