@@ -52,10 +52,10 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
         /// <returns>True if the template matches the category, false otherwise.</returns>
         public bool IsMatch(TemplateInfo templateInfo)
         {
-            // The category is used as a regular expression without escaping. "." matches any
+            // The category is escaped before use as a regular expression. "." matches any
             // non-empty category. Any other value is anchored, e.g. "Pallets" becomes "^Pallets$",
-            // and regex metacharacters in a name act as pattern syntax.
-            string pattern = (Category =="."?Category:"^" + Category + "$");
+            // and regex metacharacters in a name are matched literally.
+            string pattern = (Category =="."?Category:"^" + Regex.Escape(Category) + "$");
             
             if (Regex.IsMatch(templateInfo.Category, pattern))
             {
