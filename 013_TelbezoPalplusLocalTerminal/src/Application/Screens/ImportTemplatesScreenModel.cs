@@ -352,7 +352,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
                     // Counts other selected templates with the same ObjectId. ChangeSelection runs
                     // this before marking the candidate selected, so the candidate does not match
                     // itself.
-                    bool isTheSameGuidSelected = TemplateInfos.Where(template => template.IsSelected).Count(template => template.MachineObjectReference.ObjectId.Equals(templateInfo.MachineObjectReference.ObjectId)) > 0;
+                    bool isTheSameGuidSelected = TemplateInfos.Where(template => template.IsSelected && !ReferenceEquals(template, templateInfo)).Count(template => template.MachineObjectReference.ObjectId.Equals(templateInfo.MachineObjectReference.ObjectId)) > 0;
 
                     // Each flag setter recomputes the template's error and warning messages.
                     templateInfo.IsGuidExisting = hasMachineObjectInTemplate || isTheSameGuidSelected;
