@@ -244,14 +244,14 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens {
           } catch (PalException ex) {
             logger.ErrorException("Could not add child to incomplete device function.", ex);
             ScreenHelper.ShowErrorDialog(Controller.TerminalShell, TerminalResources.DialogTitle_SaveDeviceAssignements, ModelTranslations.FormatMessage(MessagesKeys.MessageSaveFailed, new object[0]));
-            // On the first failure the remaining assignments are not attempted, but the screen is
-            // still closed below.
-            break;
+            // On the first failure the remaining assignments are not attempted, and the screen
+            // stays open.
+            return;
           }
         }
       }
 
-      // This is reached whether every add succeeded or not, so the task always ends as closed.
+      // This is reached only when every add succeeded, so the task ends as closed.
       taskStatus.IsClosed = true;
       Controller.ActivatePreviousScreen(taskStatus);
     }
