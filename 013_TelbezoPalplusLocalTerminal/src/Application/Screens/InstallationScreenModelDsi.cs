@@ -32,7 +32,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
             {
                 // The first DSI arm model decides the answer. Its adapter children are read only
                 // while the cached value is still unset.
-                var robotArm = Controller.RobotArmModels.First(model => model is RobotArmDsiModel) as RobotArmDsiModel;
+                var robotArm = Controller.RobotArmModels.FirstOrDefault(model => model is RobotArmDsiModel) as RobotArmDsiModel;
                 if (robotArm != null )
                 {
                     // The visibility is latched on the first read: true if the arm has no adapter
