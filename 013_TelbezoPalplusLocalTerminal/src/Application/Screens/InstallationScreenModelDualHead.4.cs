@@ -190,7 +190,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
 
                         // Check if already a tool is mounted and than remove it out of the installation process
                         List<IMachineObjectData> allAvailableTools = new List<IMachineObjectData>(owner.GetToolsToBeCalibrated()
-                                                                                                                 .Where(tool => (robotArmLsi.MountedTool != null && !robotArmLsi.MountedTool.GetReference().Equals(tool.GetReference()))));
+                                                                                                                 .Where(tool => (robotArmLsi.MountedTool == null || !robotArmLsi.MountedTool.GetReference().Equals(tool.GetReference()))));
 
                         // Start workflow for calibration with the RTC arm
                         var calibrateToolWorkflow = new CalibrateToolsWorkflow(controller, allAvailableTools) { RobotArmModel = robotArmRtc };
