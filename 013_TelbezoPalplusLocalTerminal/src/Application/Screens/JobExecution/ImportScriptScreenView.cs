@@ -110,10 +110,9 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens.JobExecution
                 item.IsReadOnly = info.IsNameExisting;
                 item.Click += this.HandleItemClicked;
 
-                // Every rebuilt item starts unchecked. This matches the model after a reload only
-                // when no selection survives it, as after a successful import.
-                item.Image = this.uncheckedImage;
-                item.SelectedImage = this.uncheckedImage;
+                // Every rebuilt item shows the selection state held by the model.
+                item.Image = info.IsSelected ? this.checkedImage : this.uncheckedImage;
+                item.SelectedImage = info.IsSelected ? this.checkedImage : this.uncheckedImage;
 
                 this.importScriptList.AddItem(item);
             }
