@@ -122,7 +122,14 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens.JobExecution
             // rebuild; other property names are ignored.
             if (e.PropertyName.Equals("InstructionText"))
             {
-                taskProgresssInfolabel.Text = JobListExecutionScreenModel.JobProgressInfo;
+                if (InvokeRequired)
+                {
+                    Invoke(new Action(() => taskProgresssInfolabel.Text = JobListExecutionScreenModel.JobProgressInfo));
+                }
+                else
+                {
+                    taskProgresssInfolabel.Text = JobListExecutionScreenModel.JobProgressInfo;
+                }
             }
             else if (e.PropertyName.Equals("JobList"))
             {
