@@ -107,9 +107,11 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens.JobExecution
         {
             get
             {
-                // If SelectedJob is null or no longer queued, IndexOf returns -1 and ElementAt(-1)
-                // throws on the first item read.
-                for (int index = JobList.ToList().IndexOf(SelectedJob); index < JobList.Count(); index++)
+                // If SelectedJob is null or no longer queued, IndexOf returns -1 and nothing
+                // is yielded.
+                int startIndex = JobList.ToList().IndexOf(SelectedJob);
+                if (startIndex < 0) yield break;
+                for (int index = startIndex; index < JobList.Count(); index++)
                 {
                     yield return JobList.ElementAt(index);
                 }
