@@ -49,6 +49,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
 		private volatile bool shuttingDown = false;
 		private volatile bool isUpdatePendingMessagesRunning = false;
 		private ModuleUpdater moduleUpdater = null;
+		private bool shutdownTaskStarted = false;
 
 		private string statusText;
 
@@ -810,11 +811,16 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
 						//synchronous execution of both activities
 						rightArmTasks = ActivityTaskScheduler.CreateActivityTask(new IActivityData[] { moveToHome, shutdownRightRobotArm});
 						ExecShutdownTaskAsync(rightRobotArmModel, rightArmTasks, rootScheduler);
+						if (!shutdownTaskStarted)
+						{
+							rightArmTasks = null;
+						}
 					}
 
 					//prepare tasks for shutting down left robot arm
 					ShutdownRobotUtility shutdownLeftRobotArm = ActivityFactory.Create<ShutdownRobotUtility>();
 					shutdownTask = ActivityTaskScheduler.CreateActivityTask(new IActivityData[] { shutdownLeftRobotArm });
+					bool shutdownRefused = false;
 
 					//define continue action for shutdown left robot arm and start it after the right robot arm is shutdown
 					//this ensures that right robot arm (tool) shutdown procedure is executed before the left robot arm is shutdown
@@ -823,6 +829,8 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
 					{
 						OnRefuse = (task) =>
 						{
+							shutdownRefused = true;
+							shuttingDown = false;
 							//shutdown not procedure executed
 							//keep application running
 							return;
@@ -848,7 +856,10 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
 						},
 						OnTerminate = (task) =>
 						{
-							ShutdownApplication();
+							if (!shutdownRefused)
+							{
+								ShutdownApplication();
+							}
 							return;
 						}
 					}, TaskScheduler.FromCurrentSynchronizationContext());
@@ -888,6 +899,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
 		/// <param name="scheduler">Task scheduler</param>
 		private void ExecShutdownTaskAsync(IRobotArmModel robotArmModel, Task<IActivityResultData[]> task, TaskScheduler scheduler)
 		{
+			shutdownTaskStarted = false;
 			TerminalController terminalController = Controller;
 			if (terminalController != null)
 			{
@@ -920,6 +932,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
 					ActivityTaskScheduler appropriateScheduler = GetAppropriateExecutor(robotArmModel);
 					appropriateScheduler.StartSession(string.Format("Shutting down {0}", robotArmModel.IsLeftArm ? "LH" : "RH"));
 					task.Start(appropriateScheduler);
+					shutdownTaskStarted = true;
 				}
 				else
 				{
