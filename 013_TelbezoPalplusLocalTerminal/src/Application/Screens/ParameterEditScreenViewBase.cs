@@ -91,7 +91,17 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
                                                }
                                                else
                                                {
-                                                   item.IsReadOnly = !ParameterEditScreenModel.CanBeEdited;
+                                                   item.IsReadOnly = ParameterEditScreenModel.IsImmutable || !ParameterEditScreenModel.CanBeEdited;
+                                               }
+
+                                               TextListViewItem textItem = item as TextListViewItem;
+                                               if (textItem != null)
+                                               {
+                                                   textItem.Click -= HandleStringParameterEdited;
+                                                   if (!textItem.IsReadOnly)
+                                                   {
+                                                       textItem.Click += HandleStringParameterEdited;
+                                                   }
                                                }
                                            }
 
@@ -910,8 +920,8 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
                     {
                         // Convert.ToInt32 rounds to the nearest integer and sends halves to the
                         // even neighbour, so 2.5 saves as 2 and 3.5 saves as 4. A value outside
-                        // the int range throws OverflowException instead of being clamped.
-                        int modified = Convert.ToInt32(item.Value);
+                        // the int range is clamped first.
+                        int modified = Convert.ToInt32(Math.Max(int.MinValue, Math.Min(int.MaxValue, item.Value)));
 
                         ParameterEditScreenModel.IsInEditMode = false;
                         ParameterEditScreenModel.SaveChangedParameter(param.Name, modified);
