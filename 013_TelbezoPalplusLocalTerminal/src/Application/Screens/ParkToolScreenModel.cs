@@ -177,11 +177,18 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
 					Task<IActivityResultData> moveToHomeTask = workflowAssistant.CreateMoveToHomeTask();
 
 					TaskScheduler ctFromCurrentSynchronizationContext = TaskScheduler.FromCurrentSynchronizationContext();
-					// The next screen is activated only after the home move terminates; no failure
-					// handler is registered for the home move.
+					// The next screen is activated only after the home move terminates; a failed
+					// home move shows an error message.
 					moveToHomeTask.ContinueWith(new Continuation()
 					{
-						OnTerminate = task => { terminalController.ActivateNextScreen(); }
+						OnTerminate = task => { terminalController.ActivateNextScreen(); },
+						OnFail = task =>
+						{
+							if (!CancellationToken.IsCancellationRequested)
+							{
+								ShowErrorMessage(MessagesKeys.MessageParkToolFailed);
+							}
+						},
 					}, ctFromCurrentSynchronizationContext);
 
 					// The home move starts only after parking terminates and reuses the arm
