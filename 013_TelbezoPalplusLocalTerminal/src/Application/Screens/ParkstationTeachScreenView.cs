@@ -187,9 +187,8 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
 				{
 					xPosition.Value = ParkstationTeachModel.TeachPoint.X;
 					xPosition.SavedValue = ParkstationTeachModel.ActualTeachPoint.X;
-					// Every refresh makes the rows read-only again, even when CanBeEdited was true
-					// before.
-					xPosition.IsReadOnly = true;
+					// Every refresh keeps the rows' read-only state in line with CanBeEdited.
+					xPosition.IsReadOnly = !ParkstationTeachModel.CanBeEdited;
 				}
 
 				var yPosition = items[1] as TeachPointListViewItem;
@@ -197,7 +196,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
 				{
 					yPosition.Value = ParkstationTeachModel.TeachPoint.Y;
 					yPosition.SavedValue = ParkstationTeachModel.ActualTeachPoint.Y;
-					yPosition.IsReadOnly = true;
+					yPosition.IsReadOnly = !ParkstationTeachModel.CanBeEdited;
 				}
 
 				var zPosition = items[2] as TeachPointListViewItem;
@@ -205,7 +204,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
 				{
 					zPosition.Value = ParkstationTeachModel.TeachPoint.Z;
 					zPosition.SavedValue = ParkstationTeachModel.ActualTeachPoint.Z;
-					zPosition.IsReadOnly = true;
+					zPosition.IsReadOnly = !ParkstationTeachModel.CanBeEdited;
 				}
 
 				// Done. Resume updates and force a refresh.
