@@ -263,6 +263,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
 
                 // If the arm cannot enter teaching mode, the whole workflow is aborted instead of
                 // staying on this screen.
+                this.RestoreToolCompensation();
                 this.Controller.AbortWorkflow();
                 return;
             }
@@ -404,12 +405,15 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
                 }
 
                 // save the teaching point or restore the original one
-                if (!this.TeachPoint.Equals(this.RestoreTeachPoint))
+                if (!this.TeachPoint.Equals(this.RestoreTeachPoint) && this.SaveChangedTeachPoint())
                 {
-                    // The result is ignored: fine editing ends as Finished even if the save was
-                    // rejected, though an error dialog is shown.
-                    this.SaveChangedTeachPoint();
+                    // clear the offsets of the tools because they have been considered during the teaching
                     this.toolCompensationVector = new Vector(0, 0, 0, "m");
+                }
+                else
+                {
+                    // nothing saved: restore the tools offsets
+                    this.RestoreToolCompensation();
                 }
             }
             else
