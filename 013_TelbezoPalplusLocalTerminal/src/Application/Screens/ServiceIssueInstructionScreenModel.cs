@@ -303,7 +303,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
                         // filter candidates that are already occupied
                         candidates =
                             candidates.Where(
-                                candidate => palbusDevicesByModuleId.Any(palbusDevice => palbusDevice.MachineObject.ObjectId == candidate.ObjectId));
+                                candidate => !palbusDevicesByModuleId.Any(palbusDevice => palbusDevice.MachineObject.ObjectId == candidate.ObjectId));
 
                         // Add throws if the same function name comes back twice from
                         // GetIncompleteDeviceFunctions.
