@@ -55,11 +55,10 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
 			if (e.PropertyName.Equals("InfoText")) {
 				infoTextLabel.Text = SetupModulesScreenModel.InfoText;
 			} else if (e.PropertyName.Equals("CanBeEdited")) {
-				// Toggling edit rights rewrites every item, including machine-object items that
-				// were built read-only from their description, so a parameter marked read-only
-				// becomes editable here when editing is allowed.
+				// Toggling edit rights rewrites every item; items whose description marks them
+				// read-only stay read-only when editing is allowed.
 				foreach (var item in parameterList.Items) {
-					item.IsReadOnly = !SetupModulesScreenModel.CanBeEdited;
+					item.IsReadOnly = !SetupModulesScreenModel.CanBeEdited || ((IParameter)item.DataObject).ParameterDescription.IsReadOnly;
 				}
 				// Selection is reset to the first row after a rights change; on an empty list
 				// nothing is selected.
@@ -143,7 +142,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
 					item.DataObject = param;
 					item.Caption = SetupModulesScreenModel.GetParameterDisplayName(param);
 					item.EditModeChanged += HandleEnumParameterEdited;
-					item.IsReadOnly = !SetupModulesScreenModel.CanBeEdited;
+					item.IsReadOnly = !SetupModulesScreenModel.CanBeEdited || param.ParameterDescription.IsReadOnly;
 
 					if (param.ParameterDescription.EnumValues.IsNoneAllowed) {
 						item.AddOption(null, "None");
@@ -161,6 +160,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
 					item.DataObject = param;
 					item.Caption = SetupModulesScreenModel.GetParameterDisplayName(param);
 					item.EditModeChanged += HandleNumericParameterEdited;
+					item.IsReadOnly = !SetupModulesScreenModel.CanBeEdited || param.ParameterDescription.IsReadOnly;
 					item.Unit = param.ParameterDescription.Unit;
 					item.IncrementValue = Convert.ToDouble(param.ParameterDescription.IncrementValue, CultureInfo.InvariantCulture);
 					// Without bounds the full double range is used, e.g. MinValue becomes
@@ -247,8 +247,9 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
 				if (!item.IsEditing) {
 					if (param.ParameterDescription.ValueType == typeof(int)) {
 						// Convert.ToInt32 rounds to nearest, with halves going to even, so 2.5
-						// becomes 2 and 3.5 becomes 4.
-						int value = Convert.ToInt32(item.Value);
+						// becomes 2 and 3.5 becomes 4. Values outside the int range are clamped
+						// first.
+						int value = Convert.ToInt32(Math.Max(int.MinValue, Math.Min(int.MaxValue, item.Value)));
 						// Edit mode is cleared before saving, because a successful save rebuilds
 						// the list through the Parameters change.
 						SetupModulesScreenModel.IsInEditMode = false;
