@@ -151,12 +151,16 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
 			// Unchanged values cause neither a save nor a reload.
 			if (!Object.Equals(value, parameter.Value)) {
 				IMachineObjectData machineObject = null;
+				IMachineObjectData previousTool = null;
 
 				// Check if parameter is dilutor tool
 				if (parameter.ParameterDescription.Name.Equals(TerminalResources.FieldName_DilutorTool)) {
 					if (value != null) {
 						//Update the toolDilutorNeedle machine object parameter with new machine object reference
 						machineObject = controller.MachineServices.DataService.GetMachineObject(value as MachineObjectReference, ParameterFragment.All);
+						if (dilutorTool != null && !dilutorTool.GetReference().Equals(value)) {
+							previousTool = dilutorTool;
+						}
 						parameter = machineObject.GetParameter("Dilutor");
 						parameter.Value = Module.GetReference();
 					} else if (dilutorTool != null) {
@@ -190,6 +194,13 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
 				//Stop any active maintenance and sets state to maintenance
 				if (LockResourceToAccessMachineObjects()) {
 					try {
+						// The previously linked tool releases the dilutor before the new tool is linked.
+						if (previousTool != null) {
+							var previousParameter = previousTool.GetParameter("Dilutor");
+							previousParameter.Value = null;
+							controller.MachineServices.DataService.SaveMachineObject(new PalPlusApi.MachineObjectData(previousTool.MachineObjectDescription, previousTool.ObjectId, previousTool.Name, new IParameter[] { previousParameter }, previousTool.Children, new Vector[0], new Vector[0], previousTool.Parent));
+						}
+
 						//Construct a new instance of a PalPlusApi.MachineObjectData with the existing machineObjectData and a new parameter value.
 						var payload = new PalPlusApi.MachineObjectData(machineObject.MachineObjectDescription, machineObject.ObjectId, machineObject.Name, new IParameter[] { parameter }, machineObject.Children, new Vector[0], new Vector[0], machineObject.Parent);
 
