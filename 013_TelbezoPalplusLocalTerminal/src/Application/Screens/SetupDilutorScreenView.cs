@@ -58,11 +58,10 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
             }
             else if (e.PropertyName.Equals("CanBeEdited"))
             {
-                // The same read-only state is applied to every row, whatever its parameter
-                // description says.
+                // Every row is read-only when editing is off or its description is read-only.
                 foreach (FormattedListViewItem item in parameterList.Items)
                 {
-                    item.IsReadOnly = !SetupModulesScreenModel.CanBeEdited;
+                    item.IsReadOnly = !SetupModulesScreenModel.CanBeEdited || ((IParameter)item.DataObject).ParameterDescription.IsReadOnly;
                 }
                 // After the editable state changes, selection always returns to the first row.
                 if (parameterList.Count > 0)
@@ -155,9 +154,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
                         enumListViewItem.DataObject = setupModulesParameter;
                         enumListViewItem.Caption = SetupModulesScreenModel.GetParameterDisplayName(setupModulesParameter);
                         enumListViewItem.EditModeChanged += HandleEnumParameterEdited;
-                        // For plain enumerations only CanBeEdited is consulted, not the
-                        // description's IsReadOnly.
-                        enumListViewItem.IsReadOnly = SetupModulesScreenModel.CanBeEdited ? false : true;
+                        enumListViewItem.IsReadOnly = SetupModulesScreenModel.CanBeEdited ? setupModulesParameter.ParameterDescription.IsReadOnly : true;
 
                         if (setupModulesParameter.ParameterDescription.EnumValues.IsNoneAllowed)
                         {
@@ -182,6 +179,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
                         numericListViewItem.DataObject = setupModulesParameter;
                         numericListViewItem.Caption = SetupModulesScreenModel.GetParameterDisplayName(setupModulesParameter);
                         numericListViewItem.EditModeChanged += HandleNumericParameterEdited;
+                        numericListViewItem.IsReadOnly = SetupModulesScreenModel.CanBeEdited ? setupModulesParameter.ParameterDescription.IsReadOnly : true;
                         numericListViewItem.Unit = setupModulesParameter.ParameterDescription.Unit;
                         // InvariantCulture keeps string-typed description values independent of
                         // the terminal's locale.
@@ -292,8 +290,8 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
                 if (changedParameter.ParameterDescription.ValueType == typeof(int))
                 {
                     // Convert.ToInt32 rounds halves to even: 2.5 gives 2, 3.5 gives 4. Values
-                    // outside the int range throw OverflowException.
-                    int changedinteger = Convert.ToInt32(numericListViewItem.Value);
+                    // outside the int range are first clamped to that range.
+                    int changedinteger = Convert.ToInt32(Math.Max(int.MinValue, Math.Min(int.MaxValue, numericListViewItem.Value)));
                     SetupModulesScreenModel.SaveChangedParameter(changedParameter, changedinteger);
                 }
                 else if (changedParameter.ParameterDescription.ValueType == typeof(double))
