@@ -61,7 +61,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens {
             {
                 foreach(FormattedListViewItem item in this.parameterList.Items) 
                 {
-                    item.IsReadOnly = !this.SetupModulesScreenModel.CanBeEdited;
+                    item.IsReadOnly = !this.SetupModulesScreenModel.CanBeEdited || ((IParameter)item.DataObject).ParameterDescription.IsReadOnly;
                 }
                 if (this.parameterList.Count > 0)          
                 {
@@ -177,7 +177,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens {
                     tempList.DataObject = parameter;
                     tempList.Caption = this.SetupModulesScreenModel.GetParameterDisplayName(parameter);
                     tempList.EditModeChanged += this.HandleEnumParameterEdited;
-                    tempList.IsReadOnly = !this.SetupModulesScreenModel.CanBeEdited;
+                    tempList.IsReadOnly = !this.SetupModulesScreenModel.CanBeEdited || parameter.ParameterDescription.IsReadOnly;
 
                     if (parameter.ParameterDescription.EnumValues.IsNoneAllowed) 
                     {
@@ -199,10 +199,11 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens {
                     tempList.DataObject = parameter;
                     tempList.Caption = this.SetupModulesScreenModel.GetParameterDisplayName(parameter);
                     tempList.EditModeChanged += this.HandleNumericParameterEdited;
+                    tempList.IsReadOnly = !this.SetupModulesScreenModel.CanBeEdited || parameter.ParameterDescription.IsReadOnly;
                     tempList.Unit = parameter.ParameterDescription.Unit;
                     tempList.IncrementValue = Convert.ToDouble(parameter.ParameterDescription.IncrementValue, System.Globalization.CultureInfo.InvariantCulture);
                     // Without bounds, the editor allows the full double range. For int parameters,
-                    // values outside the int range would then overflow in Convert.ToInt32 when
+                    // values outside the int range are clamped to the int range when
                     // saved.
                     tempList.MinValue = Convert.ToDouble(parameter.ParameterDescription.HasBounds ? parameter.ParameterDescription.MinValue : double.MinValue, System.Globalization.CultureInfo.InvariantCulture);
                     tempList.MaxValue = Convert.ToDouble(parameter.ParameterDescription.HasBounds ? parameter.ParameterDescription.MaxValue : double.MaxValue, System.Globalization.CultureInfo.InvariantCulture);
@@ -293,9 +294,9 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens {
                     if(parameter.ParameterDescription.ValueType == typeof (int)) 
                     {
                         // The editor works in double. Convert.ToInt32 rounds half to even, so 2.5
-                        // becomes 2 and 3.5 becomes 4. It throws OverflowException outside the int
-                        // range.
-                        int value = Convert.ToInt32(listItem.Value);
+                        // becomes 2 and 3.5 becomes 4. Values outside the int range are clamped
+                        // first.
+                        int value = Convert.ToInt32(Math.Max(int.MinValue, Math.Min(int.MaxValue, listItem.Value)));
                         this.SetupModulesScreenModel.SaveChangedParameter(parameter, value);
                     } 
                     else if(parameter.ParameterDescription.ValueType == typeof (double)) 
