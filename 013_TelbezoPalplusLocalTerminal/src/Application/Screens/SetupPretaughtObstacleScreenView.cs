@@ -49,11 +49,11 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
             }
             else if (e.PropertyName.Equals(nameof(SetupPretaughtObstacleScreenModel.CanBeEdited)))
             {
-                // Every existing row takes the same read-only state from CanBeEdited. The
-                // selection then goes back to the first row.
+                // Every existing row takes its read-only state from CanBeEdited and its
+                // description. The selection then goes back to the first row.
                 foreach (FormattedListViewItem item in parameterList.Items)
                 {
-                    item.IsReadOnly = !SetupPretaughtObstacleScreenModel.CanBeEdited;
+                    item.IsReadOnly = !SetupPretaughtObstacleScreenModel.CanBeEdited || ((IParameter)item.DataObject).ParameterDescription.IsReadOnly;
                 }
 
                 if (parameterList.Count > 0)
@@ -155,9 +155,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
                         enumItem.DataObject = parameter;
                         enumItem.Caption = SetupPretaughtObstacleScreenModel.GetParameterDisplayName(parameter);
                         enumItem.EditModeChanged += HandleEnumParameterEdited;
-                        // Unlike machine-object rows, these rows ignore the description's own
-                        // IsReadOnly flag.
-                        enumItem.IsReadOnly = !SetupPretaughtObstacleScreenModel.CanBeEdited;
+                        enumItem.IsReadOnly = SetupPretaughtObstacleScreenModel.CanBeEdited ? parameter.ParameterDescription.IsReadOnly : true;
 
                         if (parameter.ParameterDescription.EnumValues.IsNoneAllowed)
                         {
@@ -182,6 +180,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
                         numericItem.DataObject = parameter;
                         numericItem.Caption = SetupPretaughtObstacleScreenModel.GetParameterDisplayName(parameter);
                         numericItem.EditModeChanged += HandleNumericParameterEdited;
+                        numericItem.IsReadOnly = SetupPretaughtObstacleScreenModel.CanBeEdited ? parameter.ParameterDescription.IsReadOnly : true;
                         numericItem.Unit = parameter.ParameterDescription.Unit;
 
                         numericItem.IncrementValue = Convert.ToDouble(parameter.ParameterDescription.IncrementValue,
@@ -299,9 +298,9 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
                     if (parameter.ParameterDescription.ValueType == typeof(int))
                     {
                         // Convert.ToInt32 rounds to the nearest integer with ties to even, e.g.
-                        // 2.5 gives 2 and 3.5 gives 4. A value outside the int range throws
-                        // OverflowException.
-                        int intValue = Convert.ToInt32(item.Value);
+                        // 2.5 gives 2 and 3.5 gives 4. A value outside the int range is clamped
+                        // first.
+                        int intValue = Convert.ToInt32(Math.Max(int.MinValue, Math.Min(int.MaxValue, item.Value)));
 
                         // The edit flag is cleared before the save, in both branches.
                         SetupPretaughtObstacleScreenModel.IsInEditMode = false;
