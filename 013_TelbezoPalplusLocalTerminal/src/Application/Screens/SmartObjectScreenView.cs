@@ -153,16 +153,26 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
 						foreach (FormattedListViewItem item in ParameterList.Items)
 						{
 							IParameter parameter = item.DataObject as IParameter;
-							// On a mutable screen, a parameter row is read-only when editing is
-							// off or its description is read-only. Link rows follow CanBeEdited
+							// A parameter row is read-only when the screen is immutable, editing
+							// is off or its description is read-only. Link rows follow CanBeEdited
 							// alone.
-							if (parameter != null && !ParameterEditScreenModel.IsImmutable)
+							if (parameter != null)
 							{
-								item.IsReadOnly = !ParameterEditScreenModel.CanBeEdited || parameter.ParameterDescription.IsReadOnly;
+								item.IsReadOnly = ParameterEditScreenModel.IsImmutable || !ParameterEditScreenModel.CanBeEdited || parameter.ParameterDescription.IsReadOnly;
 							}
 							else
 							{
 								item.IsReadOnly = !ParameterEditScreenModel.CanBeEdited;
+							}
+
+							TextListViewItem textItem = item as TextListViewItem;
+							if (textItem != null)
+							{
+								textItem.Click -= HandleStringParameterEdited;
+								if (!textItem.IsReadOnly)
+								{
+									textItem.Click += HandleStringParameterEdited;
+								}
 							}
 						}
 						if (ParameterList.Count > 0)
@@ -926,8 +936,9 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
 					if (parameter.ParameterDescription.ValueType == typeof(int))
 					{
 						// Convert.ToInt32 on a double rounds to the nearest integer, with ties
-						// going to the even one: 2.5 becomes 2 and 3.5 becomes 4.
-						int newValue = Convert.ToInt32(listItem.Value);
+						// going to the even one: 2.5 becomes 2 and 3.5 becomes 4. Values outside
+						// the int range are clamped first.
+						int newValue = Convert.ToInt32(Math.Max(int.MinValue, Math.Min(int.MaxValue, listItem.Value)));
 						ParameterEditScreenModel.IsInEditMode = false;
 						ParameterEditScreenModel.SaveChangedParameter(parameter.Name, newValue);
 					}
