@@ -169,14 +169,13 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
                 if (taskList.Any())
                 {
                     // select default
-                    this.selectedTask = taskList.First();
+                    this.selectedTask = taskList.FirstOrDefault(x => x.IsAvailable);
 
                     // prefer the first executable task
                     foreach (TaskItem task in taskList)
                     {
-                        // Availability is not checked here, so the preselected task may be one
-                        // that TaskList hides and the view then shows no selection.
-                        if (task.IsExecutable)
+                        // Only tasks that TaskList shows are preselected.
+                        if (task.IsExecutable && task.IsAvailable)
                         {
                             this.selectedTask = task;
                             break;
@@ -212,8 +211,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
                         // select next task
                         for (int i = this.taskList.IndexOf(this.executedTask) + 1; i < this.taskList.Count; i++)
                         {
-                            // Unlike the default chosen in HandleScreenCreated, the next task must
-                            // be both executable and available.
+                            // The next task must be both executable and available.
                             if (this.taskList[i].IsExecutable && this.taskList[i].IsAvailable)
                             {
                                 this.selectedTask = this.taskList[i];
