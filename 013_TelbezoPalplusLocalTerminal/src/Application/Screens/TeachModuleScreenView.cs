@@ -150,7 +150,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
                 zListViewItem.MaxValue = this.TeachModuleScreenModel.RobotArmModel.GetUpperAxisLimit(RobotAxis.Z).ValueSI;
                 zListViewItem.IncrementValue = 0.0001;
                 zListViewItem.Unit = this.TeachModuleScreenModel.TeachPointUnit;
-                zListViewItem.Value = 0.0;
+                zListViewItem.Value = this.TeachModuleScreenModel.TeachPoint.Z;
                 zListViewItem.EditModeChanged += HandlePositionEdited;
                 zListViewItem.ValueChanged += HandlePositionChanged;
                 zListViewItem.IsReadOnly = (this.TeachModuleScreenModel.CanBeEdited) ? false : true;
@@ -531,7 +531,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
                 zListViewItem.MaxValue = this.TeachModuleScreenModel.RobotArmModel.GetUpperAxisLimit(RobotAxis.Z).ValueSI;
                 zListViewItem.IncrementValue = 0.0001;
                 zListViewItem.Unit = this.TeachModuleScreenModel.TeachPointUnit;
-                zListViewItem.Value = 0.0;
+                zListViewItem.Value = this.TeachModuleScreenModel.TeachPoint.Z;
                 zListViewItem.EditModeChanged += HandlePositionEdited;
                 zListViewItem.ValueChanged += HandlePositionChanged;
                 zListViewItem.IsReadOnly = (this.TeachModuleScreenModel.CanBeEdited) ? false : true;
@@ -568,6 +568,13 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
                 {
                     yListViewItem.Value = this.TeachModuleScreenModel.TeachPoint.Y;
                     yListViewItem.IsReadOnly = !this.TeachModuleScreenModel.CanBeEdited;
+                }
+
+                NumericListViewItem zListViewItem = items[2] as NumericListViewItem;
+                if (zListViewItem != null)
+                {
+                    zListViewItem.Value = this.TeachModuleScreenModel.TeachPoint.Z;
+                    zListViewItem.IsReadOnly = !this.TeachModuleScreenModel.CanBeEdited;
                 }
 
                 this.parameterList.ResumeUpdates(true);
