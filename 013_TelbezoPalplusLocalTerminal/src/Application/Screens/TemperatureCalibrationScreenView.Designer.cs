@@ -115,7 +115,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
         // After changing the edit mode, set new value for IsReadOnly property to all displayed items
         foreach (FormattedListViewItem item in this.parameterList.Items)
         {
-          item.IsReadOnly = this.TemperatureCalibrationScreenModel.CanBeEdited ? false : true;
+          item.IsReadOnly = !this.TemperatureCalibrationScreenModel.CanBeEdited || ((IParameter)item.DataObject).ParameterDescription.IsReadOnly;
         }
 
         // If screen is rendered first time select and focus first item in list
@@ -275,7 +275,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
         {
           if (parameter.ParameterDescription.ValueType == typeof(int))
           {
-            int intVal = Convert.ToInt32(listViewItem.Value);
+            int intVal = Convert.ToInt32(Math.Max(int.MinValue, Math.Min(int.MaxValue, listViewItem.Value)));
             this.TemperatureCalibrationScreenModel.IsInEditMode = false;
             this.TemperatureCalibrationScreenModel.SaveChangedParameter(parameter.Name, intVal);
           }
