@@ -161,7 +161,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.UserActions
                 MachineObjectReference robotArm;
                 this.TryGetRobotArmContext(out robotArm);
                 // A dilutor target without a resolved arm falls back to the default arm.
-                robotArm = robotArm == null && this.IsTargetDilutor ? controller.DefaultRobotArmModel.GetRobotArm().GetReference() : robotArm;
+                robotArm = robotArm == null && this.IsTargetDilutor && controller.DefaultRobotArmModel != null ? controller.DefaultRobotArmModel.GetRobotArm().GetReference() : robotArm;
                 var useDefaultRobotArm = robotArm == null;
 
                 bool needsParameterConfiguration;
@@ -178,7 +178,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.UserActions
                     {
                         // A single-head robot always uses the default arm, overriding any context
                         // found.
-                        robotArm = controller.DefaultRobotArmModel.GetRobotArm().GetReference();
+                        robotArm = controller.DefaultRobotArmModel != null ? controller.DefaultRobotArmModel.GetRobotArm().GetReference() : robotArm;
                         needsParameterConfiguration = this.activity.ParameterCount >= 3;
                     }
                 }
@@ -193,7 +193,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.UserActions
                     activityData.SetValue(TARGET, this.target.GetReference());
                 }
 
-                if (this.activity.HasParameter(ROBOT_ARM))
+                if (this.activity.HasParameter(ROBOT_ARM) && (robotArm != null || controller.DefaultRobotArmModel != null))
                 {
                     try
                     {
