@@ -100,7 +100,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.UserActions
 					{
 						this.setModuleNameScreenModel.CharacterSet = EnterTextScreenModel.Characters.LowerCaseLetters;
 					}
-					else if (this.setModuleNameScreenModel.CharacterSet == EnterTextScreenModel.Characters.LowerCaseLetters)
+					else
 					{
 						this.setModuleNameScreenModel.CharacterSet = EnterTextScreenModel.Characters.UpperCaseLetters;
 					}
