@@ -131,10 +131,10 @@ namespace TerminalDesktop.Tests
             {
                 var stack = t.OpenModule("Cooler");
                 var toggle = stack.UserActions.OfType<SetStackMagnetPlateLocationUserAction>().Single();
-                Assert.Equal(TerminalResources.MenuItem_SetStackMagnetPlateLocationToRight, toggle.Text);
+                Assert.Equal(TerminalResources.MenuItem_SetStackMagnetPlateLocationToLeft, toggle.Text);
                 t.Controller.ExecuteUserAction(toggle);
                 Assert.Equal(new[] { 1, 1 }, new[] { "Drawer1", "Drawer2" }.Select(d => t.Module(d).GetValue<int>("MagnetPlateLocation")));
-                Assert.Equal(TerminalResources.MenuItem_SetStackMagnetPlateLocationToLeft, toggle.Text);
+                Assert.Equal(TerminalResources.MenuItem_SetStackMagnetPlateLocationToRight, toggle.Text);
                 t.Controller.ExecuteUserAction(toggle);
                 Assert.Equal(0, t.Module("Drawer1").GetValue<int>("MagnetPlateLocation"));
             }

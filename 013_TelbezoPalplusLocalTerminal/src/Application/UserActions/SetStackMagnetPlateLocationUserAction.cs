@@ -51,7 +51,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.UserActions
         {
             get
             {
-                return (stackModel.MagnetLocation == StackDrawerMagnetPlateLocation.Left) ? TerminalResources.MenuItem_SetStackMagnetPlateLocationToLeft : TerminalResources.MenuItem_SetStackMagnetPlateLocationToRight;
+                return (stackModel.MagnetLocation == StackDrawerMagnetPlateLocation.Left) ? TerminalResources.MenuItem_SetStackMagnetPlateLocationToRight : TerminalResources.MenuItem_SetStackMagnetPlateLocationToLeft;
             }
         }
         /// <summary>
