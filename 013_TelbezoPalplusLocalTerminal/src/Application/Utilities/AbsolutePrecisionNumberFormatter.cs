@@ -34,10 +34,11 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Utilities
 			}
 			else
 			{
-				double formattedValue = Math.Round(unit.ConvertToENG(value, out tmpUnit), tmpPrecision); 
+				double formattedValue = unit.ConvertToENG(value, out tmpUnit);
 				// Example: precision 6 with an ENG factor of 1000 gives 6 + 3 = 9 decimals, never
 				// below 0.
 				absolutePrecision = Math.Max(tmpPrecision + (int)Math.Log10(tmpUnit.Factor),0);
+				formattedValue = Math.Round(formattedValue, Math.Min(absolutePrecision, 15));
 				numberString = string.Format(AppEnvironment.CurrentCulture, "{0:f" + absolutePrecision + "}", formattedValue);
 			}
 			unitString = FormattingExtensions.ToUnitLabel(tmpUnit);
