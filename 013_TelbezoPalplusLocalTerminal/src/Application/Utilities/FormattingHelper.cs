@@ -183,14 +183,13 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Utilities
             Size positionMarkerSize = graphics.MeasureString(TRIM_MARKER, font).ToSize();
 
             // Remove the last two characters to make room for the trim marker
-            substring = substring.Substring(0, substring.Length - 2);
+            substring = substring.Substring(0, Math.Max(0, substring.Length - 2));
 
             // The loop re-measures after each removed character until text plus marker fit; the
             // first pass still uses the untrimmed width.
-            while (sizeNeeded.Width > width - positionMarkerSize.Width)
+            while (substring.Length > 0 && sizeNeeded.Width > width - positionMarkerSize.Width)
             {
-                // A limit narrower than the marker keeps shrinking until Substring throws on an
-                // empty string.
+                // Shrinking stops at an empty string, leaving only the marker.
                 substring = substring.Substring(0, substring.Length - 1);
                 sizeNeeded = graphics.MeasureString(substring, font).ToSize();
             }
