@@ -75,10 +75,14 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Utilities
             {
                 // An empty format calls the parameterless ToString, otherwise ToString(format,
                 // provider); types without that overload throw.
-                if (string.Empty.Equals(fieldFormat))
+                if (keyValue == null)
                 {
-                    // A null member value makes InvokeMember fail, as there is no instance to call
+                    // A null member value gives an empty text, as there is no instance to call
                     // on.
+                    result = string.Empty;
+                }
+                else if (string.Empty.Equals(fieldFormat))
+                {
                     result = keyType.InvokeMember("ToString", BindingFlags.IgnoreCase | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.InvokeMethod, null, keyValue, null) as string;
                 }
                 else
@@ -125,8 +129,8 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Utilities
         /// </returns>
         public string ToString(string format, IFormatProvider formatProvider)
         {
-            // Formats against this wrapper's own members, not the wrapped object's.
-            return FormatObject(format, this, formatProvider);
+            // Formats against the wrapped object's members.
+            return FormatObject(format, this.anyObject, formatProvider);
         }
     }
 }
