@@ -375,9 +375,9 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Utilities
 						{
 							var changeSlot = this.dataService.GetMachineObject(exchangeSlot, ParameterFragment.Deflate).ToModelObject<ChangeSlot>();
 							this.toolSlotModel.Add(new ToolSlotModel(parkStation, changeSlot, null));
-							// Add throws if the change station has more than one slot, because the
-							// station is used as the key each time.
-							this.parkStationsAndTeachPoints.Add(parkStation, changeSlot.DockingPositionLeftHead.Value);
+							// The station is used as the key each time, so the last change slot
+							// gives the station's teach point.
+							this.parkStationsAndTeachPoints[parkStation] = changeSlot.DockingPositionLeftHead.Value;
 
 							if (changeSlot.UsableWithLeftArm())
 							{
