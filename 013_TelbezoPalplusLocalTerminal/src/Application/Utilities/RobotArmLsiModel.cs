@@ -64,7 +64,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Utilities
         /// <summary>Gets the upper axis limits of the Robot Arm as a Vector object</summary>
         public Vector UpperAxesLimit
         {
-            // Expects at least three entries; if a retrieval added fewer drives this indexer
+            // Expects at least three entries; while the lists are still empty this indexer
             // throws instead of returning a default.
             get { return new Vector(this.upperAxisLimits[0], this.upperAxisLimits[1], this.upperAxisLimits[2]); }
         }
@@ -134,8 +134,8 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Utilities
                 switch (axis)
                 {
                     case RobotAxis.X:
-                        // An index by position only holds when all three drives were found during
-                        // retrieval; a missing X drive would shift Y into slot 0.
+                        // An index by position holds because a retrieval that misses a drive
+                        // falls back to the full default set.
                         result = this.upperAxisLimits[0];
                         break;
                     case RobotAxis.Y:
@@ -157,8 +157,6 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Utilities
         {
             Quantity result = new Quantity(0, "m");
 
-            // With fewer than three entries an index past the end still throws, because only
-            // emptiness is checked.
             if (this.lowerAxisLimits.Count != 0)
             {
                 switch (axis)
@@ -281,8 +279,8 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Utilities
 
             try
             {
-                // Cleared before fetching, so a drive that comes back null shortens the lists and
-                // shifts later axes down one index.
+                // Cleared before fetching; if a drive comes back null the full default set is
+                // used instead, so each index keeps matching its axis.
                 this.lowerAxisLimits.Clear();
                 this.upperAxisLimits.Clear();
 
@@ -306,6 +304,11 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Utilities
                 {
                     this.upperAxisLimits.Add(driveModelZAxis.UpperAxisLimit.QuantityValue);
                     this.lowerAxisLimits.Add(driveModelZAxis.LowerAxisLimit.QuantityValue);
+                }
+
+                if (driveModelXAxis == null || driveModelYAxis == null || driveModelZAxis == null)
+                {
+                    SetDefaultAxesLimits();
                 }
             }
             catch (PalException ex)
