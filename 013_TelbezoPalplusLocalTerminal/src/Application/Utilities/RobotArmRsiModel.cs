@@ -329,9 +329,8 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Utilities
 
 			try
 			{
-				// Both lists are cleared first, so a drive that yields no model object shortens
-				// the lists. The index-based getters then shift or fail, and UpperAxesLimit and
-				// LowerAxesLimit throw if fewer than three entries exist.
+				// Both lists are cleared first. If a drive yields no model object, the lists are
+				// refilled with the hard coded defaults so that three entries always exist.
 				lowerAxisLimits.Clear();
 				upperAxisLimits.Clear();
 
@@ -356,6 +355,11 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Utilities
 				{
 					upperAxisLimits.Add(modelObject.UpperAxisLimit.QuantityValue);
 					lowerAxisLimits.Add(modelObject.LowerAxisLimit.QuantityValue);
+				}
+
+				if (upperAxisLimits.Count < 3 || lowerAxisLimits.Count < 3)
+				{
+					SetDefaultAxesLimits();
 				}
 			}
 			catch (PalException ex)
