@@ -292,8 +292,8 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Utilities
 			{
 				lowerAxisLimits.Clear();
 				upperAxisLimits.Clear();
-				// If a drive model does not resolve, its entry is skipped. The later axes then
-				// move up one index, and the three-entry indexing can go past the end.
+				// If a drive model does not resolve, its entry is skipped, and the limits then fall
+				// back to the defaults so that the three-entry indexing stays aligned.
 				var driveModel = dataService.GetMachineObject(driveX.GetReference(), ParameterFragment.Minimal).ToModelObject<IPalDriveLinear>();
 
 				if (driveModel != null)
@@ -314,6 +314,11 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Utilities
 				{
 					upperAxisLimits.Add(driveModel.UpperAxisLimit.QuantityValue);
 					lowerAxisLimits.Add(driveModel.LowerAxisLimit.QuantityValue);
+				}
+
+				if (upperAxisLimits.Count < 3 || lowerAxisLimits.Count < 3)
+				{
+					SetDefaultAxesLimits();
 				}
 			}
 			catch(PalException e)
