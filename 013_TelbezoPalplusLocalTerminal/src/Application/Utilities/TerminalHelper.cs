@@ -83,9 +83,8 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Utilities
 			{
 				sw.Reset();
 				sw.Start();
-				// The wait grows by 100 ms each loop, so a long session keeps making the read
-				// timeout longer: 100, 200, 300 ms and so on.
-				waitingTime += 100;
+				// Each read waits at most 100 ms, so a stop is noticed within one read timeout.
+				waitingTime = 100;
 				WheelData wheelData = hardwareAccess.WaitForKnobReading(waitingTime);
 				sw.Stop();
 
