@@ -350,7 +350,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Workflows
             ChangeToolOrSyringeScreenModel model = new ChangeToolOrSyringeScreenModel(this, TerminalResources.StatusText_ChangeTool, (isChangeMode) ? TerminalResources.TitleDescription_ChangeTool : TerminalResources.TitleDescription_MountTool)
             {
                 MoveToHome = false,
-                Activity = (isChangeMode) ? MountUnmountTool.Mount : MountUnmountTool.Unmount,
+                Activity = (isChangeMode) ? MountUnmountTool.Change : MountUnmountTool.Mount,
                 Title = string.Format(culture, TerminalResources.Title_PrepareCalibration),
                 RobotArmModel = robotArmModel,
             };
@@ -385,6 +385,19 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Workflows
             AddPage(setToolParameterView, setToolParameterModel);
             page++;
 
+            // spme tool page
+            if (nedFiberAlignment)
+            {
+                ConfigureSpmeToolScreenView spmeView = new ConfigureSpmeToolScreenView();
+                ConfigureSpmeToolScreenModel spmeModel = new ConfigureSpmeToolScreenModel(this, mountedTool, TerminalResources.StatusText_CalibrateTools)
+                {
+                    RobotArmModel = robotArmModel,
+                    Title = string.Format(culture, TerminalResources.Title_WorkflowPage, page, pages)
+                };
+                AddPage(spmeView, spmeModel);
+                page++;
+            }
+
             // calibration page
             CalibrateToolScreenView calibrationView = new CalibrateToolScreenView();
             CalibrateToolScreenModel calibrationModel = new CalibrateToolScreenModel(this, mountedTool)
@@ -393,19 +406,6 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Workflows
                 Title = string.Format(culture, TerminalResources.Title_WorkflowPage, page, pages)
             };
             AddPage(calibrationView, calibrationModel);
-
-            // spme tool page
-            if (nedFiberAlignment)
-            {
-                page++;
-                ConfigureSpmeToolScreenView spmeView = new ConfigureSpmeToolScreenView();
-                ConfigureSpmeToolScreenModel spmeModel = new ConfigureSpmeToolScreenModel(this, mountedTool, TerminalResources.StatusText_CalibrateTools)
-                {
-                    RobotArmModel = robotArmModel,
-                    Title = string.Format(culture, TerminalResources.Title_WorkflowPage, page, pages)
-                };
-                AddPage(spmeView, spmeModel);
-            }
 
             // forkable page: run again / quit
             page++;
