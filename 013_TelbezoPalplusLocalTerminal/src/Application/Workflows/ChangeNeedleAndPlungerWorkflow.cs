@@ -453,7 +453,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Workflows
                     {
                         // A different product number means the new plunger is not compatible with
                         // the one removed.
-                        if (!_productNumber.Equals(smartSyringe.ProductNumber.ValueOrDefault))
+                        if (!String.Equals(_productNumber, smartSyringe.ProductNumber.ValueOrDefault))
                         {
                             ScreenHelper.ShowErrorDialog(controller.TerminalShell, controller.DefaultDialogTitle,
                                 ModelTranslations.FormatMessage(MessagesKeys.MessagePlungerNotCompatible));
@@ -461,7 +461,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Workflows
                         }
                         // An unchanged serial number means the same plunger was put back, so the
                         // change is not recorded.
-                        if (_serialNumber.Equals(smartSyringe.SyringeSerialNumber.ValueOrDefault))
+                        if (String.Equals(_serialNumber, smartSyringe.SyringeSerialNumber.ValueOrDefault))
                         {
                             ScreenHelper.ShowErrorDialog(controller.TerminalShell, controller.DefaultDialogTitle,
                                 ModelTranslations.FormatMessage(MessagesKeys.MessagePlungerNotChanged));
