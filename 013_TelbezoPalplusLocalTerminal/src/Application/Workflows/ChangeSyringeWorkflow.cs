@@ -188,7 +188,8 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Workflows
             {
                 // The cast assumes an integer value; zero or less means no needle guide is
                 // defined.
-                isNeedleGuideAvailable = (int)tool.GetParameter("NeedleGuideType").Value > 0;
+                var needleGuideType = tool.GetParameter("NeedleGuideType").Value;
+                isNeedleGuideAvailable = needleGuideType != null && (int)needleGuideType > 0;
             }
             if (tool.Parameters.Any(p => p.Name.Equals("SyringeType")))
             {
