@@ -90,7 +90,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Workflows
             {
                 // Arm A's teach points are used for the left arm and B's otherwise. Points of
                 // length 0.001 or less count as untaught and get no page.
-                var teachPoints = module.GetTeachPoints(robotArmModel.IsLeftArm ? RobotResources.A : RobotResources.B).Where(v => v.Length > 0.001);
+                var teachPoints = module.GetTeachPoints(robotArmModel.IsLeftArm ? RobotResources.A : RobotResources.B).Select((v, index) => new { v, index }).Where(p => p.v.Length > 0.001).Select(p => p.index).ToList();
 
                 for (int i = 0; i < teachPoints.Count(); i++)
                 {
@@ -99,9 +99,9 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Workflows
                     checkModuleModel.MachineObject = module;
                     checkModuleModel.RobotArmModel = robotArmModel;
                     checkModuleModel.Title = string.Format(culture, TerminalResources.Title_WorkflowPage, PageCount + 1, totalPageCount);
-                    // The page index i is the position among the remaining taught points and is
-                    // cast straight to TeachPoints.
-                    checkModuleModel.SelectedTeachPoint = (TeachPoints)i;
+                    // The taught point's position among all of the module's teach points is
+                    // cast to TeachPoints.
+                    checkModuleModel.SelectedTeachPoint = (TeachPoints)teachPoints[i];
                     AddPage(checkTeachView, checkModuleModel);
                 }
             }
@@ -192,6 +192,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Workflows
             {
                 var message = ModelTranslations.FormatMessage(MessagesKeys.RobotArm_ObjectNotTaught, new object[] { modules.FirstOrDefault()?.Name });
                 var messageToShow = string.Format(TerminalResources.ErrorMessage_Layout, 1089, message);
+                controller.EndMaintenanceMode();
                 ScreenHelper.ShowErrorDialog(controller.TerminalShell, controller.DefaultDialogTitle, messageToShow);
                 return false;
             }
