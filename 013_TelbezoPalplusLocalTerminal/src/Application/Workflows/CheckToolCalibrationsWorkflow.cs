@@ -164,9 +164,9 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Workflows
                 else
                 {
                     // Otherwise the total drops by one and the tool list becomes a fresh list
-                    // copy.
+                    // copy without the tool held by the other arm.
                     totalPageCount--;
-                    this.tools = new List<PPA.IMachineObjectData>(this.tools);
+                    this.tools = new List<PPA.IMachineObjectData>(this.tools.Where(item => !item.GetReference().Equals(secondRobot.MountedTool.GetReference())));
                 }
             }
 
