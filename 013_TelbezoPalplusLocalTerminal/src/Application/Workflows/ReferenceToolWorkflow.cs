@@ -172,7 +172,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Workflows
 						var viewModel = new ChangeToolScreenModel(TerminalResources.StatusText_ReferenceTool)
 						{
 							Title = nextPage.Title,
-							TitleDescription = string.Format(TerminalResources.TitleDescription_ReferenceTool, referenceTool.Name),
+							TitleDescription = string.Format(TerminalResources.TitleDescription_ReferenceTool, referenceTool?.Name),
 							InstructionText = robotArmModel.IsToolMounted ? TerminalResources.InfoText_ChangeTool : TerminalResources.InfoText_PickTool,
 							Tool = referenceTool,
 							RobotArmModel = robotArmModel,
