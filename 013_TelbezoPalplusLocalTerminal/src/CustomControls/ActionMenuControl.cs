@@ -327,8 +327,8 @@ namespace Telbezo.Palplus.LocalTerminal.CustomControls
 
         /// <summary>
         /// One menu level: a borderless form showing one item collection. When the items do not
-        /// fit, it gets scroll strips at the top and bottom. The page is disposed together with the
-        /// owning control.
+        /// fit, it gets scroll strips at the top and bottom. A closed page releases its resources;
+        /// an open page is disposed together with the owning control.
         /// </summary>
         internal class ActionMenuPage : IDisposable
         {
@@ -350,6 +350,7 @@ namespace Telbezo.Palplus.LocalTerminal.CustomControls
             private int selectedItem = -1;      // -1 = invalid
             private readonly OffScreen offScreen = new OffScreen();
             private volatile bool disposed;
+            private readonly EventHandler controlDisposedHandler;
             private static readonly Logger logger = LogManager.GetLogger(typeof(ActionMenuPage).FullName);
 
             internal ActionMenuPage(ActionMenuControl control, ActionMenuItemCollection actionMenuItems, bool subMenu, Rectangle layoutRectangle) : this(control, actionMenuItems, subMenu, layoutRectangle, false) { }
@@ -362,11 +363,13 @@ namespace Telbezo.Palplus.LocalTerminal.CustomControls
                     throw new ArgumentNullException("actionMenuItems");
 
                 this.control = control;
-                this.control.Disposed += (sender, args) => Dispose();
+                this.controlDisposedHandler = (sender, args) => Dispose();
+                this.control.Disposed += this.controlDisposedHandler;
                 // A private copy, so Dispose can release it without touching the control's font.
                 this.font = (Font)this.control.Font.Clone();
                 this.actionMenuItems = actionMenuItems;
                 this.form = new MenuForm(this);
+                this.form.Closed += this.HandleFormClosed;
                 this.layoutRectangle = layoutRectangle;
                 this.subMenu = subMenu;
                 this.IsDropDown = isDropDown;
@@ -387,6 +390,17 @@ namespace Telbezo.Palplus.LocalTerminal.CustomControls
                 offScreen.Dispose();
                 font.Dispose();
                 GC.SuppressFinalize(this);
+            }
+
+            private void HandleFormClosed(object sender, EventArgs e)
+            {
+                if (disposed)
+                    return;
+
+                disposed = true;
+                this.control.Disposed -= this.controlDisposedHandler;
+                offScreen.Dispose();
+                font.Dispose();
             }
 
             internal ActionMenuItemCollection MenuItems
@@ -770,6 +784,7 @@ namespace Telbezo.Palplus.LocalTerminal.CustomControls
                 int index = -1;
                 
                 int top = ScrollBarOffset + this.yOffset;
+                int visibleItemsSinceLastSeparator = 0;
 
                 foreach (ActionMenuItem item in this.MenuItems)
                 {
@@ -777,13 +792,17 @@ namespace Telbezo.Palplus.LocalTerminal.CustomControls
                     if (item.Visible)
                     {
                         top += itemHeight;
-
-                        if (this.MenuItems.HasSeparator(index))
-                            top += separatorHeight;
-
-                        if (top > point.Y)
-                            return index;
+                        visibleItemsSinceLastSeparator++;
                     }
+
+                    if (this.MenuItems.HasSeparator(index) && visibleItemsSinceLastSeparator > 0)
+                    {
+                        top += separatorHeight;
+                        visibleItemsSinceLastSeparator = 0;
+                    }
+
+                    if (item.Visible && top > point.Y)
+                        return index;
                 }
 
                 return -1;
