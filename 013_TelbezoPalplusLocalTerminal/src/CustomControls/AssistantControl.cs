@@ -295,9 +295,11 @@ namespace Telbezo.Palplus.LocalTerminal.CustomControls {
 			/// Entfernt die gegebene <see cref="AssistantPage"/> aus der <see cref="AssistantPage"/>-Auflistung.
 			/// </summary>
 			public void Remove(AssistantPage page) {
-				// Removal does not call UpdatePages, so titles and the active index are refreshed
-				// only at the next add, insert or parent change.
+				// Removal calls UpdatePages only when the active index falls past the end, so titles
+				// are otherwise refreshed only at the next add, insert or parent change.
 				Owner.Controls.Remove(page);
+				if (Owner.activePage >= Count)
+					Owner.ActivePageIndex = Count - 1;
 			}
 			
 			private void SetupPage(AssistantPage page) {
@@ -308,7 +310,10 @@ namespace Telbezo.Palplus.LocalTerminal.CustomControls {
 			/// <summary>
 			/// Entfernt alle <see cref="AssistantPage"/>-Objekte aus der Auflistung.
 			/// </summary>
-			public void Clear() { Owner.Controls.Clear(); }
+			public void Clear() {
+				Owner.Controls.Clear();
+				Owner.ActivePageIndex = -1;
+			}
 
 			/// <summary>
 			/// Bestimmt, ob sich ein gegebener <see cref="AssistantPage"/>-Eintrag in der Auflistung befindet.
@@ -345,6 +350,8 @@ namespace Telbezo.Palplus.LocalTerminal.CustomControls {
 			/// </summary>
 			public void RemoveAt(int index) {
 				Owner.Controls.RemoveAt(index);
+				if (Owner.activePage >= Count)
+					Owner.ActivePageIndex = Count - 1;
 			}
 
 			#endregion
