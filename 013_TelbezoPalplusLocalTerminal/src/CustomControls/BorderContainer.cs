@@ -14,8 +14,7 @@ namespace Telbezo.Palplus.LocalTerminal.CustomControls {
 		
 		private IContainer components;
 		/// <summary>
-		/// The field starts at 1 while DefaultValue states 2, so the designer treats 1 as a changed
-		/// value.
+		/// The field starts at 1, matching the value given in DefaultValue.
 		/// </summary>
 		private float borderWidth = 1f;
 		/// <summary>
@@ -60,7 +59,7 @@ namespace Telbezo.Palplus.LocalTerminal.CustomControls {
 		/// Ruft die Randbreite ab oder legt diese fest.
 		/// </summary>
 		[EditorBrowsable(EditorBrowsableState.Always)]
-		[DefaultValue(2f)]
+		[DefaultValue(1f)]
 		public float BorderWidth {
 			get { return borderWidth; }
 			set {
