@@ -295,6 +295,17 @@ namespace Telbezo.Palplus.LocalTerminal.CustomControls
             }
         }
 
+        private
+        void
+        ClampCaret()
+        {
+            int max = IsFull ? characters.Count - 1 : characters.Count;
+            if (caretPosition > max)
+            {
+                CaretPosition = max;
+            }
+        }
+
         public int TextLength
         {
             get
@@ -316,7 +327,7 @@ namespace Telbezo.Palplus.LocalTerminal.CustomControls
                     textLength = value;
                 }
                 // Set a new (longer) length.
-                else if (value > textLength)
+                else if (IsLengthLimited && value > textLength)
                 {
                     textLength = value;
                 }
@@ -330,6 +341,7 @@ namespace Telbezo.Palplus.LocalTerminal.CustomControls
                     {
                         characters.RemoveAt(i);
                     }
+                    ClampCaret();
                 }
                 Invalidate();
             }
@@ -423,6 +435,7 @@ namespace Telbezo.Palplus.LocalTerminal.CustomControls
                 {
                     characters.Add(value[i]);
                 }
+                ClampCaret();
                 Invalidate();
                 OnTextChanged(EventArgs.Empty);
             }
