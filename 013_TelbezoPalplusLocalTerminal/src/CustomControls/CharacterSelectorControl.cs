@@ -186,7 +186,7 @@ namespace Telbezo.Palplus.LocalTerminal.CustomControls
                 // Escape moves focus forward to the next tab stop, wrapping around.
                 Invalidate();
                 // Shift the selection focus to the next control.
-                SelectNextControl(this, true, true, false, true);
+                Parent.SelectNextControl(this, true, true, false, true);
             }
         }
 
