@@ -18,6 +18,7 @@ namespace Telbezo.Palplus.LocalTerminal.CustomControls
         /// </summary>
         private int count;
         private int spacing = 0;
+        private bool handlingControls;
 
         public ControlListContainer()
         {
@@ -70,6 +71,24 @@ namespace Telbezo.Palplus.LocalTerminal.CustomControls
             }
 
             return result;
+        }
+
+        /// <summary> Sorts, wires and lays out the children whenever a control is added to the list. </summary>
+        protected override void OnControlAdded(ControlEventArgs e)
+        {
+            base.OnControlAdded(e);
+            if (!handlingControls)
+            {
+                handlingControls = true;
+                try
+                {
+                    HandleControlsModified(Controls);
+                }
+                finally
+                {
+                    handlingControls = false;
+                }
+            }
         }
 
         /// <summary> Gets and sets the spacing between the child objects.</summary>
