@@ -378,9 +378,9 @@ namespace Telbezo.Palplus.LocalTerminal.CustomControls
         {
             get
             {
-                if (this.selectedIndex >= 0)
+                if (this.SelectedIndex >= 0)
                 {
-                    return options.ElementAt(selectedIndex).OptionDescription;
+                    return options.ElementAt(this.SelectedIndex).OptionDescription;
                 }
 
                 return string.Empty;
@@ -446,7 +446,14 @@ namespace Telbezo.Palplus.LocalTerminal.CustomControls
             {
                 // Committing reuses the item's click handler, so the same selection, disposal and
                 // EndEdit event apply.
-                this.optionListControl.SelectedItem.OnClick(EventArgs.Empty);
+                if (this.optionListControl.SelectedItem != null)
+                {
+                    this.optionListControl.SelectedItem.OnClick(EventArgs.Empty);
+                }
+                else
+                {
+                    CancelEdit();
+                }
             }
         }
 
@@ -517,7 +524,7 @@ namespace Telbezo.Palplus.LocalTerminal.CustomControls
                 // text.
                 gObj.DrawString(
                     Text.Substring(
-                    this.marqueeTimer.ScrollPosition), Control.Font, fillBrush, paintRect, leftAlignedFormat);
+                    Math.Min(this.marqueeTimer.ScrollPosition, Text.Length)), Control.Font, fillBrush, paintRect, leftAlignedFormat);
             }
         }
 
