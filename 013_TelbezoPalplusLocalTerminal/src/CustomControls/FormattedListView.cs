@@ -173,6 +173,7 @@ namespace Telbezo.Palplus.LocalTerminal.CustomControls
             this.MouseMove += this.HandleMouseMove;
             this.MouseWheel += this.HandleMouseWheel;
             this.MouseDown += this.HandleMouseDown;
+            this.Resize += (sender, args) => this.UpdateScrollBars();
         }
 
         /// <summary>
@@ -800,6 +801,7 @@ namespace Telbezo.Palplus.LocalTerminal.CustomControls
             // Cleared items keep their Control reference and are not disposed.
             this.items.Clear();
             this.selectedIndex = -1;
+            this.yOffset = 0;
             this.UpdateScrollBars();
             this.Invalidate();
         }
@@ -810,7 +812,7 @@ namespace Telbezo.Palplus.LocalTerminal.CustomControls
         private void UpdateScrollBars()
         {
             // This cached height feeds ContentRectangle and the mouse hit tests. It is refreshed
-            // only here, called from AddItem, UpdateAfterRemove and Clear.
+            // only here, called from AddItem, UpdateAfterRemove, Clear, Resize and ItemHeight.
             this.scrollBarHeight = this.IsScrollingNeeded ? ScrollBarHeight : 0;
         }
 
@@ -830,6 +832,7 @@ namespace Telbezo.Palplus.LocalTerminal.CustomControls
                 if (this.itemHeight != value)
                 {
                     this.itemHeight = value;
+                    this.UpdateScrollBars();
                     this.Invalidate();
                 }
             }
