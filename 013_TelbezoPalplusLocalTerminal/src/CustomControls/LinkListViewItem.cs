@@ -181,6 +181,7 @@ namespace Telbezo.Palplus.LocalTerminal.CustomControls
 
             // Only the arrow glyph is drawn here; Value is not painted by this class.
             args.Graphics.DrawString(">", font, textBrush, bounds, this.rightAlignedFormat);
+            font.Dispose();
         }
     }
 }
