@@ -223,7 +223,7 @@ namespace Telbezo.Palplus.LocalTerminal.CustomControls
                 for (; scrollRange < Caption.Length - 1; scrollRange++)
                 {
                     string partialString = this.Caption.Substring(scrollRange);
-                    SizeF partialStringSize = graphics.MeasureString(partialString, this.Control.Font);
+                    SizeF partialStringSize = graphics.MeasureString(partialString, this.Control.CaptionFont);
 
                     if (partialStringSize.Width <= captionWidth)
                     {
