@@ -58,9 +58,9 @@ namespace Telbezo.Palplus.LocalTerminal.CustomControls
 
                 if(!this.IsReadOnly)
                 {
-                    // Checked is set directly, so ValueChanged is not raised here; only the Toggle
-                    // edit change and Click are.
-                    this.editControl.Checked = !this.editControl.Checked;
+                    // Value is set through the property, so ValueChanged is raised along with the
+                    // Toggle edit change and Click.
+                    this.Value = !this.Value;
                     OnEditModeChanged(new EditModeEventArgs(EditModeChangeReason.Toggle));
                     this.OnClick(EventArgs.Empty);
                 }
