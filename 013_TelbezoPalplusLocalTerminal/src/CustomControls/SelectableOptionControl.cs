@@ -146,7 +146,10 @@ namespace Telbezo.Palplus.LocalTerminal.CustomControls
                 if (!IsReadOnly)
                 {
                     ShowDropDown();
-                    OnEditModeChanged(new EditModeEventArgs(EditModeChangeReason.StartEdit));
+                    if (IsEditing)
+                    {
+                        OnEditModeChanged(new EditModeEventArgs(EditModeChangeReason.StartEdit));
+                    }
                 }
             }
             else
