@@ -225,6 +225,7 @@ namespace Telbezo.Palplus.LocalTerminal.CustomControls
                     }
                     isReadOnly = value;
                     editControl.ForeColor = isReadOnly ? SystemColors.GrayText : SystemColors.ControlText;
+                    editControl.Enabled = !isReadOnly;
                 }
             }
         }
