@@ -168,7 +168,7 @@ namespace Telbezo.Palplus.LocalTerminal.CustomControls
             {
                 Focus();
             }
-            else if (e.Clicks == 2)
+            else if (e.Clicks == 2 && !IsReadOnly)
             {
                 ToggleEditing();
             }
@@ -188,12 +188,12 @@ namespace Telbezo.Palplus.LocalTerminal.CustomControls
             {
                 e.Handled = true;
                 // Each knob key press steps once, and Value clamps the result.
-                Value -= Increment;
+                if (IsEditing && !IsReadOnly) Value -= Increment;
             }
             else if (e.KeyCode == UIConfiguration.WheelClockwise)
             {
                 e.Handled = true;
-                Value += Increment;
+                if (IsEditing && !IsReadOnly) Value += Increment;
             }
             else e.Handled = false;
         }
@@ -413,6 +413,11 @@ namespace Telbezo.Palplus.LocalTerminal.CustomControls
 
         protected override void Dispose(bool disposing)
         {
+            if (disposing && IsEditing)
+            {
+                TerminalHelper.StopMeasureKnobSpeed();
+                TerminalHelper.MeasurementChanged -= UpdateValue;
+            }
             if (disposing && (components != null))
             {
                 components.Dispose();
