@@ -72,6 +72,11 @@ namespace Telbezo.Palplus.LocalTerminal.CustomControls
                 {
                     // Null is stored as empty, so Paint and Substring never see a null Value.
                     this.value = value ?? String.Empty;
+                    if (this.marqueeTimer.Running)
+                    {
+                        this.marqueeTimer.Stop();
+                    }
+
                     this.Invalidate();
                     this.OnValueChanged(EventArgs.Empty);
                 }
