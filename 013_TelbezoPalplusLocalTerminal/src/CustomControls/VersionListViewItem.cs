@@ -65,9 +65,9 @@ namespace Telbezo.Palplus.LocalTerminal.CustomControls
                 e.KeyCode == Keys.Escape)
             {
                 // Return and Escape are handled even when read-only, so they never reach the
-                // parent; both start an edit rather than cancel one.
+                // parent; only Return starts an edit.
                 e.Handled = true; // means that the events will not get passed up.
-                if (!IsReadOnly)
+                if (!IsReadOnly && e.KeyCode == Keys.Return)
                 {
                     this.StartEdit();
                 }
