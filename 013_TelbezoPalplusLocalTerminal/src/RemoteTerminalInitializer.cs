@@ -113,8 +113,8 @@ namespace Telbezo.Palplus.LocalTerminal
 
         public bool IsConnected
         {
-            // Any state other than Disconnected, including intermediate ones, counts as connected.
-            get { return remoteService.ConnectionState != ConnectionState.Disconnected; }
+            // Only the Connected state counts as connected; intermediate states do not.
+            get { return remoteService != null && remoteService.ConnectionState == ConnectionState.Connected; }
         }
 
         public ConnectionState ConnectionState
