@@ -73,9 +73,11 @@ namespace Telbezo.Palplus.Integration.Controls.RemoteTerminal
 
         public DispatcherWorkerThread()
         {
+            var ready = new ManualResetEvent(false);
             new Thread(() =>
             {
                 Dispatcher = Dispatcher.CurrentDispatcher;
+                ready.Set();
                 // pump messages accepting invocations on this dispatcher until the dispatcher is shutdown
                 Dispatcher.Run();
             })
@@ -83,6 +85,7 @@ namespace Telbezo.Palplus.Integration.Controls.RemoteTerminal
                 IsBackground = true,
                 Name = "Dispatcher worker"
             }.Start();
+            ready.WaitOne();
         }
     }
 }
