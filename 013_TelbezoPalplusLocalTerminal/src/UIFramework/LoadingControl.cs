@@ -90,7 +90,7 @@ namespace Telbezo.Palplus.LocalTerminal.UIFramework
                     int animatedImageHeight = animatedImage.Height;
                     
                     // Draw to offscreen buffer
-                    Rectangle target = new Rectangle(sz.Width / 2 - animatedImageWidht / 2, sz.Height / 2 - animatedImageHeight / 2, sz.Width / 2 + animatedImageWidht / 2, sz.Height / 2 + animatedImageHeight / 2);
+                    Rectangle target = new Rectangle(sz.Width / 2 - animatedImageWidht / 2, sz.Height / 2 - animatedImageHeight / 2, animatedImageWidht, animatedImageHeight);
                     // The image is drawn into the off-screen buffer, which is then copied to the
                     // screen in one step.
                     animatedImage.Draw(offScreen.GetGraphics(), target);
