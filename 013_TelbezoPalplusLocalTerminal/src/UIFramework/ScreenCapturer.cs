@@ -33,6 +33,12 @@ namespace Telbezo.Palplus.LocalTerminal.UIFramework
         [DllImport("user32.dll", EntryPoint = "GetWindowDC", SetLastError = true)]
         private static extern IntPtr GetWindowDC(IntPtr hWnd);
 
+        [DllImport("user32.dll", EntryPoint = "ReleaseDC")]
+        private static extern int ReleaseDC(IntPtr hWnd, IntPtr hDC);
+
+        [DllImport("coredll.dll", EntryPoint = "ReleaseDC")]
+        private static extern int ReleaseDCCE(IntPtr hWnd, IntPtr hDC);
+
         [DllImport("coredll.dll", EntryPoint = "BitBlt")]
         private static extern bool BitBltCE(IntPtr hdcDest, int nXDest, int nYDest, int nWidth, int nHeight, IntPtr hdcSrc, int nXSrc, int nYSrc, uint dwROP);
 
@@ -135,6 +141,8 @@ namespace Telbezo.Palplus.LocalTerminal.UIFramework
                     Win32Exception e = new Win32Exception();
                     logger.ErrorException("Unable to capture screen", e);
                 }
+
+                ReleaseDCCE(GetDesktopWindowCE(), windowHandle);
             }
             else
             {
@@ -158,6 +166,8 @@ namespace Telbezo.Palplus.LocalTerminal.UIFramework
                     Win32Exception e = new Win32Exception();
                     logger.ErrorException("Unable to capture screen", e);
                 }
+
+                ReleaseDC(windowHandle, hdc);
             }
 
             imageGraphics.ReleaseHdc(imageHdc);
