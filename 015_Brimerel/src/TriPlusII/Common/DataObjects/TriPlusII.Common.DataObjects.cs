@@ -23,12 +23,14 @@ namespace TriPlusII.Common.DataObjects
         ///     Gets or sets the key.
         /// </summary>
         /// <value>The message key.</value>
+        [DataMember]
         public string Key { get; set; }
 
         /// <summary>
         ///     Gets or sets the value.
         /// </summary>
         /// <value>The message value.</value>
+        [DataMember]
         public string Value { get; set; }
     }
 }
