@@ -15,11 +15,13 @@ namespace Brimerel.TriPlusII.Services
         /// <summary>
         /// NamedPosition
         /// </summary>
+        [DataMember]
         public string NamedPosition { get; set; }
 
         /// <summary>
         /// MethodName
         /// </summary>
+        [DataMember]
         public string MethodName { get; set; }
     }
 }
