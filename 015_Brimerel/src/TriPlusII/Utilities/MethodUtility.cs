@@ -491,7 +491,7 @@ namespace Brimerel.TriPlusII.Utilities
         {
             try
             {
-                using (FileStream stream = new FileStream(fileName, FileMode.OpenOrCreate))
+                using (FileStream stream = new FileStream(fileName, FileMode.Create))
                 {
                     // Writes GZip-compressed XML, the format Load<T>(string, ref bool) reads back.
                     bool ok = Write<T>(data, stream);
@@ -520,7 +520,7 @@ namespace Brimerel.TriPlusII.Utilities
         {
             try
             {
-                using (FileStream stream = new FileStream(fileName, FileMode.OpenOrCreate))
+                using (FileStream stream = new FileStream(fileName, FileMode.Create))
                 {
                     // Writes the UTF-16 text lines from WriteText, not the compressed form.
                     bool ok = WriteText<T>(data, stream);
