@@ -67,12 +67,12 @@ namespace Brimerel.TriPlusII.Utilities
 
                 Type destType = field.FieldType;
 
-                // A field that is still null after mapping is filled with a new default instance,
-                // so its type needs a public parameterless constructor.
+                // A field that is still null after mapping is filled with a new default instance
+                // (an empty string for string), so other types need a public parameterless constructor.
                 object deteObject = field.GetValue(obj);
                 if (deteObject == null)
                 {
-                    deteObject = Activator.CreateInstance(destType);
+                    deteObject = destType == typeof(string) ? (object)String.Empty : Activator.CreateInstance(destType);
                     field.SetValue(obj, deteObject);
                 }
 
