@@ -90,11 +90,15 @@ namespace Brimerel.TriPlusII.CmDDK
                         m_ConfigurationSettings = (ConfigurationSettingsValue)ValueObjectBase.Deserialize(typeof(ConfigurationSettingsValue), settings);
                     }
 
+                    if (string.IsNullOrEmpty(value))
+                    {
+                        return;
+                    }
+
                     // 還原字串成為 XmlNode 物件
                     var xmlDoc = new XmlDocument();
-                    // LoadXml is reached even when value is null or empty, so such input throws
-                    // here, is logged and rethrown, and the fields parsed above keep their
-                    // previous contents.
+                    // LoadXml is reached only when value is not null or empty; malformed input
+                    // throws here, is logged and rethrown.
                     xmlDoc.LoadXml(value);
 
                     // The node fields point into a new document on each set; the getter writes
