@@ -15,6 +15,7 @@ namespace Brimerel.GCMS.Controls
         public DoubleTextBox()
         {
             Format = "F2";
+            MaxValue = 100.0;
         }
 
         #region Public Properties
