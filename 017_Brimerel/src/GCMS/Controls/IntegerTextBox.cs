@@ -16,6 +16,9 @@ namespace Brimerel.GCMS.Controls
         public IntegerTextBox()
         {
             Format = "N0";
+            MinValue = 1;
+            MaxValue = 100;
+            DefaultValue = 1;
         }
 
         #region Public Members
