@@ -222,7 +222,7 @@ namespace Brimerel.TriPlusII.Controls
         }
 
         /// <summary>
-        /// Reads the displayed text in the second column, not the Tag. Returns the full template
+        /// Reads the raw name kept in the Tag, or the second column when there is none. Returns the full template
         /// path when that text is a key of the template map, the text itself otherwise, and an
         /// empty string when nothing is selected.
         /// </summary>
@@ -236,7 +236,7 @@ namespace Brimerel.TriPlusII.Controls
                 {
                     if (this.ListTemplate.SelectedItems[0].SubItems[0].Text != "")
                     {
-                        returnPath = this.ListTemplate.SelectedItems[0].SubItems[1].Text;
+                        returnPath = (string)this.ListTemplate.SelectedItems[0].Tag ?? this.ListTemplate.SelectedItems[0].SubItems[1].Text;
                         if (m_templateToDirDic.ContainsKey(returnPath))
                         {
                             returnPath = System.IO.Path.Combine(m_templateToDirDic[returnPath], returnPath + GenericUtilities.TemplateExt);
