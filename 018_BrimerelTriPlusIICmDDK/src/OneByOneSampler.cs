@@ -472,8 +472,8 @@ namespace Brimerel.TriPlusII.CmDDK
             double volume = volumeFromSequenceList;
             // When the configuration takes the volume from the method, a "sampleVolume" method
             // parameter overrides the sequence volume. If the method has no such key, the sequence
-            // volume is kept. This relies on m_method having been set during transfer to run.
-            if (m_TriPlusIIConfigurationData.IsExtractInjectionVolumeFromMethod)
+            // volume is kept, as it is when no method was set during transfer to run.
+            if (m_TriPlusIIConfigurationData.IsExtractInjectionVolumeFromMethod && m_method != null)
             {
                 volume = volumeFromSequenceList;
                 int sampleVolumeIndex = m_method.MethodParameterKeys.IndexOf("sampleVolume");
@@ -485,8 +485,8 @@ namespace Brimerel.TriPlusII.CmDDK
 
             // These two method values only feed the audit text below and do not change the
             // injection.
-            bool enablePrepAHeadFromMethod = m_method.EnablePrepAhead; // Used just for printing
-            decimal MinimumWaitTimeAfterInjectionFromMethod = m_method.MinimumWaitTimeAfterInjection; // Used just for printing
+            bool enablePrepAHeadFromMethod = m_method != null && m_method.EnablePrepAhead; // Used just for printing
+            decimal MinimumWaitTimeAfterInjectionFromMethod = m_method != null ? m_method.MinimumWaitTimeAfterInjection : 0m; // Used just for printing
 
             string amod = String.Format(CultureInfo.CurrentCulture, Brimerel.TriPlusII.CmDDK.Properties.Resources.Msg_SamplerInjectingWithIsExtractInjectionVolumeFromMethod,
                 Common.CmDDKUtilities.FormatValue(volume.ToString(),"µL"), 
@@ -869,7 +869,7 @@ namespace Brimerel.TriPlusII.CmDDK
                         ISamplePreflight sample = e as ISamplePreflight;
                         // A Blank-type entry counts only when its inject command has Blank set to
                         // 1.
-                        if (injectionCmd != null && (CheckBlankInjectParameterInPgm(injectionCmd) || sample.SampleType != SampleType.Blank))
+                        if (injectionCmd != null && (CheckBlankInjectParameterInPgm(injectionCmd) || sample == null || sample.SampleType != SampleType.Blank))
                         {
                             execFound = true;
                         }
@@ -1755,7 +1755,7 @@ namespace Brimerel.TriPlusII.CmDDK
 
                             string skaka = "";
                             // A known transport error text gets an extra hint about the vial type.
-                            if (status.ErrorMessage.StartsWith("Cannot transport the vial. Vial and destination is incompatible."))
+                            if (status.ErrorMessage != null && status.ErrorMessage.StartsWith("Cannot transport the vial. Vial and destination is incompatible."))
                                 skaka = " Maybe the wrong vial type was used for the selected injection mode.";
 
                             // During disconnect only sequence-run errors are reported. Status text
