@@ -194,6 +194,7 @@ namespace Brimerel.TriPlusII.CmDDK
 				double timeInMilliseconds = timeSpan.TotalMilliseconds;
 
 				//VOF-56689
+				CancelTimer ();
 				m_timerPrepAhead = new System.Timers.Timer (timeInMilliseconds);
 				m_timerPrepAhead.Elapsed += elapsedEventHandler;
 				m_timerPrepAhead.Start ();
