@@ -11,7 +11,7 @@ namespace Brimerel.TriPlusII.Instrument
         {
             get
             {
-                return m_TriPlusType;
+                return null != m_dataInfo ? m_dataInfo.TriPlusType : m_TriPlusType;
             }
 
             set
