@@ -2678,7 +2678,8 @@ namespace Brimerel.TriPlusII.Instrument
                 try
                 {
                     LogUtility.LogMessage("InstID:" + this.AppEnvironment.InstID.ToString() + " *** TriPlusIIInstrumentManager::ResetData ***");
-                    m_TriPlusIIVirInstData.SampleInfo.Reset();
+                    lock (m_TriPlusIIVirInstData.SampleInfo.SampleInfoValueDic)
+                        m_TriPlusIIVirInstData.SampleInfo.Reset();
                     m_PalPlusDriverData.Reset();
                 }
                 catch (Exception err)
@@ -3634,6 +3635,7 @@ namespace Brimerel.TriPlusII.Instrument
                     {
                         if (curSampleInfoValue == null || curSampleInfoValue.HasCompleted == false)
                         {
+                            lock (m_TriPlusIIVirInstData.SampleInfo.SampleInfoValueDic)
                             if (m_TriPlusIIVirInstData.SampleInfo.SampleInfoValueDic.Keys.Contains(key))
                             {
                                 var previousSampleInfoValue = m_TriPlusIIVirInstData.SampleInfo.SampleInfoValueDic[key];
@@ -4329,14 +4331,19 @@ namespace Brimerel.TriPlusII.Instrument
                 sampleInfoValue2.Result = e.JobInfo.RetrieveResult();
                 sampleInfoValue2.ExecutionLog = e.JobInfo.GetExecutionLog();
                 sampleInfoValue2.ResultState = e.JobInfo.JobResult;
-                // Later updates for the same job replace earlier ones.
-                if (m_TriPlusIIVirInstData.SampleInfo.SampleInfoValueDic.Keys.Contains(e.JobInfo.JobId))
+                // Later updates for the same job replace earlier ones. The dictionary is locked on
+                // itself, not on m_Lock: this event can come under the driver's batch lock, which
+                // StopRun takes while holding m_Lock.
+                lock (m_TriPlusIIVirInstData.SampleInfo.SampleInfoValueDic)
                 {
-                    m_TriPlusIIVirInstData.SampleInfo.SampleInfoValueDic[e.JobInfo.JobId] = sampleInfoValue2;
-                }
-                else
-                {
-                    m_TriPlusIIVirInstData.SampleInfo.SampleInfoValueDic.Add(e.JobInfo.JobId, sampleInfoValue2);
+                    if (m_TriPlusIIVirInstData.SampleInfo.SampleInfoValueDic.Keys.Contains(e.JobInfo.JobId))
+                    {
+                        m_TriPlusIIVirInstData.SampleInfo.SampleInfoValueDic[e.JobInfo.JobId] = sampleInfoValue2;
+                    }
+                    else
+                    {
+                        m_TriPlusIIVirInstData.SampleInfo.SampleInfoValueDic.Add(e.JobInfo.JobId, sampleInfoValue2);
+                    }
                 }
             }
             catch (Exception err)
