@@ -156,7 +156,10 @@ namespace Brimerel.TriPlusII.ServiceServer
         {
             LogUtility.LogMessage("InstID:" + m_appEnvironmentData.InstID.ToString() + " ServiceHostManager::StopServices()");
 
-            m_instrument.Shutdown();
+            if (m_instrument != null)
+            {
+                m_instrument.Shutdown();
+            }
             foreach (ServiceHost serviceHost in m_hosts)
             {
                 StopWCFService(serviceHost);
