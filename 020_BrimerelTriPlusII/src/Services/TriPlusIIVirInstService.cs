@@ -130,7 +130,14 @@ namespace Brimerel.TriPlusII.Services
             {
                 // deactivate timer
                 this.m_timerCheckStatus.Enabled = false;
-                m_instrument.GetStatus();
+                try
+                {
+                    m_instrument.GetStatus();
+                }
+                catch (Exception ex)
+                {
+                    LogUtility.LogError(ex);
+                }
 
                 // reactivate timer if service still is available
                 if (m_instrument.IsConnected)
@@ -498,6 +505,7 @@ namespace Brimerel.TriPlusII.Services
             catch (Exception ex)
             {
                 LogUtility.LogError(ex);
+                return false;
             }
             return true;
         }
@@ -706,9 +714,9 @@ namespace Brimerel.TriPlusII.Services
             {
                 LogUtility.LogError(ex);
             }
-            // Only an exception reaches this point, and it reports true. A non-alive instrument or
+            // Only an exception reaches this point, and it reports false. A non-alive instrument or
             // a manager failure returns false above.
-            return true;
+            return false;
         }
 
         void ITriPlusIIVirtualInstrument.AddMethodScript(string methodName, string methodScript)
@@ -1278,9 +1286,9 @@ namespace Brimerel.TriPlusII.Services
             {
                 LogUtility.LogError(ex);
                 m_instrument.StopRun();
+                return false;
             }
-            // An exception is logged and the run stopped, yet true is still returned. Only a
-            // failed start gives false.
+            // Reached only when the offline run has started.
             return true;
         }
 
