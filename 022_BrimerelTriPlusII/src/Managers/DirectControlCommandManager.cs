@@ -420,7 +420,7 @@ namespace Brimerel.TriPlusII.Managers
             // resultInfo is null when result is not a SampleResultInfo.
             SampleResultInfo resultInfo = result as SampleResultInfo;
 
-            if (result != null)
+            if (resultInfo != null)
             {
                 StringBuilder sb = new StringBuilder();
 
