@@ -109,6 +109,7 @@ namespace Brimerel.TriPlusII.Views
             // buttonOK
             // 
             resources.ApplyResources(buttonOK, "buttonOK");
+            buttonOK.DialogResult = DialogResult.OK;
             buttonOK.Name = "buttonOK";
             // 
             // editSamplerModuleCtrl
