@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Diagnostics;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.ServiceModel;
@@ -324,6 +325,8 @@ namespace Brimerel.TriPlusII.Views
                 selectModulesCtrl2.SetData2017(m_methodData, triPlusIIInstrumentData);
                 CreateLcMethodEditorMethodCtrl(m_methodData, false);
 
+                tabControl.Enabled = true;
+                groupBox1.Enabled = true;
                 uiControlsEnabled = true;
 
             }
@@ -344,8 +347,8 @@ namespace Brimerel.TriPlusII.Views
             m_methodData = methodData;
 
             checkBoxEnablePrepAhead.Checked = m_methodData.EnablePrepAhead;
-            // Two decimals in the current culture, for example 1.5 shows as "1.50".
-            minimumWaitTimeAfterInjection.Text = m_methodData.MinimumWaitTimeAfterInjection.ToString("0.00");
+            // Two decimals in the invariant culture, for example 1.5 shows as "1.50".
+            minimumWaitTimeAfterInjection.Text = m_methodData.MinimumWaitTimeAfterInjection.ToString("0.00", CultureInfo.InvariantCulture);
 
             minimumWaitTimeAfterInjection.Enabled = checkBoxEnablePrepAhead.Checked;
 
@@ -369,9 +372,9 @@ namespace Brimerel.TriPlusII.Views
             m_methodData.EnablePrepAhead = checkBoxEnablePrepAhead.Checked;
             {
                 decimal value = 0;
-                // Parsed with the current culture. Text that does not parse, such as "" or ".",
+                // Parsed with the invariant culture. Text that does not parse, such as "" or ".",
                 // falls back to 1.0.
-                if (decimal.TryParse(minimumWaitTimeAfterInjection.Text, out value))
+                if (decimal.TryParse(minimumWaitTimeAfterInjection.Text, NumberStyles.Number, CultureInfo.InvariantCulture, out value))
                 {
                     m_methodData.MinimumWaitTimeAfterInjection = value;
                 }
