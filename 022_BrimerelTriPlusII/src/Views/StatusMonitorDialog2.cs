@@ -125,9 +125,9 @@ namespace Brimerel.TriPlusII.Views
                     // Registration is deferred to the first tick, 100 ms after load, so the form
                     // is shown before the service is called.
                     Init();
-                    // The timer restarts only at the end. If fetching the data package or
-                    // SetClientAlive throws, the catch below leaves the timer stopped and polling
-                    // ends.
+                    // The timer restarts at the end. If fetching the data package or
+                    // SetClientAlive throws, the catch below restarts the timer so polling
+                    // continues.
                     timer.Enabled = false;
                     if ((IsInit) && (VirtualInstrumentManager.TriPlusIIVirtualInstrumentServiceProxy != null))
                     {
@@ -146,6 +146,7 @@ namespace Brimerel.TriPlusII.Views
             catch (Exception err)
             {
                 LogUtility.LogError(err);   
+                timer.Enabled = true;
             }
     
         }
