@@ -45,11 +45,12 @@ namespace Telbezo.Palplus.Base.ParameterFramework.Formatters
             }
             else
             {
-                double displayValue = Math.Round(unit.ConvertToENG(value, out tmpUnit), displayPrecision);
+                double displayValue = unit.ConvertToENG(value, out tmpUnit);
                 // The decimals count grows as the engineering unit gets smaller; for example
                 // precision 6 with a factor 1000 unit gives 6 + 3 = 9 decimals, and the result is
                 // never below 0.
                 int displayDecimals = Math.Max(displayPrecision + (int) Math.Log10(tmpUnit.Factor), 0);
+                displayValue = Math.Round(displayValue, Math.Min(displayDecimals, 15));
                 numberString = string.Format("{0:f" + displayDecimals + "}", displayValue);
                 unitString = tmpUnit.UnitSymbol;
             }
