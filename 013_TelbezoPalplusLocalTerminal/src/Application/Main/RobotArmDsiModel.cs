@@ -250,6 +250,11 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Main
                     this.upperAxisLimits.Add(tempAxis3.UpperAxisLimit.QuantityValue);
                     this.lowerAxisLimits.Add(tempAxis3.LowerAxisLimit.QuantityValue);
                 }
+
+                if (tempAxis1 == null || tempAxis2 == null || tempAxis3 == null)
+                {
+                    SetDefaultAxesLimits();
+                }
             }
             catch (PalException ex)
             {
