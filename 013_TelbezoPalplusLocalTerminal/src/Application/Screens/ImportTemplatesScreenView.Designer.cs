@@ -98,8 +98,8 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
                     item.Caption = templateInfo.MachineObjectReference.ObjectName;
                     item.Click += new System.EventHandler(HandleItemClicked);
                     item.DataObject = templateInfo;
-                    item.Image = uncheckedImage;
-                    item.SelectedImage = uncheckedImage;
+                    item.Image = templateInfo.IsSelected ? checkedImage : uncheckedImage;
+                    item.SelectedImage = templateInfo.IsSelected ? checkedImage : uncheckedImage;
                     importTemplateList.AddItem(item);
                 }
 
