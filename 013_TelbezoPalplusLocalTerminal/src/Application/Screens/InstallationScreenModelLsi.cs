@@ -37,14 +37,14 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
         #region Private Properties
 
         /// <summary>
-        /// True only when the cached value was set to true. First(...) throws if no robot arm model
-        /// is a RobotArmLsiModel, so this must only be read when such an arm model is present.
+        /// True only when the cached value was set to true. Without a RobotArmLsiModel the cache is
+        /// left as it is.
         /// </summary>
         private bool IsSetupSyringeAdapterVisible
         {
             get
             {
-                var lsiRobotArmModel = Controller.RobotArmModels.First(model => model is RobotArmLsiModel)
+                var lsiRobotArmModel = Controller.RobotArmModels.FirstOrDefault(model => model is RobotArmLsiModel)
                                                    as RobotArmLsiModel;
 
                 // This could be called at the moment the terminal is booted. At that moment the adapter control has two children (since the syringe is
