@@ -97,7 +97,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
                 // CreateParameterView read CanBeEdited themselves.
                 foreach (FormattedListViewItem item in this.parameterList.Items)
                 {
-                    item.IsReadOnly = !this.SetToolParameterScreenModel.CanBeEdited;
+                    item.IsReadOnly = !this.SetToolParameterScreenModel.CanBeEdited || (item.DataObject == this.SetToolParameterScreenModel.SyringeTypeParameter && this.SetToolParameterScreenModel.SyringeTypeParameter.ParameterDescription.IsReadOnly);
                 }
 
                 // select the first item
