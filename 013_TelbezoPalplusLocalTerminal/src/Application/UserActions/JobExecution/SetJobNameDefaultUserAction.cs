@@ -80,12 +80,12 @@ namespace Telbezo.Palplus.LocalTerminal.Application.UserActions.JobExecution
 
             if (setJobNameScreenModel.IsInEditMode)
             {
-                // At caret 0 only upper and lower case swap. Any other set is left unchanged here.
+                // At caret 0 only upper and lower case swap. Any other set goes to upper case here.
                 if (setJobNameScreenModel.CaretPosition == 0)
                 {
                     if (setJobNameScreenModel.CharacterSet == EnterTextScreenModel.Characters.UpperCaseLetters)
                         setJobNameScreenModel.CharacterSet = EnterTextScreenModel.Characters.LowerCaseLetters;
-                    else if (setJobNameScreenModel.CharacterSet == EnterTextScreenModel.Characters.LowerCaseLetters)
+                    else
                         setJobNameScreenModel.CharacterSet = EnterTextScreenModel.Characters.UpperCaseLetters;
                 }
                 else

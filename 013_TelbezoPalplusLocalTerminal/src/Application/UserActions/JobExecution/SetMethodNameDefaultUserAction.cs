@@ -80,12 +80,12 @@ namespace Telbezo.Palplus.LocalTerminal.Application.UserActions.JobExecution
 
             if (setMethodNameScreenModel.IsInEditMode)
             {
-                // At caret 0 only upper and lower case swap. Any other set is left unchanged here.
+                // At caret 0 only upper and lower case swap. Any other set goes to upper case here.
                 if (setMethodNameScreenModel.CaretPosition == 0)
                 {
                     if (setMethodNameScreenModel.CharacterSet == EnterTextScreenModel.Characters.UpperCaseLetters)
                         setMethodNameScreenModel.CharacterSet = EnterTextScreenModel.Characters.LowerCaseLetters;
-                    else if (setMethodNameScreenModel.CharacterSet == EnterTextScreenModel.Characters.LowerCaseLetters)
+                    else
                         setMethodNameScreenModel.CharacterSet = EnterTextScreenModel.Characters.UpperCaseLetters;
                 }
                 else
