@@ -168,6 +168,8 @@ namespace Telbezo.Palplus.LocalTerminal.CustomControls
             // Release the resources.
             tb.Dispose();
             bb.Dispose();
+            if (this.isGroupCaption)
+                titleFont.Dispose();
 
         }
 
