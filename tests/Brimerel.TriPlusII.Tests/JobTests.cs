@@ -13,6 +13,7 @@ using Brimerel.TriPlusII.Views;
 using DataSystemHost;
 using Dionex.Chromeleon.DDK;
 using Dionex.Chromeleon.DDK.Implementation;
+using Dionex.Chromeleon.Symbols;
 using Telbezo.Palplus.Integration.Driver;
 using Telbezo.Palplus.PalPlusApi;
 using TriPlusII.Common.Utilities;
@@ -229,6 +230,34 @@ namespace Brimerel.TriPlusII.Tests
                     driver.Exit();
                 }
             }
+        }
+
+        [Fact]
+        public void B1_ABatchWithAStandAloneProgramThatInjectsEndsItsPreflight()
+        {
+            using (new Robot())
+            {
+                var kit = new DriverKit(TextWriter.Null);
+                IDriver driver = Host.InitDriver(kit);
+                try
+                {
+                    Device device = kit.Devices.Single();
+                    var steps = new ProgramSteps();
+                    steps.Add(new CommandStep(device.InjectHandler.InjectCommand, new RetentionTime(0.0), null));
+                    var program = new StandAloneProgram { RunContext = new RunContext { ProgramSteps = steps, IsPreExecCheck = true } };
+                    device.RaiseBatchPreflightEnd(new BatchPreflightEventArgs(new BatchPreflight(new IBatchEntryPreflight[] { program })));
+                }
+                finally
+                {
+                    driver.Exit();
+                }
+            }
+        }
+
+        /// <summary>A batch entry that is a program of its own, not a sample.</summary>
+        private sealed class StandAloneProgram : IBatchEntryPreflight
+        {
+            public IRunContext RunContext { get; set; }
         }
     }
 }

@@ -5,6 +5,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Windows.Forms;
 using PalMachine;
+using Telbezo.Palplus.Base;
 using Telbezo.Palplus.Base.ParameterFramework;
 using Telbezo.Palplus.LocalTerminal;
 using Telbezo.Palplus.LocalTerminal.Application.Main;
@@ -101,6 +102,19 @@ namespace TerminalDesktop.Tests
                 t.Press(Keys.Escape);
                 t.Menu(issues);
                 Assert.IsType<ServiceIssuesScreenModel>(t.Screen);
+            }
+        }
+
+        [Fact]
+        public void T2_AStatusMessageOfTheRobotWhileTheTerminalIsDeactivatedIsShownWithoutError()
+        {
+            using (var t = new TerminalHarness())
+            {
+                Assert.IsType<MainScreenModel>(t.Screen);
+                // Deactivated as on shutdown or disconnect; the robot still sends its status.
+                t.Application.Deactivate();
+                t.Service<IMachineStatusService>().EmitStatusMessage(0, new StatusMessage(Guid.Empty, null, "Shutting down", new object[0]));
+                Assert.Equal("Shutting down", t.Controller.LatestStatusMessage);
             }
         }
     }

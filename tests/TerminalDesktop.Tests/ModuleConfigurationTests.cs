@@ -6,6 +6,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using Telbezo.Palplus.Base;
 using Telbezo.Palplus.Base.ParameterFramework;
+using Telbezo.Palplus.LocalTerminal;
 using Telbezo.Palplus.LocalTerminal.Application.Extensions;
 using Telbezo.Palplus.LocalTerminal.Application.Screens;
 using Telbezo.Palplus.LocalTerminal.Application.UserActions;
@@ -180,6 +181,68 @@ namespace TerminalDesktop.Tests
                 Assert.Same(module, t.Screen);
                 Assert.True(t.WaitFor(() => t.Module("Centrifuge").GetValue("TotalRotorRevolutionCount").Equals(10)));
                 Assert.Equal(1, t.Module("Centrifuge").GetValue("TotalCentrifugationCycleCount"));
+            }
+        }
+
+        [Fact]
+        public void ATemplateSelectedForImportKeepsNoErrorWhenASecondIsSelected()
+        {
+            string usb = Path.Combine(Path.GetTempPath(), "term2-usb-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(usb);
+            Environment.SetEnvironmentVariable("PAL_USB_DISK", usb);
+            try
+            {
+                using (var t = new TerminalHarness())
+                {
+                    t.Controller.UserRole = AccessLevels.Administrator;
+                    t.Menu(TerminalResources.MenuItem_Setup, TerminalResources.MenuItem_Modules);
+                    ((ModuleCategoryListScreenModel)t.Screen).SelectedModuleCategory = "VialTypes";
+                    ((ModuleCategoryListScreenModel)t.Screen).ShowModulesByCategory();
+                    var list = (ModuleListScreenModel)t.Screen;
+                    t.Controller.UserRole = AccessLevels.Service | AccessLevels.Manufacturing;
+                    foreach (string name in new[] { "Vial3mL", "Vial4mL" })
+                    {
+                        list.SelectedModule = list.ModuleList.Single(m => m.Name == "Vial2mL");
+                        t.Menu(string.Format(TerminalResources.MenuItem_CopyModule, "Vial2mL"));
+                        ((SetModuleNameScreenModel)t.Screen).Text = name;
+                        t.Press(Keys.B);
+                        list.SelectedModule = list.ModuleList.Single(m => m.Name == name);
+                        t.AnswerDialogs(Keys.Return, Keys.Down, Keys.Return);
+                        t.Menu(string.Format(TerminalResources.MenuItem_ExportModuleType, name));
+                        t.Menu(string.Format(TerminalResources.MenuItem_DeleteModule, name));
+                    }
+                    t.Controller.ActivateHomeScreen();
+                    t.Menu(TerminalResources.MenuItem_Maintenance, TerminalResources.MenuItem_ImportModuleTypes);
+                    var import = (ImportTemplatesScreenModel)t.Screen;
+                    var first = import.FilteredTemplateInfos.Single(i => i.MachineObjectReference.ObjectName == "Vial3mL");
+                    import.ChangeSelection(first);
+                    import.ChangeSelection(import.FilteredTemplateInfos.Single(i => i.MachineObjectReference.ObjectName == "Vial4mL"));
+                    Assert.True(first.IsSelected);
+                    Assert.False(first.HasError, first.ErrorMessage);
+                    t.AnswerDialogs(Keys.Return);
+                    t.Press(Keys.B);
+                    Assert.NotNull(t.Module("Vial3mL"));
+                    Assert.NotNull(t.Module("Vial4mL"));
+                }
+            }
+            finally { Environment.SetEnvironmentVariable("PAL_USB_DISK", null); Directory.Delete(usb, true); }
+        }
+
+        [Fact]
+        public void TheMenuEntryUnderTheFingerIsTheOneChosenAlsoBelowTheSeparatorOfAHiddenEntry()
+        {
+            using (var t = new TerminalHarness("PalMachine.config"))
+            {
+                t.Controller.UserRole = AccessLevels.CustomerService;
+                t.OpenModule("Slot1");
+                t.Press(UIConfiguration.ButtonA);
+                // The page shows "Set default value" (0..24), the separator after the hidden "Rename" (24..30),
+                // "CheckSlotPositionUtility" (30..54) and "PickToolUtility" (54..78).
+                Form page = System.Windows.Forms.Application.OpenForms.OfType<KeyPreviewForm>().Last(f => f != t.Window && f.Visible && !(f is MessageDialog));
+                typeof(Control).GetMethod("OnMouseMove", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(page, new object[] { new MouseEventArgs(MouseButtons.None, 0, 20, 50, 0) });
+                var shown = (ActionMenuControl.ActionMenuPage)page.GetType().GetField("page", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(page);
+                Assert.Equal("CheckSlotPositionUtility", shown.SelectedItem.Text);
+                t.Press(Keys.Escape);
             }
         }
     }

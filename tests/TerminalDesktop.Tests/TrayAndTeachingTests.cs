@@ -1,7 +1,9 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using System.Xml.Linq;
 using Telbezo.Palplus.Base;
 using Telbezo.Palplus.Base.Mathematics;
 using Telbezo.Palplus.Base.ParameterFramework;
@@ -189,6 +191,94 @@ namespace TerminalDesktop.Tests
                 }
                 Assert.Equal(0.001, t.Module("CollisionAvoidance").GetValue<double>("LeftBoundary"), 6);
                 Assert.Equal(0.649, t.Module("CollisionAvoidance").GetValue<double>("RightBoundary"), 6);
+            }
+        }
+
+        [Fact]
+        public void T5_TheStandbyPositionPageShowsTheTeachPointsZ()
+        {
+            using (var t = new TerminalHarness("PalMachine.config"))
+            {
+                t.Controller.UserRole = AccessLevels.Service | AccessLevels.Administrator;
+                t.OpenModule("RobotArmLeft");
+                t.Menu(TerminalResources.MenuItem_TeachStandbyPosition);
+                var standby = Assert.IsType<TeachStandbyPositionScreenModel>(t.Screen);
+                standby.TeachPoint = new Vector(0.1, 0.2, 0.05, "m");
+                var rows = Controls<FormattedListView>(t.Window).Single(l => l.Visible).Items.Cast<NumericListViewItem>().ToArray();
+                Assert.True(t.WaitFor(() => System.Math.Abs(rows[0].Value - standby.TeachPoint.X) < 1e-9));
+                Assert.NotEqual(0, standby.TeachPoint.Z);
+                Assert.Equal(standby.TeachPoint.Z, rows[2].Value, 9);
+            }
+        }
+
+        [Fact]
+        public void T5_TeachingATrayStartsOnARobotWithAChangeStationOfTwoSlots()
+        {
+            // Beside the park station, a change station with two change slots.
+            string configuration = TerminalHarness.ConfigurationVariant(root =>
+            {
+                XNamespace ns = root.Name.Namespace;
+                Func<string, string, XElement> part = (description, name) => new XElement(ns + "MachineObject",
+                    new XAttribute("descriptionName", description), new XAttribute("objectId", Guid.NewGuid()), new XAttribute("name", name));
+                XElement station = part("ChangeStationDescription", "ChangeStation");
+                station.Add(part("ChangeSlotDescription", "ChangeSlot1"), part("ChangeSlotDescription", "ChangeSlot2"));
+                root.Descendants(ns + "MachineObject").First(o => (string)o.Attribute("name") == "ParkStation").AddAfterSelf(station);
+            });
+            using (var t = new TerminalHarness(configuration))
+            {
+                t.Controller.UserRole = AccessLevels.Service | AccessLevels.Administrator;
+                t.OpenModule("Tray1");
+                t.Menu(TerminalResources.MenuItem_TeachModule);
+                Assert.True(t.WaitFor(() => t.Screen is ModuleTeachScreenModel));
+            }
+        }
+
+        [Fact]
+        public void T5_CheckingTeachingSkipsAnUntaughtFirstPointAndChecksTheTaughtOnes()
+        {
+            // The tray holder's first point (left arm) untaught: the check starts on its second point.
+            string configuration = TerminalHarness.ConfigurationVariant(root =>
+            {
+                XElement holder = root.Descendants(root.Name.Namespace + "MachineObject").First(o => (string)o.Attribute("name") == "TrayHolder");
+                XElement first = holder.Element(root.Name.Namespace + "TeachPoints").Elements().First();
+                first.SetAttributeValue("x", "0");
+                first.SetAttributeValue("y", "0");
+                first.SetAttributeValue("z", "0");
+            });
+            using (var t = new TerminalHarness(configuration))
+            {
+                t.Controller.UserRole = AccessLevels.Service | AccessLevels.Administrator;
+                t.OpenModule("TrayHolder");
+                t.Menu(TerminalResources.MenuItem_CheckTeaching);
+                var check = (CheckModuleScreenModel)null;
+                Assert.True(t.WaitFor(() => (check = t.Screen as CheckModuleScreenModel) != null));
+                Assert.Equal(TeachPoints.SecondTeachPoint, check.SelectedTeachPoint);
+                Assert.Equal(0.3, check.TeachPoint.X, 6);
+            }
+        }
+
+        [Fact]
+        public void T5_ACheckRefusedForPointsTooCloseToZeroLeavesTheRobotOutOfMaintenanceMode()
+        {
+            // The tray holder's points (left arm) all within 1 mm of zero: taught, but with no point the check takes.
+            string configuration = TerminalHarness.ConfigurationVariant(root =>
+            {
+                XElement holder = root.Descendants(root.Name.Namespace + "MachineObject").First(o => (string)o.Attribute("name") == "TrayHolder");
+                foreach (XElement point in holder.Element(root.Name.Namespace + "TeachPoints").Elements())
+                {
+                    point.SetAttributeValue("x", "0.5");
+                    point.SetAttributeValue("y", "0");
+                    point.SetAttributeValue("z", "0");
+                }
+            });
+            using (var t = new TerminalHarness(configuration))
+            {
+                t.Controller.UserRole = AccessLevels.Service | AccessLevels.Administrator;
+                t.OpenModule("TrayHolder");
+                t.AnswerDialogs(Keys.Return);
+                t.Menu(TerminalResources.MenuItem_CheckTeaching);
+                Assert.True(t.WaitFor(() => t.Controller.CurrentWorkflow == null && t.Screen is ModuleScreenModel));
+                Assert.True(t.Service<IMachineControlService>().CanLockResource(Guid.NewGuid(), RobotResources.Maintenance));
             }
         }
 
