@@ -921,7 +921,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
                         // Convert.ToInt32 rounds to the nearest integer and sends halves to the
                         // even neighbour, so 2.5 saves as 2 and 3.5 saves as 4. A value outside
                         // the int range is clamped first.
-                        int modified = Convert.ToInt32(Math.Max(int.MinValue, Math.Min(int.MaxValue, item.Value)));
+                        int modified = TerminalHelper.ToInt32Clamped(item.Value);
 
                         ParameterEditScreenModel.IsInEditMode = false;
                         ParameterEditScreenModel.SaveChangedParameter(param.Name, modified);

@@ -249,7 +249,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
 						// Convert.ToInt32 rounds to nearest, with halves going to even, so 2.5
 						// becomes 2 and 3.5 becomes 4. Values outside the int range are clamped
 						// first.
-						int value = Convert.ToInt32(Math.Max(int.MinValue, Math.Min(int.MaxValue, item.Value)));
+						int value = TerminalHelper.ToInt32Clamped(item.Value);
 						// Edit mode is cleared before saving, because a successful save rebuilds
 						// the list through the Parameters change.
 						SetupModulesScreenModel.IsInEditMode = false;

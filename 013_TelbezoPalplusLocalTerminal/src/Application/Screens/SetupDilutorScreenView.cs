@@ -291,7 +291,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
                 {
                     // Convert.ToInt32 rounds halves to even: 2.5 gives 2, 3.5 gives 4. Values
                     // outside the int range are first clamped to that range.
-                    int changedinteger = Convert.ToInt32(Math.Max(int.MinValue, Math.Min(int.MaxValue, numericListViewItem.Value)));
+                    int changedinteger = TerminalHelper.ToInt32Clamped(numericListViewItem.Value);
                     SetupModulesScreenModel.SaveChangedParameter(changedParameter, changedinteger);
                 }
                 else if (changedParameter.ParameterDescription.ValueType == typeof(double))

@@ -296,7 +296,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens {
                         // The editor works in double. Convert.ToInt32 rounds half to even, so 2.5
                         // becomes 2 and 3.5 becomes 4. Values outside the int range are clamped
                         // first.
-                        int value = Convert.ToInt32(Math.Max(int.MinValue, Math.Min(int.MaxValue, listItem.Value)));
+                        int value = TerminalHelper.ToInt32Clamped(listItem.Value);
                         this.SetupModulesScreenModel.SaveChangedParameter(parameter, value);
                     } 
                     else if(parameter.ParameterDescription.ValueType == typeof (double)) 

@@ -300,7 +300,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
                         // Convert.ToInt32 rounds to the nearest integer with ties to even, e.g.
                         // 2.5 gives 2 and 3.5 gives 4. A value outside the int range is clamped
                         // first.
-                        int intValue = Convert.ToInt32(Math.Max(int.MinValue, Math.Min(int.MaxValue, item.Value)));
+                        int intValue = TerminalHelper.ToInt32Clamped(item.Value);
 
                         // The edit flag is cleared before the save, in both branches.
                         SetupPretaughtObstacleScreenModel.IsInEditMode = false;

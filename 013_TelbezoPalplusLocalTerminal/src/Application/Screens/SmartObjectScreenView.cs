@@ -938,7 +938,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
 						// Convert.ToInt32 on a double rounds to the nearest integer, with ties
 						// going to the even one: 2.5 becomes 2 and 3.5 becomes 4. Values outside
 						// the int range are clamped first.
-						int newValue = Convert.ToInt32(Math.Max(int.MinValue, Math.Min(int.MaxValue, listItem.Value)));
+						int newValue = TerminalHelper.ToInt32Clamped(listItem.Value);
 						ParameterEditScreenModel.IsInEditMode = false;
 						ParameterEditScreenModel.SaveChangedParameter(parameter.Name, newValue);
 					}

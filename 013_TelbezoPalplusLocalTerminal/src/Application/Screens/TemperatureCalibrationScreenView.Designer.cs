@@ -275,7 +275,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
         {
           if (parameter.ParameterDescription.ValueType == typeof(int))
           {
-            int intVal = Convert.ToInt32(Math.Max(int.MinValue, Math.Min(int.MaxValue, listViewItem.Value)));
+            int intVal = TerminalHelper.ToInt32Clamped(listViewItem.Value);
             this.TemperatureCalibrationScreenModel.IsInEditMode = false;
             this.TemperatureCalibrationScreenModel.SaveChangedParameter(parameter.Name, intVal);
           }

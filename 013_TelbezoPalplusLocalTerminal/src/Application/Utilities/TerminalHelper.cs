@@ -202,6 +202,15 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Utilities
 		}
 
 		/// <summary>
+		/// Converts an editor value for an int parameter: a value outside the int range is clamped to
+		/// it, then Convert.ToInt32 rounds to the nearest integer, halves to even.
+		/// </summary>
+		public static int ToInt32Clamped(double value)
+		{
+			return Convert.ToInt32(Math.Max(int.MinValue, Math.Min(int.MaxValue, value)));
+		}
+
+		/// <summary>
 		/// Limits a single step to one third of the value range.
 		/// </summary>
 		const double MaxRangeIncrementsFactor = 100d / 300d;
