@@ -195,17 +195,13 @@ namespace TerminalDesktop.Tests
                 using (var t = new TerminalHarness())
                 {
                     t.Controller.UserRole = AccessLevels.Administrator;
-                    t.Menu(TerminalResources.MenuItem_Setup, TerminalResources.MenuItem_Modules);
-                    ((ModuleCategoryListScreenModel)t.Screen).SelectedModuleCategory = "VialTypes";
-                    ((ModuleCategoryListScreenModel)t.Screen).ShowModulesByCategory();
-                    var list = (ModuleListScreenModel)t.Screen;
+                    var list = OpenCategory(t, "VialTypes");
                     t.Controller.UserRole = AccessLevels.Service | AccessLevels.Manufacturing;
                     foreach (string name in new[] { "Vial3mL", "Vial4mL" })
                     {
                         list.SelectedModule = list.ModuleList.Single(m => m.Name == "Vial2mL");
                         t.Menu(string.Format(TerminalResources.MenuItem_CopyModule, "Vial2mL"));
-                        ((SetModuleNameScreenModel)t.Screen).Text = name;
-                        t.Press(Keys.B);
+                        Name(t, name);
                         list.SelectedModule = list.ModuleList.Single(m => m.Name == name);
                         t.AnswerDialogs(Keys.Return, Keys.Down, Keys.Return);
                         t.Menu(string.Format(TerminalResources.MenuItem_ExportModuleType, name));

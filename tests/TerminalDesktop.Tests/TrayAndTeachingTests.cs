@@ -237,14 +237,7 @@ namespace TerminalDesktop.Tests
         public void T5_CheckingTeachingSkipsAnUntaughtFirstPointAndChecksTheTaughtOnes()
         {
             // The tray holder's first point (left arm) untaught: the check starts on its second point.
-            string configuration = TerminalHarness.ConfigurationVariant(root =>
-            {
-                XElement holder = root.Descendants(root.Name.Namespace + "MachineObject").First(o => (string)o.Attribute("name") == "TrayHolder");
-                XElement first = holder.Element(root.Name.Namespace + "TeachPoints").Elements().First();
-                first.SetAttributeValue("x", "0");
-                first.SetAttributeValue("y", "0");
-                first.SetAttributeValue("z", "0");
-            });
+            string configuration = TrayHolderPointsAt("0", 1);
             using (var t = new TerminalHarness(configuration))
             {
                 t.Controller.UserRole = AccessLevels.Service | AccessLevels.Administrator;
@@ -261,16 +254,7 @@ namespace TerminalDesktop.Tests
         public void T5_ACheckRefusedForPointsTooCloseToZeroLeavesTheRobotOutOfMaintenanceMode()
         {
             // The tray holder's points (left arm) all within 1 mm of zero: taught, but with no point the check takes.
-            string configuration = TerminalHarness.ConfigurationVariant(root =>
-            {
-                XElement holder = root.Descendants(root.Name.Namespace + "MachineObject").First(o => (string)o.Attribute("name") == "TrayHolder");
-                foreach (XElement point in holder.Element(root.Name.Namespace + "TeachPoints").Elements())
-                {
-                    point.SetAttributeValue("x", "0.5");
-                    point.SetAttributeValue("y", "0");
-                    point.SetAttributeValue("z", "0");
-                }
-            });
+            string configuration = TrayHolderPointsAt("0.5", int.MaxValue);
             using (var t = new TerminalHarness(configuration))
             {
                 t.Controller.UserRole = AccessLevels.Service | AccessLevels.Administrator;
@@ -281,6 +265,18 @@ namespace TerminalDesktop.Tests
                 Assert.True(t.Service<IMachineControlService>().CanLockResource(Guid.NewGuid(), RobotResources.Maintenance));
             }
         }
+
+        // A robot whose tray holder has its first `count` teach points (the left arm's first) at x, 0, 0.
+        private static string TrayHolderPointsAt(string x, int count) => TerminalHarness.ConfigurationVariant(root =>
+        {
+            XElement holder = root.Descendants(root.Name.Namespace + "MachineObject").First(o => (string)o.Attribute("name") == "TrayHolder");
+            foreach (XElement point in holder.Element(root.Name.Namespace + "TeachPoints").Elements().Take(count))
+            {
+                point.SetAttributeValue("x", x);
+                point.SetAttributeValue("y", "0");
+                point.SetAttributeValue("z", "0");
+            }
+        });
 
         private static IEnumerable<T> Controls<T>(Control parent) where T : Control
             => parent.Controls.Cast<Control>().SelectMany(c => (c is T ? new[] { (T)c } : new T[0]).Concat(Controls<T>(c)));
