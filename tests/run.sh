@@ -9,6 +9,11 @@ passed=0; failed=0
 for dll in bin/tests/*.Tests.dll; do
   # A test assembly that hangs counts as failed (no summary line) instead of holding CI.
   out=$(timeout 1200 xvfb-run -a mono "$runner" "$dll" -noshadow -noappdomain 2>&1); echo "$out"
+  # Mono itself sometimes dies in native code (SIGSEGV in its XmlSerializer's emitted assembly): that run is made once more.
+  if echo "$out" | grep -qE 'Native Crash Reporting|Got a SIG|Basic Fault Address Reporting'; then
+    echo "mono crashed in native code; running $dll once more"
+    out=$(timeout 1200 xvfb-run -a mono "$runner" "$dll" -noshadow -noappdomain 2>&1); echo "$out"
+  fi
   line=$(echo "$out" | grep -E '^\s*\S+\s+Total: [0-9]+' | tail -1)
   total=$(echo "$line" | sed -E 's/.*Total: ([0-9]+).*/\1/'); fail=$(echo "$line" | sed -E 's/.*Failed: ([0-9]+).*/\1/')
   errs=$(echo "$line" | sed -E 's/.*Errors: ([0-9]+).*/\1/')
