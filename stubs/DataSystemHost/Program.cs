@@ -530,6 +530,13 @@ namespace DataSystemHost
                 Print("sample {0}: the sampler is {1}", i + 1, device.DelayTermination ? "still busy" : "done");
                 device.RaiseBroadcast(new BroadcastEventArgs(Broadcast.SampleDone));
             }
+            // A real run records for minutes, long past the robot's last step; this host's runs end
+            // at once, so the sequence ends only when the sampler is ready for a command again.
+            DateTime ready = DateTime.Now.AddMinutes(2);
+            while (manager.TriPlusIIVirtualInstrumentServiceProxy.IsReadyForDirectCommand() != "" && DateTime.Now < ready)
+            {
+                Thread.Sleep(200);
+            }
             device.RaiseSequenceEnd(new SequencePreflightEventArgs(sequence));
             Print("sequence end");
         }
