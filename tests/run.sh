@@ -5,14 +5,15 @@ cd "$(dirname "$0")/.."
 dotnet build Palplus.slnx -nologo -v q || exit 1
 runner=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe)
 export MONO_IOMAP=all
+run_tests() { timeout 1200 xvfb-run -a mono "$runner" "$1" -noshadow -noappdomain 2>&1; }
 passed=0; failed=0
 for dll in bin/tests/*.Tests.dll; do
   # A test assembly that hangs counts as failed (no summary line) instead of holding CI.
-  out=$(timeout 1200 xvfb-run -a mono "$runner" "$dll" -noshadow -noappdomain 2>&1); echo "$out"
+  out=$(run_tests "$dll"); echo "$out"
   # Mono itself sometimes dies in native code (SIGSEGV in its XmlSerializer's emitted assembly): that run is made once more.
   if echo "$out" | grep -qE 'Native Crash Reporting|Got a SIG|Basic Fault Address Reporting'; then
     echo "mono crashed in native code; running $dll once more"
-    out=$(timeout 1200 xvfb-run -a mono "$runner" "$dll" -noshadow -noappdomain 2>&1); echo "$out"
+    out=$(run_tests "$dll"); echo "$out"
   fi
   line=$(echo "$out" | grep -E '^\s*\S+\s+Total: [0-9]+' | tail -1)
   total=$(echo "$line" | sed -E 's/.*Total: ([0-9]+).*/\1/'); fail=$(echo "$line" | sed -E 's/.*Failed: ([0-9]+).*/\1/')

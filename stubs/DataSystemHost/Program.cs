@@ -522,23 +522,25 @@ namespace DataSystemHost
                 injectHandler.Inject();
                 bool injected = injectHandler.WaitForInjectResponse(TimeSpan.FromMinutes(2));
                 Print("sample {0}: {1}", i + 1, injected ? "injected" : "no inject response within 2 minutes");
-                DateTime end = DateTime.Now.AddMinutes(2);
-                while (device.DelayTermination && DateTime.Now < end)
-                {
-                    Thread.Sleep(200);
-                }
+                WaitWhile(() => device.DelayTermination);
                 Print("sample {0}: the sampler is {1}", i + 1, device.DelayTermination ? "still busy" : "done");
                 device.RaiseBroadcast(new BroadcastEventArgs(Broadcast.SampleDone));
             }
             // A real run records for minutes, long past the robot's last step; this host's runs end
             // at once, so the sequence ends only when the sampler is ready for a command again.
-            DateTime ready = DateTime.Now.AddMinutes(2);
-            while (manager.TriPlusIIVirtualInstrumentServiceProxy.IsReadyForDirectCommand() != "" && DateTime.Now < ready)
+            WaitWhile(() => manager.TriPlusIIVirtualInstrumentServiceProxy.IsReadyForDirectCommand() != "");
+            device.RaiseSequenceEnd(new SequencePreflightEventArgs(sequence));
+            Print("sequence end");
+        }
+
+        /// <summary>Waits while busy holds, for two minutes at most.</summary>
+        private static void WaitWhile(Func<bool> busy)
+        {
+            DateTime end = DateTime.Now.AddMinutes(2);
+            while (busy() && DateTime.Now < end)
             {
                 Thread.Sleep(200);
             }
-            device.RaiseSequenceEnd(new SequencePreflightEventArgs(sequence));
-            Print("sequence end");
         }
 
         /// <summary>The sample's program: Position and Volume assignments and the Inject command.</summary>

@@ -104,14 +104,11 @@ namespace PalMachine.Tests
             string timingDirectory = SchedulerConfiguration.Instance.TimingInformationStorageDirectory;
             Directory.CreateDirectory(timingDirectory);
             // The store keeps 100 files; the least recently used one was cut short (for example by a power loss).
-            var added = new List<string>();
             for (int i = Directory.GetFiles(timingDirectory).Length; i < 99; i++)
             {
-                added.Add(Path.Combine(timingDirectory, "Method" + Guid.NewGuid().ToString("N") + ".timing"));
-                File.WriteAllText(added.Last(), "<SampleTimingInfoEntity />");
+                File.WriteAllText(Path.Combine(timingDirectory, "Method" + Guid.NewGuid().ToString("N") + ".timing"), "<SampleTimingInfoEntity />");
             }
             string damaged = Path.Combine(timingDirectory, "Damaged" + Guid.NewGuid().ToString("N") + ".timing");
-            added.Add(damaged);
             File.WriteAllText(damaged, "<SampleTimingInfoEntity methodHash=");
             File.SetLastAccessTime(damaged, new DateTime(2000, 1, 1));
             int count = Directory.GetFiles(timingDirectory).Length;
@@ -135,8 +132,8 @@ namespace PalMachine.Tests
             }
             finally
             {
-                // The method's timing is removed too, so that a later run calculates and stores it again.
-                foreach (string file in Directory.GetFiles(timingDirectory).Where(f => added.Contains(f) || File.GetLastWriteTime(f) >= start))
+                // The files written here and the method's timing are removed, so that a later run calculates and stores it again.
+                foreach (string file in Directory.GetFiles(timingDirectory).Where(f => File.GetLastWriteTime(f) >= start))
                 {
                     File.Delete(file);
                 }

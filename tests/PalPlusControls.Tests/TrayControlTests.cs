@@ -2,10 +2,13 @@ using System;
 using System.IO;
 using System.Linq;
 using PalMachine;
+using Telbezo.Palplus.Base;
 using Telbezo.Palplus.Integration.Controls.TrayControls.ViewModel;
 using Telbezo.Palplus.Integration.Driver;
 using Telbezo.Palplus.Integration.Driver.Controls;
 using Telbezo.Palplus.Integration.Driver.Controls.TrayConfigurations;
+using Telbezo.Palplus.PalPlusApi;
+using Telbezo.Palplus.PalPlusApi.Offline;
 using Xunit;
 
 namespace PalPlusControls.Tests
@@ -78,16 +81,16 @@ namespace PalPlusControls.Tests
         }
 
         /// <summary>The shipped robot (its Slot1 holds a rack), with a custom rack type beside the rectangle ones.</summary>
-        private static Telbezo.Palplus.PalPlusApi.IServiceFactory WithCustomRackType()
+        private static IServiceFactory WithCustomRackType()
         {
-            Telbezo.Palplus.PalPlusApi.IServiceFactory robot = Robot.Open("PalMachine.config");
-            robot.GetService<Telbezo.Palplus.PalPlusApi.IMachineDataService>().CreateMachineObject(Telbezo.Palplus.Base.MachineObjectReference.FromObject("RackTypeCustomDescription", "Custom1", Guid.NewGuid()));
+            IServiceFactory robot = Robot.Open("PalMachine.config");
+            robot.GetService<IMachineDataService>().CreateMachineObject(MachineObjectReference.FromObject("RackTypeCustomDescription", "Custom1", Guid.NewGuid()));
             return robot;
         }
 
         private static Guid RackOfSlot1(TrayViewModel viewModel)
         {
-            viewModel.ControlConfiguration.GetSlotConfiguration(Slot1(viewModel).SlotReference, out _, out _, out Telbezo.Palplus.PalPlusApi.IMachineObjectData rack);
+            viewModel.ControlConfiguration.GetSlotConfiguration(Slot1(viewModel).SlotReference, out _, out _, out IMachineObjectData rack);
             return rack.ObjectId;
         }
 
@@ -109,7 +112,7 @@ namespace PalPlusControls.Tests
         public void TraySetupOverTheDriverKeepsTheRobotsRackWhenACustomRackTypeIsChosen()
         {
             string configuration = Path.GetTempFileName();
-            WithCustomRackType().GetService<Telbezo.Palplus.PalPlusApi.Offline.IMachineOfflineService>().WriteConfiguration(new Telbezo.Palplus.PalPlusApi.Offline.FilePalPlusDataProvider(configuration));
+            WithCustomRackType().GetService<IMachineOfflineService>().WriteConfiguration(new FilePalPlusDataProvider(configuration));
             using (var host = new PalMachineHost())
             {
                 host.Start(64000, configuration);

@@ -49,16 +49,16 @@ namespace TerminalDesktop.Tests
             t.Press(Keys.B);
         }
 
-        // Job "<name>Job" of method "<name>" (tool HS1) on Tray1's vials 1 to endIndex, stored through the services (the
+        // Job "<name>Job" of method "<name>" (tool HS1, script scriptName) on Tray1's vials 1 to endIndex (where the script has one), stored through the services (the
         // robot's scheduler keeps one storage in the process: each test has its own names).
-        private static void StoreJob(TerminalHarness t, string name, int endIndex)
+        private static void StoreJob(TerminalHarness t, string name, int endIndex, string scriptName = "TermMove", string script = Script)
         {
-            Storage(t).ImportScriptXml("TermMove", Script);
-            Storage(t).CreateMethod("TermMove", name);
-            var method = Storage(t).GetMethod(name + ".TermMove");
+            Storage(t).ImportScriptXml(scriptName, script);
+            Storage(t).CreateMethod(scriptName, name);
+            var method = Storage(t).GetMethod(name + "." + scriptName);
             method.SetValue("tool", Ref(t, "HS1"));
             Storage(t).SaveMethod(method);
-            Storage(t).CreateJob(name + ".TermMove", name + "Job");
+            Storage(t).CreateJob(name + "." + scriptName, name + "Job");
             var job = Storage(t).GetJob(name + "Job." + name);
             var values = job.SampleParameters.ToDictionary(p => p.Name, p => p.Name == "sampleTray" ? Ref(t, "Tray1") : p.Name == "endIndex" ? endIndex : p.Value);
             Storage(t).SaveJob(new JobDescription(name + "Job", name, job.SampleParameterDescriptions.Select(d => d.CreateParameterFromObject(values[d.Name])), job.SampleParameterDescriptions));
@@ -127,14 +127,7 @@ namespace TerminalDesktop.Tests
                 .Replace("waitTime : Time,", "waitTime : Time, factor : Float,");
             using (var t = new TerminalHarness())
             {
-                Storage(t).ImportScriptXml("TermFloat", script);
-                Storage(t).CreateMethod("TermFloat", "Floating");
-                var method = Storage(t).GetMethod("Floating.TermFloat");
-                method.SetValue("tool", Ref(t, "HS1"));
-                Storage(t).SaveMethod(method);
-                Storage(t).CreateJob("Floating.TermFloat", "FloatingJob");
-                var job = Storage(t).GetJob("FloatingJob.Floating");
-                Storage(t).SaveJob(new JobDescription("FloatingJob", "Floating", job.SampleParameters.Select(p => p.Name == "sampleTray" ? p.ParameterDescription.CreateParameterFromObject(Ref(t, "Tray1")) : p), job.SampleParameterDescriptions));
+                StoreJob(t, "Floating", 1, "TermFloat", script);
                 StartJob(t, "FloatingJob.Floating");
                 Assert.True(t.WaitFor(() => t.Screen is JobListExecutionScreenModel && !t.Controller.JobExecutor.IsRunning));
                 var done = t.Controller.JobExecutor.JobLists.Single();

@@ -234,7 +234,7 @@ namespace TerminalDesktop.Tests
                 t.Press(UIConfiguration.ButtonA);
                 // The page shows "Set default value" (0..24), the separator after the hidden "Rename" (24..30),
                 // "CheckSlotPositionUtility" (30..54) and "PickToolUtility" (54..78).
-                Form page = System.Windows.Forms.Application.OpenForms.OfType<KeyPreviewForm>().Last(f => f != t.Window && f.Visible && !(f is MessageDialog));
+                Form page = t.MenuPage;
                 typeof(Control).GetMethod("OnMouseMove", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(page, new object[] { new MouseEventArgs(MouseButtons.None, 0, 20, 50, 0) });
                 var shown = (ActionMenuControl.ActionMenuPage)page.GetType().GetField("page", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(page);
                 Assert.Equal("CheckSlotPositionUtility", shown.SelectedItem.Text);

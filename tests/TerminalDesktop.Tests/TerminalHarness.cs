@@ -120,13 +120,16 @@ namespace TerminalDesktop.Tests
             return Screen as ModuleScreenModel;
         }
 
+        /// <summary>The menu page open over the terminal (null when none is).</summary>
+        public KeyPreviewForm MenuPage => System.Windows.Forms.Application.OpenForms.OfType<KeyPreviewForm>().LastOrDefault(f => f != Window && f.Visible && !(f is MessageDialog));
+
         /// <summary>Presses a key of the terminal: on an open menu page when there is one, else on the terminal.</summary>
         public void Press(params Keys[] keys)
         {
             foreach (Keys key in keys)
             {
                 var e = new KeyEventArgs(key);
-                KeyPreviewForm page = System.Windows.Forms.Application.OpenForms.OfType<KeyPreviewForm>().LastOrDefault(f => f != Window && f.Visible && !(f is MessageDialog));
+                KeyPreviewForm page = MenuPage;
                 if (page != null)
                 {
                     onKeyDown.Invoke(page.ActiveControl ?? page, new object[] { e });

@@ -19,9 +19,9 @@ namespace TerminalDesktop.Tests
     /// <summary>T4 (tray configuration) and T5 (teaching), on the stand-in's robot, as a service engineer.</summary>
     public class TrayAndTeachingTests
     {
-        private static TerminalHarness Robot()
+        private static TerminalHarness Robot(string configuration = "PalMachine.config")
         {
-            var t = new TerminalHarness("PalMachine.config");
+            var t = new TerminalHarness(configuration);
             t.Controller.UserRole = AccessLevels.Service | AccessLevels.Administrator;
             return t;
         }
@@ -197,9 +197,8 @@ namespace TerminalDesktop.Tests
         [Fact]
         public void T5_TheStandbyPositionPageShowsTheTeachPointsZ()
         {
-            using (var t = new TerminalHarness("PalMachine.config"))
+            using (var t = Robot())
             {
-                t.Controller.UserRole = AccessLevels.Service | AccessLevels.Administrator;
                 t.OpenModule("RobotArmLeft");
                 t.Menu(TerminalResources.MenuItem_TeachStandbyPosition);
                 var standby = Assert.IsType<TeachStandbyPositionScreenModel>(t.Screen);
@@ -224,9 +223,8 @@ namespace TerminalDesktop.Tests
                 station.Add(part("ChangeSlotDescription", "ChangeSlot1"), part("ChangeSlotDescription", "ChangeSlot2"));
                 root.Descendants(ns + "MachineObject").First(o => (string)o.Attribute("name") == "ParkStation").AddAfterSelf(station);
             });
-            using (var t = new TerminalHarness(configuration))
+            using (var t = Robot(configuration))
             {
-                t.Controller.UserRole = AccessLevels.Service | AccessLevels.Administrator;
                 t.OpenModule("Tray1");
                 t.Menu(TerminalResources.MenuItem_TeachModule);
                 Assert.True(t.WaitFor(() => t.Screen is ModuleTeachScreenModel));
@@ -238,9 +236,8 @@ namespace TerminalDesktop.Tests
         {
             // The tray holder's first point (left arm) untaught: the check starts on its second point.
             string configuration = TrayHolderPointsAt("0", 1);
-            using (var t = new TerminalHarness(configuration))
+            using (var t = Robot(configuration))
             {
-                t.Controller.UserRole = AccessLevels.Service | AccessLevels.Administrator;
                 t.OpenModule("TrayHolder");
                 t.Menu(TerminalResources.MenuItem_CheckTeaching);
                 var check = (CheckModuleScreenModel)null;
@@ -255,9 +252,8 @@ namespace TerminalDesktop.Tests
         {
             // The tray holder's points (left arm) all within 1 mm of zero: taught, but with no point the check takes.
             string configuration = TrayHolderPointsAt("0.5", int.MaxValue);
-            using (var t = new TerminalHarness(configuration))
+            using (var t = Robot(configuration))
             {
-                t.Controller.UserRole = AccessLevels.Service | AccessLevels.Administrator;
                 t.OpenModule("TrayHolder");
                 t.AnswerDialogs(Keys.Return);
                 t.Menu(TerminalResources.MenuItem_CheckTeaching);
