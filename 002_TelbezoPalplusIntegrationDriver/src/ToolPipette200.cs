@@ -398,10 +398,9 @@ namespace
             {
                 // The stored int is parsed from its decimal text. For example, a stored 8 becomes
                 // "8" and then Pipette200uL. A number with no member, such as 7, comes back as an
-                // unnamed value without error. When the key is missing, the nullable gives no
-                // number to parse, so NotSpecified is returned.
-                if (!NeedleGuideType.HasValue) return NeedleGuideTypeOptions.NotSpecified;
-                return (NeedleGuideTypeOptions)Enum.Parse(typeof(NeedleGuideTypeOptions), NeedleGuideType.ToString());
+                // unnamed value without error. When the key is missing, 0 is parsed, which is
+                // NotSpecified.
+                return (NeedleGuideTypeOptions)Enum.Parse(typeof(NeedleGuideTypeOptions), NeedleGuideType.GetValueOrDefault().ToString());
             }
         }
 
@@ -429,8 +428,7 @@ namespace
                 // This uses the same conversion against the facade enum. A stored 8 has no member
                 // here and comes back as an unnamed value, while a missing key gives
                 // NotSpecified.
-                if (!NeedleGuideTypeFacade.HasValue) return NeedleGuideTypeFacadeOptions.NotSpecified;
-                return (NeedleGuideTypeFacadeOptions)Enum.Parse(typeof(NeedleGuideTypeFacadeOptions), NeedleGuideTypeFacade.ToString());
+                return (NeedleGuideTypeFacadeOptions)Enum.Parse(typeof(NeedleGuideTypeFacadeOptions), NeedleGuideTypeFacade.GetValueOrDefault().ToString());
             }
         }
 

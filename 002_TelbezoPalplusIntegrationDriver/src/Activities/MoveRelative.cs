@@ -172,7 +172,7 @@ namespace Telbezo.Palplus.Integration.Driver.Activities
 	{
 		// When DrfOption is unset, this returns the default 0, which names no member; a stored
 		// number with no member, such as 3, parses to an unnamed enum value instead of failing.
-		get { return DrfOption == null ? default(DrfOptionOptions) : (DrfOptionOptions) Enum.Parse(typeof (DrfOptionOptions), DrfOption.ToString()); }
+		get { return (DrfOptionOptions) Enum.Parse(typeof (DrfOptionOptions), DrfOption.GetValueOrDefault().ToString()); }
 		// The setter always stores a value, so writing through the enum makes the parameter set.
 		set { DrfOption = (Int32) value; }
 	}

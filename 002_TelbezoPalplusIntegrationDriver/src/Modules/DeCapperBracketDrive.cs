@@ -57,7 +57,7 @@ namespace Telbezo.Palplus.Integration.Driver.Modules
                 // The integer code is parsed through its decimal text. Codes missing from the enum
                 // still parse, to unnamed numeric values, so callers must not assume a named
                 // member comes back. The enum is this class's own, not the heater's.
-                return (DeviceErrorOptions)Enum.Parse(typeof(DeviceErrorOptions), (this.DeviceError ?? (int)DeviceErrorOptions.None).ToString());
+                return (DeviceErrorOptions)Enum.Parse(typeof(DeviceErrorOptions), this.DeviceError.GetValueOrDefault().ToString());
             }
         }
 

@@ -399,11 +399,7 @@ namespace Telbezo.Palplus.Integration.Driver.Modules
 				// DeviceError is absent, None is returned. BridgeOverCurrentLimit and
 				// OverCurrentOrMidVoltageError share code 6, so both names compare equal to the
 				// parsed value, and printing that value yields only one of the two names.
-				if (!DeviceError.HasValue)
-				{
-					return DeviceErrorOptions.None;
-				}
-				return (DeviceErrorOptions)Enum.Parse(typeof(DeviceErrorOptions), DeviceError.ToString());
+				return (DeviceErrorOptions)Enum.Parse(typeof(DeviceErrorOptions), DeviceError.GetValueOrDefault().ToString());
 			}
 		 }
 

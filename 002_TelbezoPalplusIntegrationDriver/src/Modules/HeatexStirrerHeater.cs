@@ -144,9 +144,7 @@ namespace Telbezo.Palplus.Integration.Driver.Modules
                 // Enum.Parse also accepts numbers that no member defines, so a code the device
                 // reports but this enum lacks yields a bare numeric value rather than an error.
                 // Callers must not assume the result is always a named member.
-                if (!this.DeviceError.HasValue)
-                    return DeviceErrorOptions.None;
-                return (DeviceErrorOptions)Enum.Parse(typeof(DeviceErrorOptions), this.DeviceError.ToString());
+                return (DeviceErrorOptions)Enum.Parse(typeof(DeviceErrorOptions), this.DeviceError.GetValueOrDefault().ToString());
             }
         }
 

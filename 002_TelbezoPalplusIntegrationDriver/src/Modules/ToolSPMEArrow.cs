@@ -451,8 +451,7 @@ namespace Telbezo.Palplus.Integration.Driver.Modules
             get 
             { 
                 // NeedleGuideType is looked up again here, and a missing key returns NotSpecified.
-                int? value = NeedleGuideType;
-                return value.HasValue ? (NeedleGuideTypeOptions)Enum.Parse(typeof(NeedleGuideTypeOptions), value.ToString()) : NeedleGuideTypeOptions.NotSpecified;
+                return (NeedleGuideTypeOptions)Enum.Parse(typeof(NeedleGuideTypeOptions), NeedleGuideType.GetValueOrDefault().ToString());
             }
         }
 

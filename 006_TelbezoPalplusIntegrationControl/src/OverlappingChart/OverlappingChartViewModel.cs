@@ -35,9 +35,7 @@ namespace Telbezo.Palplus.Integration.Controls.OverlappingChart
         private DateTime executionEndTime;
         private DateTime systemTime;
         private List<Int32> jitteringActionBlockIds;
-        private ScheduleRuntimeEvent jitterRuntimeEvent;
-        private Int32 jitterActionBlockId;
-        private DateTime jitterTimeStamp;
+        private ScheduleEventArgs jitterEventArgs;
 
         public const Int32 RecalculationThreshold = 5;
         internal const string ScheduleProperty = "Schedule";
@@ -992,16 +990,14 @@ namespace Telbezo.Palplus.Integration.Controls.OverlappingChart
 
         private void StartJitterTimer(ScheduleRuntimeEvent runtimeEvent, Int32 actionblockId, DateTime timestamp)
         {
-            jitterRuntimeEvent = runtimeEvent;
-            jitterActionBlockId = actionblockId;
-            jitterTimeStamp = timestamp;
+            jitterEventArgs = new ScheduleEventArgs(runtimeEvent, actionblockId, timestamp);
             if (jitterTimer == null)
             {
                 jitterTimer = new Timer(JitterTimerInterval * 1000);
                 jitterTimer.Elapsed +=
                     (a, b) => 
                     {
-                        Dispatcher.BeginInvoke(new Action(() => { HandleActionBlockJitterEvent(new ScheduleEventArgs(jitterRuntimeEvent, jitterActionBlockId, jitterTimeStamp)); }));
+                        Dispatcher.BeginInvoke(new Action(() => { HandleActionBlockJitterEvent(jitterEventArgs); }));
                     };
             }
             if (!jitterTimer.Enabled)

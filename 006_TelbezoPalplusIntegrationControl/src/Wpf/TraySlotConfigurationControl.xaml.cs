@@ -16,22 +16,17 @@ namespace Telbezo.Palplus.Integration.Controls.Wpf
     /// </summary>
     public TraySlot Slot
     {
-      get { return (TraySlot)GetValue(slotProperty); }
-      set { SetValue(slotProperty, value); }
+      get { return (TraySlot)GetValue(SlotProperty); }
+      set { SetValue(SlotProperty, value); }
     }
-
-    /// <summary>
-    /// The registration of the dependency property backing "Slot".
-    /// </summary>
-    private static readonly System.Windows.DependencyProperty slotProperty = System.Windows.DependencyProperty.Register(
-            "Slot",
-            typeof(TraySlot),
-            typeof(TraySlotConfigurationControl),
-            new System.Windows.PropertyMetadata(null));
 
     /// <summary>
     /// Identifies the Slot dependency property for XAML and binding.
     /// </summary>
-    public static readonly System.Windows.DependencyProperty SlotProperty = slotProperty;
+    public static readonly System.Windows.DependencyProperty SlotProperty = System.Windows.DependencyProperty.Register(
+            "Slot",
+            typeof(TraySlot),
+            typeof(TraySlotConfigurationControl),
+            new System.Windows.PropertyMetadata(null));
   }
 }

@@ -608,24 +608,21 @@ namespace Telbezo.Palplus.Integration.Controls.ViewModel.RobotModel
             // robot base
             var robotBase = VisualFactory.CreateVisual("RobotBasic");
 
-            if (robotBase != null)
-            {
-                // robot
-                InteractionModel robotModel = InteractionFactory.GetInteractionModels(robotBase).FirstOrDefault(candidate => candidate.InteractionRoot == "RobotBasic");
-
-                robot = new Robot();
-                // viewport is assigned by Initialize(Viewport3D), which must run before Connect.
-                robot.Initialize(viewport, robotModel, robotArms, dataService);
-                robot.ToolUpdateChangedParametersEvent += OnToolUpdateChangedParameters;
-                foreach (var head in robot.RobotHeads)
-                {
-                    head.ToolChangedEvent += OnToolChanged;
-                }
-            }
-
             if (robotBase == null)
             {
                 return;
+            }
+
+            // robot
+            InteractionModel robotModel = InteractionFactory.GetInteractionModels(robotBase).FirstOrDefault(candidate => candidate.InteractionRoot == "RobotBasic");
+
+            robot = new Robot();
+            // viewport is assigned by Initialize(Viewport3D), which must run before Connect.
+            robot.Initialize(viewport, robotModel, robotArms, dataService);
+            robot.ToolUpdateChangedParametersEvent += OnToolUpdateChangedParameters;
+            foreach (var head in robot.RobotHeads)
+            {
+                head.ToolChangedEvent += OnToolChanged;
             }
 
             // obstacles

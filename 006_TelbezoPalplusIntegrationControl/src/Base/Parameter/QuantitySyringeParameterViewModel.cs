@@ -102,8 +102,8 @@ namespace Telbezo.Palplus.Integration.Controls.Base.Parameter
                 }
             }
 
-            // The result is built from the typed number with the parameter's unit, as used above.
-            return new Quantity((double)doubleValue, this.unit);
+            // The result is the quantity built above.
+            return qValue;
         }
 
         public override string GetError()

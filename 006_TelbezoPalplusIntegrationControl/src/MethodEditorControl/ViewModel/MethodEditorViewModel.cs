@@ -1111,13 +1111,6 @@ namespace Telbezo.Palplus.Integration.Controls.MethodEditorControl.ViewModel
                         return true;
                     }
 
-                    // A null paramValue gives empty text above, which does not parse, so it is
-                    // already reported invalid before this point.
-                    if (this.paramValue == null)
-                    {
-                        return false;
-                    }
-
                     double paramValue;
                     if (this.parameterDescription.HasUnit)
                     {

@@ -202,10 +202,10 @@ namespace Telbezo.Palplus.Integration.Controls.ToolStatusControl.ViewModel
             var toolStatusViewModel = toolStatusViewModels.FirstOrDefault(x => x.Tool.MachineObject.Parent.ObjectId.Equals(parentGuid));
             if (toolStatusViewModel != null)
             {
-                if (toolStatusViewModels.Any(x => !x.IsShowingOverview))
+                var alreadyExpanded = toolStatusViewModels.FirstOrDefault(x => !x.IsShowingOverview);
+                if (alreadyExpanded != null)
                 {
-                    var alreadyExpanded = toolStatusViewModels.FirstOrDefault(x => !x.IsShowingOverview);
-                    if (alreadyExpanded != null && alreadyExpanded.Tool.Name.Equals(toolStatusViewModel.Tool.Name) && !fromHead)
+                    if (alreadyExpanded.Tool.Name.Equals(toolStatusViewModel.Tool.Name) && !fromHead)
                     {
                         alreadyExpanded.IsHiddenInOverview = true;
                         alreadyExpanded.Header = $"{ControlsResources.ToolStatus_Header_NA} - {alreadyExpanded.Tool.Name}";

@@ -97,14 +97,6 @@ namespace Telbezo.Palplus.Integration.Controls.ToolStatusControl.WPF
             this.BorderBrush = System.Windows.Media.Brushes.Black;
             this.Child = this.layoutGrid;
 
-            // One row with a column per segment, so every cell gets the same width.
-            this.stepsGrid = new UniformGrid { Columns = this.ProgressBarSegments.Count, Rows = 1 };
-            this.stepsGrid.Height = this.Height;
-            this.stepsGrid.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
-            this.stepsGrid.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-
-            this.layoutGrid.Children.Add(this.stepsGrid);
-
             this.DrawProgressBar();
         }
 
@@ -317,7 +309,6 @@ namespace Telbezo.Palplus.Integration.Controls.ToolStatusControl.WPF
         {
             try
             {
-                this.stepsGrid.Children.Clear();
                 this.layoutGrid.Children.Clear();
 
                 // With no segments, for example before the control has loaded, the bar is only
@@ -364,6 +355,7 @@ namespace Telbezo.Palplus.Integration.Controls.ToolStatusControl.WPF
                 }
                 else
                 {
+                    // One row with a column per segment, so every cell gets the same width.
                     this.stepsGrid = new UniformGrid { Columns = this.ProgressBarSegments.Count, Rows = 1 };
                     this.stepsGrid.Height = this.Height;
                     this.stepsGrid.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;

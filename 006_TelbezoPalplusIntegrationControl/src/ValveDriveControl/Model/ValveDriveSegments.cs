@@ -23,7 +23,6 @@ namespace Telbezo.Palplus.Integration.Controls.ValveDriveControl.Model
             // segments 2, 3 and 4 follow at 90°, 180° and 270°.
             ValveDrive = valveDrive;
             segments = new List<Segment>();
-            Segments = segments;
             var segment1 = new Segment(1);
             var segment2 = new Segment(2);
             var segment3 = new Segment(3);
@@ -77,7 +76,7 @@ namespace Telbezo.Palplus.Integration.Controls.ValveDriveControl.Model
         /// <summary>
         ///     Segmente
         /// </summary>
-        public List<Segment> Segments { get; private set; }
+        public List<Segment> Segments { get { return segments; } }
 
         /// <summary>
         ///     ValveDrive

@@ -124,9 +124,9 @@ namespace Telbezo.Palplus.Integration.Controls.ValveDriveControl.ViewModel
             SelectedConfiguration.IsRemoved = true;
             if (ConfigurationList.Any())
             {
-                // The setter runs, so the ToSave flags are reset and the new selection is marked.
+                // The setter runs, so the ToSave flags are reset, the new selection is marked and
+                // the change is announced.
                 SelectedConfiguration = ConfigurationList.First();
-                OnPropertyChanged("SelectedConfiguration");
             }
             OnPropertyChanged("ConfigurationList");
         }

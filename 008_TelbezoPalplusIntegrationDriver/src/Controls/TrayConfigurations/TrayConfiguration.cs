@@ -170,27 +170,6 @@ namespace Telbezo.Palplus.Integration.Driver.Controls.TrayConfigurations
         }
 
         /// <summary>
-        /// Takes either a placed tray ("RackDescription") or a rectangle or custom type description.
-        /// </summary>
-        private TrayKind GetTrayKind(MachineObjectReference trayOrType)
-        {
-            if (trayOrType == null)
-            {
-                return TrayKind.None;
-            }
-
-            if (trayOrType.DescriptionName == "RackTypeRectangleDescription" || trayOrType.DescriptionName == "RackTypeCustomDescription" || trayOrType.DescriptionName == "RackDescription")
-            {
-                return TrayKind.Rack;
-            }
-            if (trayOrType.DescriptionName == "WellPlateTypeRectangleDescription" || trayOrType.DescriptionName == "WellPlateTypeCustomDescription" || trayOrType.DescriptionName == "WellPlateDescription")
-            {
-                return TrayKind.Wellplate;
-            }
-            return TrayKind.None;
-        }
-
-        /// <summary>
         /// Passing a null trayType removes the slot's tray. Passing a tray type of a different kind
         /// replaces the tray. Otherwise the existing tray keeps its identity and only its types are
         /// updated. A null slotReference throws; an unknown slot is traced and ignored.
@@ -210,9 +189,9 @@ namespace Telbezo.Palplus.Integration.Driver.Controls.TrayConfigurations
             }
 
             MachineObjectReference existingTrayReference = trayHolderData.Children.FirstOrDefault();
-            // GetTrayKind maps rectangle and custom type descriptions to the kind of the placed
+            // GetPlacedTrayKind maps rectangle and custom type descriptions to the kind of the placed
             // tray, so an existing tray of the same kind is kept.
-            if (trayType == null || GetTrayKind(existingTrayReference) != GetTrayKind(trayType))
+            if (trayType == null || TraySystem.GetPlacedTrayKind(existingTrayReference) != TraySystem.GetPlacedTrayKind(trayType))
             {
                 if (existingTrayReference != null)
                 {

@@ -458,7 +458,7 @@ namespace Telbezo.Palplus.PalPlusObjects.Spezialized
         /// The kind of the tray placed for a tray type: a custom rack or well plate type is placed
         /// as an ordinary rack or well plate, so it compares equal to that tray's kind.
         /// </summary>
-        private static TrayKind GetPlacedTrayKind(MachineObjectReference trayType)
+        internal static TrayKind GetPlacedTrayKind(MachineObjectReference trayType)
         {
             TrayKind kind = GetTrayKind(trayType);
             return kind == TrayKind.RackCustom ? TrayKind.Rack : kind == TrayKind.WellplateCustom ? TrayKind.Wellplate : kind;
@@ -517,7 +517,7 @@ namespace Telbezo.Palplus.PalPlusObjects.Spezialized
             if (trayKindNew != trayKindCurrent)
             {
                 // Create New Tray 
-                if (trayKindNew == TrayKind.Rack || trayKindNew == TrayKind.RackCustom)
+                if (trayKindNew == TrayKind.Rack)
                 {
                     string name = dataService.GenerateObjectName(MachineObjectReference.FromDescription("RackDescription"));
                     if (name == null)
@@ -528,7 +528,7 @@ namespace Telbezo.Palplus.PalPlusObjects.Spezialized
                     // later lookups use the stored identity.
                     slot.TrayReference = trayObject.GetReference();
                 }
-                else if (trayKindNew == TrayKind.Wellplate || trayKindNew == TrayKind.WellplateCustom)
+                else if (trayKindNew == TrayKind.Wellplate)
                 {
                     string name = dataService.GenerateObjectName(MachineObjectReference.FromDescription("WellPlateDescription"));
                     slot.TrayReference = MachineObjectReference.FromObject("WellPlateDescription", name, Guid.NewGuid());
@@ -540,7 +540,7 @@ namespace Telbezo.Palplus.PalPlusObjects.Spezialized
             if (slot.TrayReference != null)
             {
                 // update existing tray
-                if (trayKindNew == TrayKind.Rack || trayKindNew == TrayKind.RackCustom)
+                if (trayKindNew == TrayKind.Rack)
                 {
                     Rack rack = dataService.GetMachineObject(slot.TrayReference).ToModelObject<Rack>();
                     if (rack != null)
@@ -552,7 +552,7 @@ namespace Telbezo.Palplus.PalPlusObjects.Spezialized
                         dataService.SaveMachineObject(rack);
                     }
                 }
-                else if (trayKindNew == TrayKind.Wellplate || trayKindNew == TrayKind.WellplateCustom)
+                else if (trayKindNew == TrayKind.Wellplate)
                 {
                     WellPlate wellPlate = dataService.GetMachineObject(slot.TrayReference).ToModelObject<WellPlate>();
                     if (wellPlate != null)
