@@ -217,19 +217,11 @@ namespace Telbezo.Palplus.PalPlusApi
 				// tasks.
 				lock (_updateableObject)
 				{
-				if (!_updateableObject.TryGetValue(packet.ObjectId, out mobjToUpdate))
-				{
-					mobjToUpdate = _dataService.GetMachineObject(packet.ObjectId, ParameterFragment.CheckState) as IMachineObjectData;
-					if (_updateableObject.ContainsKey(packet.ObjectId))
+					if (!_updateableObject.TryGetValue(packet.ObjectId, out mobjToUpdate))
 					{
-						_updateableObject[packet.ObjectId] = mobjToUpdate;
-					}
-					else
-					{
+						mobjToUpdate = _dataService.GetMachineObject(packet.ObjectId, ParameterFragment.CheckState) as IMachineObjectData;
 						_updateableObject.Add(packet.ObjectId, mobjToUpdate);
 					}
-
-				}
 				}
 
 				if (mobjToUpdate == null)

@@ -130,20 +130,12 @@ namespace Telbezo.Palplus.Integration.Driver.Implementation
                 }
 
                 panelModel.PanelVisibility = visibility;
-                if (_driverSettingsCache.ContainsKey(robotInformationPanel))
-                {
-                    _driverSettingsCache[robotInformationPanel] = visibility;
-                }
             }
-            else
+
+            // Only titles already in the cache are updated; the cache never gains new keys here.
+            if (_driverSettingsCache.ContainsKey(robotInformationPanel))
             {
-                InformationCenterPanelVisibility panelVisibility;
-                if (_driverSettingsCache.TryGetValue(robotInformationPanel, out panelVisibility))
-                {
-                    // Only titles already in the cache are updated; the cache never gains new keys
-                    // here.
-                    _driverSettingsCache[robotInformationPanel] = visibility;
-                }
+                _driverSettingsCache[robotInformationPanel] = visibility;
             }
 
             return true;

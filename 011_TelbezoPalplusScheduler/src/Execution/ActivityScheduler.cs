@@ -142,12 +142,10 @@ namespace Telbezo.Palplus.Scheduler.Execution
                     logger.ErrorException(string.Format("Runtime error while running activity '{1}': {0}", ex.Message, due.Name), ex);
                     // After a runtime or state error, the remaining due calls still run; the failed
                     // call is already off the list and is not added back.
-                    continue;
                 }
                 catch (PalIllegalStateException ex)
                 {
                     logger.ErrorException(string.Format("An error occured when invoking activity '{0}: {1}'", due.Name, ex.Message), ex);
-                    continue;
                 }
             }
 

@@ -193,28 +193,7 @@ namespace Telbezo.Palplus.Integration.Driver.Implementation.Compare
                 {
                     if (module2.Children != null && module2.Children.Any())
                     {
-                        foreach (var children in module2.Children)
-                        {
-
-                            var childrenModule =
-                                _driver2.Services.GetConfigurationService().GetModule(children);
-                            if (childrenModule == null)
-                            {
-                                diffList.Add(new DiffObjectRemovedAdded(DiffReason.Added, children.Name, children.ModuleTypeName));
-                                continue;
-                            }
-                            // In a module pass, tools are skipped here because the tool pass
-                            // reports them. As in the removed branch below, a missing
-                            // childrenModule is reported from the reference.
-                            if (type.Equals(ModuleType.Module) && childrenModule.Definition.HasCapability("ITool"))
-                            {
-                                continue;
-                            }
-                            var parentObject = childrenModule.ParentObject;
-                            diffList.Add(new DiffObjectRemovedAdded(DiffReason.Added, childrenModule.Name, childrenModule.Definition.Name,
-                                parentObject == null ? string.Empty : parentObject.Name)
-                            );
-                        }
+                        AddOneSidedChildren(module2.Children, _driver2, DiffReason.Added, diffList, type);
                     }
                 }
 
@@ -223,34 +202,38 @@ namespace Telbezo.Palplus.Integration.Driver.Implementation.Compare
                 {
                     if (module1.Children != null && module1.Children.Any())
                     {
-                        foreach (var children in module1.Children)
-                        {
-                            var childrenModule =
-                             _driver1.Services.GetConfigurationService().GetModule(children);
-                            if (childrenModule != null)
-                            {
-                                //Tools are compared separately
-                                if (type.Equals(ModuleType.Module) && childrenModule.Definition.HasCapability("ITool"))
-                                {
-                                    continue;
-                                }
-                                
-                                var parentObject = childrenModule.ParentObject;
-                                diffList.Add(new DiffObjectRemovedAdded(DiffReason.Removed, childrenModule.Name, childrenModule.Definition.Name,
-                                    parentObject == null ? string.Empty : parentObject.Name)
-                                );
-                            }
-                            else
-                            {
-                                //WorkAround
-                                diffList.Add(new DiffObjectRemovedAdded(DiffReason.Removed, children.Name, children.ModuleTypeName)
-                                );
-                            }
-                        }
+                        AddOneSidedChildren(module1.Children, _driver1, DiffReason.Removed, diffList, type);
                     }
                 }
             }
             return diffList;
+        }
+
+        /// <summary>
+        /// Lists every child on the one side that has children as Added or Removed (per reason),
+        /// resolving each child through the given driver's configuration service.
+        /// </summary>
+        private static void AddOneSidedChildren(IEnumerable<IModuleReference> children, IPalPlusDriver driver,
+            DiffReason reason, List<IDiffObject> diffList, ModuleType type)
+        {
+            foreach (var child in children)
+            {
+                var childModule = driver.Services.GetConfigurationService().GetModule(child);
+                if (childModule == null)
+                {
+                    // WorkAround: a missing module is reported from the reference.
+                    diffList.Add(new DiffObjectRemovedAdded(reason, child.Name, child.ModuleTypeName));
+                    continue;
+                }
+                // In a module pass, tools are skipped because the tool pass reports them.
+                if (type.Equals(ModuleType.Module) && childModule.Definition.HasCapability("ITool"))
+                {
+                    continue;
+                }
+                var parentObject = childModule.ParentObject;
+                diffList.Add(new DiffObjectRemovedAdded(reason, childModule.Name, childModule.Definition.Name,
+                    parentObject == null ? string.Empty : parentObject.Name));
+            }
         }
 
         /// <summary>

@@ -115,15 +115,9 @@ namespace Telbezo.Palplus.Integration.Driver.Modules.Updateable
 
 				return parameters[parameterName];
 			}
-			set
-			{
-				if (writeableParameters.Contains(parameterName))
-				{
-					// Assigning null stores null as the value, and PrepareToSaveData then writes null for
-					// it when it is saved.
-					parameters[parameterName] = value;
-				}
-			}
+			// Assigning null stores null as the value, and PrepareToSaveData then writes null for it
+			// when it is saved.
+			set { SetParameterValue(parameterName, value); }
 		}
 
 		/// <summary>

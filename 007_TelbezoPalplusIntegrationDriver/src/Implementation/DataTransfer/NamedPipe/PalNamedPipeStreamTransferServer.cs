@@ -17,11 +17,16 @@ namespace Telbezo.Palplus.Integration.Driver.Implementation.DataTransfer.NamedPi
         {
             Name = pipeName;
 
+            _server = CreateServer(pipeName);
+
+        }
+
+        private static NamedPipeServerStream CreateServer(string pipeName)
+        {
             PipeSecurity pipeSecurity = new PipeSecurity();
             pipeSecurity.AddAccessRule(new PipeAccessRule(new SecurityIdentifier(WellKnownSidType.WorldSid, null), PipeAccessRights.ReadWrite, System.Security.AccessControl.AccessControlType.Allow));
 
-            _server = new NamedPipeServerStream(pipeName, PipeDirection.In, 1, PipeTransmissionMode.Byte, PipeOptions.Asynchronous, 4096, 4096, pipeSecurity);
-
+            return new NamedPipeServerStream(pipeName, PipeDirection.In, 1, PipeTransmissionMode.Byte, PipeOptions.Asynchronous, 4096, 4096, pipeSecurity);
         }
 
         public void Dispose()
@@ -77,10 +82,7 @@ namespace Telbezo.Palplus.Integration.Driver.Implementation.DataTransfer.NamedPi
 
                 GC.Collect();
 
-                PipeSecurity pipeSecurity = new PipeSecurity();
-                pipeSecurity.AddAccessRule(new PipeAccessRule(new SecurityIdentifier(WellKnownSidType.WorldSid, null), PipeAccessRights.ReadWrite, System.Security.AccessControl.AccessControlType.Allow));
-
-                _server = new NamedPipeServerStream(Name, PipeDirection.In, 1, PipeTransmissionMode.Byte, PipeOptions.Asynchronous, 4096, 4096, pipeSecurity);
+                _server = CreateServer(Name);
             }
         }
 
