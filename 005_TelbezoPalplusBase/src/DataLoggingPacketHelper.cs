@@ -107,8 +107,8 @@ namespace Telbezo.Palplus.Base
                 throw new InvalidDataException("Packet is invalid! pack=" + packet);
             }
             // The name is measured in UTF-8 bytes, which is what the buffer holds.
-            int nameByteCount = Encoding.UTF8.GetByteCount(packet.ParameterName);
-            if (nameByteCount > MAXIMUMPARAMETERLENGTH)
+            byte[] nameBytes = Encoding.UTF8.GetBytes(packet.ParameterName);
+            if (nameBytes.Length > MAXIMUMPARAMETERLENGTH)
             {
                 throw new ArgumentOutOfRangeException("Packet ParamaterName can have maximun " + MAXIMUMPARAMETERLENGTH + " bytes");
             }
@@ -121,7 +121,7 @@ namespace Telbezo.Palplus.Base
 
             // Four bytes header {2 bytes preamble + 2 bytes length}
             // 16 bytes object ID + 1 byte DataType + 1 byte Topic + 8 bytes DataValue + 8 bytes TimeStamp + ParameterName (up to 128-bytes) + 2 bytes CRC
-            buffer = new byte[MINIMUMPACKLENGTH + nameByteCount];
+            buffer = new byte[MINIMUMPACKLENGTH + nameBytes.Length];
 
             var offset = 4; // Skip preamble and packet length, since they are calculate at end of the buffer processing
 
@@ -162,9 +162,8 @@ namespace Telbezo.Palplus.Base
             Array.Copy(datapart, 0, buffer, offset, 8);
             offset += 8;
 
-            datapart = Encoding.UTF8.GetBytes(packet.ParameterName);
-            Array.Copy(datapart, 0, buffer, offset, datapart.Length);
-            offset += datapart.Length;
+            Array.Copy(nameBytes, 0, buffer, offset, nameBytes.Length);
+            offset += nameBytes.Length;
 
             // Example: name of 10 bytes ends at offset 46, so the packet length is 48 including
             // the CRC.
@@ -204,16 +203,7 @@ namespace Telbezo.Palplus.Base
             buffer = new byte[MINIMUMPACKLENGTH + MAXIMUMPARAMETERLENGTH];
             // A single Read may return fewer than 4 bytes on a healthy stream, so keep reading
             // until the header is complete or the peer closes the connection.
-            int readBytes = 0;
-            while (readBytes < 4)
-            {
-                int read = stream.Read(buffer, readBytes, 4 - readBytes);
-                if (read <= 0)
-                {
-                    break;
-                }
-                readBytes += read;
-            }
+            int readBytes = ReadUpTo(stream, buffer, 0, 4);
 
             // Check if we have valid packet rolling, preamble and length are valid
             if (readBytes != 4)
@@ -233,23 +223,32 @@ namespace Telbezo.Palplus.Base
                 throw new InvalidDataException("Packet has impossible length =" + length);
             }
 
-            while (readBytes < length)
-            {
-                int read = stream.Read(buffer, readBytes, length - readBytes);
-                // Zero bytes read means the peer closed the connection; the truncation check below
-                // reports it.
-                if (read <= 0)
-                {
-                    break;
-                }
-                readBytes += read;
-            }
+            // A peer that closes early leaves fewer bytes; the truncation check below reports it.
+            readBytes = ReadUpTo(stream, buffer, readBytes, length);
 
             if (readBytes != length)
             {
                 throw new InvalidDataException("Packet is truncated! read=" + readBytes + " expected=" + length);
             }
             return length;
+        }
+
+        /// <summary>
+        /// Reads until buffer holds count bytes or the peer closes the connection (a Read of zero
+        /// bytes); returns the number of bytes now held.
+        /// </summary>
+        private static int ReadUpTo(NetworkStream stream, byte[] buffer, int readBytes, int count)
+        {
+            while (readBytes < count)
+            {
+                int read = stream.Read(buffer, readBytes, count - readBytes);
+                if (read <= 0)
+                {
+                    break;
+                }
+                readBytes += read;
+            }
+            return readBytes;
         }
     }
 }

@@ -544,6 +544,7 @@ namespace Telbezo.Palplus.SampleLibrary
                     procedureScriptBuilder.Append("__theReturnValue__ = ");
                 }
                 procedureScriptBuilder.Append(subProcedure.Name + "(");
+                int argumentsStart = procedureScriptBuilder.Length;
                 foreach (var parameter in subProceduresParameterValues.ElementAt(j))
                 {
                     if (parameter.Value != null)
@@ -561,12 +562,12 @@ namespace Telbezo.Palplus.SampleLibrary
                         procedureScriptBuilder.Append(parameter.Name + " = " + parameter.Name + ", ");
                     }
                 }
-                if (subProceduresParameterValues.ElementAt(j).Count > 0 && procedureScriptBuilder.ToString().EndsWith(", ", StringComparison.Ordinal))
+                if (procedureScriptBuilder.Length > argumentsStart)
                 {
                     // Trims only when an argument was written. An entry with a null value
                     // writes nothing in the first loop and is written in the second loop only if
-                    // an enclosing parameter has the same name. The trailing ", " is therefore
-                    // present only when at least one argument was written.
+                    // an enclosing parameter has the same name. The builder has therefore grown
+                    // only when at least one argument was written, and every argument ends in ", ".
                     procedureScriptBuilder.Remove(procedureScriptBuilder.Length - 2, 2);
                 }
                 procedureScriptBuilder.AppendLine(")");

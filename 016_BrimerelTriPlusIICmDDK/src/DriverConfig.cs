@@ -72,28 +72,25 @@ namespace Brimerel.TriPlusII.CmDDK
             {
                 try
                 {
-                    if (!string.IsNullOrEmpty(value))
-                    {
-                        m_ConfigurationValue = (ConfigurationValue)ValueObjectBase.Deserialize(typeof(ConfigurationValue), value);
-                        // DataInfo and ConfigurationSettings are read as serialized text from
-                        // parameters of the first device only; any further devices in the driver
-                        // are ignored.
-                        var text = m_ConfigurationValue.Driver.Devices[0].GetParValue("DataInfo");
-
-                        m_DataInfo = (TriPlusIIConfigurationData)ValueObjectBase.Deserialize(typeof(TriPlusIIConfigurationData), text);
-                        // The device name lives in its own parameter, so it is copied onto the
-                        // freshly deserialized data after parsing rather than taken from the
-                        // DataInfo text.
-                        m_DataInfo.DeviceName = m_ConfigurationValue.Driver.Devices[0].GetParValue("Device Name");
-
-                        var settings = m_ConfigurationValue.Driver.Devices[0].GetParValue("ConfigurationSettings");
-                        m_ConfigurationSettings = (ConfigurationSettingsValue)ValueObjectBase.Deserialize(typeof(ConfigurationSettingsValue), settings);
-                    }
-
                     if (string.IsNullOrEmpty(value))
                     {
                         return;
                     }
+
+                    m_ConfigurationValue = (ConfigurationValue)ValueObjectBase.Deserialize(typeof(ConfigurationValue), value);
+                    // DataInfo and ConfigurationSettings are read as serialized text from
+                    // parameters of the first device only; any further devices in the driver
+                    // are ignored.
+                    var text = m_ConfigurationValue.Driver.Devices[0].GetParValue("DataInfo");
+
+                    m_DataInfo = (TriPlusIIConfigurationData)ValueObjectBase.Deserialize(typeof(TriPlusIIConfigurationData), text);
+                    // The device name lives in its own parameter, so it is copied onto the
+                    // freshly deserialized data after parsing rather than taken from the
+                    // DataInfo text.
+                    m_DataInfo.DeviceName = m_ConfigurationValue.Driver.Devices[0].GetParValue("Device Name");
+
+                    var settings = m_ConfigurationValue.Driver.Devices[0].GetParValue("ConfigurationSettings");
+                    m_ConfigurationSettings = (ConfigurationSettingsValue)ValueObjectBase.Deserialize(typeof(ConfigurationSettingsValue), settings);
 
                     // 還原字串成為 XmlNode 物件
                     var xmlDoc = new XmlDocument();

@@ -18,25 +18,19 @@ namespace Telbezo.Palplus.SampleLibrary.AbstractSyntaxTree {
         }
 
         /// <summary>
-        /// A lone positional argument arrives as a bare Expression and is wrapped in an Argument
-        /// here. A named argument or an argument list is passed through as it is, so Call always
-        /// receives Argument or ListNode&lt;Argument&gt;, or null when there are no arguments.
+        /// A lone positional argument arrives as a bare node (an Expression, or an identifier, a
+        /// dotted name or a call from a pass-through rule) and is wrapped in an Argument here. A
+        /// named argument or an argument list is passed through as it is, so Call always receives
+        /// Argument or ListNode&lt;Argument&gt;, or null when there are no arguments.
         /// </summary>
         protected override Node HandleCallIdentifierLparanRparan() {
             var identifier = new Identifier(Get<Token>(0));
             var inputArguments = Get<Node>(2);
             var rparan = Get<Token>(3);
 
-            Node arguments;
-            var firstArgument = inputArguments as Expression;
-            if(firstArgument != null) {
-                arguments = new Argument(firstArgument, inputArguments.Bounds);
-            } else if(inputArguments != null && !(inputArguments is Argument) &&
-                      !(inputArguments is ListNode<Argument>)) {
-                arguments = CreateArgument(2);
-            } else {
-                arguments = inputArguments;
-            }
+            Node arguments = inputArguments == null || inputArguments is Argument || inputArguments is ListNode<Argument>
+                ? inputArguments
+                : CreateArgument(2);
             return new Call(identifier, arguments, new SourceBounds(identifier, rparan));
         }
 

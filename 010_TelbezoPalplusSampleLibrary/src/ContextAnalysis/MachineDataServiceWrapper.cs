@@ -116,19 +116,7 @@ namespace Telbezo.Palplus.SampleLibrary.ContextAnalysis
         /// </summary>
         public IActivityDescriptionData GetActivityDescriptionInclusiveUnavailable(string activityName)
         {
-            ActivityDescriptionDataWrapper result;
-            if (this.cachedActivityDescriptions.TryGetValue(activityName, out result))
-            {
-                return result.ActvityDescription;
-            }
-
-            var activityDescription = this.machineDataService.GetActivityDescription(activityName, true);
-            var unavailable = this.machineDataService.GetActivityDescription(activityName, false) == null;
-            var cache = new ActivityDescriptionDataWrapper(!unavailable, activityDescription);
-            // Add throws if the name was cached by a concurrent caller between the lookup and
-            // here.
-            this.cachedActivityDescriptions.Add(new KeyValuePair<string, ActivityDescriptionDataWrapper>(activityName, cache));
-            return activityDescription;
+            return this.GetActivityDescriptionWrapper(activityName).ActvityDescription;
         }
 
         /// <summary>
@@ -137,24 +125,28 @@ namespace Telbezo.Palplus.SampleLibrary.ContextAnalysis
         /// </summary>
         public IActivityDescriptionData GetActivityDescription(string activityName)
         {
-            ActivityDescriptionDataWrapper result;
-            if (this.cachedActivityDescriptions.TryGetValue(activityName, out result))
-            {
-                if (!result.Available)
-                {
-                    return null;
-                }
+            var wrapper = this.GetActivityDescriptionWrapper(activityName);
+            return wrapper.Available ? wrapper.ActvityDescription : null;
+        }
 
-                return result.ActvityDescription;
+        /// <summary>
+        /// Returns the cached entry, fetching it first if needed: availability is taken from a
+        /// second call excluding unavailable ones, and a null from the service is cached as is.
+        /// </summary>
+        private ActivityDescriptionDataWrapper GetActivityDescriptionWrapper(string activityName)
+        {
+            ActivityDescriptionDataWrapper result;
+            if (!this.cachedActivityDescriptions.TryGetValue(activityName, out result))
+            {
+                var activityDescription = this.machineDataService.GetActivityDescription(activityName, true);
+                var unavailable = this.machineDataService.GetActivityDescription(activityName, false) == null;
+                result = new ActivityDescriptionDataWrapper(!unavailable, activityDescription);
+                // Add throws if the name was cached by a concurrent caller between the lookup and
+                // here.
+                this.cachedActivityDescriptions.Add(new KeyValuePair<string, ActivityDescriptionDataWrapper>(activityName, result));
             }
 
-            var activityDescription = this.machineDataService.GetActivityDescription(activityName, true);
-            // Availability is taken from a second call excluding unavailable ones; a null from the
-            // service is cached and returned as null.
-            var available = this.machineDataService.GetActivityDescription(activityName, false) != null;
-            var cache = new ActivityDescriptionDataWrapper(available, activityDescription);
-            this.cachedActivityDescriptions.Add(new KeyValuePair<string, ActivityDescriptionDataWrapper>(activityName, cache));
-            return available ? activityDescription : null;
+            return result;
         }
 
         #region private fields

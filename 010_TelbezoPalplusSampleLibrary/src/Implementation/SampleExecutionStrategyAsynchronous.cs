@@ -82,12 +82,7 @@ namespace Telbezo.Palplus.SampleLibrary.Implementation {
                     // Blocks the caller until the worker signals, either at the end of a timed
                     // block or when the whole run has finished.
                     this.WaitUntilWaitOverlap.WaitOne();
-                    if (sample.State != SampleState.Running) {
-                        this.WaitInWaitOverlap.Close();
-                        this.WaitUntilWaitOverlap.Close();
-                        this.worker = null;
-                    }
-
+                    this.ReleaseIfEnded(sample);
                     return;
                 }
             }
@@ -102,13 +97,7 @@ namespace Telbezo.Palplus.SampleLibrary.Implementation {
             // next pause or ends.
             this.WaitInWaitOverlap.Set();
             this.WaitUntilWaitOverlap.WaitOne();
-            // A non-running state after resuming means the run ended, so the handles are closed
-            // and the next call starts a new worker.
-            if (sample.State != SampleState.Running) {
-                this.WaitInWaitOverlap.Close();
-                this.WaitUntilWaitOverlap.Close();
-                this.worker = null;
-            }
+            this.ReleaseIfEnded(sample);
         }
 
         /// <summary>
@@ -159,6 +148,18 @@ namespace Telbezo.Palplus.SampleLibrary.Implementation {
                 } catch (ObjectDisposedException) {
                     // The run has already ended and its handles were closed; nothing is waiting.
                 }
+            }
+        }
+
+        /// <summary>
+        /// A non-running state after the worker signals means the run ended, so the handles are
+        /// closed and the next call starts a new worker.
+        /// </summary>
+        private void ReleaseIfEnded(ISample sample) {
+            if (sample.State != SampleState.Running) {
+                this.WaitInWaitOverlap.Close();
+                this.WaitUntilWaitOverlap.Close();
+                this.worker = null;
             }
         }
 

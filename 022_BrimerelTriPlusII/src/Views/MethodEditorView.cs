@@ -324,18 +324,11 @@ namespace Brimerel.TriPlusII.Views
                 m_methodData = factory.Create(VirtualInstrumentManager.GetOfflineClientConfigurationAsXml());
                 selectModulesCtrl2.SetData2017(m_methodData, triPlusIIInstrumentData);
                 CreateLcMethodEditorMethodCtrl(m_methodData, false);
-
-                tabControl.Enabled = true;
-                groupBox1.Enabled = true;
-                uiControlsEnabled = true;
-
             }
-            else
-            {
-                tabControl.Enabled = false;
-                groupBox1.Enabled = false;
-                uiControlsEnabled = false;
-            }
+
+            tabControl.Enabled = IsConnected;
+            groupBox1.Enabled = IsConnected;
+            uiControlsEnabled = IsConnected;
         }
 
         /// <summary>

@@ -125,9 +125,8 @@ namespace Brimerel.TriPlusII.Views
                     // Registration is deferred to the first tick, 100 ms after load, so the form
                     // is shown before the service is called.
                     Init();
-                    // The timer restarts at the end. If fetching the data package or
-                    // SetClientAlive throws, the catch below restarts the timer so polling
-                    // continues.
+                    // The finally below restarts the timer, also when fetching the data package
+                    // or SetClientAlive throws, so polling continues.
                     timer.Enabled = false;
                     if ((IsInit) && (VirtualInstrumentManager.TriPlusIIVirtualInstrumentServiceProxy != null))
                     {
@@ -140,12 +139,14 @@ namespace Brimerel.TriPlusII.Views
                         // Init.
                         VirtualInstrumentManager.TriPlusIIVirtualInstrumentServiceProxy.SetClientAlive(ParentID);
                     } 
-                    timer.Enabled = true;
                 }
             }
             catch (Exception err)
             {
                 LogUtility.LogError(err);   
+            }
+            finally
+            {
                 timer.Enabled = true;
             }
     

@@ -222,9 +222,9 @@ namespace Brimerel.TriPlusII.Controls
         }
 
         /// <summary>
-        /// Reads the raw name kept in the Tag, or the second column when there is none. Returns the full template
-        /// path when that text is a key of the template map, the text itself otherwise, and an
-        /// empty string when nothing is selected.
+        /// Reads the selected name as GetSelectedText does. Returns the full template path when
+        /// that name is a key of the template map, the name itself otherwise, and an empty string
+        /// when nothing, a header or a spacer row is selected.
         /// </summary>
         public string GetData()
         {
@@ -232,15 +232,13 @@ namespace Brimerel.TriPlusII.Controls
 
             try
             {
-                if (this.ListTemplate.SelectedItems != null && this.ListTemplate.SelectedItems.Count > 0)
+                string selectedText = GetSelectedText();
+                if (selectedText != null)
                 {
-                    if (this.ListTemplate.SelectedItems[0].SubItems[0].Text != "")
+                    returnPath = selectedText;
+                    if (m_templateToDirDic.ContainsKey(returnPath))
                     {
-                        returnPath = (string)this.ListTemplate.SelectedItems[0].Tag ?? this.ListTemplate.SelectedItems[0].SubItems[1].Text;
-                        if (m_templateToDirDic.ContainsKey(returnPath))
-                        {
-                            returnPath = System.IO.Path.Combine(m_templateToDirDic[returnPath], returnPath + GenericUtilities.TemplateExt);
-                        }
+                        returnPath = System.IO.Path.Combine(m_templateToDirDic[returnPath], returnPath + GenericUtilities.TemplateExt);
                     }
                 }
             }
