@@ -12,11 +12,6 @@ namespace Telbezo.Palplus.LocalTerminal.CustomControls
     /// to provide a consistent list style with selection states. </summary>
     public partial class ControlListContainer : ContainerControl
     {
-        private ControlCollection currentControls;
-        /// <summary>
-        /// Child count when the collection was last created; compared in CreateControlsInstance.
-        /// </summary>
-        private int count;
         private int spacing = 0;
         private bool handlingControls;
 
@@ -54,23 +49,6 @@ namespace Telbezo.Palplus.LocalTerminal.CustomControls
                 // order wins.
                 return SelectedItems.FirstOrDefault();
             }
-        }
-
-        /// <summary> Provides the creation of the Controls collection so that it can be intercepted and create an ordered
-        /// controls collection with hooks in to handle additions and removals. </summary>
-        protected override Control.ControlCollection CreateControlsInstance()
-        {
-            var result = base.CreateControlsInstance();
-            currentControls = result;
-            // Sorting and handler wiring run only when the count differs from the last recorded
-            // one; an equal count skips them.
-            if (result.Count != count)
-            {
-                count = result.Count;
-                HandleControlsModified(result);
-            }
-
-            return result;
         }
 
         /// <summary> Sorts, wires and lays out the children whenever a control is added to the list. </summary>

@@ -125,7 +125,8 @@ namespace Telbezo.Palplus.LocalTerminal.UIFramework
             // each platform calls its own imports.
             if (AppEnvironment.IsWindowsCE)
             {
-                IntPtr windowHandle = GetWindowDCCE(GetDesktopWindowCE());
+                IntPtr desktopWindow = GetDesktopWindowCE();
+                IntPtr windowHandle = GetWindowDCCE(desktopWindow);
                 if (windowHandle == IntPtr.Zero)
                 {
                     // The image HDC has to be released before throwing, or the Graphics object
@@ -142,7 +143,7 @@ namespace Telbezo.Palplus.LocalTerminal.UIFramework
                     logger.ErrorException("Unable to capture screen", e);
                 }
 
-                ReleaseDCCE(GetDesktopWindowCE(), windowHandle);
+                ReleaseDCCE(desktopWindow, windowHandle);
             }
             else
             {

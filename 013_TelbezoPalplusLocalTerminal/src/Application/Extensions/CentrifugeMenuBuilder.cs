@@ -67,37 +67,34 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Extensions
             // Clears the menu first so that a rebuild does not add every entry a second time.
             menu.ClearMenu();
 
-            // A null action fails the "is" test, so it lands in this list. That is why the loop
-            // below checks for null.
-            var menuCommands = ScreenModel.UserActions.Where(a => !(a is ExecuteUtilityActivityUserAction)).ToList();
+            // A null action fails the "is" test, so the null check is what keeps it out of this
+            // list. The loop below therefore sees no null.
+            var menuCommands = ScreenModel.UserActions.Where(a => a != null && !(a is ExecuteUtilityActivityUserAction)).ToList();
             // ToDictionary requires every utility action to have a unique, non-null Name. A
             // duplicate or null name throws here.
             var utilityCommands = ScreenModel.UserActions.Where(a => a is ExecuteUtilityActivityUserAction).ToDictionary(a => a.Name);
 
-            // Starting with the first non-null command's group means the first entry gets no
-            // separator. The -1 is only used when the list has no non-null command.
-            int currentGroup = menuCommands.Where(c => c != null).Select(c => c.Group).DefaultIfEmpty(-1).First();
+            // Starting with the first command's group means the first entry gets no separator.
+            // The -1 is only used when the list is empty.
+            int currentGroup = menuCommands.Count > 0 ? menuCommands[0].Group : -1;
             foreach (UIFramework.IUserAction command in menuCommands)
             {
-                if (command != null)
+                List<string> menuPath = new List<string>(command.MenuPath ?? new string[0]);
+
+                // Add the name of the command at the end of the path
+                menuPath.Add(command.Text ?? string.Empty);
+
+                // A separator is added only when the group changes, so entries of one group
+                // must be adjacent. For example, groups 1,1,2,1 produce separators before the
+                // 2 and before the last 1.
+                bool separateFromPrecedingGroup = false;
+                if (command.Group != currentGroup)
                 {
-                    List<string> menuPath = new List<string>(command.MenuPath ?? new string[0]);
-
-                    // Add the name of the command at the end of the path
-                    menuPath.Add(command.Text ?? string.Empty);
-
-                    // A separator is added only when the group changes, so entries of one group
-                    // must be adjacent. For example, groups 1,1,2,1 produce separators before the
-                    // 2 and before the last 1.
-                    bool separateFromPrecedingGroup = false;
-                    if (command.Group != currentGroup)
-                    {
-                        separateFromPrecedingGroup = true;
-                        currentGroup = command.Group;
-                    }
-
-                    menu.AddToMenu(menuPath, separateFromPrecedingGroup, command);
+                    separateFromPrecedingGroup = true;
+                    currentGroup = command.Group;
                 }
+
+                menu.AddToMenu(menuPath, separateFromPrecedingGroup, command);
             }
 
             // Always divides ordinary commands from utility activities, even when either set is

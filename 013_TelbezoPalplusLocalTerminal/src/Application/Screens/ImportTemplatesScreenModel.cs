@@ -349,10 +349,10 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
 
                     bool hasMachineObjectInTemplate = controller.MachineServices.DataService.HasMachineObject(templateInfo.MachineObjectReference);
 
-                    // Counts other selected templates with the same ObjectId. ChangeSelection runs
-                    // this before marking the candidate selected, so the candidate does not match
-                    // itself.
-                    bool isTheSameGuidSelected = TemplateInfos.Where(template => template.IsSelected && !ReferenceEquals(template, templateInfo)).Count(template => template.MachineObjectReference.ObjectId.Equals(templateInfo.MachineObjectReference.ObjectId)) > 0;
+                    // Checks whether another selected template has the same ObjectId.
+                    // ChangeSelection runs this before marking the candidate selected, so the
+                    // candidate does not match itself.
+                    bool isTheSameGuidSelected = TemplateInfos.Any(template => template.IsSelected && !ReferenceEquals(template, templateInfo) && template.MachineObjectReference.ObjectId.Equals(templateInfo.MachineObjectReference.ObjectId));
 
                     // Each flag setter recomputes the template's error and warning messages.
                     templateInfo.IsGuidExisting = hasMachineObjectInTemplate || isTheSameGuidSelected;

@@ -49,7 +49,6 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
 		private volatile bool shuttingDown = false;
 		private volatile bool isUpdatePendingMessagesRunning = false;
 		private ModuleUpdater moduleUpdater = null;
-		private bool shutdownTaskStarted = false;
 
 		private string statusText;
 
@@ -810,8 +809,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
 
 						//synchronous execution of both activities
 						rightArmTasks = ActivityTaskScheduler.CreateActivityTask(new IActivityData[] { moveToHome, shutdownRightRobotArm});
-						ExecShutdownTaskAsync(rightRobotArmModel, rightArmTasks, rootScheduler);
-						if (!shutdownTaskStarted)
+						if (!ExecShutdownTaskAsync(rightRobotArmModel, rightArmTasks, rootScheduler))
 						{
 							rightArmTasks = null;
 						}
@@ -897,9 +895,9 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
 		/// <param name="robotArmModel">Physically attached robot arm</param>
 		/// <param name="task">Task which is executed before the switch off of the control unit</param>
 		/// <param name="scheduler">Task scheduler</param>
-		private void ExecShutdownTaskAsync(IRobotArmModel robotArmModel, Task<IActivityResultData[]> task, TaskScheduler scheduler)
+		/// <returns>True if the task was started</returns>
+		private bool ExecShutdownTaskAsync(IRobotArmModel robotArmModel, Task<IActivityResultData[]> task, TaskScheduler scheduler)
 		{
-			shutdownTaskStarted = false;
 			TerminalController terminalController = Controller;
 			if (terminalController != null)
 			{
@@ -932,7 +930,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
 					ActivityTaskScheduler appropriateScheduler = GetAppropriateExecutor(robotArmModel);
 					appropriateScheduler.StartSession(string.Format("Shutting down {0}", robotArmModel.IsLeftArm ? "LH" : "RH"));
 					task.Start(appropriateScheduler);
-					shutdownTaskStarted = true;
+					return true;
 				}
 				else
 				{
@@ -940,6 +938,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
 					ModelTranslations.FormatMessage(MessagesKeys.MessageRobotBusy));
 				}
 			}
+			return false;
 		}
 
 		private void ExecuteChangeSyringeAction()

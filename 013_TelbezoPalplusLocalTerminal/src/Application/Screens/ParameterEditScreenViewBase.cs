@@ -93,16 +93,6 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
                                                {
                                                    item.IsReadOnly = ParameterEditScreenModel.IsImmutable || !ParameterEditScreenModel.CanBeEdited;
                                                }
-
-                                               TextListViewItem textItem = item as TextListViewItem;
-                                               if (textItem != null)
-                                               {
-                                                   textItem.Click -= HandleStringParameterEdited;
-                                                   if (!textItem.IsReadOnly)
-                                                   {
-                                                       textItem.Click += HandleStringParameterEdited;
-                                                   }
-                                               }
                                            }
 
                                            // Set to first entry
@@ -337,11 +327,8 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
                     item.Value = Convert.ToString(parameter.Value, CultureInfo.InvariantCulture);
                     item.SelectionChanged += HandleSelectionChanged;
                     item.IsReadOnly = isReadOnly;
-                    // Read-only text items get no click handler, so clicking them opens no dialog.
-                    if (!item.IsReadOnly)
-                    {
-                        item.Click += HandleStringParameterEdited;
-                    }
+                    // The handler ignores clicks while the item is read-only, so clicking it then opens no dialog.
+                    item.Click += HandleStringParameterEdited;
 
                     parameterList.AddItem(item);
                 }
@@ -714,7 +701,8 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
         private void HandleStringParameterEdited(object sender, EventArgs e)
         {
             TextListViewItem item = sender as TextListViewItem;
-            if (item != null)
+            // Read-only items also raise Click, so they are ignored here.
+            if (item != null && !item.IsReadOnly)
             {
                 // The parameter and controller are captured by the Save action below, which runs
                 // after this handler has returned.

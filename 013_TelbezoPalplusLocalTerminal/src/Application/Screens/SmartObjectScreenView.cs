@@ -164,16 +164,6 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
 							{
 								item.IsReadOnly = !ParameterEditScreenModel.CanBeEdited;
 							}
-
-							TextListViewItem textItem = item as TextListViewItem;
-							if (textItem != null)
-							{
-								textItem.Click -= HandleStringParameterEdited;
-								if (!textItem.IsReadOnly)
-								{
-									textItem.Click += HandleStringParameterEdited;
-								}
-							}
 						}
 						if (ParameterList.Count > 0)
 						{
@@ -511,12 +501,8 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
 						textListViewItem.Value = Convert.ToString(parameter.Value, CultureInfo.InvariantCulture);
 						textListViewItem.SelectionChanged += HandleSelectionChanged;
 						textListViewItem.IsReadOnly = isReadOnly;
-						// The click handler is attached only when the row is editable at build
-						// time.
-						if (!textListViewItem.IsReadOnly)
-						{
-							textListViewItem.Click += HandleStringParameterEdited;
-						}
+						// The click handler ignores clicks while the row is read-only.
+						textListViewItem.Click += HandleStringParameterEdited;
 						parameterList.AddItem(textListViewItem);
 					}
 					else
@@ -790,7 +776,8 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
 		private void HandleStringParameterEdited(object sender, EventArgs e)
 		{
 			TextListViewItem item = sender as TextListViewItem;
-			if (item != null)
+			// Read-only rows also raise Click, so they are ignored here.
+			if (item != null && !item.IsReadOnly)
 			{
 				IParameter parameter = item.DataObject as IParameter;
 				TerminalController controller = ParameterEditScreenModel.Controller;

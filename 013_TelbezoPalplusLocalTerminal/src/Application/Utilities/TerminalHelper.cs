@@ -77,15 +77,13 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Utilities
 			}
 			hardwareAccess.EnableWheel();
 
-			int waitingTime = 0;
 			Stopwatch sw = new Stopwatch();
 			while (IsMeasuring)
 			{
 				sw.Reset();
 				sw.Start();
 				// Each read waits at most 100 ms, so a stop is noticed within one read timeout.
-				waitingTime = 100;
-				WheelData wheelData = hardwareAccess.WaitForKnobReading(waitingTime);
+				WheelData wheelData = hardwareAccess.WaitForKnobReading(100);
 				sw.Stop();
 
 				// Readings that return within 1 ms are dropped.
