@@ -10,11 +10,13 @@ passed=0; failed=0
 for dll in bin/tests/*.Tests.dll; do
   # A test assembly that hangs counts as failed (no summary line) instead of holding CI.
   out=$(run_tests "$dll"); echo "$out"
-  # Mono itself sometimes dies in native code (SIGSEGV in its XmlSerializer's emitted assembly): that run is made once more.
-  if echo "$out" | grep -qE 'Native Crash Reporting|Got a SIG|Basic Fault Address Reporting'; then
-    echo "mono crashed in native code; running $dll once more"
+  # Mono itself sometimes dies in native code (SIGSEGV or SIGABRT in its XmlSerializer's emitted assembly): that run
+  # is made again, twice at most.
+  for retry in 1 2; do
+    echo "$out" | grep -qE 'Native Crash Reporting|Got a SIG|Basic Fault Address Reporting' || break
+    echo "mono crashed in native code; running $dll again"
     out=$(run_tests "$dll"); echo "$out"
-  fi
+  done
   line=$(echo "$out" | grep -E '^\s*\S+\s+Total: [0-9]+' | tail -1)
   total=$(echo "$line" | sed -E 's/.*Total: ([0-9]+).*/\1/'); fail=$(echo "$line" | sed -E 's/.*Failed: ([0-9]+).*/\1/')
   errs=$(echo "$line" | sed -E 's/.*Errors: ([0-9]+).*/\1/')
