@@ -73,12 +73,10 @@ namespace TerminalDesktop.Tests
         [Fact]
         public void AJobOfThreeSamplesMadeFromAnImportedScriptRunsToTheEndOnTheRobot()
         {
-            string usb = Path.Combine(Path.GetTempPath(), "term6-usb-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(Path.Combine(usb, "Scripts"));
-            File.WriteAllText(Path.Combine(usb, "Scripts", "UsbMove.xml"), Script);
-            Environment.SetEnvironmentVariable("PAL_USB_DISK", usb);
-            try
+            TerminalHarness.WithStorageDevice(usb =>
             {
+                Directory.CreateDirectory(Path.Combine(usb, "Scripts"));
+                File.WriteAllText(Path.Combine(usb, "Scripts", "UsbMove.xml"), Script);
                 using (var t = new TerminalHarness())
                 {
                     Open<ScriptListScreenModel>(t, TerminalResources.MenuItem_Scripts);
@@ -114,8 +112,7 @@ namespace TerminalDesktop.Tests
                     Assert.Equal(3, t.Controller.JobExecutor.JobLists.Single().SamplesDone);
                     Assert.Equal("ToolControl", t.Service<IMachineDataService>().GetMachineObjectByName("HS1").Single().Parent.ObjectName);
                 }
-            }
-            finally { Environment.SetEnvironmentVariable("PAL_USB_DISK", null); Directory.Delete(usb, true); }
+            });
         }
 
         [Fact]

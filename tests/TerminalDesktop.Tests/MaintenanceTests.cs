@@ -143,10 +143,7 @@ namespace TerminalDesktop.Tests
         [Fact]
         public void T10_PreparingTheDowngradeWritesTheConfigurationForTheFirstSeriesToTheStorageDevice()
         {
-            string usb = Path.Combine(Path.GetTempPath(), "plunger-usb-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(usb);
-            Environment.SetEnvironmentVariable("PAL_USB_DISK", usb);
-            try
+            TerminalHarness.WithStorageDevice(usb =>
             {
                 using (var t = Robot())
                 {
@@ -161,8 +158,7 @@ namespace TerminalDesktop.Tests
                     t.Press(Keys.B);
                     Assert.True(t.WaitFor(() => !downgrade.IsDowngradeRunning && File.Exists(Path.Combine(usb, "Series1", "Configuration.xml"))));
                 }
-            }
-            finally { Environment.SetEnvironmentVariable("PAL_USB_DISK", null); Directory.Delete(usb, true); }
+            });
         }
 
         [Fact]

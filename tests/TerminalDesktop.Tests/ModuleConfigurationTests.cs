@@ -82,10 +82,7 @@ namespace TerminalDesktop.Tests
         [Fact]
         public void CopyExportAndImportOfModuleTypesNeedTheServiceLevelAndAStorageDevice()
         {
-            string usb = Path.Combine(Path.GetTempPath(), "term2-usb-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(usb);
-            Environment.SetEnvironmentVariable("PAL_USB_DISK", usb);
-            try
+            TerminalHarness.WithStorageDevice(usb =>
             {
                 using (var t = new TerminalHarness())
                 {
@@ -111,8 +108,7 @@ namespace TerminalDesktop.Tests
                     t.Press(Keys.B);
                     Assert.NotNull(t.Module("Vial3mL"));
                 }
-            }
-            finally { Environment.SetEnvironmentVariable("PAL_USB_DISK", null); Directory.Delete(usb, true); }
+            });
         }
 
         [Fact]
@@ -187,10 +183,7 @@ namespace TerminalDesktop.Tests
         [Fact]
         public void ATemplateSelectedForImportKeepsNoErrorWhenASecondIsSelected()
         {
-            string usb = Path.Combine(Path.GetTempPath(), "term2-usb-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(usb);
-            Environment.SetEnvironmentVariable("PAL_USB_DISK", usb);
-            try
+            TerminalHarness.WithStorageDevice(usb =>
             {
                 using (var t = new TerminalHarness())
                 {
@@ -220,8 +213,7 @@ namespace TerminalDesktop.Tests
                     Assert.NotNull(t.Module("Vial3mL"));
                     Assert.NotNull(t.Module("Vial4mL"));
                 }
-            }
-            finally { Environment.SetEnvironmentVariable("PAL_USB_DISK", null); Directory.Delete(usb, true); }
+            });
         }
 
         [Fact]

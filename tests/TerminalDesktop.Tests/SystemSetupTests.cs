@@ -107,10 +107,7 @@ namespace TerminalDesktop.Tests
         [Fact]
         public void T10_ADeviceConfigurationExportedToTheStorageDeviceIsImportedBackIntoTheDevice()
         {
-            string usb = Path.Combine(Path.GetTempPath(), "term5b-usb-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(usb);
-            Environment.SetEnvironmentVariable("PAL_USB_DISK", usb);
-            try
+            TerminalHarness.WithStorageDevice(usb =>
             {
                 using (var t = new TerminalHarness("PalMachine.config"))
                 {
@@ -128,8 +125,7 @@ namespace TerminalDesktop.Tests
                     t.Menu(TerminalResources.MenuItem_ImportDeviceConfig);
                     Assert.Equal("A", data.GetMachineObject(device.GetReference()).GetValue("Function"));
                 }
-            }
-            finally { Environment.SetEnvironmentVariable("PAL_USB_DISK", null); Directory.Delete(usb, true); }
+            });
         }
 
         [Fact]

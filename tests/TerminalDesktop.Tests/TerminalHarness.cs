@@ -120,6 +120,19 @@ namespace TerminalDesktop.Tests
             return Screen as ModuleScreenModel;
         }
 
+        /// <summary>Runs body with a new temporary folder as the terminal's storage device (PAL_USB_DISK), removed afterwards.</summary>
+        public static void WithStorageDevice(Action<string> body)
+        {
+            string usb = Path.Combine(Path.GetTempPath(), "terminal-usb-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(usb);
+            Environment.SetEnvironmentVariable("PAL_USB_DISK", usb);
+            try
+            {
+                body(usb);
+            }
+            finally { Environment.SetEnvironmentVariable("PAL_USB_DISK", null); Directory.Delete(usb, true); }
+        }
+
         /// <summary>The menu page open over the terminal (null when none is).</summary>
         public KeyPreviewForm MenuPage => System.Windows.Forms.Application.OpenForms.OfType<KeyPreviewForm>().LastOrDefault(f => f != Window && f.Visible && !(f is MessageDialog));
 
