@@ -118,7 +118,7 @@ namespace PalMachine
 			eventsHost.AddServiceEndpoint(typeof(PalPlusMachineEventsSoap), TcpTransportFactory.CreateDuplexBinding(), Endpoints[1]);
 			Open(eventsHost);
 
-			// The scheduler's webservice (PalPlusSchedulerWebservice, part 011) over the robot's local scheduler: HTTP
+			// The scheduler's webservice (PalPlusSchedulerWebservice) over the robot's local scheduler: HTTP
 			// on the port of the machine web service, net.tcp on the port after TcpPort; its events go to the clients
 			// through PublishEvent. The scheduler keeps its files (settings, scripts, methods, jobs, timing
 			// information, execution logs) in the folder of the environment variable PAL_MACHINE_DATA, else in the one

@@ -23,7 +23,7 @@ namespace PalMachine
 {
 	/// <summary>
 	/// The scheduler web service of the robot stand-in: each operation maps onto the robot's local scheduler
-	/// services (part 011, <c>LocalSchedulerServiceFactory</c>), converting the wire types; the events of the
+	/// services (<c>LocalSchedulerServiceFactory</c>), converting the wire types; the events of the
 	/// scheduler go to the connected clients as named events.
 	/// </summary>
 	[ServiceBehavior(InstanceContextMode = InstanceContextMode.Single, ConcurrencyMode = ConcurrencyMode.Multiple)]

@@ -24,11 +24,11 @@ using Xunit;
 
 namespace Brimerel.TriPlusII.Tests
 {
-    /// <summary>The jobs B1 to B6, run as the stand-in host of the data system runs them, against the robot stand-in.</summary>
+    /// <summary>The partner's jobs, run as the stand-in host of the data system runs them, against the robot stand-in.</summary>
     public class JobTests
     {
         [Fact]
-        public void B1_TheDriverIsInitializedAndItsConnectIsRefusedForTheRobotsEdition()
+        public void TheDriverIsInitializedAndItsConnectIsRefusedForTheRobotsEdition()
         {
             using (new Robot())
             {
@@ -47,7 +47,7 @@ namespace Brimerel.TriPlusII.Tests
         }
 
         [Fact]
-        public void B1_BehindTheEditionCheckEachInjectionOfASequenceIsAnsweredAfterTheRobotsInjectedSignal()
+        public void BehindTheEditionCheckEachInjectionOfASequenceIsAnsweredAfterTheRobotsInjectedSignal()
         {
             using (new Robot())
             {
@@ -71,7 +71,7 @@ namespace Brimerel.TriPlusII.Tests
         }
 
         [Fact]
-        public void B2_ThePluginsDialogChecksTheRobotThroughTheDriverAndSavesItsConfiguration()
+        public void ThePluginsDialogChecksTheRobotThroughTheDriverAndSavesItsConfiguration()
         {
             using (new Robot())
             {
@@ -96,7 +96,7 @@ namespace Brimerel.TriPlusII.Tests
         }
 
         [Fact]
-        public void B3_TheServiceServerAnswersAClientOverTcpAndAnUnreachableRobotAsNotAvailable()
+        public void TheServiceServerAnswersAClientOverTcpAndAnUnreachableRobotAsNotAvailable()
         {
             using (new Robot())
             {
@@ -121,7 +121,7 @@ namespace Brimerel.TriPlusII.Tests
         }
 
         [Fact]
-        public void B4_AMethodIsEditedForAWorkingModeAndSavedAsATemplate()
+        public void AMethodIsEditedForAWorkingModeAndSavedAsATemplate()
         {
             using (var robot = new Robot())
             {
@@ -148,7 +148,7 @@ namespace Brimerel.TriPlusII.Tests
         }
 
         [Fact]
-        public void B5_TheStatusDisplayShowsTheDriversStatus()
+        public void TheStatusDisplayShowsTheDriversStatus()
         {
             using (new Robot())
             {
@@ -171,7 +171,7 @@ namespace Brimerel.TriPlusII.Tests
         }
 
         [Fact]
-        public void B6_APanelIsGivenTheDriversAddressAndClickedAndItsCommandIsRefusedWithoutModules()
+        public void APanelIsGivenTheDriversAddressAndClickedAndItsCommandIsRefusedWithoutModules()
         {
             using (new Robot())
             {
@@ -194,7 +194,7 @@ namespace Brimerel.TriPlusII.Tests
         }
 
         [Fact]
-        public void B6_BehindTheEditionCheckAPanelsCommandRunsOnTheRobotThroughTheServiceServer()
+        public void BehindTheEditionCheckAPanelsCommandRunsOnTheRobotThroughTheServiceServer()
         {
             using (var robot = new Robot())
             {
@@ -233,7 +233,7 @@ namespace Brimerel.TriPlusII.Tests
         }
 
         [Fact]
-        public void B1_ABatchWithAStandAloneProgramThatInjectsEndsItsPreflight()
+        public void ABatchWithAStandAloneProgramThatInjectsEndsItsPreflight()
         {
             using (new Robot())
             {

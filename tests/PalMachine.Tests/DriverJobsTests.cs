@@ -23,7 +23,7 @@ using Xunit;
 namespace PalMachine.Tests
 {
     /// <summary>
-    /// The jobs D3-D8 of the integration driver, as a data system runs them: through the driver's factories and
+    /// The jobs of the integration driver, as a data system runs them: through the driver's factories and
     /// services, connected to the robot stand-in (which the driver always finds on port 64000).
     /// </summary>
     public class DriverJobsTests
@@ -76,7 +76,7 @@ namespace PalMachine.Tests
         private static string Load(IPalPlusSchedulerService scheduler) => scheduler.LoadMethodOrScript(new MemoryStream(Encoding.UTF8.GetBytes(Cycle)));
 
         [Fact]
-        public void D3_AModuleParameterIsSavedToTheRobotAndReadBack() => Run(driver =>
+        public void AModuleParameterIsSavedToTheRobotAndReadBack() => Run(driver =>
         {
             var configuration = driver.Services.GetService<IPalPlusConfigurationService>();
             IRobotArm arm = configuration.QueryModules<IRobotArm>().Single();
@@ -98,7 +98,7 @@ namespace PalMachine.Tests
         }, robot: "PalMachine.config");
 
         [Fact]
-        public void D3_AnAgitatorPositionsVialTypeIsClearedAndTheAgitatorIsOpenedAgain() => Run(driver =>
+        public void AnAgitatorPositionsVialTypeIsClearedAndTheAgitatorIsOpenedAgain() => Run(driver =>
         {
             var configuration = driver.Services.GetService<IPalPlusConfigurationService>();
             var agitator = configuration.CreateModuleForUpdate<AgitatorUpdateable>(configuration.GetModuleByName("Agitator"));
@@ -111,7 +111,7 @@ namespace PalMachine.Tests
         });
 
         [Fact]
-        public void D4_AnOfflineConfigurationIsReadAndComparedWithTheRobots() => Run(driver =>
+        public void AnOfflineConfigurationIsReadAndComparedWithTheRobots() => Run(driver =>
         {
             var offline = driver.Services.GetService<IPalPlusOfflineConfigurationService>();
             var configuration = driver.Services.GetService<IPalPlusConfigurationService>();
@@ -127,7 +127,7 @@ namespace PalMachine.Tests
         });
 
         [Fact]
-        public void D5_ADirectActivityRunsInASessionUnderTheLockAndTheRobotIsReset() => Run(driver =>
+        public void ADirectActivityRunsInASessionUnderTheLockAndTheRobotIsReset() => Run(driver =>
         {
             var direct = driver.Services.GetService<IPalPlusDirectService>();
             var configuration = driver.Services.GetService<IPalPlusConfigurationService>();
@@ -160,7 +160,7 @@ namespace PalMachine.Tests
         });
 
         [Fact]
-        public void D6_AMethodRunsForTwoSamplesAndReportsEachJobToTheEnd() => Run(driver =>
+        public void AMethodRunsForTwoSamplesAndReportsEachJobToTheEnd() => Run(driver =>
         {
             var scheduler = driver.Services.GetService<IPalPlusSchedulerService>();
             string method = Load(scheduler);
@@ -199,7 +199,7 @@ namespace PalMachine.Tests
         }, activityTime: "1");
 
         [Fact]
-        public void D6_AWholeNumberForAMethodsTimeIsCheckedAgainstItsBounds() => Run(driver =>
+        public void AWholeNumberForAMethodsTimeIsCheckedAgainstItsBounds() => Run(driver =>
         {
             var scheduler = driver.Services.GetService<IPalPlusSchedulerService>();
             string method = Load(scheduler);
@@ -213,7 +213,7 @@ namespace PalMachine.Tests
         });
 
         [Fact]
-        public void D7_TheBuiltInMethodsAreFoundAndMethodsAreExportedAndImported() => Run(driver =>
+        public void TheBuiltInMethodsAreFoundAndMethodsAreExportedAndImported() => Run(driver =>
         {
             var scheduler = driver.Services.GetService<IPalPlusSchedulerService>();
             Assert.True(scheduler.IsBuiltInMethod("Liquid_Basic"));
@@ -228,7 +228,7 @@ namespace PalMachine.Tests
         }, ScriptingFactory.SearchScriptExtensionInAssemblies(Folder));
 
         [Fact]
-        public void D8_AClientReplicaShowsTheServersRobotAndStreamsAndAppsAreServed() => Run(driver =>
+        public void AClientReplicaShowsTheServersRobotAndStreamsAndAppsAreServed() => Run(driver =>
         {
             var packet = driver.Services.GetService<IPalPlusConfigurationService>().UserControls.GetClientConfiguration();
             using (var client = ScriptingFactory.CreateClientDriver(ExchangeDataPackage.FromByteArray(packet.ToByteArray())))

@@ -19,7 +19,7 @@ using Xunit;
 
 namespace TerminalDesktop.Tests
 {
-    /// <summary>T1 (connect) and T2 (main screen and status).</summary>
+    /// <summary>Connect, and the main screen and status.</summary>
     public class ConnectAndMainScreenTests
     {
         [Fact]
@@ -106,7 +106,7 @@ namespace TerminalDesktop.Tests
         }
 
         [Fact]
-        public void T2_AStatusMessageOfTheRobotWhileTheTerminalIsDeactivatedIsShownWithoutError()
+        public void AStatusMessageOfTheRobotWhileTheTerminalIsDeactivatedIsShownWithoutError()
         {
             using (var t = new TerminalHarness())
             {

@@ -62,7 +62,7 @@ namespace TerminalDesktop.Tests
         }
 
         [Fact]
-        public void T2_TheMainScreenNamesTheTypesOfBothArms()
+        public void TheMainScreenNamesTheTypesOfBothArms()
         {
             using (var t = Robot())
             {
@@ -71,7 +71,7 @@ namespace TerminalDesktop.Tests
         }
 
         [Fact]
-        public void T7_ChangingTheSyringeAsksForTheArmAndWorksOnTheChosenOne()
+        public void ChangingTheSyringeAsksForTheArmAndWorksOnTheChosenOne()
         {
             using (var t = Robot())
             {
@@ -85,7 +85,7 @@ namespace TerminalDesktop.Tests
         }
 
         [Fact]
-        public void T12_AUtilityActivityOnAModuleOfNoArmAsksForTheArmAndRunsOnIt()
+        public void AUtilityActivityOnAModuleOfNoArmAsksForTheArmAndRunsOnIt()
         {
             using (var t = Robot())
             {
@@ -101,7 +101,7 @@ namespace TerminalDesktop.Tests
         }
 
         [Fact]
-        public void T5_TeachingAModuleAsksForTheArmAndStoresTheTeachPointOfThatHead()
+        public void TeachingAModuleAsksForTheArmAndStoresTheTeachPointOfThatHead()
         {
             using (var t = Robot())
             {
@@ -141,7 +141,7 @@ namespace TerminalDesktop.Tests
         private static TaskListScreenModel.TaskItem Task(InstallationScreenModelDualHead list, string text) => list.TaskList.First(item => item.LocalizedText == text);
 
         [Fact]
-        public void T8_TheRtcRsiCommissioningTeachesTheExchangePositionWithTheRsiArmOnly()
+        public void TheRtcRsiCommissioningTeachesTheExchangePositionWithTheRsiArmOnly()
         {
             using (var t = Robot())
             {
@@ -157,7 +157,7 @@ namespace TerminalDesktop.Tests
         }
 
         [Fact]
-        public void T8_TheReferenceToolStoresTheRightArmsReferenceAndOpensTheLaterTasks()
+        public void TheReferenceToolStoresTheRightArmsReferenceAndOpensTheLaterTasks()
         {
             using (var t = Robot())
             {
@@ -194,7 +194,7 @@ namespace TerminalDesktop.Tests
         }
 
         [Fact]
-        public void T8_TwoRsiArmsTeachTheExchangePositionWithTheChosenArmAndNoParkStation()
+        public void TwoRsiArmsTeachTheExchangePositionWithTheChosenArmAndNoParkStation()
         {
             using (var t = Robot(true))
             {

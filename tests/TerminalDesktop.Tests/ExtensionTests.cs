@@ -9,7 +9,7 @@ using Xunit;
 
 namespace TerminalDesktop.Tests
 {
-    /// <summary>T13 (extension menus) and B7 (the partner's terminal extension, part 014).</summary>
+    /// <summary>Extension menus, and the partner's terminal extension.</summary>
     public class ExtensionTests
     {
         [Fact]

@@ -17,7 +17,7 @@ using Xunit;
 
 namespace TerminalDesktop.Tests
 {
-    /// <summary>T11: local scripts, methods and jobs (create, edit, start, monitor, abort) through the scheduler services.</summary>
+    /// <summary>Local scripts, methods and jobs (create, edit, start, monitor, abort) through the scheduler services.</summary>
     public class LocalJobsTests
     {
         // Mounts the tool, moves to each vial of the job (sampleIndex to endIndex) and waits there.

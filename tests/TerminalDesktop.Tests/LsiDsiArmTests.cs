@@ -14,7 +14,7 @@ using Xunit;
 
 namespace TerminalDesktop.Tests
 {
-    /// <summary>T2, T5–T8 with an LSI arm (X, Y, Z, plunger W) or DSI gantry (X, Y, Z, needle drive V): the stand-in's robot with its
+    /// <summary>The main screen, teaching, calibration, tools and installation with an LSI arm (X, Y, Z, plunger W) or DSI gantry (X, Y, Z, needle drive V): the stand-in's robot with its
     /// arm of that type, the syringe on an adapter (LSI: liquid, DSI: the dilutor's) of its AdapterControl, no park station.</summary>
     public class LsiDsiArmTests
     {
@@ -63,7 +63,7 @@ namespace TerminalDesktop.Tests
         private static double Z(TerminalHarness t) => t.Service<IMachineExecutionService>().GetPosition(t.Module("RobotArmLeft").GetReference(), RobotAxis.Z, RobotPart.Tool).ValueSI;
 
         [Fact]
-        public void T2_T8_T6_TheMainScreenInstallationAndDriveCalibrationAreThoseOfTheArmType()
+        public void TheMainScreenInstallationAndDriveCalibrationAreThoseOfTheArmType()
         {
             foreach (bool lsi in new[] { true, false })
             {
@@ -84,7 +84,7 @@ namespace TerminalDesktop.Tests
         }
 
         [Fact]
-        public void T5_OnAnLsiArmModulesAreTaughtWithTheSyringeOnItsAdapterAndTheNeedleGoesDownByTheDepthAndBackUpIfTheRackHasAVialType()
+        public void OnAnLsiArmModulesAreTaughtWithTheSyringeOnItsAdapterAndTheNeedleGoesDownByTheDepthAndBackUpIfTheRackHasAVialType()
         {
             using (var t = Robot(true))
             {
@@ -122,7 +122,7 @@ namespace TerminalDesktop.Tests
         }
 
         [Fact]
-        public void T7_ChangingTheSyringeOfAnLsiArmMovesToTheEjectPositionAndTakesTheSyringeData()
+        public void ChangingTheSyringeOfAnLsiArmMovesToTheEjectPositionAndTakesTheSyringeData()
         {
             using (var t = Robot(true))
             {
@@ -138,7 +138,7 @@ namespace TerminalDesktop.Tests
         }
 
         [Fact]
-        public void T5_T7_OnADsiArmTheDilutorSyringeIsChangedInTheInstallationAtTheTaughtExchangePositionAndTheNeedleDriveHomed()
+        public void OnADsiArmTheDilutorSyringeIsChangedInTheInstallationAtTheTaughtExchangePositionAndTheNeedleDriveHomed()
         {
             using (var t = Robot(false))
             {
@@ -162,7 +162,7 @@ namespace TerminalDesktop.Tests
         }
 
         [Fact]
-        public void T7_OnlyAServiceEngineerSetsAFittedAdapterAnotherReplacesItAndResetsTheTeachingTheSameKeepsBoth()
+        public void OnlyAServiceEngineerSetsAFittedAdapterAnotherReplacesItAndResetsTheTeachingTheSameKeepsBoth()
         {
             using (var t = Robot(true, AccessLevels.Administrator))
             {

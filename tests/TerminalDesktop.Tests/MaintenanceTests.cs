@@ -17,7 +17,7 @@ using Xunit;
 
 namespace TerminalDesktop.Tests
 {
-    /// <summary>T6 (calibration, homing), T8 (installation task list), T10 (device configuration, downgrade), on the stand-in's robot.</summary>
+    /// <summary>Calibration and homing, the installation task list, device configuration and downgrade, on the stand-in's robot.</summary>
     public class MaintenanceTests
     {
         private static TerminalHarness Robot()
@@ -35,7 +35,7 @@ namespace TerminalDesktop.Tests
         }
 
         [Fact]
-        public void T6_CalibratingTheDrivesStoresTheMeasuredPlungerPositions()
+        public void CalibratingTheDrivesStoresTheMeasuredPlungerPositions()
         {
             using (var t = Robot())
             {
@@ -60,7 +60,7 @@ namespace TerminalDesktop.Tests
         }
 
         [Fact]
-        public void T6_CalibratingAToolSetsItsNeedleGuideAndStoresTheOffsetFromTheReferencePoint()
+        public void CalibratingAToolSetsItsNeedleGuideAndStoresTheOffsetFromTheReferencePoint()
         {
             using (var t = Robot())
             {
@@ -99,7 +99,7 @@ namespace TerminalDesktop.Tests
         }
 
         [Fact]
-        public void T8_T6_TheHomingStrategySetFromTheInstallationListIsStoredInTheArmAndTheTaskMarkedDone()
+        public void TheHomingStrategySetFromTheInstallationListIsStoredInTheArmAndTheTaskMarkedDone()
         {
             using (var t = Robot())
             {
@@ -120,7 +120,7 @@ namespace TerminalDesktop.Tests
         }
 
         [Fact]
-        public void T10_AnAdministratorPersistsTheConfigurationOfADeviceIntoTheDevice()
+        public void AnAdministratorPersistsTheConfigurationOfADeviceIntoTheDevice()
         {
             using (var t = Robot())
             {
@@ -141,7 +141,7 @@ namespace TerminalDesktop.Tests
         }
 
         [Fact]
-        public void T10_PreparingTheDowngradeWritesTheConfigurationForTheFirstSeriesToTheStorageDevice()
+        public void PreparingTheDowngradeWritesTheConfigurationForTheFirstSeriesToTheStorageDevice()
         {
             TerminalHarness.WithStorageDevice(usb =>
             {

@@ -17,7 +17,7 @@ using Xunit;
 
 namespace TerminalDesktop.Tests
 {
-    /// <summary>T3 (module configuration) and T12 (utility activities, per-module menus).</summary>
+    /// <summary>Module configuration, and utility activities and per-module menus.</summary>
     public class ModuleConfigurationTests
     {
         private static ModuleListScreenModel OpenCategory(TerminalHarness t, string category)

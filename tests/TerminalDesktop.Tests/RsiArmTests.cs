@@ -15,7 +15,7 @@ using Teaching = Telbezo.Palplus.LocalTerminal.Application.Screens.TeachScreenMo
 
 namespace TerminalDesktop.Tests
 {
-    /// <summary>T5, T6, T7 and T8 jobs that need an RSI arm; its tools are changed by hand (a tool control's or slot's sensor).</summary>
+    /// <summary>Teaching, calibration, tool and installation jobs that need an RSI arm; its tools are changed by hand (a tool control's or slot's sensor).</summary>
     public class RsiArmTests
     {
         private static TerminalHarness Robot(AccessLevels role = AccessLevels.Administrator)
@@ -83,7 +83,7 @@ namespace TerminalDesktop.Tests
         }
 
         [Fact]
-        public void T5_TheEjectShutdownAndStandbyPositionsAreTaughtWhereTheRsiArmIsBroughtByHand()
+        public void TheEjectShutdownAndStandbyPositionsAreTaughtWhereTheRsiArmIsBroughtByHand()
         {
             using (var t = Robot(AccessLevels.Administrator | AccessLevels.Service))
             {
@@ -102,7 +102,7 @@ namespace TerminalDesktop.Tests
         }
 
         [Fact]
-        public void T5_TheParkSlotsAreTaughtWithTheToolTheRsiArmDocksByHand()
+        public void TheParkSlotsAreTaughtWithTheToolTheRsiArmDocksByHand()
         {
             using (var t = Robot())
             {
@@ -125,7 +125,7 @@ namespace TerminalDesktop.Tests
         }
 
         [Fact]
-        public void T6_CalibratingTheRsiDrivesMeasuresThePlungerWithTheToolAndAfterItWasTakenOffByHand()
+        public void CalibratingTheRsiDrivesMeasuresThePlungerWithTheToolAndAfterItWasTakenOffByHand()
         {
             using (var t = Robot())
             {
@@ -150,7 +150,7 @@ namespace TerminalDesktop.Tests
         }
 
         [Fact]
-        public void T8_T6_CalibratingToolsFromTheRsiInstallationListStoresTheOffsetAndOffersToChangeToTheNextTool()
+        public void CalibratingToolsFromTheRsiInstallationListStoresTheOffsetAndOffersToChangeToTheNextTool()
         {
             using (var t = Robot())
             {
@@ -171,7 +171,7 @@ namespace TerminalDesktop.Tests
         }
 
         [Fact]
-        public void T8_T7_TheRsiToolIsChangedByHandFromTheInstallationListWithTheNewToolsSyringe()
+        public void TheRsiToolIsChangedByHandFromTheInstallationListWithTheNewToolsSyringe()
         {
             using (var t = Robot())
             {
@@ -190,7 +190,7 @@ namespace TerminalDesktop.Tests
         }
 
         [Fact]
-        public void T7_TheSyringeOfTheRsiArmsToolIsChangedFromTheMainScreenAndItsNeedleGuideSet()
+        public void TheSyringeOfTheRsiArmsToolIsChangedFromTheMainScreenAndItsNeedleGuideSet()
         {
             using (var t = Robot(AccessLevels.OperatorUser))
             {
@@ -207,7 +207,7 @@ namespace TerminalDesktop.Tests
         }
 
         [Fact]
-        public void T7_AToolIsMountedByHandBeforeTheModulesAreTaughtOnTheRsiArm()
+        public void AToolIsMountedByHandBeforeTheModulesAreTaughtOnTheRsiArm()
         {
             using (var t = Robot())
             {

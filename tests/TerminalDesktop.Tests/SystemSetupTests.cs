@@ -15,7 +15,7 @@ using Xunit;
 
 namespace TerminalDesktop.Tests
 {
-    /// <summary>T9 (system setup) and T10 (backup and restore), and the rules they rest on.</summary>
+    /// <summary>System setup, backup and restore, and the rules they rest on.</summary>
     public class SystemSetupTests
     {
         private static readonly MethodInfo onKeyDown = typeof(Control).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic);
@@ -42,7 +42,7 @@ namespace TerminalDesktop.Tests
         }
 
         [Fact]
-        public void T9_TheDateEnteredOnTheSetDateAndTimeScreenSetsTheRobotsClock()
+        public void TheDateEnteredOnTheSetDateAndTimeScreenSetsTheRobotsClock()
         {
             using (var t = ServiceTerminal())
             {
@@ -57,7 +57,7 @@ namespace TerminalDesktop.Tests
         }
 
         [Fact]
-        public void T10_TwoBackupsAreMadeAndRestoringTheFirstUndoesWhatFollowedIt()
+        public void TwoBackupsAreMadeAndRestoringTheFirstUndoesWhatFollowedIt()
         {
             using (var t = ServiceTerminal())
             {
@@ -88,7 +88,7 @@ namespace TerminalDesktop.Tests
         }
 
         [Fact]
-        public void T10_ResettingToTheInstallationConfigurationRestartsTheRobotWithIt()
+        public void ResettingToTheInstallationConfigurationRestartsTheRobotWithIt()
         {
             using (var t = ServiceTerminal())
             {
@@ -105,7 +105,7 @@ namespace TerminalDesktop.Tests
         }
 
         [Fact]
-        public void T10_ADeviceConfigurationExportedToTheStorageDeviceIsImportedBackIntoTheDevice()
+        public void ADeviceConfigurationExportedToTheStorageDeviceIsImportedBackIntoTheDevice()
         {
             TerminalHarness.WithStorageDevice(usb =>
             {

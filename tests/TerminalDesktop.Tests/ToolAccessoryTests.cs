@@ -13,7 +13,7 @@ using Xunit;
 
 namespace TerminalDesktop.Tests
 {
-    /// <summary>T7 tools and their accessories (change syringe, release by hand, SPME tool configuration, plunger change) on the stand-in's robot.</summary>
+    /// <summary>Tools and their accessories (change syringe, release by hand, SPME tool configuration, plunger change) on the stand-in's robot.</summary>
     public class ToolAccessoryTests
     {
         private static double Value(TerminalHarness t, string module, string parameter)
@@ -36,7 +36,7 @@ namespace TerminalDesktop.Tests
         }
 
         [Fact]
-        public void T7_ChangeSyringeOnTheMainScreenParksTheMountedTool()
+        public void ChangeSyringeOnTheMainScreenParksTheMountedTool()
         {
             using (var t = Administrator())
             {
@@ -51,7 +51,7 @@ namespace TerminalDesktop.Tests
         }
 
         [Fact]
-        public void T7_AligningTheSpmeFiberMovesThePlungerByHandAndStoresTheAlignment()
+        public void AligningTheSpmeFiberMovesThePlungerByHandAndStoresTheAlignment()
         {
             using (var t = new TerminalHarness("PalMachine.config"))
             {
@@ -76,7 +76,7 @@ namespace TerminalDesktop.Tests
         }
 
         [Fact]
-        public void T7_ChangingThePlungerOfASmartSyringeToolMountsItAndRestartsItsStrokes()
+        public void ChangingThePlungerOfASmartSyringeToolMountsItAndRestartsItsStrokes()
         {
             using (var t = new TerminalHarness("PalMachine.config"))
             {

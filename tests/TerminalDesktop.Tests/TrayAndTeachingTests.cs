@@ -16,7 +16,7 @@ using Xunit;
 
 namespace TerminalDesktop.Tests
 {
-    /// <summary>T4 (tray configuration) and T5 (teaching), on the stand-in's robot, as a service engineer.</summary>
+    /// <summary>Tray configuration and teaching, on the stand-in's robot, as a service engineer.</summary>
     public class TrayAndTeachingTests
     {
         private static TerminalHarness Robot(string configuration = "PalMachine.config")
@@ -49,7 +49,7 @@ namespace TerminalDesktop.Tests
         }
 
         [Fact]
-        public void T4_TheTraySystemWizardCreatesAHolderWithThreeRacksOfTheChosenTypes()
+        public void TheTraySystemWizardCreatesAHolderWithThreeRacksOfTheChosenTypes()
         {
             using (var t = Robot())
             {
@@ -66,7 +66,7 @@ namespace TerminalDesktop.Tests
         }
 
         [Fact]
-        public void T4_TheWizardsDefaultTrayIsCreatedWithTheTypesItOffers()
+        public void TheWizardsDefaultTrayIsCreatedWithTheTypesItOffers()
         {
             using (var t = Robot())
             {
@@ -86,7 +86,7 @@ namespace TerminalDesktop.Tests
         }
 
         [Fact]
-        public void T5_TeachingATrayStoresWhereTheArmIsAndCheckingMovesThereAgain()
+        public void TeachingATrayStoresWhereTheArmIsAndCheckingMovesThereAgain()
         {
             using (var t = Robot())
             {
@@ -176,7 +176,7 @@ namespace TerminalDesktop.Tests
         }
 
         [Fact]
-        public void T5_TheCollisionAvoidanceWizardStoresEachBoundaryTurnedWithTheWheel()
+        public void TheCollisionAvoidanceWizardStoresEachBoundaryTurnedWithTheWheel()
         {
             using (var t = Robot())
             {
@@ -195,7 +195,7 @@ namespace TerminalDesktop.Tests
         }
 
         [Fact]
-        public void T5_TheStandbyPositionPageShowsTheTeachPointsZ()
+        public void TheStandbyPositionPageShowsTheTeachPointsZ()
         {
             using (var t = Robot())
             {
@@ -211,7 +211,7 @@ namespace TerminalDesktop.Tests
         }
 
         [Fact]
-        public void T5_TeachingATrayStartsOnARobotWithAChangeStationOfTwoSlots()
+        public void TeachingATrayStartsOnARobotWithAChangeStationOfTwoSlots()
         {
             // Beside the park station, a change station with two change slots.
             string configuration = TerminalHarness.ConfigurationVariant(root =>
@@ -232,7 +232,7 @@ namespace TerminalDesktop.Tests
         }
 
         [Fact]
-        public void T5_CheckingTeachingSkipsAnUntaughtFirstPointAndChecksTheTaughtOnes()
+        public void CheckingTeachingSkipsAnUntaughtFirstPointAndChecksTheTaughtOnes()
         {
             // The tray holder's first point (left arm) untaught: the check starts on its second point.
             string configuration = TrayHolderPointsAt("0", 1);
@@ -248,7 +248,7 @@ namespace TerminalDesktop.Tests
         }
 
         [Fact]
-        public void T5_ACheckRefusedForPointsTooCloseToZeroLeavesTheRobotOutOfMaintenanceMode()
+        public void ACheckRefusedForPointsTooCloseToZeroLeavesTheRobotOutOfMaintenanceMode()
         {
             // The tray holder's points (left arm) all within 1 mm of zero: taught, but with no point the check takes.
             string configuration = TrayHolderPointsAt("0.5", int.MaxValue);

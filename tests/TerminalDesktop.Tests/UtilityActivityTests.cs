@@ -10,11 +10,11 @@ using Xunit;
 
 namespace TerminalDesktop.Tests
 {
-    /// <summary>T12 (a utility activity on a module) and T5's needle penetration check (a utility activity), on the stand-in's robot.</summary>
+    /// <summary>A utility activity on a module, and the needle penetration check (a utility activity), on the stand-in's robot.</summary>
     public class UtilityActivityTests
     {
         [Fact]
-        public void T12_EachUtilityActivityATrayOffersTakesTheTrayAndLeavesTheTerminalReady()
+        public void EachUtilityActivityATrayOffersTakesTheTrayAndLeavesTheTerminalReady()
         {
             using (var t = new TerminalHarness("PalMachine.config"))
             {
@@ -41,7 +41,7 @@ namespace TerminalDesktop.Tests
         }
 
         [Fact]
-        public void T5_MoveInTheNeedlePenetrationCheckPutsTheArmOverTheTray()
+        public void MoveInTheNeedlePenetrationCheckPutsTheArmOverTheTray()
         {
             using (var t = new TerminalHarness("PalMachine.config"))
             {
