@@ -125,10 +125,10 @@ namespace Telbezo.Palplus.Integration.Controls.Interaction
                   interactionModels.Add(currentInteractionModel);
              }
 
-            var controablleValue = dependencyObject.GetValue(ModelViewer.Extensions.ControllableProperty);
+            var controllableValue = dependencyObject.GetValue(ModelViewer.Extensions.ControllableProperty);
             // The controllable value is checked for null before the cast, so nodes that lack the
             // property are skipped.
-            if (controablleValue!=null && (bool)controablleValue )
+            if (controllableValue!=null && (bool)controllableValue )
             {
                 var objectName = dependencyObject.GetValue(ModelViewer.Extensions.NameProperty) as string;
                 if (currentInteractionModel != null && !string.IsNullOrEmpty(objectName))

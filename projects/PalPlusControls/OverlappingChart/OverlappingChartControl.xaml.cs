@@ -628,7 +628,7 @@ namespace Telbezo.Palplus.Integration.Controls.OverlappingChart
 		{
 			const double oneMinute = 60;
 			double thickness = 0.4;
-			SolidColorBrush textiColor = new SolidColorBrush(Color.FromRgb(40, 40, 40));
+			SolidColorBrush textColor = new SolidColorBrush(Color.FromRgb(40, 40, 40));
 			SolidColorBrush lineColor = new SolidColorBrush(Colors.Black);
 			SolidColorBrush gridColor = new SolidColorBrush(Colors.LightGray);
 
@@ -740,7 +740,7 @@ namespace Telbezo.Palplus.Integration.Controls.OverlappingChart
 					TextBlock textBlock = new TextBlock
 					{
 						Text = text,
-						Foreground = textiColor,
+						Foreground = textColor,
 						FontSize = textSize,
 						FontWeight = fontWeight
 					};

@@ -19,7 +19,7 @@ namespace Telbezo.Palplus.Integration.Controls.Pal3DViewerDesktop
         private XmlDocument xmlDoc;
 
         private const string propertyNameTitle = "Title";
-        private const string propertyNameFielVersion = "InformationalVersion";
+        private const string propertyNameInformationalVersion = "InformationalVersion";
         private const string xPathRoot = "ApplicationInfo/";
         private const string xPathTitle = xPathRoot + propertyNameTitle;
         private const string xPathVersion = xPathRoot + "Version";
@@ -65,7 +65,7 @@ namespace Telbezo.Palplus.Integration.Controls.Pal3DViewerDesktop
         {
             // Reads the informational version attribute, falling back to the XML resource when the
             // attribute gives an empty value.
-            get { return CalculatePropertyValue<AssemblyInformationalVersionAttribute>(propertyNameFielVersion, xPathVersion); }
+            get { return CalculatePropertyValue<AssemblyInformationalVersionAttribute>(propertyNameInformationalVersion, xPathVersion); }
         }
 
         public string RobotVersion

@@ -76,8 +76,7 @@ namespace Telbezo.Palplus.Integration.Controls.Wpf
 		{
 			get
 			{
-				var result = this.viewModel.ControlConfiguration;
-				return result;
+				return this.viewModel.ControlConfiguration;
 			}
 
 			set

@@ -257,8 +257,8 @@ namespace Telbezo.Palplus.Integration.Controls.Wpf
 
           // Height adds 10 points per tray slot plus a 4-point border after conversion, so 3 tray
           // slots add 34 points.
-          var rackHeightInMetern = holder.LengthY + RailHeight + BottomMargin;
-          object convertedHeight = MeterToPointsConverter.Instance.Convert(rackHeightInMetern, null, null, System.Globalization.CultureInfo.InvariantCulture);
+          var rackHeightInMeters = holder.LengthY + RailHeight + BottomMargin;
+          object convertedHeight = MeterToPointsConverter.Instance.Convert(rackHeightInMeters, null, null, System.Globalization.CultureInfo.InvariantCulture);
           // Slots x TraySlot.Height + borderthickness
           double slotsHeight = holder.TraysOfSlots.Count() * SlotMarginHeight + BorderThicknesHeight;
           if (convertedHeight is double)

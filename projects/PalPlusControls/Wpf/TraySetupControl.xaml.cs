@@ -116,8 +116,8 @@ namespace Telbezo.Palplus.Integration.Controls.Wpf
             rackWidth = (double)convertedWidth + BorderThicknesWidth;
           }
 
-          var rackHeightInMetern = holder.LengthY + RailHeight + BottomMargin;
-          object convertedHeight = MeterToPointsConverter.Instance.Convert(rackHeightInMetern, null, null, System.Globalization.CultureInfo.InvariantCulture);
+          var rackHeightInMeters = holder.LengthY + RailHeight + BottomMargin;
+          object convertedHeight = MeterToPointsConverter.Instance.Convert(rackHeightInMeters, null, null, System.Globalization.CultureInfo.InvariantCulture);
           // Slots x TraySlot.Height + borderthickness
           double slotsHeight = holder.TraysOfSlots.Count() * SlotMarginHeight + BorderThicknesHeight;
           if (convertedHeight is double)

@@ -19,7 +19,7 @@ namespace Telbezo.Palplus.Integration.Controls.Base.Parameter
         public override void SetInitialValue(object value)
         {
             var newValue = Math.Round((double)value, 2);
-            ParameterValue = (double)newValue;
+            ParameterValue = newValue;
         }
 
         public override object GetValue()

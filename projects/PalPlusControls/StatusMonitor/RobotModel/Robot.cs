@@ -20,7 +20,7 @@ namespace Telbezo.Palplus.Integration.Controls.StatusMonitor.RobotModel
 
     using ParameterFragment = Telbezo.Palplus.Base.ParameterFramework.ParameterFragment;
 
-    ///<summary>Represents a robot in the Pal3DVIewer.</summary>
+    ///<summary>Represents a robot in the Pal3DViewer.</summary>
     internal class Robot : Spatial, IStateObserver
     {
         #region Static Fields

@@ -92,7 +92,7 @@ namespace Telbezo.Palplus.Integration.Controls.ToolStatusControl.ViewModel
             }
         }
 
-        public ToolStatusViewModel(Guid toolControGuid, bool onlyOneToolIsShown = false)
+        public ToolStatusViewModel(Guid toolControlGuid, bool onlyOneToolIsShown = false)
         {
             ShowGeneralCommand = new RelayCommand(ShowGeneral);
             ShowDetailsCommand = new RelayCommand(ShowDetails);
@@ -111,7 +111,7 @@ namespace Telbezo.Palplus.Integration.Controls.ToolStatusControl.ViewModel
                 IsShowingOverview = false;
             }
 
-            _toolControlGuid = toolControGuid;
+            _toolControlGuid = toolControlGuid;
         }
 
         protected internal override void LoadModelFromControlConfiguration()

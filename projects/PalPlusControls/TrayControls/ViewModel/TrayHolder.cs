@@ -74,8 +74,8 @@ namespace Telbezo.Palplus.Integration.Controls.TrayControls.ViewModel
 					name.Append(this.modelObject.MachineObjectDescription.Name);
 					// Strips the trailing "Description" from the holder's description name to form
 					// the icon resource key.
-					string trimedName = name.ToString(0, name.Length - "Description".Length);
-					this.icon = Telbezo.Palplus.Resources.ResourcesWpfMapper.TerminalImages.GetBitmapSource(trimedName);
+					string trimmedName = name.ToString(0, name.Length - "Description".Length);
+					this.icon = Telbezo.Palplus.Resources.ResourcesWpfMapper.TerminalImages.GetBitmapSource(trimmedName);
 				}
 
 				return (BitmapSource)this.icon;

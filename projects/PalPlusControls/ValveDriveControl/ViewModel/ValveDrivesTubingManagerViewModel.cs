@@ -103,12 +103,11 @@ namespace Telbezo.Palplus.Integration.Controls.ValveDriveControl.ViewModel
 
         private ConfigurationDataObject MapValveDrivesEditorViewModelToConfigurationDataObject(ValveDrivesEditorViewModel valveDrivesEditorViewModel)
         {
-            ConfigurationDataObject confDataObj = new ConfigurationDataObject()
+            return new ConfigurationDataObject()
             {
                 Configuration = ConfigParser.ToXML(valveDrivesEditorViewModel.ConfigurationName, valveDrivesEditorViewModel.Arrangements, valveDrivesEditorViewModel.Connections.ToList()),
                 Name = valveDrivesEditorViewModel.ConfigurationName,
             };
-            return confDataObj;
         }
 
         #region Commands

@@ -48,7 +48,7 @@ namespace Telbezo.Palplus.Integration.Controls.ValveDriveControl.ViewModel
             }
             else
             {
-                ConfigurationDatas = MapToObject2(Configurations);
+                ConfigurationDatas = MapToObject(Configurations);
             }
             
           
@@ -161,7 +161,7 @@ namespace Telbezo.Palplus.Integration.Controls.ValveDriveControl.ViewModel
 			return _configurationDatas;
         }
 
-		private List<ConfigurationData> MapToObject2(IEnumerable<string> configurations)
+		private List<ConfigurationData> MapToObject(IEnumerable<string> configurations)
 	    {
 			if (configurations == null)
 			{

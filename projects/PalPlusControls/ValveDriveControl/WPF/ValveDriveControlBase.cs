@@ -65,12 +65,12 @@ namespace Telbezo.Palplus.Integration.Controls.ValveDriveControl.WPF
         private double currentAngle;
 
         /// <summary>
-        /// The statu light offset x.
+        /// The status light offset x.
         /// </summary>
         private int statusLightOffsetX = 70;
 
         /// <summary>
-        /// The statu light offset y.
+        /// The status light offset y.
         /// </summary>
         private int statusLightOffsetY = 70;
 
@@ -355,12 +355,12 @@ namespace Telbezo.Palplus.Integration.Controls.ValveDriveControl.WPF
         /// <returns>Point.</returns>
         protected Point CalculatePoint(double angle)
         {
-            // Degrees-to-radians factor, pi / 180. The name "pi" holds this factor, not pi itself.
-            double pi = Math.PI / HalfCircleDegree;
+            // Degrees-to-radians factor, pi / 180.
+            double radiansPerDegree = Math.PI / HalfCircleDegree;
             // Subtracting 90 puts angle 0 at the top of the circle. Because screen Y grows
             // downward, a growing angle then moves clockwise. Example: angle 90 gives radians 0,
             // so the point lies Radius to the right of the origin.
-            double angleInRadians = pi * ((angle) - 90);
+            double angleInRadians = radiansPerDegree * ((angle) - 90);
             double x = (OriginPoint.X + Radius * Math.Cos(angleInRadians));
             double y = (OriginPoint.Y + Radius * Math.Sin(angleInRadians));
 
@@ -446,8 +446,8 @@ namespace Telbezo.Palplus.Integration.Controls.ValveDriveControl.WPF
             if (isSelectorValveDrive)
             {
                 //Add Dummy port in the middle
-                var dummyOriginPoint = new Port(new Point(OriginPoint.X - PortRadius, OriginPoint.Y - PortRadius), 0, 0);
-                Ports.Add(dummyOriginPoint);
+                var dummyOriginPort = new Port(new Point(OriginPoint.X - PortRadius, OriginPoint.Y - PortRadius), 0, 0);
+                Ports.Add(dummyOriginPort);
 
                 //Port that lies in the middle of port 1 and 2. This is to show the position of port 1 as being passive
                 Port port1 = Ports.FirstOrDefault(x => x.PortNumber == 1);

@@ -696,10 +696,10 @@ namespace Telbezo.Palplus.Integration.Controls.Wizards.ViewModel
                 this._hideSampleLeft = value;
                 // Only the first tool-data step gets the flag; the value is also stored for steps
                 // created later.
-                var temp = this.WizardSteps.FirstOrDefault(x => x is ExchangeSyringeWizardChangeToolDataStepViewModel);
-                if (temp != null)
+                var toolDataStep = this.WizardSteps.FirstOrDefault(x => x is ExchangeSyringeWizardChangeToolDataStepViewModel);
+                if (toolDataStep != null)
                 {
-                    ((ExchangeSyringeWizardChangeToolDataStepViewModel)temp).ToolViewModel.HideSamplesLeft = value;
+                    ((ExchangeSyringeWizardChangeToolDataStepViewModel)toolDataStep).ToolViewModel.HideSamplesLeft = value;
                 }
                 OnPropertyChanged("HideSamplesLeft");
             }
@@ -715,10 +715,10 @@ namespace Telbezo.Palplus.Integration.Controls.Wizards.ViewModel
             set
             {
                 this._showUserDescription = value;
-                var temp = this.WizardSteps.FirstOrDefault(x => x is ExchangeSyringeWizardChangeToolDataStepViewModel);
-                if (temp != null)
+                var toolDataStep = this.WizardSteps.FirstOrDefault(x => x is ExchangeSyringeWizardChangeToolDataStepViewModel);
+                if (toolDataStep != null)
                 {
-                    ((ExchangeSyringeWizardChangeToolDataStepViewModel)temp).ToolViewModel.ShowUserDescriptions = value;
+                    ((ExchangeSyringeWizardChangeToolDataStepViewModel)toolDataStep).ToolViewModel.ShowUserDescriptions = value;
                 }
                 OnPropertyChanged("ShowUserDescription");
             }

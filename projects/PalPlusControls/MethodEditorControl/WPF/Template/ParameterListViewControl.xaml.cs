@@ -30,20 +30,20 @@ namespace Telbezo.Palplus.Integration.Controls.MethodEditorControl.WPF.Template
         {
             // The tooltip text is built when the tooltip opens, not when the header loads, so it
             // reflects the group description held by the view model at that moment.
-            var str = e.OriginalSource as TextBlock;
+            var textBlock = e.OriginalSource as TextBlock;
             var viewmodel = DataContext as MethodEditorViewModel;
-            if (str == null || viewmodel == null)
+            if (textBlock == null || viewmodel == null)
                 return;
 
-            var toolTip = str.ToolTip as ToolTip;
+            var toolTip = textBlock.ToolTip as ToolTip;
             if (toolTip == null)
                 return;
             // Falls back to the group's own name when it has no description or an empty one, so
             // the tooltip never opens blank.
-            string description = viewmodel.GetGroupingDescription(str.Text) != null
-                ? viewmodel.GetGroupingDescription(str.Text).Description
+            string description = viewmodel.GetGroupingDescription(textBlock.Text) != null
+                ? viewmodel.GetGroupingDescription(textBlock.Text).Description
                 : string.Empty;
-            description = string.IsNullOrEmpty(description) ? str.Text : description;
+            description = string.IsNullOrEmpty(description) ? textBlock.Text : description;
             // Content is a wrapping TextBlock limited to the tooltip's MaxWidth; plain string
             // content would not wrap and would stretch past the 400 set in the template.
             toolTip.Content = new TextBlock()
@@ -64,8 +64,8 @@ namespace Telbezo.Palplus.Integration.Controls.MethodEditorControl.WPF.Template
             // Restores the stored expanded state when a group header is created again, for example
             // after regrouping or recycling, since the template always starts with IsExpanded
             // true.
-            var str = sender as TextBlock;
-            if (str == null)
+            var textBlock = sender as TextBlock;
+            if (textBlock == null)
                 return;
 
             System.Windows.DependencyObject parent = VisualTreeHelper.GetParent(sender as UIElement);
@@ -78,7 +78,7 @@ namespace Telbezo.Palplus.Integration.Controls.MethodEditorControl.WPF.Template
                 if (expander == null)
                     continue;
 
-                var groupViewModel = GetMethodGroup(str.Text);
+                var groupViewModel = GetMethodGroup(textBlock.Text);
                 // A group without a view model stays expanded.
                 expander.IsExpanded = (groupViewModel == null || groupViewModel.IsExpanded);
                 break;
