@@ -18,11 +18,11 @@ namespace Telbezo.Palplus.PalPlusObjects
         {
             var typedData = ActivityFactory.Create<Activities.AspirateSyringe>(activityData);
 
-            var volumeInSeconds = typedData.Volume.QuantityValue.ValueSI;
-            var flowRateInSeconds = typedData.FlowRate.QuantityValue.ValueSI;
+            var volume = typedData.Volume.QuantityValue.ValueSI;
+            var flowRate = typedData.FlowRate.QuantityValue.ValueSI;
             var pullupDelayInSeconds = typedData.PullupDelay.QuantityValue.ValueSI;
 
-            return ConvertToSeconds(Math.Ceiling(volumeInSeconds / flowRateInSeconds + pullupDelayInSeconds));
+            return ConvertToSeconds(Math.Ceiling(volume / flowRate + pullupDelayInSeconds));
         }
     }
 }

@@ -18,10 +18,10 @@ namespace Telbezo.Palplus.PalPlusObjects
         {
             var typedData = ActivityFactory.Create<Activities.DispenseSyringe>(activityData);
 
-            var volumeInSeconds = typedData.Volume.QuantityValue.ValueSI;
-            var flowRateInSeconds = typedData.FlowRate.QuantityValue.ValueSI;
+            var volume = typedData.Volume.QuantityValue.ValueSI;
+            var flowRate = typedData.FlowRate.QuantityValue.ValueSI;
 
-            return ConvertToSeconds(Math.Ceiling(volumeInSeconds / flowRateInSeconds));
+            return ConvertToSeconds(Math.Ceiling(volume / flowRate));
         }
     }
 }

@@ -64,7 +64,7 @@ namespace Telbezo.Palplus.PalPlusObjects.Activities
         {
             get
             {
-                return new ParameterAccessor<Telbezo.Palplus.Base.MachineObjectReference>(this, (string)"Dilutor");
+                return new ParameterAccessor<Telbezo.Palplus.Base.MachineObjectReference>(this, "Dilutor");
             }
         }
 		
@@ -77,7 +77,7 @@ namespace Telbezo.Palplus.PalPlusObjects.Activities
             {
                 // Volume has no unit in its summary, unlike FlowRate; this class does not check
                 // that volume and flow rate are consistent.
-                return new ParameterAccessor<double>(this, (string)"Volume");
+                return new ParameterAccessor<double>(this, "Volume");
             }
         }
 		
@@ -88,7 +88,7 @@ namespace Telbezo.Palplus.PalPlusObjects.Activities
         {
             get
             {
-                return new ParameterAccessor<double>(this, (string)"FlowRate");
+                return new ParameterAccessor<double>(this, "FlowRate");
             }
         }
 		
@@ -101,7 +101,7 @@ namespace Telbezo.Palplus.PalPlusObjects.Activities
             {
                 // Stored as a plain double; a value such as 10 reads as 10 percent, and nothing
                 // here limits the range.
-                return new ParameterAccessor<double>(this, (string)"OverfillRate");
+                return new ParameterAccessor<double>(this, "OverfillRate");
             }
         }
 		
@@ -114,7 +114,7 @@ namespace Telbezo.Palplus.PalPlusObjects.Activities
             {
                 // Delay in seconds kept as a double, so fractions such as 0.5 s are allowed; a
                 // negative value is not rejected here.
-                return new ParameterAccessor<double>(this, (string)"PullupDelay");
+                return new ParameterAccessor<double>(this, "PullupDelay");
             }
         }
 

@@ -60,7 +60,7 @@ namespace Telbezo.Palplus.PalPlusObjects.Activities
             get
             {
                 // Pump index is an int under "PumpIndex"; validity is not checked here.
-                return new ParameterAccessor<int>(this, (string)"PumpIndex");
+                return new ParameterAccessor<int>(this, "PumpIndex");
             }
         }
 		
@@ -69,7 +69,7 @@ namespace Telbezo.Palplus.PalPlusObjects.Activities
             get
             {
                 // Option is free text under "Option"; this class does not restrict its values.
-                return new ParameterAccessor<string>(this, (string)"Option");
+                return new ParameterAccessor<string>(this, "Option");
             }
         }
 		
@@ -77,7 +77,7 @@ namespace Telbezo.Palplus.PalPlusObjects.Activities
         {
             get
             {
-                return new ParameterAccessor<double>(this, (string)"FlowFactor");
+                return new ParameterAccessor<double>(this, "FlowFactor");
             }
         }
 		
@@ -85,7 +85,7 @@ namespace Telbezo.Palplus.PalPlusObjects.Activities
         {
             get
             {
-                return new ParameterAccessor<double>(this, (string)"Duration");
+                return new ParameterAccessor<double>(this, "Duration");
             }
         }
 		
@@ -95,7 +95,7 @@ namespace Telbezo.Palplus.PalPlusObjects.Activities
             {
                 // Uses the lower-case key "machineObject", unlike the other keys in this class,
                 // which match their property names.
-                return new ParameterAccessor<Telbezo.Palplus.Base.MachineObjectReference>(this, (string)"machineObject");
+                return new ParameterAccessor<Telbezo.Palplus.Base.MachineObjectReference>(this, "machineObject");
             }
         }
 

@@ -59,7 +59,7 @@ namespace Telbezo.Palplus.PalPlusObjects.Activities
             get
             {
                 // Option is free text, and this class does not restrict which values are valid.
-                return new ParameterAccessor<string>(this, (string)"Option");
+                return new ParameterAccessor<string>(this, "Option");
             }
         }
 		
@@ -67,7 +67,7 @@ namespace Telbezo.Palplus.PalPlusObjects.Activities
         {
             get
             {
-                return new ParameterAccessor<double>(this, (string)"Speed");
+                return new ParameterAccessor<double>(this, "Speed");
             }
         }
 		
@@ -76,7 +76,7 @@ namespace Telbezo.Palplus.PalPlusObjects.Activities
             get
             {
                 // The key is lower-case "machineObject"; lookup matches this string exactly.
-                return new ParameterAccessor<Telbezo.Palplus.Base.MachineObjectReference>(this, (string)"machineObject");
+                return new ParameterAccessor<Telbezo.Palplus.Base.MachineObjectReference>(this, "machineObject");
             }
         }
 

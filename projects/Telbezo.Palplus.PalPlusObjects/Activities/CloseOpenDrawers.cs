@@ -66,7 +66,7 @@ namespace Telbezo.Palplus.PalPlusObjects.Activities
             {
                 // The single parameter is the drawer stack under "Stack"; which drawers count as
                 // open is not decided in this class.
-                return new ParameterAccessor<Telbezo.Palplus.Base.MachineObjectReference>(this, (string)"Stack");
+                return new ParameterAccessor<Telbezo.Palplus.Base.MachineObjectReference>(this, "Stack");
             }
         }
 

@@ -60,7 +60,7 @@ namespace Telbezo.Palplus.PalPlusObjects.Activities
             {
                 // The lower-case key "machineObject" is what the parameter store uses; keep it as
                 // is.
-                return new ParameterAccessor<Telbezo.Palplus.Base.MachineObjectReference>(this, (string)"machineObject");
+                return new ParameterAccessor<Telbezo.Palplus.Base.MachineObjectReference>(this, "machineObject");
             }
         }
 		
@@ -70,7 +70,7 @@ namespace Telbezo.Palplus.PalPlusObjects.Activities
             {
                 // Position is an int stored under "Position"; no range check happens in this
                 // class.
-                return new ParameterAccessor<int>(this, (string)"Position");
+                return new ParameterAccessor<int>(this, "Position");
             }
         }
 

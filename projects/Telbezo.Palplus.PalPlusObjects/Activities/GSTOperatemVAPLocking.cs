@@ -61,7 +61,7 @@ namespace Telbezo.Palplus.PalPlusObjects.Activities
         {
             get
             {
-                return new ParameterAccessor<Telbezo.Palplus.Base.MachineObjectReference>(this, (string)"Target");
+                return new ParameterAccessor<Telbezo.Palplus.Base.MachineObjectReference>(this, "Target");
             }
         }
 		
@@ -74,7 +74,7 @@ namespace Telbezo.Palplus.PalPlusObjects.Activities
             {
                 // The summary names 1 or 2, but the int is stored as given and no value is
                 // rejected in this class.
-                return new ParameterAccessor<int>(this, (string)"Position");
+                return new ParameterAccessor<int>(this, "Position");
             }
         }
 

@@ -60,7 +60,7 @@ namespace Telbezo.Palplus.PalPlusObjects.Activities
             {
                 // Uses the lower-case key "machineObject" where the non-utility variant uses
                 // "Target"; the two key sets are not interchangeable.
-                return new ParameterAccessor<Telbezo.Palplus.Base.MachineObjectReference>(this, (string)"machineObject");
+                return new ParameterAccessor<Telbezo.Palplus.Base.MachineObjectReference>(this, "machineObject");
             }
         }
 		
@@ -68,7 +68,7 @@ namespace Telbezo.Palplus.PalPlusObjects.Activities
         {
             get
             {
-                return new ParameterAccessor<int>(this, (string)"Position");
+                return new ParameterAccessor<int>(this, "Position");
             }
         }
 

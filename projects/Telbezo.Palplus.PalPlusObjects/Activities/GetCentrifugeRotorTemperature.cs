@@ -70,7 +70,7 @@ namespace Telbezo.Palplus.PalPlusObjects.Activities
             {
                 // A new accessor is created per get; it holds only this activity and the key, so
                 // repeated reads see current stored values.
-                return new ParameterAccessor<Telbezo.Palplus.Base.MachineObjectReference>(this, (string)"Target");
+                return new ParameterAccessor<Telbezo.Palplus.Base.MachineObjectReference>(this, "Target");
             }
         }
 

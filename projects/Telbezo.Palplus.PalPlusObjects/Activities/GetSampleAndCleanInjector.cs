@@ -62,7 +62,7 @@ namespace Telbezo.Palplus.PalPlusObjects.Activities
             {
                 // Every property below builds a new accessor per get; the key strings must match
                 // stored parameter names exactly.
-                return new ParameterAccessor<Telbezo.Palplus.Base.MachineObjectReference>(this, (string)"SampleTarget");
+                return new ParameterAccessor<Telbezo.Palplus.Base.MachineObjectReference>(this, "SampleTarget");
             }
         }
 		
@@ -71,7 +71,7 @@ namespace Telbezo.Palplus.PalPlusObjects.Activities
             get
             {
                 // Sample index is an int under "SampleIndex"; no bounds are checked here.
-                return new ParameterAccessor<int>(this, (string)"SampleIndex");
+                return new ParameterAccessor<int>(this, "SampleIndex");
             }
         }
 		
@@ -79,7 +79,7 @@ namespace Telbezo.Palplus.PalPlusObjects.Activities
         {
             get
             {
-                return new ParameterAccessor<bool>(this, (string)"UseTouchDown");
+                return new ParameterAccessor<bool>(this, "UseTouchDown");
             }
         }
 		
@@ -87,7 +87,7 @@ namespace Telbezo.Palplus.PalPlusObjects.Activities
         {
             get
             {
-                return new ParameterAccessor<bool>(this, (string)"LeaveSample");
+                return new ParameterAccessor<bool>(this, "LeaveSample");
             }
         }
 		
@@ -97,7 +97,7 @@ namespace Telbezo.Palplus.PalPlusObjects.Activities
             {
                 // Penetration depth and speed are separate doubles; nothing here links them or
                 // checks their units.
-                return new ParameterAccessor<double>(this, (string)"PenetrationDepth");
+                return new ParameterAccessor<double>(this, "PenetrationDepth");
             }
         }
 		
@@ -105,7 +105,7 @@ namespace Telbezo.Palplus.PalPlusObjects.Activities
         {
             get
             {
-                return new ParameterAccessor<double>(this, (string)"PenetrationSpeed");
+                return new ParameterAccessor<double>(this, "PenetrationSpeed");
             }
         }
 		
@@ -113,7 +113,7 @@ namespace Telbezo.Palplus.PalPlusObjects.Activities
         {
             get
             {
-                return new ParameterAccessor<bool>(this, (string)"UseBottomSense");
+                return new ParameterAccessor<bool>(this, "UseBottomSense");
             }
         }
 		
@@ -123,7 +123,7 @@ namespace Telbezo.Palplus.PalPlusObjects.Activities
             {
                 // HeightFromBottom sits next to UseBottomSense, but this class does not tie one to
                 // the other.
-                return new ParameterAccessor<double>(this, (string)"HeightFromBottom");
+                return new ParameterAccessor<double>(this, "HeightFromBottom");
             }
         }
 		
@@ -133,7 +133,7 @@ namespace Telbezo.Palplus.PalPlusObjects.Activities
             {
                 // The aspirate volume and both air-gap volumes are separate doubles; this class
                 // does not add them up or check them against each other.
-                return new ParameterAccessor<double>(this, (string)"AspirateVolume");
+                return new ParameterAccessor<double>(this, "AspirateVolume");
             }
         }
 		
@@ -141,7 +141,7 @@ namespace Telbezo.Palplus.PalPlusObjects.Activities
         {
             get
             {
-                return new ParameterAccessor<double>(this, (string)"AspirateRearAirGapVolume");
+                return new ParameterAccessor<double>(this, "AspirateRearAirGapVolume");
             }
         }
 		
@@ -149,7 +149,7 @@ namespace Telbezo.Palplus.PalPlusObjects.Activities
         {
             get
             {
-                return new ParameterAccessor<double>(this, (string)"AspirateFrontAirGapVolume");
+                return new ParameterAccessor<double>(this, "AspirateFrontAirGapVolume");
             }
         }
 		
@@ -157,7 +157,7 @@ namespace Telbezo.Palplus.PalPlusObjects.Activities
         {
             get
             {
-                return new ParameterAccessor<double>(this, (string)"AspirateFlowRate");
+                return new ParameterAccessor<double>(this, "AspirateFlowRate");
             }
         }
 		
@@ -165,7 +165,7 @@ namespace Telbezo.Palplus.PalPlusObjects.Activities
         {
             get
             {
-                return new ParameterAccessor<double>(this, (string)"AspirateOverfillRate");
+                return new ParameterAccessor<double>(this, "AspirateOverfillRate");
             }
         }
 		
@@ -173,7 +173,7 @@ namespace Telbezo.Palplus.PalPlusObjects.Activities
         {
             get
             {
-                return new ParameterAccessor<double>(this, (string)"AspiratePullupDelay");
+                return new ParameterAccessor<double>(this, "AspiratePullupDelay");
             }
         }
 		
@@ -183,7 +183,7 @@ namespace Telbezo.Palplus.PalPlusObjects.Activities
             {
                 // The injector reference is kept apart from SampleTarget, so the sample and the
                 // injector can be different machine objects.
-                return new ParameterAccessor<Telbezo.Palplus.Base.MachineObjectReference>(this, (string)"InjectorTarget");
+                return new ParameterAccessor<Telbezo.Palplus.Base.MachineObjectReference>(this, "InjectorTarget");
             }
         }
 		
@@ -193,7 +193,7 @@ namespace Telbezo.Palplus.PalPlusObjects.Activities
             {
                 // Wash pump 1 is described by three keys: pump reference, pump index and wash
                 // time, all ending in "1".
-                return new ParameterAccessor<Telbezo.Palplus.Base.MachineObjectReference>(this, (string)"WashPump1");
+                return new ParameterAccessor<Telbezo.Palplus.Base.MachineObjectReference>(this, "WashPump1");
             }
         }
 		
@@ -201,7 +201,7 @@ namespace Telbezo.Palplus.PalPlusObjects.Activities
         {
             get
             {
-                return new ParameterAccessor<int>(this, (string)"WashPumpIndex1");
+                return new ParameterAccessor<int>(this, "WashPumpIndex1");
             }
         }
 		
@@ -210,7 +210,7 @@ namespace Telbezo.Palplus.PalPlusObjects.Activities
             get
             {
                 // Wash time is a double per pump; no unit or minimum is enforced in this class.
-                return new ParameterAccessor<double>(this, (string)"WashTime1");
+                return new ParameterAccessor<double>(this, "WashTime1");
             }
         }
 		
@@ -220,7 +220,7 @@ namespace Telbezo.Palplus.PalPlusObjects.Activities
             {
                 // Wash pump 2 mirrors wash pump 1 with keys ending in "2"; when renaming keys,
                 // keep both sets consistent.
-                return new ParameterAccessor<Telbezo.Palplus.Base.MachineObjectReference>(this, (string)"WashPump2");
+                return new ParameterAccessor<Telbezo.Palplus.Base.MachineObjectReference>(this, "WashPump2");
             }
         }
 		
@@ -228,7 +228,7 @@ namespace Telbezo.Palplus.PalPlusObjects.Activities
         {
             get
             {
-                return new ParameterAccessor<int>(this, (string)"WashPumpIndex2");
+                return new ParameterAccessor<int>(this, "WashPumpIndex2");
             }
         }
 		
@@ -236,7 +236,7 @@ namespace Telbezo.Palplus.PalPlusObjects.Activities
         {
             get
             {
-                return new ParameterAccessor<double>(this, (string)"WashTime2");
+                return new ParameterAccessor<double>(this, "WashTime2");
             }
         }
 

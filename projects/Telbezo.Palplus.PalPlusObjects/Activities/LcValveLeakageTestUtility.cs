@@ -62,7 +62,7 @@ namespace Telbezo.Palplus.PalPlusObjects.Activities
             {
                 // The key is lower-case "machineObject"; keep it unchanged, because the property
                 // name plays no part in lookup.
-                return new ParameterAccessor<Telbezo.Palplus.Base.MachineObjectReference>(this, (string)"machineObject");
+                return new ParameterAccessor<Telbezo.Palplus.Base.MachineObjectReference>(this, "machineObject");
             }
         }
 

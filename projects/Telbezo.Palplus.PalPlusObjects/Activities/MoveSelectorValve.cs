@@ -64,7 +64,7 @@ namespace Telbezo.Palplus.PalPlusObjects.Activities
         {
             get
             {
-                return new ParameterAccessor<Telbezo.Palplus.Base.MachineObjectReference>(this, (string)"Target");
+                return new ParameterAccessor<Telbezo.Palplus.Base.MachineObjectReference>(this, "Target");
             }
         }
 		
@@ -77,7 +77,7 @@ namespace Telbezo.Palplus.PalPlusObjects.Activities
             {
                 // The port index is a plain int; this class does not check it against the valve's
                 // number of ports.
-                return new ParameterAccessor<int>(this, (string)"DestinationPort");
+                return new ParameterAccessor<int>(this, "DestinationPort");
             }
         }
 

@@ -65,7 +65,7 @@ namespace Telbezo.Palplus.PalPlusObjects.Activities
             {
                 // The de-capper element is stored under "Target"; ParkDeCapperUtility uses
                 // "machineObject" and "robotArm" instead.
-                return new ParameterAccessor<Telbezo.Palplus.Base.MachineObjectReference>(this, (string)"Target");
+                return new ParameterAccessor<Telbezo.Palplus.Base.MachineObjectReference>(this, "Target");
             }
         }
 

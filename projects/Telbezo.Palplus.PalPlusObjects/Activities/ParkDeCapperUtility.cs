@@ -60,7 +60,7 @@ namespace Telbezo.Palplus.PalPlusObjects.Activities
             {
                 // Lower-case key "machineObject"; this variant also needs the arm reference below,
                 // which ParkDeCapper does not.
-                return new ParameterAccessor<Telbezo.Palplus.Base.MachineObjectReference>(this, (string)"machineObject");
+                return new ParameterAccessor<Telbezo.Palplus.Base.MachineObjectReference>(this, "machineObject");
             }
         }
 		
@@ -69,7 +69,7 @@ namespace Telbezo.Palplus.PalPlusObjects.Activities
             get
             {
                 // Key is lower-case "robotArm"; it must match the stored name exactly.
-                return new ParameterAccessor<Telbezo.Palplus.Base.MachineObjectReference>(this, (string)"robotArm");
+                return new ParameterAccessor<Telbezo.Palplus.Base.MachineObjectReference>(this, "robotArm");
             }
         }
 

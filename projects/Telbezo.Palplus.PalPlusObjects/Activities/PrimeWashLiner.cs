@@ -62,7 +62,7 @@ namespace Telbezo.Palplus.PalPlusObjects.Activities
             {
                 // The stored key is lower-case "machineObject" while the property is
                 // MachineObject; the key string, not the property name, must match the data.
-                return new ParameterAccessor<Telbezo.Palplus.Base.MachineObjectReference>(this, (string)"machineObject");
+                return new ParameterAccessor<Telbezo.Palplus.Base.MachineObjectReference>(this, "machineObject");
             }
         }
 		
@@ -72,7 +72,7 @@ namespace Telbezo.Palplus.PalPlusObjects.Activities
             {
                 // Duration is stored as a double under "Duration"; no unit or range is enforced
                 // here.
-                return new ParameterAccessor<double>(this, (string)"Duration");
+                return new ParameterAccessor<double>(this, "Duration");
             }
         }
 

@@ -66,7 +66,7 @@ namespace Telbezo.Palplus.PalPlusObjects.Activities
         {
             get
             {
-                return new ParameterAccessor<Telbezo.Palplus.Base.MachineObjectReference>(this, (string)"Target");
+                return new ParameterAccessor<Telbezo.Palplus.Base.MachineObjectReference>(this, "Target");
             }
         }
 		
@@ -79,7 +79,7 @@ namespace Telbezo.Palplus.PalPlusObjects.Activities
             {
                 // Turns the comparison on or off; HeightCheckMaxDeviation is the tolerance that
                 // comparison uses.
-                return new ParameterAccessor<bool>(this, (string)"HeightCheck");
+                return new ParameterAccessor<bool>(this, "HeightCheck");
             }
         }
 		
@@ -92,7 +92,7 @@ namespace Telbezo.Palplus.PalPlusObjects.Activities
             {
                 // Stored as a double under its own key; no unit or sign rule is enforced in this
                 // class.
-                return new ParameterAccessor<double>(this, (string)"HeightCheckMaxDeviation");
+                return new ParameterAccessor<double>(this, "HeightCheckMaxDeviation");
             }
         }
 

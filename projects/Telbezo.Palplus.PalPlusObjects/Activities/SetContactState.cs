@@ -69,7 +69,7 @@ namespace Telbezo.Palplus.PalPlusObjects.Activities
         {
             get
             {
-                return new ParameterAccessor<Telbezo.Palplus.Base.MachineObjectReference>(this, (string)"Target");
+                return new ParameterAccessor<Telbezo.Palplus.Base.MachineObjectReference>(this, "Target");
             }
         }
 		
@@ -80,7 +80,7 @@ namespace Telbezo.Palplus.PalPlusObjects.Activities
         {
             get
             {
-                return new ParameterAccessor<bool>(this, (string)"State");
+                return new ParameterAccessor<bool>(this, "State");
             }
         }
 		
@@ -93,7 +93,7 @@ namespace Telbezo.Palplus.PalPlusObjects.Activities
             // disconnects the property from saved data.
             get
             {
-                return new ParameterAccessor<Telbezo.Palplus.Base.Mathematics.Vector>(this, (string)"Offset");
+                return new ParameterAccessor<Telbezo.Palplus.Base.Mathematics.Vector>(this, "Offset");
             }
         }
 

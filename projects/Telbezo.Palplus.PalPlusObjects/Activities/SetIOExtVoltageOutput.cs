@@ -65,7 +65,7 @@ namespace Telbezo.Palplus.PalPlusObjects.Activities
         {
             get
             {
-                return new ParameterAccessor<Telbezo.Palplus.Base.MachineObjectReference>(this, (string)"Target");
+                return new ParameterAccessor<Telbezo.Palplus.Base.MachineObjectReference>(this, "Target");
             }
         }
 		
@@ -78,7 +78,7 @@ namespace Telbezo.Palplus.PalPlusObjects.Activities
             {
                 // Channel index is a plain int; this class does not check it against the channels
                 // present.
-                return new ParameterAccessor<int>(this, (string)"Index");
+                return new ParameterAccessor<int>(this, "Index");
             }
         }
 		
@@ -91,7 +91,7 @@ namespace Telbezo.Palplus.PalPlusObjects.Activities
             {
                 // The summary gives a range of 0 to 24 V, but the double is stored as given; for
                 // example 30 is not rejected in this class.
-                return new ParameterAccessor<double>(this, (string)"Voltage");
+                return new ParameterAccessor<double>(this, "Voltage");
             }
         }
 

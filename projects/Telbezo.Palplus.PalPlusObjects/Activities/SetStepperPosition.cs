@@ -64,7 +64,7 @@ namespace Telbezo.Palplus.PalPlusObjects.Activities
         {
             get
             {
-                return new ParameterAccessor<Telbezo.Palplus.Base.MachineObjectReference>(this, (string)"Target");
+                return new ParameterAccessor<Telbezo.Palplus.Base.MachineObjectReference>(this, "Target");
             }
         }
 		
@@ -77,7 +77,7 @@ namespace Telbezo.Palplus.PalPlusObjects.Activities
             {
                 // The value is in user coordinates, as a double; the axis-limit rule in the class
                 // summary is not enforced in this class.
-                return new ParameterAccessor<double>(this, (string)"Position");
+                return new ParameterAccessor<double>(this, "Position");
             }
         }
 

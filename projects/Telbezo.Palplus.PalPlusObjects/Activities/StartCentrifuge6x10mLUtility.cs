@@ -60,7 +60,7 @@ namespace Telbezo.Palplus.PalPlusObjects.Activities
             {
                 // Speed and Time are unitless doubles as far as this class goes; no range is
                 // checked here.
-                return new ParameterAccessor<double>(this, (string)"Speed");
+                return new ParameterAccessor<double>(this, "Speed");
             }
         }
 		
@@ -68,7 +68,7 @@ namespace Telbezo.Palplus.PalPlusObjects.Activities
         {
             get
             {
-                return new ParameterAccessor<double>(this, (string)"Time");
+                return new ParameterAccessor<double>(this, "Time");
             }
         }
 		
@@ -77,7 +77,7 @@ namespace Telbezo.Palplus.PalPlusObjects.Activities
             get
             {
                 // Uses the lower-case key "machineObject", unlike the capitalised keys above it.
-                return new ParameterAccessor<Telbezo.Palplus.Base.MachineObjectReference>(this, (string)"machineObject");
+                return new ParameterAccessor<Telbezo.Palplus.Base.MachineObjectReference>(this, "machineObject");
             }
         }
 

@@ -67,7 +67,7 @@ namespace Telbezo.Palplus.PalPlusObjects.Activities
             {
                 // The stepper reference is stored under "Target"; the key must match the stored
                 // name.
-                return new ParameterAccessor<Telbezo.Palplus.Base.MachineObjectReference>(this, (string)"Target");
+                return new ParameterAccessor<Telbezo.Palplus.Base.MachineObjectReference>(this, "Target");
             }
         }
 		
@@ -80,7 +80,7 @@ namespace Telbezo.Palplus.PalPlusObjects.Activities
             {
                 // Only the flag is stored here under "WaitForTerm"; the waiting behaviour itself
                 // lives outside this class.
-                return new ParameterAccessor<bool>(this, (string)"WaitForTerm");
+                return new ParameterAccessor<bool>(this, "WaitForTerm");
             }
         }
 

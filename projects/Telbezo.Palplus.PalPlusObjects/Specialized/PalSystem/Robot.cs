@@ -149,12 +149,12 @@ namespace Telbezo.Palplus.PalPlusObjects.Specialized.PalSystem
                 // Sides come from the arm name alone, case-insensitively. "LEFT" is tested first,
                 // so a name containing both goes left. Names with neither are ignored, and a later
                 // arm on the same side replaces an earlier one.
-                string nu = armData.Name.ToUpper();
-                if (nu.Contains("LEFT"))
+                string upperCaseName = armData.Name.ToUpper();
+                if (upperCaseName.Contains("LEFT"))
                 {
                     LeftArm = new RobotArm(machineDataService, armData, RobotResources.ResourceLeft);
                 }
-                else if (nu.Contains("RIGHT"))
+                else if (upperCaseName.Contains("RIGHT"))
                 {
                     RightArm = new RobotArm(machineDataService, armData, RobotResources.ResourceRight);
                 }
