@@ -13,8 +13,7 @@ namespace Telbezo.Palplus.SampleLibrary
         string Name { get; }
 
         /// <remarks>
-        /// This setter was only added, because of the changes 
-        /// made for VIASPINT-4150. The value can only be overridden
+        /// The value can only be overridden
         /// for values, that were set using the uninitialized declarations
         /// method (see IContextHelper).
         /// <remarks>

@@ -292,23 +292,23 @@ namespace Telbezo.Palplus.SampleLibrary.AbstractSyntaxTree {
         /// Unlike IsObjectTypeCompatible, objectType is first looked up as a full description name,
         /// so "PumpDescription" matches candidate "Pump" through the suffix comparison.
         /// </summary>
-        public static bool IsObjectOfACertainType(string objectType, string candiateType) {
-            if (objectType == Error || candiateType == Error) {
+        public static bool IsObjectOfACertainType(string objectType, string candidateType) {
+            if (objectType == Error || candidateType == Error) {
                 return false;
             }
-            if (objectType == candiateType) {
+            if (objectType == candidateType) {
                 return true;
             }
             if (MachineAccess.GetMachineObjectDescription(objectType) != null) {
-                if (MachineAccess.GetMachineObjectDescription(candiateType + descriptionSuffix) != null) {
-                    return candiateType + descriptionSuffix == objectType;
+                if (MachineAccess.GetMachineObjectDescription(candidateType + descriptionSuffix) != null) {
+                    return candidateType + descriptionSuffix == objectType;
                 }
-                return MachineAccess.GetMachineObjectDescription(objectType).HasCapability(candiateType);
+                return MachineAccess.GetMachineObjectDescription(objectType).HasCapability(candidateType);
             }
-            if (MachineAccess.GetMachineObjectDescription(candiateType + descriptionSuffix) != null) {
-                return MachineAccess.GetMachineObjectDescription(candiateType + descriptionSuffix).HasCapability(objectType);
+            if (MachineAccess.GetMachineObjectDescription(candidateType + descriptionSuffix) != null) {
+                return MachineAccess.GetMachineObjectDescription(candidateType + descriptionSuffix).HasCapability(objectType);
             }
-            return MachineAccess.GetCapabilityDescription(candiateType).InheritsFrom(objectType);
+            return MachineAccess.GetCapabilityDescription(candidateType).InheritsFrom(objectType);
         }
 
         /// <summary>
@@ -347,11 +347,11 @@ namespace Telbezo.Palplus.SampleLibrary.AbstractSyntaxTree {
 
         public static string ToDataType(Declaration declaration) {
             if (declaration is ProcedureDeclaration) {
-                ProcedureDeclaration declaracion = (ProcedureDeclaration)declaration;
-                if (declaracion.Heading.FormalParameterSection.OptionalReturnType == null) {
+                ProcedureDeclaration procedureDeclaration = (ProcedureDeclaration)declaration;
+                if (procedureDeclaration.Heading.FormalParameterSection.OptionalReturnType == null) {
                     return Void;
                 }
-                return declaracion.Heading.FormalParameterSection.OptionalReturnType.Denoter.ToString();
+                return procedureDeclaration.Heading.FormalParameterSection.OptionalReturnType.Denoter.ToString();
             }
             if (declaration is StorageLocationDeclaration) {
                 return ((StorageLocationDeclaration)declaration).DataType;

@@ -1944,8 +1944,8 @@ namespace Telbezo.Palplus.SampleLibrary.ContextAnalysis
             string name = expression.Literal[0].String;
 
             // Check if scheduler directive is supported
-            ISchedulerDirective schedularDirective;
-            if (SchedulerDeclarations.SupportedSchedulerDirectives.TryGetValue(name, out schedularDirective) == false)
+            ISchedulerDirective schedulerDirective;
+            if (SchedulerDeclarations.SupportedSchedulerDirectives.TryGetValue(name, out schedulerDirective) == false)
             {
                 expression.DataType = "Error";
                 this.environment.ErrorLogger.AddSchedulerLiteralExpressionNotSupportedError(expression.Bounds, name);
@@ -1955,8 +1955,8 @@ namespace Telbezo.Palplus.SampleLibrary.ContextAnalysis
             {
                 // The directive type is the .NET type name of its value; a value declared earlier
                 // replaces the default.
-                expression.DataType = schedularDirective.ValueType.Name;
-                expression.Value = schedularDirective.DefaultValue;
+                expression.DataType = schedulerDirective.ValueType.Name;
+                expression.Value = schedulerDirective.DefaultValue;
 
                 ISchedulerDeclaration schedulerDeclaration;
                 if (this.environment.SchedulerDeclarations.TryGet(name, out schedulerDeclaration))
@@ -2902,11 +2902,11 @@ namespace Telbezo.Palplus.SampleLibrary.ContextAnalysis
                 }
             }
 
-            Argument timeaArgument = call.Arguments.List.FirstOrDefault(arg => arg.ParameterName.String == "time");
-            if (timeaArgument != null)
+            Argument timeArgument = call.Arguments.List.FirstOrDefault(arg => arg.ParameterName.String == "time");
+            if (timeArgument != null)
             {
-                timeaArgument.ArgumentExpression.Visit(this, null);
-                Expression time = timeaArgument.ArgumentExpression;
+                timeArgument.ArgumentExpression.Visit(this, null);
+                Expression time = timeArgument.ArgumentExpression;
                 if (time.Value != null)
                 {
                     // check StatusOrTime-dataType
@@ -4157,10 +4157,10 @@ namespace Telbezo.Palplus.SampleLibrary.ContextAnalysis
                 }
 
                 // Types of return statement and return type in decl. have to match (super set type is OK)
-                Expression returnExression = returnStatements.Last().Expression;
-                if (returnExression.DataType != "Error" && !OperationTypeChecker.IsAssignCompatible(procedureReturnType, returnExression.DataType))
+                Expression returnExpression = returnStatements.Last().Expression;
+                if (returnExpression.DataType != "Error" && !OperationTypeChecker.IsAssignCompatible(procedureReturnType, returnExpression.DataType))
                 {
-                    this.environment.ErrorLogger.AddIncompatibleTypesError(returnExression.Bounds, procedureReturnType, returnExression.DataType);
+                    this.environment.ErrorLogger.AddIncompatibleTypesError(returnExpression.Bounds, procedureReturnType, returnExpression.DataType);
                     return;
                 }
             }
@@ -4197,13 +4197,13 @@ namespace Telbezo.Palplus.SampleLibrary.ContextAnalysis
             }
         }
 
-        private void ComplainExcessReturnStatements(List<ReturnStatement> list, int allowedReturnStatementsCount, bool returnStatmentsAllowed)
+        private void ComplainExcessReturnStatements(List<ReturnStatement> list, int allowedReturnStatementsCount, bool returnStatementsAllowed)
         {
             // All but the last allowed returns are reported, so in a function with three returns
             // the first two are reported.
             for (int i = 0; i < list.Count - allowedReturnStatementsCount; i++)
             {
-                if (returnStatmentsAllowed)
+                if (returnStatementsAllowed)
                 {
                     this.environment.ErrorLogger.AddExcessReturnStatementFoundError(list[i].Bounds);
                 }

@@ -79,8 +79,7 @@ namespace Telbezo.Palplus.SampleLibrary.Execution
             IActivityResultData returnData = this.ExecuteActivity(activityData);
             ReportActivityEnd(activityData, returnData);
 
-            object returnValue = EvaluateReturnValue(returnData);
-            return returnValue;
+            return EvaluateReturnValue(returnData);
         }
 
         /// <summary>

@@ -10,7 +10,7 @@ namespace Telbezo.Palplus.SampleLibrary.Implementation
     public class SampleMetaData: ISampleMetaData
     {
         private readonly List<ISchedulerDeclaration> schedulerDeclarations = new List<ISchedulerDeclaration>();
-        private readonly IDictionary<int, IEnumerable<ISchedulingInstruction>> schedulingIinstructions = new Dictionary<int, IEnumerable<ISchedulingInstruction>>();
+        private readonly IDictionary<int, IEnumerable<ISchedulingInstruction>> schedulingInstructions = new Dictionary<int, IEnumerable<ISchedulingInstruction>>();
 
         #region implementation of ISchedulerDeclarationContainer
 
@@ -49,28 +49,28 @@ namespace Telbezo.Palplus.SampleLibrary.Implementation
         {
             get
             {
-                return schedulingIinstructions.Values.SelectMany(collection => collection);
+                return schedulingInstructions.Values.SelectMany(collection => collection);
             }
         }
 
         public void AddOrUpdate(int key, IEnumerable<ISchedulingInstruction> instructions)
         {
             // Replaces the whole group for a key, the same as in SampleContext.
-            if (this.schedulingIinstructions.ContainsKey(key))
+            if (this.schedulingInstructions.ContainsKey(key))
             {
-                this.schedulingIinstructions.Remove(key);
+                this.schedulingInstructions.Remove(key);
             }
-            this.schedulingIinstructions.Add(key, instructions);
+            this.schedulingInstructions.Add(key, instructions);
         }
 
         public bool TryGet(int key, out IEnumerable<ISchedulingInstruction> instructions)
         {
             instructions = null;
-            if (!this.schedulingIinstructions.ContainsKey(key))
+            if (!this.schedulingInstructions.ContainsKey(key))
             {
                 return false;
             }
-            instructions = this.schedulingIinstructions[key];
+            instructions = this.schedulingInstructions[key];
             return true;
         }
 
@@ -97,7 +97,7 @@ namespace Telbezo.Palplus.SampleLibrary.Implementation
 
             if (this.Instructions != null)
             {
-                foreach (var pair in this.schedulingIinstructions)
+                foreach (var pair in this.schedulingInstructions)
                 {
                     var instructions = new List<ISchedulingInstruction>();
                     foreach (var instruction in pair.Value)

@@ -79,7 +79,7 @@ namespace Telbezo.Palplus.SampleLibrary.Resources
                 if (isReady != value)
                 {
                     isReady = value;
-                    NotifiyReadyStateChanged(isReady);
+                    NotifyReadyStateChanged(isReady);
                 }   
             }
         }
@@ -87,7 +87,7 @@ namespace Telbezo.Palplus.SampleLibrary.Resources
 
         #region [Private methods]
 
-        private void NotifiyReadyStateChanged(bool newState)
+        private void NotifyReadyStateChanged(bool newState)
         {
             // The handler is read twice here, so a handler removed on another thread between the
             // check and the call could raise a NullReferenceException.

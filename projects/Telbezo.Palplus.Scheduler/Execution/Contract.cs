@@ -363,7 +363,7 @@ namespace Telbezo.Palplus.Scheduler.Execution
                 var sw = Stopwatch.StartNew();
                 var dimensions = SetupDimensions(batch);
 
-                var iBest = Int32.MaxValue;
+                var bestEndTime = Int32.MaxValue;
                 ICollection<Int32> result = null;
 
                 // Every index from zero to the product of the dimension sizes is one combination.
@@ -371,12 +371,12 @@ namespace Telbezo.Palplus.Scheduler.Execution
                 // index wins.
                 for (var i = 0; i < Permutations(dimensions.Values); i++)
                 {
-                    var iTax = EvaluatePermutation(i, dimensions);
+                    var endTime = EvaluatePermutation(i, dimensions);
 
-                    if (iTax < iBest)
+                    if (endTime < bestEndTime)
                     {
                         result = ValuesUsedInPermutation(i, dimensions.Values);
-                        iBest = iTax;
+                        bestEndTime = endTime;
                     }
                 }
 
@@ -638,11 +638,11 @@ namespace Telbezo.Palplus.Scheduler.Execution
                 }
             }
 
-            var tax = batch.Jobs.GetLast().EndTime;
+            var endTime = batch.Jobs.GetLast().EndTime;
             // The jobs are cleared so that the next permutation's simulation does not build on
             // this one's schedule.
             batch.Jobs.Clear();
-            return tax;
+            return endTime;
         }
         #endregion
     }

@@ -42,9 +42,9 @@ namespace Telbezo.Palplus.Scheduler.Execution
         protected override bool DoProcess(ISample sample)
         {
             // first access the cache for this script.
-            if (sample.Context.ScriptCache.Get(sample.Script.MethodHash, out CachedScript casheEntry))
+            if (sample.Context.ScriptCache.Get(sample.Script.MethodHash, out CachedScript cacheEntry))
             {
-                ((SampleScript)sample.Script).Source = casheEntry.ScriptSource;
+                ((SampleScript)sample.Script).Source = cacheEntry.ScriptSource;
             }
 
             // Check if we have to read a temp file.

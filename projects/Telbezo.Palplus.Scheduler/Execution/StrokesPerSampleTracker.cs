@@ -61,15 +61,15 @@ namespace Telbezo.Palplus.Scheduler.Execution
                 return;
             }
 
-            List<ToolStrokesTracker> threeadSafeToolTrackers;
+            List<ToolStrokesTracker> threadSafeToolTrackers;
             lock (_lock)
             {
                 // A copy is taken under the lock so a concurrent ResetData cannot change the list
                 // while trackers do slow machine-layer calls.
-                threeadSafeToolTrackers = _toolTrackers.ToList();
+                threadSafeToolTrackers = _toolTrackers.ToList();
             }
 
-            foreach (var tracker in threeadSafeToolTrackers)
+            foreach (var tracker in threadSafeToolTrackers)
             {
                 tracker.UpdateUsageInSamples(samples);
             }

@@ -434,12 +434,12 @@ namespace Telbezo.Palplus.Scheduler.Implementation
                 if (!overlap && lastActionBlock.Type == ActionBlockType.SetBusy)
                 {
                     // Is the offset of the setbusy above the start of the next job of the same analyzer?
-                    var succedingSetBusy = succeedingJob.ActionBlocks.FirstOrDefault(ab => ab.Type == ActionBlockType.SetBusy);
-                    if (succedingSetBusy != null)
+                    var succeedingSetBusy = succeedingJob.ActionBlocks.FirstOrDefault(ab => ab.Type == ActionBlockType.SetBusy);
+                    if (succeedingSetBusy != null)
                     {
                         // Here touching counts (>=): the SetBusy ends at or after the next job's
                         // SetBusy starts.
-                        isSetBusyOverlap = lastActionBlock.AssociatedJob.StartTime + lastActionBlock.EndTime >= succedingSetBusy.AssociatedJob.StartTime + succedingSetBusy.StartTime;
+                        isSetBusyOverlap = lastActionBlock.AssociatedJob.StartTime + lastActionBlock.EndTime >= succeedingSetBusy.AssociatedJob.StartTime + succeedingSetBusy.StartTime;
                     }
                 }
 
@@ -533,28 +533,28 @@ namespace Telbezo.Palplus.Scheduler.Implementation
 
             // An InjectSample in the next job takes precedence. Its SetBusy is only compared when
             // it has no InjectSample.
-            var succedingInjectSample = succeedingJob.ActionBlocks.FirstOrDefault(ab => ab.Type == ActionBlockType.InjectSample);
-            var succdingSetBusy = succeedingJob.ActionBlocks.FirstOrDefault(ab => ab.Type == ActionBlockType.SetBusy);
+            var succeedingInjectSample = succeedingJob.ActionBlocks.FirstOrDefault(ab => ab.Type == ActionBlockType.InjectSample);
+            var succeedingSetBusy = succeedingJob.ActionBlocks.FirstOrDefault(ab => ab.Type == ActionBlockType.SetBusy);
 
-            if (succedingInjectSample != null)
+            if (succeedingInjectSample != null)
             {
                 var actualEndTimeOfJitteringActionBlock = jitteringActionBlock.AssociatedJob.StartTime + jitteringActionBlock.EndTime;
-                var actualStartTimeOfSuccedingInjectSample = succedingInjectSample.AssociatedJob.StartTime + succedingInjectSample.StartTime;
+                var actualStartTimeOfSucceedingInjectSample = succeedingInjectSample.AssociatedJob.StartTime + succeedingInjectSample.StartTime;
                 // Uses a 5 s margin. Example: this block ends at 200 and the next injection starts
                 // at 204; 205 >= 204 counts as a collision.
-                if (actualEndTimeOfJitteringActionBlock + 5 >= actualStartTimeOfSuccedingInjectSample)
+                if (actualEndTimeOfJitteringActionBlock + 5 >= actualStartTimeOfSucceedingInjectSample)
                 {
-                    logger.Debug(string.Format(CultureInfo.InvariantCulture, "* Collision: {0} runs into {1}", jitteringActionBlock.ToLogString(), succedingInjectSample.ToLogString()));
+                    logger.Debug(string.Format(CultureInfo.InvariantCulture, "* Collision: {0} runs into {1}", jitteringActionBlock.ToLogString(), succeedingInjectSample.ToLogString()));
                     StretchRunningActionBlocks(jitteringActionBlock, increment);
                     PostponePendingJobs(elapsedTime, increment);
                     return;
                 }
             }
-            else if (succdingSetBusy != null)
+            else if (succeedingSetBusy != null)
             {
                 var actualEndTimeOfJitteringActionBlock = jitteringActionBlock.AssociatedJob.StartTime + jitteringActionBlock.EndTime;
-                var actualStartTimeOfSuccedingSetBusy = succdingSetBusy.AssociatedJob.StartTime + succdingSetBusy.StartTime;
-                if (actualEndTimeOfJitteringActionBlock + 5 >= actualStartTimeOfSuccedingSetBusy)
+                var actualStartTimeOfSucceedingSetBusy = succeedingSetBusy.AssociatedJob.StartTime + succeedingSetBusy.StartTime;
+                if (actualEndTimeOfJitteringActionBlock + 5 >= actualStartTimeOfSucceedingSetBusy)
                 {
                     StretchRunningActionBlocks(jitteringActionBlock, increment);
                     PostponePendingJobs(elapsedTime, increment);
@@ -704,25 +704,25 @@ namespace Telbezo.Palplus.Scheduler.Implementation
             {
                 logger.Debug(string.Format("* Succeeding Job {0}", succeedingJob.ToLogString(true)));
 
-                var succedingInjectSample = succeedingJob.ActionBlocks.FirstOrDefault(ab => ab.Type == ActionBlockType.InjectSample);
-                var succdingSetBusy = succeedingJob.ActionBlocks.FirstOrDefault(ab => ab.Type == ActionBlockType.SetBusy);
+                var succeedingInjectSample = succeedingJob.ActionBlocks.FirstOrDefault(ab => ab.Type == ActionBlockType.InjectSample);
+                var succeedingSetBusy = succeedingJob.ActionBlocks.FirstOrDefault(ab => ab.Type == ActionBlockType.SetBusy);
 
-                if (succedingInjectSample != null)
+                if (succeedingInjectSample != null)
                 {
                     // No 5 s margin here, unlike HandleJitterOfSetBusyActionBlock. Only reaching
                     // or passing the start counts.
-                    if (setBusyOfJitteringJob.ScheduledEndTime() >= succedingInjectSample.ScheduledStartTime())
+                    if (setBusyOfJitteringJob.ScheduledEndTime() >= succeedingInjectSample.ScheduledStartTime())
                     {
-                        logger.Debug(string.Format(CultureInfo.InvariantCulture, "* Collision: {0} runs into {1}", setBusyOfJitteringJob.ToLogString(), succedingInjectSample.ToLogString()));
+                        logger.Debug(string.Format(CultureInfo.InvariantCulture, "* Collision: {0} runs into {1}", setBusyOfJitteringJob.ToLogString(), succeedingInjectSample.ToLogString()));
                         collidingActionBlock = setBusyOfJitteringJob;
                         return true;
                     }
                 }
-                else if (succdingSetBusy != null)
+                else if (succeedingSetBusy != null)
                 {
-                    if (setBusyOfJitteringJob.ScheduledEndTime() >= succdingSetBusy.ScheduledStartTime())
+                    if (setBusyOfJitteringJob.ScheduledEndTime() >= succeedingSetBusy.ScheduledStartTime())
                     {
-                        logger.Debug(string.Format(CultureInfo.InvariantCulture, "* Collision: {0} runs into {1}", setBusyOfJitteringJob.ToLogString(), succdingSetBusy.ToLogString()));
+                        logger.Debug(string.Format(CultureInfo.InvariantCulture, "* Collision: {0} runs into {1}", setBusyOfJitteringJob.ToLogString(), succeedingSetBusy.ToLogString()));
                         collidingActionBlock = setBusyOfJitteringJob;
                         return true;
                     }

@@ -815,8 +815,7 @@ namespace Telbezo.Palplus.Scheduler.Implementation
     {
       var fileName = GetFileName(methodName);
       var storageDir = schedulerConfiguration.TimingInformationStorageDirectory;
-      var filePathName = Path.Combine(storageDir, fileName);
-      return filePathName;
+      return Path.Combine(storageDir, fileName);
     }
 
     private static string GetMethodName(string fileName)

@@ -106,10 +106,10 @@ namespace Telbezo.Palplus.Scheduler.JobExecution
         lock (syncObject)
         {
           logger.Debug("reading file {0}.", path);
-          using (StreamReader helloReader = new StreamReader(path, Encoding.UTF8))
+          using (StreamReader reader = new StreamReader(path, Encoding.UTF8))
           {
-            xmlText = helloReader.ReadToEnd();
-            helloReader.Close();
+            xmlText = reader.ReadToEnd();
+            reader.Close();
           }
         }
 

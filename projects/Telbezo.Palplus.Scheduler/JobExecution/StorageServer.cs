@@ -446,7 +446,7 @@ namespace Telbezo.Palplus.Scheduler.JobExecution
                 if (!Equals(this._lastUsedMethodName, methodName))
                 {
                     this._lastUsedMethodName = methodName;
-                    this._lastUsedMethodDescription = this.GetMethodDescriptipon(methodName);
+                    this._lastUsedMethodDescription = this.GetMethodDescription(methodName);
                 }
 
                 logger.Debug("Got Method '{0}' in {1} ms from Storage.", methodName, sw.ElapsedMilliseconds);
@@ -454,7 +454,7 @@ namespace Telbezo.Palplus.Scheduler.JobExecution
             }
         }
 
-        private MethodDescription GetMethodDescriptipon(string methodName)
+        private MethodDescription GetMethodDescription(string methodName)
         {
             if (string.IsNullOrEmpty(methodName))
             {
@@ -478,13 +478,13 @@ namespace Telbezo.Palplus.Scheduler.JobExecution
         /// </summary>
         internal string GetFullMethodName(string methodName)
         {
-            var fullMetodName = methodName;
+            var fullMethodName = methodName;
             if (methodName.Split('.').Count() == 1)
             {
-                fullMetodName = this.GetMethodNames().FirstOrDefault(p => p.Split('.').Count() > 1 && p.Split('.')[0].Equals(methodName));
+                fullMethodName = this.GetMethodNames().FirstOrDefault(p => p.Split('.').Count() > 1 && p.Split('.')[0].Equals(methodName));
             }
 
-            return fullMetodName;
+            return fullMethodName;
         }
 
         public void CreateJob(string methodName, string jobName)

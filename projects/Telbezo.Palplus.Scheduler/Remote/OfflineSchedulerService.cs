@@ -877,8 +877,7 @@ namespace Telbezo.Palplus.Scheduler.Remote
 
         public IMethod CreateMethod(string methodEntryPoint, string methodScript)
         {
-            IMethod retVal = ScriptFactory.CreateMethodFromScript(methodEntryPoint, methodScript);
-            return retVal;
+            return ScriptFactory.CreateMethodFromScript(methodEntryPoint, methodScript);
         }
 
         public IMethod CreateMethod(string methodEntryPoint, IEnumerable<Telbezo.Palplus.Base.ParameterFramework.IParameterDescription> sampleListParameters, IDictionary<string, object> methodParameterValues, ScriptReturnValueType returnValueType, IProcedure procedure)

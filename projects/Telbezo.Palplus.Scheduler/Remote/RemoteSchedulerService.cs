@@ -30,7 +30,7 @@ namespace Telbezo.Palplus.Scheduler.Remote
     /// <version>1.0.0 - initial version</version> 
     internal class RemoteSchedulerService : RemoteServiceBase, ISampleExecutionService, IService, ISampleCreationService, ISchedulerTestingService, ISchedulerAdministrationService, IDisposable
     {
-        #region leagcy subclasses
+        #region legacy subclasses
 
         internal enum LegacyResourceType
         {
@@ -1912,8 +1912,8 @@ namespace Telbezo.Palplus.Scheduler.Remote
                     newState = SampleState.Executing;
                 }
 
-                var abrgs = new SampleStateChangedEventArgs(r.clientId, r.sampleId, newState, r.invalidReason, r.timestamp);
-                this.OnSampleStateChanged(abrgs);
+                var eventArgs = new SampleStateChangedEventArgs(r.clientId, r.sampleId, newState, r.invalidReason, r.timestamp);
+                this.OnSampleStateChanged(eventArgs);
             }
             else
             {
