@@ -33,8 +33,7 @@ namespace Telbezo.Palplus.Base
         /// <returns></returns>
         public static bool Wait(AutoResetEvent syncObject)
         {
-            // A timeout of -1 waits without limit.
-            return Wait(syncObject, -1, false);
+            return Wait(syncObject, Timeout.Infinite, false);
         }
 
         /// <summary>

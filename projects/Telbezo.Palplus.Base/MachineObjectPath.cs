@@ -48,8 +48,7 @@ namespace Telbezo.Palplus.Base
 			{
 				throw new ArgumentNullException("elements");
 			}
-			var temp = elements.ToArray();
-			var pathString = string.Join(".", temp);
+			var pathString = string.Join(".", elements.ToArray());
 			// Elements that already begin with "pal" are not prefixed again; for example
 			// ["pal","a"] gives "pal.a".
 			if (!pathString.StartsWith("pal."))

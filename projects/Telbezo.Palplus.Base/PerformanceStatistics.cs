@@ -78,8 +78,7 @@ namespace Telbezo.Palplus.Base
 			}
 			// The average is taken in double ticks, so it can have a fraction that GetAverage
 			// later rounds.
-			var average = ((double) sum.Ticks)/values.Count;
-			return average;
+			return ((double) sum.Ticks)/values.Count;
 		}
 
 		/// <summary>

@@ -74,12 +74,12 @@ namespace Telbezo.Palplus.PalPlusApi
 			#region Controller
 
 			#region Arms
-			var rarm = this._dataService.GetMachineObjects(MachineObjectReference.FromCapability(ParametersNames.IRobotArm), ParameterFragment.CheckState, true);
-			foreach (IMachineObjectData arm in rarm)
+			var arms = this._dataService.GetMachineObjects(MachineObjectReference.FromCapability(ParametersNames.IRobotArm), ParameterFragment.CheckState, true);
+			foreach (IMachineObjectData arm in arms)
 			{
 				// Only arms whose upper-cased name contains LEFT or RIGHT get an entry.
-				var armLower = arm.Name.ToUpper();
-				if (armLower.Contains("LEFT") || armLower.Contains("RIGHT"))
+				var armUpper = arm.Name.ToUpper();
+				if (armUpper.Contains("LEFT") || armUpper.Contains("RIGHT"))
 				{
 					#region Get the right controller
 

@@ -89,18 +89,18 @@ namespace Telbezo.Palplus.Base.Units
         {
             // The key is built in the same "symbol|digits|precision" form as in FindInPool; both
             // must stay identical or lookups never hit.
-            StringBuilder VeryHashKey = new StringBuilder();
-            VeryHashKey.Append(unitObject.UnitSymbol);
-            VeryHashKey.Append('|');
-            VeryHashKey.Append(unitObject.Digits);
-            VeryHashKey.Append('|');
-            VeryHashKey.Append(unitObject.Precision);
+            StringBuilder poolKey = new StringBuilder();
+            poolKey.Append(unitObject.UnitSymbol);
+            poolKey.Append('|');
+            poolKey.Append(unitObject.Digits);
+            poolKey.Append('|');
+            poolKey.Append(unitObject.Precision);
             lock (unitPool)
             {
-                var verystrangekey = VeryHashKey.ToString();
+                var key = poolKey.ToString();
                 // Duplicate keys are skipped because a concurrent creator may have inserted first.
-                if (!unitPool.ContainsKey(verystrangekey))
-                    unitPool.Add(verystrangekey, unitObject);
+                if (!unitPool.ContainsKey(key))
+                    unitPool.Add(key, unitObject);
             }
         }
 
@@ -119,17 +119,17 @@ namespace Telbezo.Palplus.Base.Units
             // define what information represents a unit
             // => whats unique about that unit
             //
-            StringBuilder VeryHashKey = new StringBuilder();
+            StringBuilder poolKey = new StringBuilder();
             // Must match the key layout in AddToPool exactly.
-            VeryHashKey.Append(unit);
-            VeryHashKey.Append('|');
-            VeryHashKey.Append(digits);
-            VeryHashKey.Append('|');
-            VeryHashKey.Append(precision);
+            poolKey.Append(unit);
+            poolKey.Append('|');
+            poolKey.Append(digits);
+            poolKey.Append('|');
+            poolKey.Append(precision);
 
             // search for unit..
             lock (unitPool)
-                unitPool.TryGetValue(VeryHashKey.ToString(), out u);
+                unitPool.TryGetValue(poolKey.ToString(), out u);
             // Null when the unit is not pooled yet.
             return u;
         }
