@@ -134,7 +134,7 @@ namespace Telbezo.Palplus.LocalTerminal.CustomControls
         /// <summary>
         /// Ends editing mode by discarding the entered value..
         /// </summary>
-        /// <remarks>This is used when user presses escape to avoid the value is set through przchange.
+        /// <remarks>This is used when user presses escape to avoid the value is set through PropertyValueChange.
         /// </remarks>     
         /// <see cref="Base.IPropertyValueObject.PropertyValueChange">PropertyValueChange</see>
         public override void CancelEdit()

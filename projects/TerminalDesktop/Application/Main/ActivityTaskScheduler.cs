@@ -120,7 +120,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Main
       }
       this.machineServices = machineServices;
       this.resource = resource;
-      // enable this TaskCheduler
+      // enable this TaskScheduler
       base.Enabled = true;
     }
 

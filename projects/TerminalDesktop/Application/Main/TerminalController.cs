@@ -588,7 +588,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Main
         /// <summary>
         /// Aborts the executors for this terminal.
         /// </summary>
-        public void AborExecutors()
+        public void AbortExecutors()
         {
             foreach (var worker in activityExecutors.Values)
             {

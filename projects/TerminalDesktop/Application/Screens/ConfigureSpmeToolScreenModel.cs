@@ -599,7 +599,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
             }
         }
         /// <summary>
-        /// Ccurrentt edited parameter.
+        /// Current edited parameter.
         /// </summary>
         public SpmeParameterType CurrentEditedParameter
         {

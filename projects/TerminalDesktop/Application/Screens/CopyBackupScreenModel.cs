@@ -24,7 +24,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
 		/// <summary>
 		/// Identifier of the PropertyChanged event for the infos text.
 		/// </summary>
-		public const string IntstructionInfoChanged = "InstructionText";
+		public const string InstructionInfoChanged = "InstructionText";
 		  /// <summary>
 		/// Identifier of the PropertyChanged event for the help text.
 		/// </summary>
@@ -147,7 +147,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
 				if (this.instructionInfo == null || !this.instructionInfo.Equals(value))
 				{
 					this.instructionInfo = value;
-					this.OnPropertyChanged(IntstructionInfoChanged);
+					this.OnPropertyChanged(InstructionInfoChanged);
 				}
 			}
 		}

@@ -213,8 +213,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
                 var parkstation = ParkStation;
                 // ParkStation is settable and not checked here; it must be assigned before the
                 // title is read.
-                var description = string.Format(culture, TerminalResources.TitleDescription_TeachParkstation, machineObject.Name, parkstation.Name) + RobotArmSuffix;
-                return description;
+                return string.Format(culture, TerminalResources.TitleDescription_TeachParkstation, machineObject.Name, parkstation.Name) + RobotArmSuffix;
             }
         }
 

@@ -77,7 +77,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
 				if ((instructionInfo == null) || (!instructionInfo.Equals(value)))
 				{
 					instructionInfo = value;
-					OnPropertyChanged(IntstructionInfoChanged);
+					OnPropertyChanged(InstructionInfoChanged);
 				}
 			}
 		}
@@ -95,7 +95,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
 	    /// The value differs from the property name InstructionInfo. Views must compare against
 	    /// this constant.
 	    /// </summary>
-	    public const string IntstructionInfoChanged = "InstructionText";
+	    public const string InstructionInfoChanged = "InstructionText";
 	    public const string SystemMessagesChanged = "SystemMessages";
 
 		/// <summary>
@@ -194,7 +194,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
 			SetInstructionInfo();
 			// SetInstructionInfo writes the field directly and raises nothing, so the change is
 			// announced here.
-			OnPropertyChanged(IntstructionInfoChanged);
+			OnPropertyChanged(InstructionInfoChanged);
 			OnPropertyChanged(SystemMessagesChanged);
 		}
 
@@ -251,7 +251,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
 			// Announce the update to the screen models
 			controller.UpdateMessageIcon();
 			SetInstructionInfo();
-		    OnPropertyChanged(IntstructionInfoChanged);
+		    OnPropertyChanged(InstructionInfoChanged);
             OnPropertyChanged(SystemMessagesChanged);
 		}
 

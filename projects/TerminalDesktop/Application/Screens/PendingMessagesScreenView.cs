@@ -161,7 +161,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
 		/// <param name="e">The event arguments.</param>
 		protected override void HandlePropertyChanged(object sender, PropertyChangedEventArgs e)
 		{
-			if (e.PropertyName.Equals(PendingMessagesScreenModel.IntstructionInfoChanged))
+			if (e.PropertyName.Equals(PendingMessagesScreenModel.InstructionInfoChanged))
 			{
 				instructionInfolabel.Text = PendingMessagesScreenModel.InstructionInfo;
 			}

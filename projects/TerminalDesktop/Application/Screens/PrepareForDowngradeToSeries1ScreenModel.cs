@@ -22,7 +22,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
 		/// <summary>
 		/// Constant string propertyName for the InstructionsText property
 		/// </summary>
-		public const string IntstructionTextChanged = "InstructionText";
+		public const string InstructionTextChanged = "InstructionText";
 
 		/// <summary>
 		/// Constant string propertyName for the HelpText property
@@ -134,7 +134,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
 				if (instructionText == null || !instructionText.Equals(value))
 				{
 					instructionText = value;
-					OnPropertyChanged(IntstructionTextChanged);
+					OnPropertyChanged(InstructionTextChanged);
 				}
 			}
 		}
@@ -337,7 +337,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
 			// Raised on every show so the view fills its labels with the current texts, even when
 			// they are unchanged.
 			OnPropertyChanged(HelpTextChanged);
-			OnPropertyChanged(IntstructionTextChanged);
+			OnPropertyChanged(InstructionTextChanged);
 		}
 	}
 }

@@ -40,7 +40,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
 
 		protected override void HandlePropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
 		{
-			if (e.PropertyName.Equals(PrepareForDowngradeToSeries1ScreenModel.IntstructionTextChanged))
+			if (e.PropertyName.Equals(PrepareForDowngradeToSeries1ScreenModel.InstructionTextChanged))
 			{
 				this.instructionInfolabel.Text = this.DowngradeToSeries1ScreenModel.InstructionText;
 			}

@@ -17,7 +17,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
         /// <summary>
         /// The instruction information changed property changed.
         /// </summary>
-        public const string IntstructionInfoChanged = "InstructionText";
+        public const string InstructionInfoChanged = "InstructionText";
 
         /// <summary>
         /// The preset configurations property changed.
@@ -109,7 +109,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
                 if (instructionText == null || !instructionText.Equals(value))
                 {
                     instructionText = value;
-                    OnPropertyChanged(IntstructionInfoChanged);
+                    OnPropertyChanged(InstructionInfoChanged);
                 }
             }
         }

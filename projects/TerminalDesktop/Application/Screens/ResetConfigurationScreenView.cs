@@ -48,7 +48,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
         /// <exclude/>
         protected override void HandlePropertyChanged(object sender, PropertyChangedEventArgs e)
         {
-            if (e.PropertyName.Equals(ResetConfigurationScreenModel.IntstructionInfoChanged))
+            if (e.PropertyName.Equals(ResetConfigurationScreenModel.InstructionInfoChanged))
             {
                 instructionInfolabel.Text = ResetConfigurationScreenModel.InstructionText;
             }

@@ -26,7 +26,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
         /// Property-change key the view compares against to refresh the instruction label; its
         /// value must match what the view checks, not the constant's spelling.
         /// </summary>
-        public const string IntstructionInfoChanged = "InstructionText";
+        public const string InstructionInfoChanged = "InstructionText";
 
         public const string BackupArchivesChanged = "BackupArchives";
 
@@ -69,7 +69,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
                 if (this.instructionText == null || !this.instructionText.Equals(value))
                 {
                     instructionText = value;
-                    OnPropertyChanged(IntstructionInfoChanged);
+                    OnPropertyChanged(InstructionInfoChanged);
                 }
             }
         }

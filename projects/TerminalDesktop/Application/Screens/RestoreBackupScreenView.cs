@@ -51,7 +51,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
         {
             // Only the two keys declared by the model are handled; other property changes are
             // ignored.
-            if(e.PropertyName.Equals(RestoreBackupScreenModel.IntstructionInfoChanged))
+            if(e.PropertyName.Equals(RestoreBackupScreenModel.InstructionInfoChanged))
             {
                 this.instructionInfolabel.Text = this.RestoreBackupScreenModel.InstructionText;
             }

@@ -824,7 +824,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
         }
 
         /// <summary>
-        /// Stops the tiimer which gets the actual position of the robot.
+        /// Stops the timer which gets the actual position of the robot.
         /// </summary>
         protected void StopPositionTimer()
         {

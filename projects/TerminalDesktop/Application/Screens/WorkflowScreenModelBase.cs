@@ -464,7 +464,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
 
             // Executors are aborted before the workflow, so the arm's running tasks are stopped
             // before the workflow state is torn down.
-            control.AborExecutors();
+            control.AbortExecutors();
             control.AbortWorkflow();
         }
 

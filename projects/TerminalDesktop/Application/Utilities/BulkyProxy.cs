@@ -13,7 +13,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Utilities
 		{
 		}
 
-        #region ACT00741089
+        #region Rate-limited reload
 
 	    private DateTime lastUpdateUtc = DateTime.MinValue;
 	    private const double MAX_UPDATE_RATE = 0.2; //[1/s]

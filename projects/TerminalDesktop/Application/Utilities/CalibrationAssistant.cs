@@ -84,7 +84,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Utilities
             }
         }
 
-        #region ACT00771949
+        #region Plunger calibration
 
 
         public Task<IActivityResultData> CreateCalibratePlungerTask()

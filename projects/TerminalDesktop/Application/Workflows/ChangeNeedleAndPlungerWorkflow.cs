@@ -444,7 +444,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Workflows
             if (toolWithSmartInterface != null)
             {
                 var child = toolWithSmartInterface.Children.FirstOrDefault(
-                    childdd => childdd.DescriptionName.Equals("SmartSyringeDescription"));
+                    candidate => candidate.DescriptionName.Equals("SmartSyringeDescription"));
                 if (child != null)
                 {
                     var machineObject = controller.MachineServices.DataService.GetMachineObject(child);

@@ -18,7 +18,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens.JobExecution
         /// <summary>
         /// Message type name for "InstructionText modified" event.
         /// </summary>
-        public const string IntstructionInfoChanged = "InstructionText";
+        public const string InstructionInfoChanged = "InstructionText";
 
         /// <summary>
         /// Message type name for "ScriptInfoList modified" event.
@@ -81,7 +81,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens.JobExecution
                 if (this.instructionText == null || !this.instructionText.Equals(value))
                 {
                     this.instructionText = value;
-                    this.OnPropertyChanged(IntstructionInfoChanged);
+                    this.OnPropertyChanged(InstructionInfoChanged);
                 }
             }
         }

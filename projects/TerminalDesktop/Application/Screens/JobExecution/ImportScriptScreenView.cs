@@ -75,7 +75,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens.JobExecution
         /// <param name="e">The <see cref="System.ComponentModel.PropertyChangedEventArgs"/> instance containing the event data.</param>
         protected override void HandlePropertyChanged(object sender, PropertyChangedEventArgs e)
         {
-            if (e.PropertyName.Equals(ImportScriptScreenModel.IntstructionInfoChanged))
+            if (e.PropertyName.Equals(ImportScriptScreenModel.InstructionInfoChanged))
             {
                 this.instructionInfolabel.SuspendLayout();
                 this.instructionInfolabel.Text = this.ImportScriptScreenModel.InstructionText;
