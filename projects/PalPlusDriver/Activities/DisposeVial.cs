@@ -7,7 +7,7 @@ using Telbezo.Palplus.Integration.Driver.Implementation.Objects.Definitions;
 namespace Telbezo.Palplus.Integration.Driver.Activities
 {
     /// <summary>A definition wrapper class for the DisposeVial DriverModelType</summary>
-    [DriverModelObjectAttribute((DriverModelObjectType)(0), "DisposeVial")]
+    [DriverModelObjectAttribute(DriverModelObjectType.Activity, "DisposeVial")]
     public class DisposeVial : Activity
     {
         /// <summary>Constructor for creating active objects</summary>

@@ -7,7 +7,7 @@ using Telbezo.Palplus.Integration.Driver.Implementation.Objects.Definitions;
 namespace Telbezo.Palplus.Integration.Driver.Activities
 {
     /// <summary>A definition wrapper class for the FillingStrokes DriverModelType</summary>
-    [DriverModelObjectAttribute((DriverModelObjectType)(0), "FillingStrokes")]
+    [DriverModelObjectAttribute(DriverModelObjectType.Activity, "FillingStrokes")]
     public class FillingStrokes : Activity
     {
         /// <summary>Constructor for creating active objects</summary>

@@ -7,7 +7,7 @@ using Telbezo.Palplus.Integration.Driver.Implementation.Objects.Definitions;
 namespace Telbezo.Palplus.Integration.Driver.Activities
 {
     /// <summary>A definition wrapper class for the GLSSetGrabObject DriverModelType</summary>
-    [DriverModelObjectAttribute((DriverModelObjectType)(0), "GLSSetGrabObject")]
+    [DriverModelObjectAttribute(DriverModelObjectType.Activity, "GLSSetGrabObject")]
     public class GLSSetGrabObject : Activity
     {
         /// <summary>Constructor for creating active objects</summary>

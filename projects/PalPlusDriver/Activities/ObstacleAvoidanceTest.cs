@@ -7,7 +7,7 @@ using Telbezo.Palplus.Integration.Driver.Implementation.Objects.Definitions;
 namespace Telbezo.Palplus.Integration.Driver.Activities
 {
     /// <summary>A definition wrapper class for the ObstacleAvoidanceTest DriverModelType</summary>
-    [DriverModelObjectAttribute((DriverModelObjectType)(0), "ObstacleAvoidanceTest")]
+    [DriverModelObjectAttribute(DriverModelObjectType.Activity, "ObstacleAvoidanceTest")]
     public class ObstacleAvoidanceTest : Activity
     {
         /// <summary>Constructor for creating active objects</summary>

@@ -6,7 +6,7 @@ using Telbezo.Palplus.Integration.Driver.Implementation.Objects.Definitions;
 namespace Telbezo.Palplus.Integration.Driver.Activities
 {
     /// <summary>A definition wrapper class for the PauseRotator DriverModelType</summary>
-    [DriverModelObjectAttribute((DriverModelObjectType)(0), "PauseRotator")]
+    [DriverModelObjectAttribute(DriverModelObjectType.Activity, "PauseRotator")]
     public class PauseRotator : Activity
     {
         /// <summary>Constructor for creating active objects</summary>

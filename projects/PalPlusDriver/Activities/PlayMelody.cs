@@ -6,7 +6,7 @@ using Telbezo.Palplus.Integration.Driver.Implementation.Objects.Definitions;
 namespace Telbezo.Palplus.Integration.Driver.Activities
 {
     /// <summary>A definition wrapper class for the PlayMelody DriverModelType</summary>
-    [DriverModelObjectAttribute((DriverModelObjectType)(0), "PlayMelody")]
+    [DriverModelObjectAttribute(DriverModelObjectType.Activity, "PlayMelody")]
     public class PlayMelody : Activity
     {
         /// <summary>Constructor for creating active objects</summary>

@@ -7,7 +7,7 @@ using Telbezo.Palplus.Integration.Driver.Implementation.Objects.Definitions;
 namespace Telbezo.Palplus.Integration.Driver.Activities
 {
     /// <summary>A definition wrapper class for the ReadBarcode DriverModelType</summary>
-    [DriverModelObjectAttribute((DriverModelObjectType)(0), "ReadBarcode")]
+    [DriverModelObjectAttribute(DriverModelObjectType.Activity, "ReadBarcode")]
     public class ReadBarcode : Activity
     {
         /// <summary>Constructor for creating active objects</summary>

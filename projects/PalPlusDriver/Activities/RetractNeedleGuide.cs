@@ -7,7 +7,7 @@ using Telbezo.Palplus.Integration.Driver.Implementation.Objects.Definitions;
 namespace Telbezo.Palplus.Integration.Driver.Activities
 {
     /// <summary>A definition wrapper class for the RetractNeedleGuide DriverModelType</summary>
-    [DriverModelObjectAttribute((DriverModelObjectType)(0), "RetractNeedleGuide")]
+    [DriverModelObjectAttribute(DriverModelObjectType.Activity, "RetractNeedleGuide")]
     public class RetractNeedleGuide : Activity
     {
         /// <summary>Constructor for creating active objects</summary>

@@ -6,7 +6,7 @@ using Telbezo.Palplus.Integration.Driver.Implementation.Objects.Definitions;
 namespace Telbezo.Palplus.Integration.Driver.Activities
 {
     /// <summary>A definition wrapper class for the SetParameter DriverModelType</summary>
-    [DriverModelObjectAttribute((DriverModelObjectType)(0), "SetParameter")]
+    [DriverModelObjectAttribute(DriverModelObjectType.Activity, "SetParameter")]
     public class SetParameter : Activity
     {
         /// <summary>Constructor for creating active objects</summary>

@@ -6,7 +6,7 @@ using Telbezo.Palplus.Integration.Driver.Implementation.Objects.Definitions;
 namespace Telbezo.Palplus.Integration.Driver.Activities
 {
     /// <summary>A definition wrapper class for the SetVolatilePosition DriverModelType</summary>
-    [DriverModelObjectAttribute((DriverModelObjectType)(0), "SetVolatilePosition")]
+    [DriverModelObjectAttribute(DriverModelObjectType.Activity, "SetVolatilePosition")]
     public class SetVolatilePosition : Activity
     {
         /// <summary>Constructor for creating active objects</summary>

@@ -7,7 +7,7 @@ using Telbezo.Palplus.Integration.Driver.Implementation.Objects.Definitions;
 namespace Telbezo.Palplus.Integration.Driver.Activities
 {
     /// <summary>A definition wrapper class for the StopPurgeSyringe DriverModelType</summary>
-    [DriverModelObjectAttribute((DriverModelObjectType)(0), "StopPurgeSyringe")]
+    [DriverModelObjectAttribute(DriverModelObjectType.Activity, "StopPurgeSyringe")]
     public class StopPurgeSyringe : Activity
     {
         /// <summary>Constructor for creating active objects</summary>

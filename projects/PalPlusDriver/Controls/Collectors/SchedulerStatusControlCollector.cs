@@ -54,15 +54,15 @@ namespace Telbezo.Palplus.Integration.Driver.Controls.Collectors
 					// Uses the instrument's clock when the maintenance service exists, else the
 					// local clock.
 					DateTime dateTime = ((maintenanceService != null) ? maintenanceService.GetDateTime() : DateTime.Now);
-					ITimingInformation value = _sampleExecutionService.ReadEntireSchedule();
-					SampleExecutionStatus value2 = _sampleExecutionService.GetSampleExecutionStatus();
+					ITimingInformation schedule = _sampleExecutionService.ReadEntireSchedule();
+					SampleExecutionStatus executionStatus = _sampleExecutionService.GetSampleExecutionStatus();
 					// Order matters to the consumer: time, schedule, execution status, status
 					// message.
 					Add("InitSchedule", new List<object>(4)
 					{
 						dateTime,
-						value,
-						value2,
+						schedule,
+						executionStatus,
 						Driver.StatusMessageText
 					});
 				}
@@ -94,8 +94,8 @@ namespace Telbezo.Palplus.Integration.Driver.Controls.Collectors
 			{
 				try
 				{
-					ITimingInformation value = _sampleExecutionService.ReadEntireSchedule();
-					Add("OnScheduleUpdated", value);
+					ITimingInformation schedule = _sampleExecutionService.ReadEntireSchedule();
+					Add("OnScheduleUpdated", schedule);
 				}
 				catch (Exception ex)
 				{

@@ -55,10 +55,10 @@ namespace Telbezo.Palplus.Integration.Driver.Controls.Collectors
 				IMachineObjectData machineObjectData = null;
 				if (moduleReference != null)
 				{
-					Module module2 = _configurationService.GetModule(moduleReference) as Module;
-					if (module2 != null)
+					Module smartModule = _configurationService.GetModule(moduleReference) as Module;
+					if (smartModule != null)
 					{
-						machineObjectData = module2.DataObject;
+						machineObjectData = smartModule.DataObject;
 						if (machineObjectData != null)
 						{
 							machineObjectDescriptionData = machineObjectData.MachineObjectDescription;
@@ -66,10 +66,10 @@ namespace Telbezo.Palplus.Integration.Driver.Controls.Collectors
 					}
 				}
 				IMachineObjectDescriptionData machineObjectDescription = module.DataObject.MachineObjectDescription;
-				IModule module3 = _configurationService.GetModule(module.ParentObject);
+				IModule slotModule = _configurationService.GetModule(module.ParentObject);
 				// Assumes the park tool sits two levels below a named location: slot module, then
 				// its parent; a tool without that chain throws here.
-				IModule module4 = _configurationService.GetModule(module3.ParentObject);
+				IModule locationModule = _configurationService.GetModule(slotModule.ParentObject);
 				dictionary = new Dictionary<object, object>
 				{
 					{
@@ -94,11 +94,11 @@ namespace Telbezo.Palplus.Integration.Driver.Controls.Collectors
 					},
 					{
 						"ParentLocationName",
-						module4.Name
+						locationModule.Name
 					},
 					{
 						"LocationName",
-						module3.Name
+						slotModule.Name
 					},
 					{
 						"IsInHead",
@@ -121,8 +121,7 @@ namespace Telbezo.Palplus.Integration.Driver.Controls.Collectors
 				if (machineObjectDescription.DescriptionName.Equals("SmartSpmeDescription") || (machineObjectDescription.DescriptionName.Equals("SmartSyringeDescription") && module.ParentObject.ParentObject != null))
 				{
 					Dictionary<object, object> dictionary = new Dictionary<object, object>();
-					IMachineObjectDescriptionData description = machineObjectDescription;
-					Dictionary<string, object> editableDictionary = GetEditableDictionary(description, module);
+					Dictionary<string, object> editableDictionary = GetEditableDictionary(machineObjectDescription, module);
 					dictionary.Add("ToolGUID", Convert.ToString(module.ParentObject.ObjectId));
 					dictionary.Add("ToolControlGUID", Convert.ToString(module.ParentObject.ParentObject.ObjectId));
 					dictionary.Add("EditableDict", editableDictionary);
@@ -184,10 +183,10 @@ namespace Telbezo.Palplus.Integration.Driver.Controls.Collectors
 			IMachineObjectData machineObjectData = null;
 			if (moduleReference != null)
 			{
-				Module module2 = _configurationService.GetModule(moduleReference) as Module;
-				if (module2 != null)
+				Module smartModule = _configurationService.GetModule(moduleReference) as Module;
+				if (smartModule != null)
 				{
-					machineObjectData = module2.DataObject;
+					machineObjectData = smartModule.DataObject;
 					if (machineObjectData != null)
 					{
 						machineObjectDescriptionData = machineObjectData.MachineObjectDescription;
@@ -197,11 +196,11 @@ namespace Telbezo.Palplus.Integration.Driver.Controls.Collectors
 			IMachineObjectDescriptionData machineObjectDescription = module.DataObject.MachineObjectDescription;
 			// The location is taken from the parent of the tool's parent module; it stays empty
 			// when that module cannot be resolved.
-			Module module3 = _configurationService.GetModule(module.DataObject.Parent.Address) as Module;
-			string text = string.Empty;
-			if (module3 != null)
+			Module parentModule = _configurationService.GetModule(module.DataObject.Parent.Address) as Module;
+			string locationName = string.Empty;
+			if (parentModule != null)
 			{
-				text = module3.ParentObject.Name;
+				locationName = parentModule.ParentObject.Name;
 			}
 			dictionary = new Dictionary<object, object>
 			{
@@ -227,7 +226,7 @@ namespace Telbezo.Palplus.Integration.Driver.Controls.Collectors
 				},
 				{
 					"LocationName",
-					text
+					locationName
 				},
 				{
 					"IsInHead",
@@ -255,14 +254,13 @@ namespace Telbezo.Palplus.Integration.Driver.Controls.Collectors
 			// tool's own id.
 			if (module.Children.Any() && machineObjectDescription.HasCapability("IToolWithSmartInterface"))
 			{
-				string text = Convert.ToString(module.ObjectId);
+				string guid = Convert.ToString(module.ObjectId);
 				dictionary = new Dictionary<object, object>();
-				string text2 = Convert.ToString(module.ObjectId);
+				string toolGuid = Convert.ToString(module.ObjectId);
 				string toolControlGuid = Convert.ToString(module.ParentObject.ObjectId);
-				IMachineObjectDescriptionData description = machineObjectDescription;
-				Dictionary<string, object> editableDictionary = GetEditableDictionary(description, module);
-				dictionary.Add("GUID", text);
-				dictionary.Add("ToolGUID", text2);
+				Dictionary<string, object> editableDictionary = GetEditableDictionary(machineObjectDescription, module);
+				dictionary.Add("GUID", guid);
+				dictionary.Add("ToolGUID", toolGuid);
 				dictionary.Add("EditableDict", editableDictionary);
 				dictionary.Add("ToolControlGUID", toolControlGuid);
 				Add(dictionary, "ConfigurationService_ModuleDataUpdated");
@@ -273,8 +271,7 @@ namespace Telbezo.Palplus.Integration.Driver.Controls.Collectors
 			if (machineObjectDescription.DescriptionName.Equals("SmartSpmeDescription") || (machineObjectDescription.DescriptionName.Equals("SmartSyringeDescription") && module.ParentObject.ParentObject != null))
 			{
 				dictionary = new Dictionary<object, object>();
-				IMachineObjectDescriptionData description2 = machineObjectDescription;
-				Dictionary<string, object> editableDictionary2 = GetEditableDictionary(description2, module);
+				Dictionary<string, object> editableDictionary2 = GetEditableDictionary(machineObjectDescription, module);
 				dictionary.Add("ToolGUID", Convert.ToString(module.ParentObject.ObjectId));
 				dictionary.Add("ToolControlGUID", Convert.ToString(module.ParentObject.ParentObject.ObjectId));
 				dictionary.Add("EditableDict", editableDictionary2);
@@ -283,8 +280,7 @@ namespace Telbezo.Palplus.Integration.Driver.Controls.Collectors
 			}
 			// Any other module is reported with its own id and its parent as the control.
 			Dictionary<object, object> dictionary2 = new Dictionary<object, object>();
-			IMachineObjectDescriptionData description3 = machineObjectDescription;
-			Dictionary<string, object> editableDictionary3 = GetEditableDictionary(description3, module);
+			Dictionary<string, object> editableDictionary3 = GetEditableDictionary(machineObjectDescription, module);
 			dictionary2.Add("ToolGUID", Convert.ToString(module.ObjectId));
 			dictionary2.Add("ToolControlGUID", Convert.ToString(module.ParentObject.ObjectId));
 			dictionary2.Add("EditableDict", editableDictionary3);

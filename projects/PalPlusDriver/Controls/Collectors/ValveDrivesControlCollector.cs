@@ -34,8 +34,7 @@ namespace Telbezo.Palplus.Integration.Driver.Controls.Collectors
 				// The GUID is the valve's parent object, not the module reporting the change.
 				dictionary.Add("GUID", Convert.ToString(e.Module.ParentObject.ObjectId));
 				dictionary.Add("Status", Convert.ToString(e.Status));
-				Dictionary<string, string> dictionary2 = dictionary;
-				Add(dictionary2, Convert.ToString(e.Status));
+				Add(dictionary, Convert.ToString(e.Status));
 			}
 		}
 
@@ -46,8 +45,7 @@ namespace Telbezo.Palplus.Integration.Driver.Controls.Collectors
 				Dictionary<string, string> dictionary = new Dictionary<string, string>();
 				dictionary.Add("GUID", Convert.ToString(e.Module.ParentObject.ObjectId));
 				dictionary.Add("Port", Convert.ToString(e.Port));
-				Dictionary<string, string> dictionary2 = dictionary;
-				Add(dictionary2, Convert.ToString(e.Port));
+				Add(dictionary, Convert.ToString(e.Port));
 			}
 		}
 
@@ -61,8 +59,7 @@ namespace Telbezo.Palplus.Integration.Driver.Controls.Collectors
 				dictionary.Add("GUID", Convert.ToString(e.Module.ObjectId));
 				// A bool is written with Convert.ToString, giving "True" or "False".
 				dictionary.Add("ShowLocation", Convert.ToString(e.Module.Parameters.GetValue<bool>("ShowLocation")));
-				Dictionary<string, string> dictionary2 = dictionary;
-				Add(dictionary2, Convert.ToString(e.Module.Parameters.GetValue<bool>("ShowLocation")));
+				Add(dictionary, Convert.ToString(e.Module.Parameters.GetValue<bool>("ShowLocation")));
 			}
 		}
 

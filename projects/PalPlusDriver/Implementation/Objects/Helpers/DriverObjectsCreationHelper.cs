@@ -221,16 +221,15 @@ namespace Telbezo.Palplus.Integration.Driver.Implementation.Objects.Helpers
         /// </summary>
         public static string ToCSharpLegitimString(string anystring, string numberPreFix)
         {
-            int deleteMe;
+            int number;
             // 1. check for a plain number
-            if (int.TryParse(anystring, out deleteMe))
+            if (int.TryParse(anystring, out number))
             {
                 if (string.IsNullOrEmpty(numberPreFix))
                 {
                     numberPreFix = "N_";
                 }
-                anystring = string.Format("{0}{1}", numberPreFix, deleteMe);
-                return anystring;
+                return string.Format("{0}{1}", numberPreFix, number);
             }
 
             // 2. remove ilegal characters
