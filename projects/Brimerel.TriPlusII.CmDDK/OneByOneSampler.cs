@@ -309,14 +309,14 @@ namespace Brimerel.TriPlusII.CmDDK
                             if (dataValues.Keys.Contains("tool"))
                             {
                                 DataValue toolParameter = dataValues["tool"];
-                                List<SyringeModule> synringes = this.m_VirtualInstrumentManager.TriPlusIIInstrumentData.Syringes;
+                                List<SyringeModule> syringes = this.m_VirtualInstrumentManager.TriPlusIIInstrumentData.Syringes;
 
                                 // Addresses are compared after URL-unescaping both sides. The
                                 // syringe check applies only when exactly one syringe matches.
-                                IEnumerable<SyringeModule> synrigesByAddress = synringes.Where(it => Uri.UnescapeDataString(it.Address) == Uri.UnescapeDataString(toolParameter.Value.ToString()));
-                                if (synrigesByAddress.Count() == 1)
+                                IEnumerable<SyringeModule> syringesByAddress = syringes.Where(it => Uri.UnescapeDataString(it.Address) == Uri.UnescapeDataString(toolParameter.Value.ToString()));
+                                if (syringesByAddress.Count() == 1)
                                 {
-                                    SyringeModule syringe = synrigesByAddress.First();
+                                    SyringeModule syringe = syringesByAddress.First();
                                     var volMax = syringe.Volume;
                                     if (doubleArgs.NewValue > volMax)
                                     {
@@ -488,7 +488,7 @@ namespace Brimerel.TriPlusII.CmDDK
             bool enablePrepAHeadFromMethod = m_method != null && m_method.EnablePrepAhead; // Used just for printing
             decimal MinimumWaitTimeAfterInjectionFromMethod = m_method != null ? m_method.MinimumWaitTimeAfterInjection : 0m; // Used just for printing
 
-            string amod = String.Format(CultureInfo.CurrentCulture, Brimerel.TriPlusII.CmDDK.Properties.Resources.Msg_SamplerInjectingWithIsExtractInjectionVolumeFromMethod,
+            string injectionAuditMsg = String.Format(CultureInfo.CurrentCulture, Brimerel.TriPlusII.CmDDK.Properties.Resources.Msg_SamplerInjectingWithIsExtractInjectionVolumeFromMethod,
                 Common.CmDDKUtilities.FormatValue(volume.ToString(),"µL"), 
                 namedPosition,
                 m_TriPlusIIConfigurationData.IsExtractInjectionVolumeFromMethod, 
@@ -496,7 +496,7 @@ namespace Brimerel.TriPlusII.CmDDK
                 MinimumWaitTimeAfterInjectionFromMethod,
                 wasStartedAsPrepAhead);
 
-            RunInjection(namedPosition, volume, amod);
+            RunInjection(namedPosition, volume, injectionAuditMsg);
 
         }
 
@@ -626,12 +626,12 @@ namespace Brimerel.TriPlusII.CmDDK
 
                 if (this.m_TriPlusIIConfigurationData != null && m_dataBlob != null)
                 {
-                    bool extrakceKOLFRomMetody = this.m_TriPlusIIConfigurationData.IsExtractInjectionVolumeFromMethod;
+                    bool isExtractInjectionVolumeFromMethod = this.m_TriPlusIIConfigurationData.IsExtractInjectionVolumeFromMethod;
                     this.m_Device.AuditMessage(AuditLevel.Normal, string.Format(@"{0}: {1}",
                         Properties.Resources.Msg_ExtractInjectionVolumeFromMethod,
-                        extrakceKOLFRomMetody));
+                        isExtractInjectionVolumeFromMethod));
 
-                    if (extrakceKOLFRomMetody)
+                    if (isExtractInjectionVolumeFromMethod)
                     {
                         double sampleVolume = this.m_VirtualInstrumentManager.TriPlusIIVirtualInstrumentServiceProxy.ExtractInjectionVolumeFromMethod(m_dataBlob);
                         string displayMessage = string.Format(Properties.Resources.Msg_TakeSampleVolumeFromMethod, sampleVolume);
@@ -1555,7 +1555,7 @@ namespace Brimerel.TriPlusII.CmDDK
                         // These are declared outside the try block so that the catch block can log
                         // the partially built format and text of the tray that failed.
                         string frm = "";
-                        string tub = "";
+                        string trayText = "";
                         object trayType = null;
                         try
                         {
@@ -1580,10 +1580,10 @@ namespace Brimerel.TriPlusII.CmDDK
                                 // Slot rows are stacked by SlotIndex at a pitch of tubeSpacing +
                                 // spacing (8.5). Slot 1 spans y = 0.5 to 8.5, and slot 2 spans y =
                                 // 9.0 to 17.0. The 9;6 grid gives the 54 tubes of a VT54 tray.
-                                tub = string.Format(culture, frm, trayType, containerName, idx, spacing + (trayGlobalCount - 1) * (trayWidth + (4 * spacing)), spacing + ((int)idx - 1) * (tubeSpacing + spacing),
+                                trayText = string.Format(culture, frm, trayType, containerName, idx, spacing + (trayGlobalCount - 1) * (trayWidth + (4 * spacing)), spacing + ((int)idx - 1) * (tubeSpacing + spacing),
                                     spacing + trayWidth + (trayGlobalCount - 1) * (trayWidth + (4 * spacing)), spacing + tubeSpacing + ((int)idx - 1) * (tubeSpacing + spacing),
                                     1 + (trayGlobalCount - 1) * (trayWidth + (4 * spacing)), 1 + ((int)idx - 1) * (tubeSpacing + spacing), tubeCountTotal + 1, namedPrefix);
-                                sb.Append(tub);
+                                sb.Append(trayText);
                             }
                             else if (trayTypeStr.StartsWith("R60"))
                             {
@@ -1591,10 +1591,10 @@ namespace Brimerel.TriPlusII.CmDDK
                                 // The R60 rack fills the whole container height instead of one
                                 // slot row. Its 6;10 grid gives 60 tubes, so SlotIndex is not used
                                 // for placement.
-                                tub = string.Format(culture, frm, trayType, containerName, spacing + (trayGlobalCount - 1) * (trayWidth + (4 * spacing)), spacing,
+                                trayText = string.Format(culture, frm, trayType, containerName, spacing + (trayGlobalCount - 1) * (trayWidth + (4 * spacing)), spacing,
                                     spacing + trayWidth + (trayGlobalCount - 1) * (trayWidth + (4 * spacing)), spacing + trayHeight,
                                     1 + (trayGlobalCount - 1) * (trayWidth + (4 * spacing)), tubeCountTotal + 1, namedPrefix);
-                                sb.Append(tub);
+                                sb.Append(trayText);
 
                             }
                             else if (trayTypeStr.StartsWith("R32 LiqCooled"))
@@ -1604,69 +1604,69 @@ namespace Brimerel.TriPlusII.CmDDK
                                 // The R32 rack is inset by 4*spacing on the left and 2*spacing on
                                 // the right, and it uses three quarters of the container height.
                                 // Its 4;8 grid gives 32 tubes.
-                                tub = string.Format(culture, frm, trayType, containerName, spacing*4 + (trayGlobalCount - 1) * (trayWidth + (4 * spacing)), spacing,
+                                trayText = string.Format(culture, frm, trayType, containerName, spacing*4 + (trayGlobalCount - 1) * (trayWidth + (4 * spacing)), spacing,
                                     -2*spacing + trayWidth + (trayGlobalCount - 1) * (trayWidth + (4 * spacing)), spacing + 0.75*trayHeight,
                                     2.5 + (trayGlobalCount - 1) * (trayWidth + (4 * spacing)), tubeCountTotal + 1, namedPrefix);
-                                sb.Append(tub);
+                                sb.Append(trayText);
                             }
                             else if (trayTypeStr.StartsWith("MTP96ITSP") || trayTypeStr.StartsWith("DWP96ITSP") || trayTypeStr.StartsWith("DWP96") || trayTypeStr.StartsWith("ITSP96") || trayTypeStr.StartsWith("MTP96"))
                             {
                                 frm = "tray{{\"{0} {1} Tray {2}\";form{{rect;{3};{4};{5};{6}}};tubes{{form{{elli;0.75;0.75}};rect{{12;8;{7};{8};1.025;0.9;enum{{SawH;{9}}};name{{SawH;\"{10}%p%\";1}}}};}}}};";
                                 // The 12;8 grid gives 96 wells. All five 96-position tray types
                                 // share this layout.
-                                tub = string.Format(culture, frm, trayType, containerName, idx, spacing + (trayGlobalCount - 1) * (trayWidth + (4 * spacing)), spacing + ((int)idx - 1) * (tubeSpacing + spacing),
+                                trayText = string.Format(culture, frm, trayType, containerName, idx, spacing + (trayGlobalCount - 1) * (trayWidth + (4 * spacing)), spacing + ((int)idx - 1) * (tubeSpacing + spacing),
                                     spacing + trayWidth + (trayGlobalCount - 1) * (trayWidth + (4 * spacing)), spacing + tubeSpacing + ((int)idx - 1) * (tubeSpacing + spacing),
                                     1 + (trayGlobalCount - 1) * (trayWidth + (4 * spacing)), 1 + ((int)idx - 1) * (tubeSpacing + spacing), tubeCountTotal + 1, namedPrefix);
-                                sb.Append(tub);
+                                sb.Append(trayText);
                              }
                             else if (trayTypeStr.StartsWith("VT15"))
                             {
                                 frm = "tray{{\"{0} {1} Tray {2}\";form{{rect;{3};{4};{5};{6}}};tubes{{form{{elli;2.0;2.0}};rect{{5;3;{7};{8};2.5;2.5;enum{{SawH;{9}}};name{{SawH;\"{10}%p%\";1}} }};}}}};";
                                 // The 5;3 grid gives the 15 positions of a VT15 tray.
-                                tub = string.Format(culture, frm, trayType, containerName, idx, spacing + (trayGlobalCount - 1) * (trayWidth + (4 * spacing)), spacing + ((int)idx - 1) * (tubeSpacing + spacing),
+                                trayText = string.Format(culture, frm, trayType, containerName, idx, spacing + (trayGlobalCount - 1) * (trayWidth + (4 * spacing)), spacing + ((int)idx - 1) * (tubeSpacing + spacing),
                                     spacing + trayWidth + (trayGlobalCount - 1) * (trayWidth + (4 * spacing)), spacing + tubeSpacing + ((int)idx - 1) * (tubeSpacing + spacing),
                                     1 + (trayGlobalCount - 1) * (trayWidth + (4 * spacing)), 1 + ((int)idx - 1) * (tubeSpacing + spacing), tubeCountTotal + 1, namedPrefix);
-                                sb.Append(tub);
+                                sb.Append(trayText);
 
                             }
                             else if (trayTypeStr.StartsWith("VT12"))
                             {
                                 frm = "tray{{\"{0} {1} Tray {2}\";form{{rect;{3};{4};{5};{6}}};tubes{{form{{elli;2.2;2.2}};rect{{4;3;{7};{8};3.2;2.4;enum{{SawH;{9}}};name{{SawH;\"{10}%p%\";1}}}};}}}};";
                                 // The 4;3 grid gives the 12 positions of a VT12 tray.
-                                tub = string.Format(culture, frm, trayType, containerName, idx, spacing + (trayGlobalCount - 1) * (trayWidth + (4 * spacing)), spacing + ((int)idx - 1) * (tubeSpacing + spacing),
+                                trayText = string.Format(culture, frm, trayType, containerName, idx, spacing + (trayGlobalCount - 1) * (trayWidth + (4 * spacing)), spacing + ((int)idx - 1) * (tubeSpacing + spacing),
                                     spacing + trayWidth + (trayGlobalCount - 1) * (trayWidth + (4 * spacing)), spacing + tubeSpacing + ((int)idx - 1) * (tubeSpacing + spacing),
                                     1 + (trayGlobalCount - 1) * (trayWidth + (4 * spacing)), 1 + ((int)idx - 1) * (tubeSpacing + spacing), tubeCountTotal + 1, namedPrefix);
-                                sb.Append(tub);
+                                sb.Append(trayText);
 
                             }
                             else if (trayTypeStr.StartsWith("VT70"))
                             {
                                 frm = "tray{{\"{0} {1} Tray {2}\";form{{rect;{3};{4};{5};{6}}};tubes{{form{{elli;0.8;0.8}};rect{{10;7;{7};{8};1.25;1.025;enum{{SawH;{9}}};name{{SawH;\"{10}%p%\";1}}}}}}}};";
                                 // The 10;7 grid gives the 70 positions of a VT70 tray.
-                                tub = string.Format(culture, frm, trayType, containerName, idx, spacing + (trayGlobalCount - 1) * (trayWidth + (4 * spacing)), spacing + ((int)idx - 1) * (tubeSpacing + spacing),
+                                trayText = string.Format(culture, frm, trayType, containerName, idx, spacing + (trayGlobalCount - 1) * (trayWidth + (4 * spacing)), spacing + ((int)idx - 1) * (tubeSpacing + spacing),
                                     spacing + trayWidth + (trayGlobalCount - 1) * (trayWidth + (4 * spacing)), spacing + tubeSpacing + ((int)idx - 1) * (tubeSpacing + spacing),
                                     1 + (trayGlobalCount - 1) * (trayWidth + (4 * spacing)), 1 + ((int)idx - 1) * (tubeSpacing + spacing), tubeCountTotal + 1, namedPrefix);
-                                sb.Append(tub);
+                                sb.Append(trayText);
 
                             }
                             else if (trayTypeStr.StartsWith("MTP384"))
                             {
                                 frm = "tray{{\"{0} {1} Tray {2}\";form{{rect;{3};{4};{5};{6}}};tubes{{form{{elli;0.4;0.4}};rect{{24;16;{7};{8};0.5;0.4375;enum{{SawH;{9}}}}};name{{SawH;\"{10}%p%\";1}}}}}};";
                                 // The 24;16 grid gives the 384 wells of an MTP384 tray.
-                                tub = string.Format(culture, frm, trayType, containerName, idx, spacing + (trayGlobalCount - 1) * (trayWidth + (4 * spacing)), spacing + ((int)idx - 1) * (tubeSpacing + spacing),
+                                trayText = string.Format(culture, frm, trayType, containerName, idx, spacing + (trayGlobalCount - 1) * (trayWidth + (4 * spacing)), spacing + ((int)idx - 1) * (tubeSpacing + spacing),
                                     spacing + trayWidth + (trayGlobalCount - 1) * (trayWidth + (4 * spacing)), spacing + tubeSpacing + ((int)idx - 1) * (tubeSpacing + spacing),
                                     1 + (trayGlobalCount - 1) * (trayWidth + (4 * spacing)), 1 + ((int)idx - 1) * (tubeSpacing + spacing), tubeCountTotal + 1, namedPrefix);
-                                sb.Append(tub);
+                                sb.Append(trayText);
                             }
                             else
                             {
                                 frm = "tray{{\"{0} {1} Tray {2}\";form{{rect;{3};{4};{5};{6}}};tubes{{form{{elli;0;0}};rect{{{7};1;{8};{9};0;0;enum{{SawH;{10}}};;}}}}}};";
                                 // Unknown tray types are drawn as a single row of count tubes with
                                 // zero size, so their positions are still counted and numbered.
-                                tub = string.Format(culture, frm, trayType, containerName, idx, spacing + (trayGlobalCount - 1) * (trayWidth + (4 * spacing)), spacing + ((int)idx - 1) * (tubeSpacing + spacing),
+                                trayText = string.Format(culture, frm, trayType, containerName, idx, spacing + (trayGlobalCount - 1) * (trayWidth + (4 * spacing)), spacing + ((int)idx - 1) * (tubeSpacing + spacing),
                                     spacing + trayWidth + (trayGlobalCount - 1) * (trayWidth + (4 * spacing)), spacing + tubeSpacing + ((int)idx - 1) * (tubeSpacing + spacing),
                                     count, 1 + (trayGlobalCount - 1) * (trayWidth + (4 * spacing)), 1 + ((int)idx - 1) * (tubeSpacing + spacing), tubeCountTotal + 1, namedPrefix);
-                                sb.Append(tub);
+                                sb.Append(trayText);
 
                             }
                             // Tube numbering carries on across trays. The enum start of each tray
@@ -1681,7 +1681,7 @@ namespace Brimerel.TriPlusII.CmDDK
                             LogUtility.LogMessage("sx", Brimerel.TriPlusII.Utilities.LogUtility.Log.MessageType.Error);
                             LogUtility.LogMessage(frm, Brimerel.TriPlusII.Utilities.LogUtility.Log.MessageType.Error);
                             LogUtility.LogMessage("sx2", Brimerel.TriPlusII.Utilities.LogUtility.Log.MessageType.Error);
-                            LogUtility.LogMessage(tub, Brimerel.TriPlusII.Utilities.LogUtility.Log.MessageType.Error);
+                            LogUtility.LogMessage(trayText, Brimerel.TriPlusII.Utilities.LogUtility.Log.MessageType.Error);
                             LogUtility.LogMessage("trayType", Brimerel.TriPlusII.Utilities.LogUtility.Log.MessageType.Error);
                             LogUtility.LogMessage(trayType.ToString(), Brimerel.TriPlusII.Utilities.LogUtility.Log.MessageType.Error);
 
@@ -1753,17 +1753,17 @@ namespace Brimerel.TriPlusII.CmDDK
                         {
                             m_Device.AuditMessage(AuditLevel.Normal, Properties.Resources.Msg_SampleDone);
 
-                            string skaka = "";
+                            string vialTypeHint = "";
                             // A known transport error text gets an extra hint about the vial type.
                             if (status.ErrorMessage != null && status.ErrorMessage.StartsWith("Cannot transport the vial. Vial and destination is incompatible."))
-                                skaka = " Maybe the wrong vial type was used for the selected injection mode.";
+                                vialTypeHint = " Maybe the wrong vial type was used for the selected injection mode.";
 
                             // During disconnect only sequence-run errors are reported. Status text
                             // and barcodes are skipped.
                             if (!status.IsHasErrorInSequenceRun && !calledDuringDisconnect)
                             {
                                 if (!String.IsNullOrEmpty(status.ErrorMessage))
-                                    m_Device.AuditMessage(AuditLevel.Normal, Properties.Resources.Msg_Sampler + status.ErrorMessage + skaka);
+                                    m_Device.AuditMessage(AuditLevel.Normal, Properties.Resources.Msg_Sampler + status.ErrorMessage + vialTypeHint);
 
                                 // A barcode that is available but for which no result is returned
                                 // clears the property to an empty string.
@@ -1781,7 +1781,7 @@ namespace Brimerel.TriPlusII.CmDDK
                             }
                             else if (status.IsHasErrorInSequenceRun)
                             {
-                                m_Device.AuditMessage(AuditLevel.Error, Properties.Resources.Msg_Sampler + status.ErrorMessage + skaka);
+                                m_Device.AuditMessage(AuditLevel.Error, Properties.Resources.Msg_Sampler + status.ErrorMessage + vialTypeHint);
                             }
 
                             m_IsWaitForInjectResponse = false;

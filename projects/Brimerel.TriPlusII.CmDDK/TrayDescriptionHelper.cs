@@ -45,14 +45,14 @@ namespace Brimerel.TriPlusII.CmDDK
 
 			// The height of three slots plus two gaps: 3*8 + 2*0.5 = 25. The R60 tray spans this
 			// full height, and R32 LiqCooled spans 0.75 of it.
-			double totalLenghR60 = (3.0) * (heightTray) + (2) * (gap);
+			double totalLengthR60 = (3.0) * (heightTray) + (2) * (gap);
 
 			try {
 				foreach (string name in m_virInstService.GetTrayContainerNames()) {
 					indexTray++;
 					// The container outline runs from x = (i-1)*15 to 14 + (i-1)*15 and from y = 0
 					// to 27. The doubled braces are literal braces in the output format.
-					sb.AppendFormat (cultureInfo, "tray{{\"{0}\";fillcol{{1.0;1.0;1.0}};form{{rect;{1};{2};{3};{4}}}}};", name, (indexTray - 1) * (widthTray + 4 * gap), 0, widthTray + 2 * gap + (indexTray - 1) * (widthTray + 4 * gap), (totalLenghR60) + 2 * gap);
+					sb.AppendFormat (cultureInfo, "tray{{\"{0}\";fillcol{{1.0;1.0;1.0}};form{{rect;{1};{2};{3};{4}}}}};", name, (indexTray - 1) * (widthTray + 4 * gap), 0, widthTray + 2 * gap + (indexTray - 1) * (widthTray + 4 * gap), (totalLengthR60) + 2 * gap);
 
 					foreach (var tray in m_virInstService.GetTraysForContainerName(name))
 					{
@@ -94,7 +94,7 @@ namespace Brimerel.TriPlusII.CmDDK
 										(gap) + (indexTray - 1) * (widthTray + 4 * gap),
 										(gap),
 										(gap) + (widthTray) + (indexTray - 1) * (widthTray + 4 * gap),
-										(gap) + (totalLenghR60),
+										(gap) + (totalLengthR60),
 										1 + (indexTray - 1) * (widthTray + 4 * gap),
 										indexTube + 1
 							);
@@ -107,7 +107,7 @@ namespace Brimerel.TriPlusII.CmDDK
 										(4 * gap) + (indexTray - 1) * (widthTray + 4 * gap),
 										(gap),
 										(-2 * gap) + (widthTray) + (indexTray - 1) * (widthTray + 4 * gap),
-										(gap) + (0.75 * totalLenghR60),
+										(gap) + (0.75 * totalLengthR60),
 										2.5 + (indexTray - 1) * (widthTray + 4 * gap),
 										indexTube + 1
 							);

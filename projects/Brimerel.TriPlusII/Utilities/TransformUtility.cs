@@ -31,9 +31,9 @@ namespace Brimerel.TriPlusII.Utilities
             Type type = obj.GetType();
             // Only public instance fields are visited; properties and non-public fields are
             // skipped.
-            FieldInfo[] viewFileds = type.GetFields();
+            FieldInfo[] publicFields = type.GetFields();
 
-            foreach (FieldInfo field in viewFileds)
+            foreach (FieldInfo field in publicFields)
             {
                 FillObject(field, obj);
             }
@@ -50,15 +50,15 @@ namespace Brimerel.TriPlusII.Utilities
         {
             // AttributeUsage lists only classes and properties, so the attribute is found here
             // only on fields when the compiler allows it.
-            SourceMapAtribute clomnAttriute = (SourceMapAtribute)Attribute.GetCustomAttribute(field, typeof(SourceMapAtribute));
+            SourceMapAtribute sourceMapAttribute = (SourceMapAtribute)Attribute.GetCustomAttribute(field, typeof(SourceMapAtribute));
 
-            if (clomnAttriute != null)
+            if (sourceMapAttribute != null)
             {
                 // An empty name or the name "Custom" skips the lookup, so the field keeps its
                 // current value.
-                if (!((String.IsNullOrEmpty(clomnAttriute.PropertyName) || clomnAttriute.PropertyName == "Custom")))
+                if (!((String.IsNullOrEmpty(sourceMapAttribute.PropertyName) || sourceMapAttribute.PropertyName == "Custom")))
                 {
-                    object value = GetSourceValue(clomnAttriute.PropertyName, field.FieldType);
+                    object value = GetSourceValue(sourceMapAttribute.PropertyName, field.FieldType);
                     // A field type other than string or int gets null here, which throws for other
                     // value types and clears reference fields.
                     field.SetValue(obj, value);
@@ -69,11 +69,11 @@ namespace Brimerel.TriPlusII.Utilities
 
                 // A field that is still null after mapping is filled with a new default instance
                 // (an empty string for string), so other types need a public parameterless constructor.
-                object deteObject = field.GetValue(obj);
-                if (deteObject == null)
+                object fieldValue = field.GetValue(obj);
+                if (fieldValue == null)
                 {
-                    deteObject = destType == typeof(string) ? (object)String.Empty : Activator.CreateInstance(destType);
-                    field.SetValue(obj, deteObject);
+                    fieldValue = destType == typeof(string) ? (object)String.Empty : Activator.CreateInstance(destType);
+                    field.SetValue(obj, fieldValue);
                 }
 
             }
@@ -110,14 +110,14 @@ namespace Brimerel.TriPlusII.Utilities
                     {
                         if (type == typeof(int))
                         {
-                            Int32 sx = 0;
+                            Int32 intValue = 0;
                             if (result.ToString() != "")
                             {
-                                // Text that cannot be parsed, such as "12a", leaves sx at 0, so
+                                // Text that cannot be parsed, such as "12a", leaves intValue at 0, so
                                 // bad input maps to 0 and not to null.
-                                Int32.TryParse(result.ToString(), out sx);
+                                Int32.TryParse(result.ToString(), out intValue);
                             }
-                            outValue = sx;
+                            outValue = intValue;
                         }
                     }
                 }

@@ -82,12 +82,12 @@ namespace Brimerel.GCMS.IO
             int offset = 0;
             while (offset < size)
             {
-                int num2 = this.m_stream.Read(buffer, offset, size - offset);
-                if (num2 == 0)
+                int bytesRead = this.m_stream.Read(buffer, offset, size - offset);
+                if (bytesRead == 0)
                 {
                     return null;
                 }
-                offset += num2;
+                offset += bytesRead;
             }
             return buffer;
         }
