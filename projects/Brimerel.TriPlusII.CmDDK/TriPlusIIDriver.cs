@@ -69,7 +69,7 @@ namespace Brimerel.TriPlusII.CmDDK
                 m_TriPlusIIConfigurationData.IsDisableHandheldControl = false;
                 m_TriPlusIIConfigurationData.IsReadBarcode = true;
                 m_TriPlusIIConfigurationData.IsExtractInjectionVolumeFromMethod = false;
-                m_TriPlusIIConfigurationData.TriPlusType = 0;
+                m_TriPlusIIConfigurationData.TriPlusType = TriPlusIIConfigurationData.TriPlusType_Default;
 
                 if (this.m_ConfigurationValue != null)
                 {
@@ -81,8 +81,8 @@ namespace Brimerel.TriPlusII.CmDDK
                 m_AppEnvironment = new AppEnvironment();
                 // InstID is drawn from 0 to 499; Random.Next excludes the upper bound. It tags
                 // every log line, so two driver instances can be told apart in a shared log.
-                var r1 = new Random((int)DateTime.Now.Ticks);
-                this.m_AppEnvironment.InstID = r1.Next(0, 500);
+                var random = new Random((int)DateTime.Now.Ticks);
+                this.m_AppEnvironment.InstID = random.Next(0, 500);
 
                 // The id is stored in the settings that get serialized into the configuration. A
                 // later Configuration assignment restores the same id instead of drawing a new
@@ -96,7 +96,7 @@ namespace Brimerel.TriPlusII.CmDDK
                 // This rebuilds the string from the augmented object, so the getter returns the
                 // defaults plus the DataInfo and ConfigurationSettings parameters, not the raw
                 // resource text.
-                m_Configuration = ((ConfigurationValue)(m_ConfigurationValue)).ToString();
+                m_Configuration = m_ConfigurationValue.ToString();
             }
             catch (System.Exception err)
             {

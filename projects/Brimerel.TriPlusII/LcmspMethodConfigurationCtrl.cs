@@ -122,7 +122,7 @@ namespace Brimerel.TriPlusII
 		{
 			try
 			{
-				#region Chrmatograph Tool and CooledTray
+				#region Chromatograph Tool and CooledTray
 				// A module is assigned only when exactly one candidate exists. With none, or with
 				// two or more, the method data keeps what it had.
 				if (liquidChromatographs != null && liquidChromatographs.Count == 1)

@@ -157,8 +157,7 @@ namespace Brimerel.TriPlusII.Controls
         /// </summary>
         public bool IsModified2017()
         {
-            bool ret = m_IsModified;
-            return ret;
+            return m_IsModified;
         }
 	}
 }

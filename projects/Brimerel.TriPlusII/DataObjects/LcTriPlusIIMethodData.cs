@@ -63,8 +63,7 @@ namespace Brimerel.TriPlusII.DataObjects
         {
             string x1 = x.CreateFormattedData(false);
             string y1 = y.CreateFormattedData(false);
-            var isEqual = x1.CompareTo(y1);
-            return isEqual;
+            return x1.CompareTo(y1);
         }
 
         /// <summary>
@@ -260,8 +259,7 @@ namespace Brimerel.TriPlusII.DataObjects
 
             }
             
-            var formattedData = xDocument.ToString();
-            return formattedData;
+            return xDocument.ToString();
         }
 
         private XElement CreateObject(string displayName, string type, string id)
@@ -335,17 +333,17 @@ namespace Brimerel.TriPlusII.DataObjects
             // is treated as a script, and resources are taken in manifest order.
             var assembly = typeof(TriPlusIIConfigurationData).Assembly;
             var resourceNames = assembly.GetManifestResourceNames();
-            foreach (var resouceName in resourceNames)
+            foreach (var resourceName in resourceNames)
             {
-                if (resouceName.Contains(LC_Scripts) || resouceName.Contains(Cmd_Scripts))
+                if (resourceName.Contains(LC_Scripts) || resourceName.Contains(Cmd_Scripts))
                 {
 
-                    using (System.IO.Stream stream = assembly.GetManifestResourceStream(resouceName))
+                    using (System.IO.Stream stream = assembly.GetManifestResourceStream(resourceName))
                     using (StreamReader sr = new StreamReader(stream))
                     {
                         // The name is added only after the stream opens, so the resource-name and
                         // script lists stay index-aligned.
-                        methodData.MethodScriptsResourceNames.Add(resouceName);
+                        methodData.MethodScriptsResourceNames.Add(resourceName);
                         string methodScript = sr.ReadToEnd();
                         methodData.MethodScripts.Add(methodScript);
                     }
@@ -442,8 +440,7 @@ namespace Brimerel.TriPlusII.DataObjects
         
         public List<string> GetMethodNames()
         {
-            var list = this.m_palPlusDriver.Services.GetSchedulerService().GetMethodNames().ToList();
-            return list;
+            return this.m_palPlusDriver.Services.GetSchedulerService().GetMethodNames().ToList();
         }
 
         public List<KeyValuePair<eWorkingMode, string>> GetMethodNamesByWorkingMode()
@@ -484,14 +481,12 @@ namespace Brimerel.TriPlusII.DataObjects
 
         public ParameterCollection GetMethodParameters(string methodName)
         {
-            var list = this.m_palPlusDriver.Services.GetSchedulerService().GetMethodParameters(methodName);
-            return list;
+            return this.m_palPlusDriver.Services.GetSchedulerService().GetMethodParameters(methodName);
         }
 
         public string GetMethodDescription(string methodName)
         {
-            string text = this.m_palPlusDriver.Services.GetSchedulerService().GetMethodDefinition(methodName).Description;
-            return text;
+            return this.m_palPlusDriver.Services.GetSchedulerService().GetMethodDefinition(methodName).Description;
         }
 
         public void SetMethodParameters(string methodName, ParameterCollection parameterCollection)
@@ -512,14 +507,12 @@ namespace Brimerel.TriPlusII.DataObjects
 
         public UserControlDataPacket GetMethodEditorConfigurationPacket(string methodName)
         {
-            var methodEditorConfigurationPacket = this.m_palPlusDriver.Services.GetConfigurationService().UserControls.GetMethodEditorConfigurationPacket(methodName);
-            return methodEditorConfigurationPacket;
+            return this.m_palPlusDriver.Services.GetConfigurationService().UserControls.GetMethodEditorConfigurationPacket(methodName);
         }
 
         public UserControlDataPacket GetTrayConfigurationPacket()
         {
-            var trayConfigurationPacket = this.m_palPlusDriver.Services.GetConfigurationService().UserControls.GetTrayConfigurationPacket();
-            return trayConfigurationPacket;
+            return this.m_palPlusDriver.Services.GetConfigurationService().UserControls.GetTrayConfigurationPacket();
         }
 
         /// <summary>

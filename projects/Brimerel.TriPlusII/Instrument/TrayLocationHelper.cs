@@ -26,14 +26,12 @@ namespace Brimerel.TriPlusII.Instrument
             string strValueTemp = string.Format(trayContainerName + separator + slotName + separator);
             // Every space is removed, including spaces inside the container or slot name, so "Tray
             // 1" and "Tray1" give the same location.
-            string strVialLocation = strValueTemp.Replace(" ", "");
-            return strVialLocation;
+            return strValueTemp.Replace(" ", "");
         }
         public static string GetVialLocation(string trayContainerName, string slotName, string slotIndex)
         {
             string strValueTemp = string.Format(trayContainerName+separator+slotName+separator+slotIndex);
-            string strVialLocation = strValueTemp.Replace(" ", "");
-            return strVialLocation;
+            return strValueTemp.Replace(" ", "");
         }
 
         public static string ConvertToVialLocation2(IPalPlusConfigurationService m_ConfigurationService, string vial)
@@ -60,8 +58,7 @@ namespace Brimerel.TriPlusII.Instrument
 
         public static string ConvertLocationToUnderscoreFormat(string location)
         {
-            string stringLocation = location.Replace(" ", "").Replace(":", "_");
-            return stringLocation;
+            return location.Replace(" ", "").Replace(":", "_");
         }
     }
 }

@@ -63,8 +63,8 @@ namespace Brimerel.TriPlusII.Instrument
             m_dataInfo.IPAddressString = (string)key.GetValue(IPAddress_Name, TriPlusIIConfigurationData.IPAddress_Default().ToString());
             // Each value is cast straight to its type, so a registry value stored under another
             // type throws here rather than falling back to the default.
-            m_dataInfo.TCPPort = (int)key.GetValue(TCPPort_Name, 64000);
-            m_dataInfo.ConnectionTimeout = (int)key.GetValue(ConnectionTimeout_Name, 500);
+            m_dataInfo.TCPPort = (int)key.GetValue(TCPPort_Name, TriPlusIIConfigurationData.TCPPort_Default);
+            m_dataInfo.ConnectionTimeout = (int)key.GetValue(ConnectionTimeout_Name, TriPlusIIConfigurationData.ConnectionTimeout_Default);
             // Enum values are read back from their names, which Save writes through the enum's
             // ToString.
             m_dataInfo.InstrumentMode = GenericUtilities.EnumParse<eInstrumentMode>((string)key.GetValue(InstrumentMode_Name, eInstrumentMode.UsingSequence.ToString()));
@@ -74,7 +74,7 @@ namespace Brimerel.TriPlusII.Instrument
             m_dataInfo.IsDisableHandheldControl = bool.Parse((string)key.GetValue(IsDisableHandheldControl_Name, false.ToString()));
             m_dataInfo.IsExtractInjectionVolumeFromMethod = bool.Parse((string)key.GetValue(IsExtractInjectionVolumeFromMethod_Name, false.ToString()));
             m_dataInfo.IsReadBarcode = bool.Parse((string)key.GetValue(IsReadBarcode_Name, true.ToString()));
-            m_dataInfo.TriPlusType = (int)key.GetValue(TriPlusType_Name, 0);
+            m_dataInfo.TriPlusType = (int)key.GetValue(TriPlusType_Name, TriPlusIIConfigurationData.TriPlusType_Default);
         }
         /// <summary>
         /// SetValue writes ints as DWORD and converts any other object with ToString into a string

@@ -1662,8 +1662,7 @@ namespace Brimerel.TriPlusII.Instrument
         {
             lock (m_Lock)
             {
-                var clientConfiguration = this.m_ConfigurationService.UserControls.GetClientConfiguration();
-                return clientConfiguration;
+                return this.m_ConfigurationService.UserControls.GetClientConfiguration();
             }
         }
 
@@ -1671,8 +1670,7 @@ namespace Brimerel.TriPlusII.Instrument
         {
             lock (m_Lock)
             {
-                var exportmethods = m_driverService.ExportMethods();
-                return exportmethods;
+                return m_driverService.ExportMethods();
             }
         }
         /// <summary>
@@ -4395,8 +4393,7 @@ namespace Brimerel.TriPlusII.Instrument
             var sampleIdentifier = new SampleIdentifier();
             sampleIdentifier.MethodName = methodName;
             sampleIdentifier.NamedPosition = namedPosition;
-            var e = new SampleEventArgs(sampleIdentifier);
-            return e;
+            return new SampleEventArgs(sampleIdentifier);
         }
 
         /// <summary>

@@ -330,8 +330,7 @@ namespace Brimerel.TriPlusII.Services
             LogUtility.LogMessage("InstID:" + m_instrument.AppEnvironment.InstID.ToString() + " TriPlusIIVirInstService: IVirtualInstrument.Initialize");
             information = string.Empty;
 
-            bool bConnected = Initialize(out information);
-            return bConnected;
+            return Initialize(out information);
         }
 
         VirInstStatus IVirtualInstrument.GetStatus()

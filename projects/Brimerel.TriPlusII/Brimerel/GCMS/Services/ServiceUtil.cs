@@ -26,24 +26,24 @@ namespace Brimerel.GCMS.Services
         {
             // All size limits and reader quotas are raised to int.MaxValue so large replies are
             // not rejected. For buffered transfer MaxBufferSize must equal MaxReceivedMessageSize,
-            // and both are 0x7fffffff here.
+            // and both are int.MaxValue here.
             NetNamedPipeBinding binding = new NetNamedPipeBinding
             {
                 OpenTimeout = timeOut,
                 CloseTimeout = timeOut,
                 SendTimeout = timeOut,
                 ReceiveTimeout = timeOut,
-                MaxReceivedMessageSize = 0x7fffffffL,
-                MaxBufferPoolSize = 0x7fffffffL,
-                MaxBufferSize = 0x7fffffff
+                MaxReceivedMessageSize = int.MaxValue,
+                MaxBufferPoolSize = int.MaxValue,
+                MaxBufferSize = int.MaxValue
             };
-            binding.MaxBufferSize = 0x7fffffff;
-            binding.ReaderQuotas.MaxStringContentLength = 0x7fffffff;
-            binding.ReaderQuotas.MaxArrayLength = 0x7fffffff;
-            binding.ReaderQuotas.MaxBytesPerRead = 0x7fffffff;
-            binding.ReaderQuotas.MaxNameTableCharCount = 0x7fffffff;
+            binding.MaxBufferSize = int.MaxValue;
+            binding.ReaderQuotas.MaxStringContentLength = int.MaxValue;
+            binding.ReaderQuotas.MaxArrayLength = int.MaxValue;
+            binding.ReaderQuotas.MaxBytesPerRead = int.MaxValue;
+            binding.ReaderQuotas.MaxNameTableCharCount = int.MaxValue;
             EndpointAddress remoteAddress = new EndpointAddress(endPoint);
-            T local = default(T);
+            T channel = default(T);
             if (callback != null)
             {
                 // A plain SynchronizationContext sends callbacks to the thread pool instead of the
@@ -52,29 +52,29 @@ namespace Brimerel.GCMS.Services
                 InstanceContext callbackInstance = new InstanceContext(callback) {
                     SynchronizationContext = new SynchronizationContext()
                 };
-                local = DuplexChannelFactory<T>.CreateChannel(callbackInstance, binding, remoteAddress);
+                channel = DuplexChannelFactory<T>.CreateChannel(callbackInstance, binding, remoteAddress);
             }
             else
             {
-                local = ChannelFactory<T>.CreateChannel(binding, remoteAddress);
+                channel = ChannelFactory<T>.CreateChannel(binding, remoteAddress);
             }
             // Opening here makes a missing or unreachable endpoint fail inside Connect instead of
             // on the first call.
-            ICommunicationObject obj2 = local as ICommunicationObject;
-            if (obj2 != null)
+            ICommunicationObject communicationObject = channel as ICommunicationObject;
+            if (communicationObject != null)
             {
-                obj2.Open();
+                communicationObject.Open();
             }
-            return local;
+            return channel;
         }
 
         public static void Disconnect(object service)
         {
-            ICommunicationObject obj2 = service as ICommunicationObject;
+            ICommunicationObject communicationObject = service as ICommunicationObject;
             // Only an Opened channel is closed; a faulted or already-closed one is left as it is.
-            if ((obj2 != null) && (obj2.State == CommunicationState.Opened))
+            if ((communicationObject != null) && (communicationObject.State == CommunicationState.Opened))
             {
-                obj2.Close();
+                communicationObject.Close();
             }
         }
     }

@@ -4,7 +4,7 @@ using System.Runtime.InteropServices;
 namespace Brimerel.GCMS.Win32
 {
 	/// <summary>
-	/// Wraps some of the GDI32 APIs for the use in S#.
+	/// Wraps some of the GDI32 APIs for the use in C#.
 	/// </summary>
 	public static class GDI32
 	{
