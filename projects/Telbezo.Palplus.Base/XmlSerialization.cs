@@ -42,8 +42,7 @@ public static class XmlSerialization
     private static readonly XmlSchema palPlusApiSchema;
     private static readonly XmlSchema palPlusApiBaseSchema;
 
-    private static readonly Dictionary<Type, XmlSerializer> Serializers = new Dictionary<Type, XmlSerializer>();
-    private static readonly Dictionary<Tuple<Type, string>, XmlSerializer> NamespacedSerializers = new Dictionary<Tuple<Type, string>, XmlSerializer>();
+    private static readonly Dictionary<Tuple<Type, string>, XmlSerializer> Serializers = new Dictionary<Tuple<Type, string>, XmlSerializer>();
 
     #endregion
 
@@ -153,17 +152,15 @@ public static class XmlSerialization
 
     /// <summary>
     /// The cache key is the type together with the namespace, so each namespaceUri gets its own
-    /// cached serializer for that type.
+    /// cached serializer for that type; a null and an empty namespace share one.
     /// </summary>
     public static XmlSerializer GetXmlSerializer(Type type, string namespaceUri)
     {
         XmlSerializer xmlSerializer;
+        var key = Tuple.Create(type, namespaceUri ?? string.Empty);
         lock(Serializers)
         {
-            bool found = string.IsNullOrEmpty(namespaceUri)
-                ? Serializers.TryGetValue(type, out xmlSerializer)
-                : NamespacedSerializers.TryGetValue(Tuple.Create(type, namespaceUri), out xmlSerializer);
-            if (!found)
+            if (!Serializers.TryGetValue(key, out xmlSerializer))
             {
                 try
                 {
@@ -176,14 +173,7 @@ public static class XmlSerialization
                 {
                     xmlSerializer = XmlSerializer.FromTypes(new[] { type })[0];
                 }
-                if (string.IsNullOrEmpty(namespaceUri))
-                {
-                    Serializers.Add(type, xmlSerializer);
-                }
-                else
-                {
-                    NamespacedSerializers.Add(Tuple.Create(type, namespaceUri), xmlSerializer);
-                }
+                Serializers.Add(key, xmlSerializer);
             }
         }
         return xmlSerializer;
