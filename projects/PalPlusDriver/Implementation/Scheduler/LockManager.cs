@@ -118,12 +118,9 @@ namespace Telbezo.Palplus.Integration.Driver.Implementation.Scheduler
         {
             // This early refusal applies while a conflicting lock is held; otherwise the request
             // goes on to the service.
-            if (IsLocked)
+            if (lockType == PalPlusLockType.Operation && operationLock || lockType == PalPlusLockType.Sample && maintenanceLock)
             {
-                if (lockType == PalPlusLockType.Operation && operationLock || lockType == PalPlusLockType.Sample && maintenanceLock)
-                {
-                    return false;
-                }
+                return false;
             }
 
             try
