@@ -216,9 +216,10 @@ namespace Telbezo.Palplus.Integration.Driver.Implementation.Compare
         private static void AddOneSidedChildren(IEnumerable<IModuleReference> children, IPalPlusDriver driver,
             DiffReason reason, List<IDiffObject> diffList, ModuleType type)
         {
+            var configurationService = driver.Services.GetConfigurationService();
             foreach (var child in children)
             {
-                var childModule = driver.Services.GetConfigurationService().GetModule(child);
+                var childModule = configurationService.GetModule(child);
                 if (childModule == null)
                 {
                     // WorkAround: a missing module is reported from the reference.
