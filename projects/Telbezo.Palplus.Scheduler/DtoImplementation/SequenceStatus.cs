@@ -174,11 +174,7 @@ namespace Telbezo.Palplus.Scheduler.DtoImplementation
                 // an element without attributes reads back as null.
                 if (reader.HasAttributes)
                 {
-                    using (XmlReader sampleReader = reader.ReadSubtree())
-                    {
-                        sampleReader.Read();
-                        this.CurrentSample = SampleStateInfo.FromXml(sampleReader);
-                    }
+                    this.CurrentSample = ReadSample(reader);
                 }
 
                 // Searches the siblings after CurrentSample; the subtree reader leaves the reader on
@@ -187,11 +183,7 @@ namespace Telbezo.Palplus.Scheduler.DtoImplementation
                 {
                     if (reader.HasAttributes)
                     {
-                        using (XmlReader sampleReader = reader.ReadSubtree())
-                        {
-                            sampleReader.Read();
-                            this.NextSample = SampleStateInfo.FromXml(sampleReader);
-                        }
+                        this.NextSample = ReadSample(reader);
                     }
                 }
             }
@@ -200,6 +192,19 @@ namespace Telbezo.Palplus.Scheduler.DtoImplementation
             {
             }
             reader.ReadEndElement();
+        }
+
+        /// <summary>
+        /// Reads the sample that the element under the reader holds as its attributes; the reader stays on the
+        /// element or its end tag.
+        /// </summary>
+        private static SampleStateInfo ReadSample(XmlReader reader)
+        {
+            using (XmlReader sampleReader = reader.ReadSubtree())
+            {
+                sampleReader.Read();
+                return SampleStateInfo.FromXml(sampleReader);
+            }
         }
 
         public void WriteXml(XmlWriter writer)
