@@ -198,11 +198,11 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
 						if (previousTool != null) {
 							var previousParameter = previousTool.GetParameter("Dilutor");
 							previousParameter.Value = null;
-							controller.MachineServices.DataService.SaveMachineObject(new PalPlusApi.MachineObjectData(previousTool.MachineObjectDescription, previousTool.ObjectId, previousTool.Name, new IParameter[] { previousParameter }, previousTool.Children, new Vector[0], new Vector[0], previousTool.Parent));
+							controller.MachineServices.DataService.SaveMachineObject(WithParameter(previousTool, previousParameter));
 						}
 
 						//Construct a new instance of a PalPlusApi.MachineObjectData with the existing machineObjectData and a new parameter value.
-						var payload = new PalPlusApi.MachineObjectData(machineObject.MachineObjectDescription, machineObject.ObjectId, machineObject.Name, new IParameter[] { parameter }, machineObject.Children, new Vector[0], new Vector[0], machineObject.Parent);
+						var payload = WithParameter(machineObject, parameter);
 
 						//Update the machine object and persist changes
 						controller.MachineServices.DataService.SaveMachineObject(payload);
@@ -242,6 +242,14 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
 				ReloadParameters(parameters);
 				OnPropertyChanged(ParametersChanged);
 			}
+		}
+
+		/// <summary>
+		/// The machine object's data with the given parameter as its only parameter, as it is saved.
+		/// </summary>
+		private static PalPlusApi.MachineObjectData WithParameter(IMachineObjectData machineObject, IParameter parameter)
+		{
+			return new PalPlusApi.MachineObjectData(machineObject.MachineObjectDescription, machineObject.ObjectId, machineObject.Name, new IParameter[] { parameter }, machineObject.Children, new Vector[0], new Vector[0], machineObject.Parent);
 		}
 
 		/// <inheritdoc />
