@@ -983,11 +983,10 @@ namespace Telbezo.Palplus.Integration.Controls.MethodEditorControl.ViewModel
             {
                 if (HasUnit)
                 {
-                    var sourceUnit = Unit;
                     // With a unit, the default is treated as an SI value. It is converted to the
                     // display unit, and the result is kept as text in the current culture, the
                     // same form a user would type.
-                    this.paramValue = sourceUnit.ConvertFromSI(Convert.ToDouble(this.parameterDescription.DefaultValue)).ToString(CultureInfo.CurrentCulture);
+                    this.paramValue = Unit.ConvertFromSI(Convert.ToDouble(this.parameterDescription.DefaultValue)).ToString(CultureInfo.CurrentCulture);
                 }
                 else
                 {
