@@ -10,6 +10,7 @@ namespace Telbezo.Palplus.Base.Tests
         {
             Assert.Equal(10.0, new Quantity(36, "km/h").ValueIn("m/s"), 9);
             Assert.Equal(250.0, Quantity.Parse("0.25 m").ValueIn("mm"), 9);
+            Assert.Equal(1.0, new Quantity(1, "C/s").ValueIn("K/s"), 9);
         }
 
         [Fact]
