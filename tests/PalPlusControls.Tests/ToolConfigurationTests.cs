@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using Telbezo.Palplus.Base;
 using Telbezo.Palplus.Base.ParameterFramework;
+using Telbezo.Palplus.Integration.Controls.Base.Parameter;
 using Telbezo.Palplus.Integration.Controls.ToolControls.ViewModel;
 using Telbezo.Palplus.Integration.Driver.Controls;
 using Telbezo.Palplus.Integration.Driver.Controls.ToolConfigurations;
@@ -36,6 +37,24 @@ namespace PalPlusControls.Tests
             var saved = Robot.Wire(((ControlConfiguration)toolControl.ControlConfiguration).SaveResult()).CreateConfiguration<ToolUpdateConfiguration>();
             Assert.Equal(tool.GetReference().Address, saved.Tool);
             Assert.Equal(other.ObjectId, MachineObjectReference.FromAddress(saved.NewSyringe).ObjectId);
+        }
+
+        [Fact]
+        public void ToolParametersGiveBackTheirValues()
+        {
+            var flag = new BooleanSyringeParameterViewModel(new ParameterFactory<bool>().Create("Flag"));
+            flag.SetInitialValue(true);
+            Assert.Equal(true, flag.GetValue());
+
+            IServiceFactory robot = Robot.Open();
+            IMachineDataService data = robot.GetService<IMachineDataService>();
+            IMachineObjectData tool = data.GetMachineObjects(MachineObjectReference.FromCapability("ITool"), ParameterFragment.Package, true).Single(t => t.Name == "LS1");
+            IParameter syringe = tool.Parameters.First(p => p.ParameterDescription.ValueType == typeof(MachineObjectReference));
+            var choice = new MachineObjectParameterViewModel(syringe.ParameterDescription, data);
+            object seen = null;
+            choice.PropertyChanged += (sender, e) => seen = choice.ParameterValue;
+            choice.ParameterValue = choice.EnumValues.Last();
+            Assert.Same(choice.EnumValues.Last(), seen);
         }
     }
 }

@@ -17,8 +17,6 @@ namespace Telbezo.Palplus.Integration.Controls.Base.Parameter
 
         public override void SetInitialValue(object value)
         {
-            // Stores a boxed bool; GetValue casts ParameterValue to string, so that cast fails
-            // while this value is held.
             ParameterValue = (bool)value;
         }
 
@@ -28,7 +26,7 @@ namespace Telbezo.Palplus.Integration.Controls.Base.Parameter
         {
             if (ParameterValue != null)
             {
-                return ParameterDescription.EnumValues.GetValueByOptionName((string)ParameterValue);
+                return (bool)ParameterValue;
             }
 
             return null;

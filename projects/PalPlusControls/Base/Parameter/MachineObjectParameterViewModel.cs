@@ -276,10 +276,8 @@ namespace Telbezo.Palplus.Integration.Controls.Base.Parameter
         {
             set
             {
-                // The change is raised before the field is assigned, so a handler that reads
-                // ParameterValue during the notification still sees the old value.
-                OnPropertyChanged("ParameterValue");
                 paramValue = value;
+                OnPropertyChanged("ParameterValue");
             }
             get
             {
