@@ -68,8 +68,11 @@ namespace Telbezo.Palplus.Integration.Driver.Controls.Collectors
 
                lock (_rowsToProcess)
                {
+                  // The flag is reset under the same lock that finds the queue empty, so the next
+                  // DoProcess call, even one for rows enqueued just after, starts a new task.
                   if (_rowsToProcess.Count == 0)
                   {
+                     _isProcessing = false;
                      break;
                   }
 
@@ -95,12 +98,6 @@ namespace Telbezo.Palplus.Integration.Driver.Controls.Collectors
             }
 
             logger.Trace("Finished processing data rows");
-
-            // This is reset under the lock so that the next DoProcess call can start a new task.
-            lock (_rowsToProcess)
-            {
-               _isProcessing = false;
-            }
          });
       }
    }
