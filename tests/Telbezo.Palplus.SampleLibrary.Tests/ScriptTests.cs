@@ -1,7 +1,10 @@
 using System.IO;
+using System.Xml;
 using Telbezo.Palplus.PalPlusApi;
 using Telbezo.Palplus.PalPlusApi.Offline;
 using Telbezo.Palplus.SampleLibrary;
+using Telbezo.Palplus.SampleLibrary.Implementation;
+using Telbezo.Palplus.SampleLibrary.Implementation.Xml;
 using Xunit;
 
 namespace Telbezo.Palplus.SampleLibrary.Tests
@@ -32,6 +35,24 @@ namespace Telbezo.Palplus.SampleLibrary.Tests
             ISample sample = Load("program Test()\nbegin\n   MoveToObject(target = pal.Tray1, index = 1)\n   Wait(time = 2 s)\nend\n");
             Assert.True(sample.Script.Parse(sample.Context), sample.Context.ErrorLogger.LastErrorReason);
             Assert.True(sample.Script.Validate(sample.Context), sample.Context.ErrorLogger.LastErrorReason);
+        }
+
+        [Fact]
+        public void ADirectiveBoundToAParameterIsWrittenWithoutAValueAndReadsBackWithItsDefault()
+        {
+            // As SchedulerDeclarations.Create makes it for a directive bound to a storage location.
+            var declaration = new SchedulerDeclaration<bool?>(SchedulerDeclarations.ConditionalWash, null) { ParameterName = "Test.wash" };
+            var text = new StringWriter();
+            using (XmlWriter writer = XmlWriter.Create(text))
+            {
+                writer.WriteStartElement("SchedulerDeclaration");
+                declaration.WriteXml(writer);
+                writer.WriteEndElement();
+            }
+            using (XmlReader reader = XmlReader.Create(new StringReader(text.ToString())))
+            {
+                Assert.Equal(false, SchedulerDeclarationXmlSerializer.ReadXml(reader).Value);
+            }
         }
 
         [Fact]

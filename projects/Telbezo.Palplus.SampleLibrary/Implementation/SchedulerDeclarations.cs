@@ -68,10 +68,14 @@ namespace Telbezo.Palplus.SampleLibrary.Implementation
             writer.WriteValue(Name);
             writer.WriteEndAttribute();
 
-            writer.WriteStartAttribute("value");
-            // A null value, as for a declaration bound to a parameter, makes WriteValue throw.
-            writer.WriteValue(Value);
-            writer.WriteEndAttribute();
+            // A declaration bound to a parameter has a null value and is written without one, as
+            // SchedulerDeclarationXmlSerializer.ReadXml expects.
+            if (Value != null)
+            {
+                writer.WriteStartAttribute("value");
+                writer.WriteValue(Value);
+                writer.WriteEndAttribute();
+            }
         }
         #endregion
     }
