@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using Telbezo.Palplus.Base;
 using Telbezo.Palplus.PalPlusApi;
@@ -9,7 +10,11 @@ using Telbezo.Palplus.PalPlusApi.Offline;
 using Telbezo.Palplus.PalPlusApi.Remote;
 using Telbezo.Palplus.PalPlusApi.Simulation;
 using Telbezo.Palplus.SampleLibrary;
+using Telbezo.Palplus.SampleLibrary.Resources;
+using Telbezo.Palplus.SampleLibrary.TimingInformation;
 using Telbezo.Palplus.Scheduler;
+using Telbezo.Palplus.Scheduler.DtoImplementation;
+using Telbezo.Palplus.Scheduler.Execution;
 using Telbezo.Palplus.Scheduler.Implementation;
 using Telbezo.Palplus.Scheduler.Remote;
 using Xunit;
@@ -38,6 +43,51 @@ namespace PalMachine.Tests
                 + "<MethodParameters><DoubleParameterDescription name=\"WaitTime\" defaultValue=\"2\" minValue=\"0\" maxValue=\"60\" displayUnit=\"s\" unitFamily=\"Time\" /></MethodParameters>"
                 + "<Script>" + System.Security.SecurityElement.Escape(program) + "</Script>"
                 + "</Cycle>";
+        }
+
+        private sealed class Settings : ISchedulerSettings
+        {
+            public int BufferTime { get; set; }
+            public SchedulerAccessMode AccessMode { get; set; }
+            public bool ResetRobotWhenGoingIdle { get; set; }
+            public bool AutomaticResetOnAbort { get; set; }
+            public bool AutomaticResetOnError { get; set; }
+            public ErrorReaction ErrorReactionMode { get; set; }
+            public string ScriptSyntaxVersion { get { return "1.0"; } }
+            public long MaximumScriptSize { get { return 1000000; } }
+            public bool EnableDebugInExecutionLog { get; set; }
+            public bool DisableTerminalStopDuringRun { get; set; }
+        }
+
+        /// <summary>Creates one of the scheduler's internal types.</summary>
+        private static object Internal(string type, params object[] args)
+        {
+            return Activator.CreateInstance(typeof(Batch).Assembly.GetType("Telbezo.Palplus.Scheduler.Execution." + type, true), BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, args, null);
+        }
+
+        private static void Invoke(object target, string method, params object[] args)
+        {
+            var flags = BindingFlags.Public | BindingFlags.NonPublic | (target is Type ? BindingFlags.Static : BindingFlags.Instance);
+            var type = target as Type ?? target.GetType();
+            try
+            {
+                type.GetMethod(method, flags).Invoke(target is Type ? null : target, args);
+            }
+            catch (TargetInvocationException e)
+            {
+                throw e.InnerException;
+            }
+        }
+
+        private static Job Job(ISample sample, params ActionBlock[] blocks)
+        {
+            var job = new Job { Id = sample.SampleId, AssociatedSample = sample };
+            foreach (var block in blocks)
+            {
+                block.AssociatedJob = job;
+                job.ActionBlocks.Add(block);
+            }
+            return job;
         }
 
         private static IServiceFactory Connect(int port, Guid clientId)
@@ -155,6 +205,97 @@ namespace PalMachine.Tests
             Assert.Equal(2, timings.Count);
             Assert.All(timings, t => Assert.NotEmpty(t.ActionBlocks));
             Assert.True(timings[1].StartTime > timings[0].StartTime);
+        }
+
+        [Fact]
+        public void AMixedBatchWhoseLastSampleHasNoTolerableWaitIsStillOptimized()
+        {
+            ISample waiting = ScriptFactory.CreateSampleFromScript("A1", Script, "Test");
+            ISample plain = ScriptFactory.CreateSampleFromScript("A2", Script.Replace("2 s", "3 s"), "Test");
+            var batch = new Batch("test", new[] { waiting, plain }, ExecutionMode.CalculateSchedule);
+            waiting.Context.Environment.Job = Job(waiting, new WaitOverlapActionBlock { Id = 1, Duration = 20, TolerableProlongation = 10 });
+            plain.Context.Environment.Job = Job(plain, new RobotActionBlock { Id = 1, Type = ActionBlockType.Transfer, Duration = 10 });
+
+            object canOptimize = Internal("CanOptimizeBatch", batch);
+            Invoke(canOptimize, "ProcessSample", waiting);
+            Invoke(canOptimize, "ProcessSample", plain);
+
+            Assert.True(batch.HasOptimizationTargets);
+        }
+
+        [Fact]
+        public void TheMultiCoreOptimizerSimulatesTheBufferOnTheRobotAsTheSchedulerDoes()
+        {
+            var robot = new Resource("RobotArmLeft", ResourceType.Robot, 1);
+            var pump = new Resource("Pump1", ResourceType.Pump, 1);
+            var samples = new List<ISample>();
+            foreach (string id in new[] { "A1", "A2" })
+            {
+                ISample sample = ScriptFactory.CreateSampleFromScript(id, Script, "Test");
+                sample.Context.SchedulerSettings = new Settings { BufferTime = 10 };
+                sample.Context.Environment.Job = Job(sample,
+                    new RobotActionBlock { Id = 1, Type = ActionBlockType.Transfer, Duration = 10, AssignedResource = robot },
+                    new WaitOverlapActionBlock { Id = 2, StartTime = 10, Duration = 30 },
+                    new RobotActionBlock { Id = 3, Type = ActionBlockType.Transfer, StartTime = 40, Duration = 10, AssignedResource = robot });
+                samples.Add(sample);
+            }
+
+            var optimizer = typeof(Batch).Assembly.GetType("Telbezo.Palplus.Scheduler.Execution.OptimizeWaitOverlapsMultiCore", true);
+            object context = Internal("OptimizeWaitOverlapsMultiCore+ThreadContext");
+            var flags = BindingFlags.Instance | BindingFlags.NonPublic;
+            context.GetType().GetField("Samples", flags).SetValue(context, samples);
+            context.GetType().GetProperty("ClonedResources", flags).SetValue(context, new Dictionary<Resource, Resource> { { robot, robot.Clone() }, { pump, pump.Clone() } });
+            context.GetType().GetProperty("Dimensions", flags).SetValue(context, new Dictionary<string, ICollection<int>>());
+            context.GetType().GetProperty("Done", flags).SetValue(context, new ManualResetEvent(false));
+            Invoke(optimizer, "EvaluatePermutation", context);
+
+            // The 10 s buffer holds the robot from 30 s to 40 s, so the second sample's first move
+            // (10 s) fits no earlier than at 20 s, and its last move ends at 70 s.
+            Assert.Equal(70, (int)context.GetType().GetProperty("Result", flags).GetValue(context));
+        }
+
+        [Fact]
+        public void AFailingDeleteOfTheTimingOfAComplexToolChangeScenarioIsCaught()
+        {
+            // Without a method hash the store refuses to delete the method's timing.
+            ISample sample = ScriptFactory.CreateSampleFromScript("A1", "Test", null, new List<IScriptParameter>(), new List<IScriptParameter>(), ScriptReturnValueType.None, false, false, Script, "Test");
+            new Batch("test", new[] { sample }, ExecutionMode.Scheduled).ComplexToolChangeScenario = true;
+
+            Invoke(Internal("UpdateTimingInfo"), "UpdateSampleTimingInfo", sample);
+        }
+
+        [Fact]
+        public void ParameterDescriptionsAfterOneWithAnEmptyOrATextOptionListAreRead()
+        {
+            string xml = Cycle("Options", Script).Replace("<MethodParameters>", "<MethodParameters>"
+                + "<MachineObjectParameterDescription name=\"tool\" baseType=\"ITool\"><Options /></MachineObjectParameterDescription>"
+                + "<StringParameterDescription name=\"note\"><Options>none</Options></StringParameterDescription>");
+
+            var description = ScriptDescription.FromXml(xml);
+
+            Assert.Equal(new[] { "tool", "note", "WaitTime" }, description.MethodParameterDescriptions.Select(d => d.Name));
+        }
+
+        [Fact]
+        public void TimingDataWrittenForAMethodReadsBackWithItsResourceType()
+        {
+            int port = RemoteClientTests.FreePort();
+            using (var host = new PalMachineHost())
+            {
+                host.Start(port, Config);
+                var testing = Connect(port, Guid.NewGuid()).GetService<ISchedulerTestingService>();
+                string name = "Timing" + Guid.NewGuid().ToString("N");
+                var block = new ActionBlockTimingInformation(1, ActionBlockType.WaitOverlapped, ResourceType.OverlappingResource, "Agitator", 0, 10, 30, ActionBlockState.Pending);
+                testing.WriteTimingInformationData(name, "1", new SampleTimingInformation("A1", 0, new IActionBlockTimingInformation[] { block }));
+                try
+                {
+                    Assert.Equal(ResourceType.OverlappingResource, testing.ReadTimingInformationData(name, "1").ActionBlocks.Single().AssignedResourceType);
+                }
+                finally
+                {
+                    testing.DeleteTimingInformationData(name, "1");
+                }
+            }
         }
     }
 }

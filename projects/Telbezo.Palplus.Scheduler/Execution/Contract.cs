@@ -208,9 +208,6 @@ namespace Telbezo.Palplus.Scheduler.Execution
                         else
                             optimizationTargets.Add(hash, new List<WaitOverlapActionBlock> { ab });
                     }
-
-                    if (IsLastSample(sample))
-                        batch.OptimizationTargets = OptimizationTargets;
                 }
                 finally
                 {
@@ -218,6 +215,10 @@ namespace Telbezo.Palplus.Scheduler.Execution
                         job.ExpandOverlappingWaits();
                 }
             }
+
+            // The targets of earlier samples are passed on even if the last one has no tolerable wait.
+            if (IsLastSample(sample))
+                batch.OptimizationTargets = OptimizationTargets;
 
             return true;
         }

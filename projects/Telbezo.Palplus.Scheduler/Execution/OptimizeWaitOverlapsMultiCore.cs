@@ -167,7 +167,7 @@ namespace Telbezo.Palplus.Scheduler.Execution
             for (int dimensionIndex = 0; dimensionIndex < dimensionNames.Count(); dimensionIndex++)
                 optimalDimensions.Add(dimensionNames.ElementAt(dimensionIndex), optimalDimensionIndices.ElementAt(dimensionIndex));
 
-            Resource pump = resources.First(resource => resource.ResourceType == ResourceType.Pump);
+            Resource robotResource = resources.First(resource => resource.ResourceType == ResourceType.RobotResource);
             foreach (var sample in samples)
             {
                 var bufferTime = sample.Context.SchedulerSettings.BufferTime;
@@ -203,7 +203,7 @@ namespace Telbezo.Palplus.Scheduler.Execution
                     }
                 }
 
-                if (HandleBufferTime.DoProcess(job, pump, bufferTime))
+                if (HandleBufferTime.DoProcess(job, robotResource, bufferTime))
                     CalculateSchedule.DoProcess(job, jobList);
             }
 

@@ -46,19 +46,19 @@ namespace Telbezo.Palplus.Scheduler.Execution
         /// <param name="sample">The sample.</param>
         private void UpdateSampleTimingInfo(ISample sample)
         {
-            // Timing measured with several real tool changes is not representative, so the stored
-            // entry for this method and hash is removed instead of refined.
-            if (sample.Batch.ComplexToolChangeScenario)
-            {
-                logger.Info("Complex tool-change scenario encountered - timing-info will be discarded.");
-                TimingInformationStore.Instance.DeleteTimingInformation(sample.Script.MethodName, sample.Script.MethodHash);
-                return;
-            }
-
-            Job job = sample.Context.Environment.Job;
-
             try
             {
+                // Timing measured with several real tool changes is not representative, so the stored
+                // entry for this method and hash is removed instead of refined.
+                if (sample.Batch.ComplexToolChangeScenario)
+                {
+                    logger.Info("Complex tool-change scenario encountered - timing-info will be discarded.");
+                    TimingInformationStore.Instance.DeleteTimingInformation(sample.Script.MethodName, sample.Script.MethodHash);
+                    return;
+                }
+
+                Job job = sample.Context.Environment.Job;
+
                 ISampleTimingInformationEx sampleTimingInformation;
                 ISampleMetaData metaData;
                 TimingInformationStore.Instance.ReadTimingInformation(sample.Script.MethodName, sample.Script.MethodHash, out sampleTimingInformation, out metaData);

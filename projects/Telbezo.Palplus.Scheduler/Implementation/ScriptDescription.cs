@@ -793,6 +793,7 @@ namespace Telbezo.Palplus.Scheduler.Implementation
 
                     string elementName = reader.Name;
                     bool isEmpty = reader.IsEmptyElement;
+                    int depth = reader.Depth;
                     string unitString = string.Empty;
                     string unitFamily = string.Empty;
 
@@ -862,16 +863,26 @@ namespace Telbezo.Palplus.Scheduler.Implementation
                         reader.Read();
                         writer.WriteStartElement(reader.Prefix, reader.Name, reader.NamespaceURI);
 
+                        // An empty wrapper has no end tag for TranslateEnumerations to read past.
+                        bool isEmptyWrapper = reader.IsEmptyElement;
                         reader.Read(); // move over elmnt
-                        this.TranslateEnumerations(reader, writer);
+                        if (!isEmptyWrapper)
+                        {
+                            this.TranslateEnumerations(reader, writer);
+                        }
 
                         writer.WriteEndElement();
                     }
 
                     reader.MoveToElement();
-                    // Skip moves past the entire source element, including anything
-                    // TranslateEnumerations did not consume, so the caller's loop sees the next
-                    // sibling.
+                    // Skipping up to the source element's depth and then once more moves past the
+                    // entire source element, including anything TranslateEnumerations did not
+                    // consume (such as text), so the caller's loop sees the next sibling.
+                    while (reader.Depth > depth)
+                    {
+                        reader.Skip();
+                    }
+
                     reader.Skip();
                 }
 

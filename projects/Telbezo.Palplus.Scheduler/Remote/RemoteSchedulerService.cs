@@ -1715,19 +1715,24 @@ namespace Telbezo.Palplus.Scheduler.Remote
                 new ActionBlockTimingInformationDataType[
                     sampleTimingInformationData.ActionBlocks.Count()];
 
+            // The resource type is written by the name ReadTimingInformationData parses it with.
+            var resourceTypeEnum = IsLegacyRobot
+                ? typeof(LegacyResourceType)
+                : typeof(ResourceType);
+
             var index = 0;
             foreach (var abs in sampleTimingInformationData.ActionBlocks)
             {
-                // The assigned resource type and the state are not written; only the fields listed
-                // here reach the service.
                 timingDataType.ActionBlocks[index] =
                     new ActionBlockTimingInformationDataType
                         {
+                            assignedResourceType = Enum.GetName(resourceTypeEnum, (int)abs.AssignedResourceType),
                             assignedResourceName = abs.AssignedResourceId,
                             assignedResourceIndex = abs.AssignedResourceIndex,
                             duration = abs.Duration,
                             id = abs.Id,
                             startTime = abs.StartTime,
+                            state = (int)abs.State,
                             type =
                                 abs.Type.ToString()
                         };
