@@ -106,6 +106,35 @@ namespace TerminalDesktop.Tests
         }
 
         [Fact]
+        public void AModuleChangeMarkedWhileTheMainScreenHandlesThePreviousOneIsReportedOnALaterTick()
+        {
+            using (var t = new TerminalHarness())
+            {
+                // A tick every 500 ms instead of the configured 15 s.
+                int interval = TerminalSettings.Instance.MainScreen.UpdateInterval;
+                TerminalSettings.Instance.MainScreen.UpdateInterval = 500;
+                var updater = new ModuleUpdater(t.Controller);
+                TerminalSettings.Instance.MainScreen.UpdateInterval = interval;
+                int changes = 0;
+                IMachineObjectData agitator = t.Module("Agitator");
+                updater.ModulesChanged += (sender, e) =>
+                {
+                    // The updater thread marks the agitator changed while the observers still run on the first tick.
+                    if (++changes == 1)
+                    {
+                        updater.UpdateModule(agitator, MachineObjectChangedType.Updated);
+                        System.Threading.Thread.Sleep(2000);
+                    }
+                };
+                updater.Enabled = true;
+                bool reported = t.WaitFor(() => changes > 1, 10000);
+                updater.Enabled = false;
+                updater.Dispose();
+                Assert.True(reported, changes + " change(s) reported");
+            }
+        }
+
+        [Fact]
         public void AStatusMessageOfTheRobotWhileTheTerminalIsDeactivatedIsShownWithoutError()
         {
             using (var t = new TerminalHarness())

@@ -185,5 +185,21 @@ namespace TerminalDesktop.Tests
                 }
             }
         }
+
+        [Fact]
+        public void WithNoAdapterSelectedNextKeepsTheFittedAdapterAndClosesTheWorkflow()
+        {
+            using (var t = Robot(true))
+            {
+                var fitted = t.Module("AdapterControl").Children.Single();
+                t.OpenModule("AdapterControl");
+                t.Menu(TerminalResources.MenuItem_SetSyringeAdapter);
+                // As when the fitted adapter is not among those offered or they could not be read.
+                ((ConfigureAdapterControlScreenModel)t.Screen).SelectedAdapterDescription = null;
+                t.Press(Keys.B);
+                Assert.True(t.WaitFor(() => t.Controller.CurrentWorkflow == null));
+                Assert.Equal(fitted.ObjectId, t.Module("AdapterControl").Children.Single().ObjectId);
+            }
+        }
     }
 }

@@ -424,10 +424,11 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Main
     {
         if (this.ModulesChanged != null)
         {
-            this.ModulesChanged(this, EventArgs.Empty);
-            // The flag is cleared only after observers were called. Without subscribers it stays
-            // set and fires on the first tick after one subscribes.
+            // The flag is cleared before observers are called, so a change the updater thread
+            // marks while they run fires on a later tick. Without subscribers it stays set and
+            // fires on the first tick after one subscribes.
             this.moduleEntriesDirty = false;
+            this.ModulesChanged(this, EventArgs.Empty);
         }
     }
     #endregion

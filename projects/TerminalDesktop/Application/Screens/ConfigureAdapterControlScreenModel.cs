@@ -97,8 +97,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
                 catch (PalException exception)
                 {
                     logger.ErrorException("could not get supported adapter childrens.", exception);
-                    // Returning here leaves no selection, and ExecuteNextPage reads
-                    // SelectedAdapterDescription without a null check.
+                    // Returning here leaves no selection, so Next then changes nothing.
                     return;
                 }
 
@@ -268,9 +267,9 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
         }
 
         /// <summary>
-        /// Replaces the fitted adapter only when the choice differs. An unchanged choice creates
-        /// nothing and just closes the workflow. With no adapter fitted, a new one is always
-        /// created.
+        /// Replaces the fitted adapter only when the choice differs. An unchanged choice, or no
+        /// choice, creates nothing and just closes the workflow. With no adapter fitted, a new one
+        /// is created for the choice.
         /// </summary>
         public override void ExecuteNextPage()
         {
@@ -284,7 +283,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
                 adapterControl = ((RobotArmDsiModel)this.RobotArmModel).AdapterControl;
             }
 
-            if (adapterControl != null)
+            if (adapterControl != null && this.SelectedAdapterDescription != null)
             {
                 bool hasChangedSyringeType = false;
                 if (adapterControl.Children.Count() > 0)
@@ -342,8 +341,8 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
                 }
             }
 
-            // Also reached when the arm has no adapter control, so Next then just closes the
-            // workflow.
+            // Also reached when the arm has no adapter control or no adapter is selected, so Next
+            // then just closes the workflow.
             this.Controller.CloseWorkflow(new TaskListScreenModel.TaskStatus { IsClosed = true }, false);
         }
 
