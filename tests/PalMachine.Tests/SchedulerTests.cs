@@ -45,20 +45,6 @@ namespace PalMachine.Tests
                 + "</Cycle>";
         }
 
-        private sealed class Settings : ISchedulerSettings
-        {
-            public int BufferTime { get; set; }
-            public SchedulerAccessMode AccessMode { get; set; }
-            public bool ResetRobotWhenGoingIdle { get; set; }
-            public bool AutomaticResetOnAbort { get; set; }
-            public bool AutomaticResetOnError { get; set; }
-            public ErrorReaction ErrorReactionMode { get; set; }
-            public string ScriptSyntaxVersion { get { return "1.0"; } }
-            public long MaximumScriptSize { get { return 1000000; } }
-            public bool EnableDebugInExecutionLog { get; set; }
-            public bool DisableTerminalStopDuringRun { get; set; }
-        }
-
         /// <summary>Creates one of the scheduler's internal types.</summary>
         private static object Internal(string type, params object[] args)
         {
@@ -232,7 +218,7 @@ namespace PalMachine.Tests
             foreach (string id in new[] { "A1", "A2" })
             {
                 ISample sample = ScriptFactory.CreateSampleFromScript(id, Script, "Test");
-                sample.Context.SchedulerSettings = new Settings { BufferTime = 10 };
+                sample.Context.SchedulerSettings = new SchedulerSettingsData(10, false, false, false, ErrorReaction.StopExecution, "1.0", 1000000, false, false, SchedulerAccessMode.Manual);
                 sample.Context.Environment.Job = Job(sample,
                     new RobotActionBlock { Id = 1, Type = ActionBlockType.Transfer, Duration = 10, AssignedResource = robot },
                     new WaitOverlapActionBlock { Id = 2, StartTime = 10, Duration = 30 },
