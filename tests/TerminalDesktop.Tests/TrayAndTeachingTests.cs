@@ -227,7 +227,7 @@ namespace TerminalDesktop.Tests
             {
                 t.OpenModule("Tray1");
                 t.Menu(TerminalResources.MenuItem_TeachModule);
-                Assert.True(t.WaitFor(() => t.Screen is ModuleTeachScreenModel));
+                Assert.True(t.WaitFor(() => (t.Screen as ModuleTeachScreenModel)?.TeachState == TeachScreenModelBase.TeachingState.InRobotArmTeaching));
             }
         }
 
