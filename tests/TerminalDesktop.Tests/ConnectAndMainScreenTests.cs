@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -6,10 +7,12 @@ using System.Net.Sockets;
 using System.Windows.Forms;
 using PalMachine;
 using Telbezo.Palplus.Base;
+using Telbezo.Palplus.Base.Messaging;
 using Telbezo.Palplus.Base.ParameterFramework;
 using Telbezo.Palplus.LocalTerminal;
 using Telbezo.Palplus.LocalTerminal.Application.Main;
 using Telbezo.Palplus.LocalTerminal.Application.Screens;
+using Telbezo.Palplus.LocalTerminal.CustomControls;
 using Telbezo.Palplus.LocalTerminal.Properties;
 using Telbezo.Palplus.LocalTerminal.UIFramework;
 using Telbezo.Palplus.PalPlusApi;
@@ -106,6 +109,47 @@ namespace TerminalDesktop.Tests
         }
 
         [Fact]
+        public void TheModuleVersionsShownAgainAfterAnotherScreenListEachVersionOnce()
+        {
+            using (var t = new TerminalHarness())
+            {
+                t.Controller.UserRole = AccessLevels.Service;
+                t.Menu(TerminalResources.MenuItem_About);
+                t.Press(Keys.B);
+                Assert.IsType<ModuleVersionsScreenModel>(t.Screen);
+                var list = Controls<FormattedListView>(t.Window).Single(l => l.Visible);
+                int rows = list.Count;
+                Assert.True(rows > 0);
+                // Both function buttons open the user role screen; Back shows the versions again.
+                t.Press(Keys.F5);
+                Assert.IsType<ChangeUserRoleScreenModel>(t.Screen);
+                t.Press(Keys.Escape);
+                Assert.IsType<ModuleVersionsScreenModel>(t.Screen);
+                Assert.Equal(rows, list.Count);
+            }
+        }
+
+        [Fact]
+        public void AMessageThatIsNotWaitedForIsShownAndOnceAnsweredLeavesNoDialogOpen()
+        {
+            using (var t = new TerminalHarness())
+            {
+                object id = new object();
+                var shell = t.Application.TerminalShell;
+                // The control that takes the terminal's keys has them back once the dialog is answered.
+                Control keys = Controls<Control>(t.Window).Single(c => c.Focused);
+                // Twice with the same id: the second is shown only once the first has left the dialogs open.
+                for (int shown = 0; shown < 2; shown++)
+                {
+                    shell.ShowMessage(id, "Text", "Caption", new[] { MessageAction.Ok }, MessageBoxIcon.Information, 0);
+                    Assert.True(t.WaitFor(() => System.Windows.Forms.Application.OpenForms.OfType<MessageDialog>().Any(f => f.Visible), 2000));
+                    t.AnswerDialogs(Keys.Return);
+                    Assert.True(t.WaitFor(() => !shell.IsShowingMessage && keys.Focused, 2000));
+                }
+            }
+        }
+
+        [Fact]
         public void AModuleChangeMarkedWhileTheMainScreenHandlesThePreviousOneIsReportedOnALaterTick()
         {
             using (var t = new TerminalHarness())
@@ -146,5 +190,8 @@ namespace TerminalDesktop.Tests
                 Assert.Equal("Shutting down", t.Controller.LatestStatusMessage);
             }
         }
+
+        private static IEnumerable<T> Controls<T>(Control parent) where T : Control
+            => parent.Controls.OfType<T>().Concat(parent.Controls.Cast<Control>().SelectMany(Controls<T>));
     }
 }

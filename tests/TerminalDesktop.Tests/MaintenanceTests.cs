@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -10,6 +11,7 @@ using Telbezo.Palplus.Base.Units;
 using Telbezo.Palplus.LocalTerminal.Application.Screens;
 using Telbezo.Palplus.LocalTerminal.Application.UserActions;
 using Telbezo.Palplus.LocalTerminal.Application.Utilities;
+using Telbezo.Palplus.LocalTerminal.CustomControls;
 using Telbezo.Palplus.PalPlusApi;
 using Telbezo.Palplus.PalPlusApi.Offline;
 using Telbezo.Palplus.Resources;
@@ -116,6 +118,37 @@ namespace TerminalDesktop.Tests
                 Assert.Same(list, t.Screen);
                 Assert.True(list.TaskList.First(task => task.LocalizedText == TerminalResources.Task_SetHomingStrategy).IsClosed);
                 Assert.Equal((int)HomingStrategy.SyringeDownthenDeviceAndRetract, t.Module("RobotArmLeft").GetValue("HomingStrategy"));
+            }
+        }
+
+        [Fact]
+        public void AHomingStrategyTheRobotRefusesIsReportedAndTheTaskStaysOpen()
+        {
+            using (var t = Robot())
+            {
+                t.Menu(TerminalResources.MenuItem_Service, TerminalResources.MenuItem_Installation);
+                var list = Assert.IsType<InstallationScreenModelRtc>(t.Screen);
+                list.SelectedTask = list.TaskList.First(task => task.LocalizedText == TerminalResources.Task_SetHomingStrategy);
+                list.DoTask();
+                t.Pump();
+                var homing = Assert.IsType<SetHomingStrategyScreenModel>(t.Screen);
+                homing.HomingStrategy = HomingStrategy.ZXY;
+                // The robot no longer holds the arm, so it refuses to store the strategy.
+                t.Service<IMachineDataService>().DeleteMachineObject(t.Module("RobotArmLeft").GetReference());
+                var shown = new List<string>();
+                using (var recorder = new System.Windows.Forms.Timer { Interval = 50 })
+                {
+                    recorder.Tick += (sender, e) => System.Windows.Forms.Application.OpenForms.OfType<MessageDialog>().Where(f => f.Visible).ToList().ForEach(f =>
+                    {
+                        shown.AddRange(f.Controls.Cast<Control>().SelectMany(c => c.Controls.Cast<Control>().Concat(new[] { c })).Select(c => c.Text));
+                        t.AnswerDialogs(Keys.Return);
+                    });
+                    recorder.Start();
+                    t.Press(Keys.B);
+                }
+                Assert.Contains(ModelTranslations.FormatMessage(MessagesKeys.MessageSaveFailed), shown);
+                Assert.Same(homing, t.Screen);
+                Assert.False(list.TaskList.First(task => task.LocalizedText == TerminalResources.Task_SetHomingStrategy).IsClosed);
             }
         }
 

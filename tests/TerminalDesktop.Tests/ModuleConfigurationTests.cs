@@ -17,7 +17,7 @@ using Xunit;
 
 namespace TerminalDesktop.Tests
 {
-    /// <summary>Module configuration, and utility activities and per-module menus.</summary>
+    /// <summary>Module configuration, and utility activities and per-module menus; copying a backup to the storage device.</summary>
     public class ModuleConfigurationTests
     {
         private static ModuleListScreenModel OpenCategory(TerminalHarness t, string category)
@@ -212,6 +212,25 @@ namespace TerminalDesktop.Tests
                     t.Press(Keys.B);
                     Assert.NotNull(t.Module("Vial3mL"));
                     Assert.NotNull(t.Module("Vial4mL"));
+                }
+            });
+        }
+
+        [Fact]
+        public void CopyingABackupWithNoArchiveChosenStartsNothingAndTheScreenCanBeLeft()
+        {
+            TerminalHarness.WithStorageDevice(usb =>
+            {
+                using (var t = new TerminalHarness())
+                {
+                    Assert.True(t.WaitFor(() => t.Controller.StorageDevicePresent));
+                    t.Menu(TerminalResources.MenuItem_Maintenance, TerminalResources.MenuItem_CopyBackup);
+                    var copy = (CopyBackupScreenModel)t.Screen;
+                    copy.SelectedArchive = null;
+                    copy.CopyBackup();
+                    Assert.False(copy.IsCopyingRunning);
+                    t.Press(Keys.Escape);
+                    Assert.NotSame(copy, t.Screen);
                 }
             });
         }

@@ -407,8 +407,8 @@ namespace Telbezo.Palplus.LocalTerminal.CustomControls
             loc.X = (rect.Left + rect.Right) / 2 -  (dlg.Width / 2);
             loc.Y = (rect.Top + rect.Bottom) /2 - (dlg.Height / 2);
             dlg.Location = loc;
-            // A non-modal dialog is neither shown nor removed from the stack here, so
-            // IsDialogActive stays true and the result returned is null.
+            // A non-modal dialog is shown and left at once (the result returned is null); it leaves
+            // the stack when it closes.
             if (modal)
             {
                 // The control that has the keyboard focus (else the dialog's parent) gets it back when
@@ -424,6 +424,22 @@ namespace Telbezo.Palplus.LocalTerminal.CustomControls
                 {
                     focused.Focus();
                 }
+            }
+            else
+            {
+                // Closing a dialog shown this way disposes it; the focus goes back as after a modal one.
+                Control focused = FindFocusedControl(parent.FindForm() ?? parent) ?? parent;
+                dlg.FormClosed += (sender, e) =>
+                {
+                    MessageDialog[] others = openDialogs.Where(d => d != dlg).Reverse().ToArray();
+                    openDialogs.Clear();
+                    Array.ForEach(others, openDialogs.Push);
+                    if (!focused.IsDisposed)
+                    {
+                        focused.Focus();
+                    }
+                };
+                dlg.Show();
             }
             return dlg.result;
         }
@@ -446,7 +462,7 @@ namespace Telbezo.Palplus.LocalTerminal.CustomControls
                 return;
             }
             // Only the top dialog can be closed, and only if its Tag is the same reference. The
-            // stack entry is removed by Show after ShowDialog returns.
+            // stack entry is removed by Show after ShowDialog returns, or as a non-modal dialog closes.
             if (openDialogs.Peek().Tag == id)
             {
                 openDialogs.Peek().Close();

@@ -205,15 +205,14 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
 				return;
 			}
 
-			// The running flag is set before the archive check, so with no selected archive it
-			// stays true and nothing clears it.
-			this.IsCopyingRunning = true;
-			this.InstructionText = ModelTranslations.FormatMessage(MessagesKeys.MessageCopyBackupInProgress);
-
+			// With no selected archive nothing is started, so the running flag is not set.
 			if (this.SelectedArchive == null)
 			{
 				return;
 			}
+
+			this.IsCopyingRunning = true;
+			this.InstructionText = ModelTranslations.FormatMessage(MessagesKeys.MessageCopyBackupInProgress);
 
 			// The scheduler is taken on the calling UI thread so that the continuations below
 			// update properties and dialogs on that thread.

@@ -50,13 +50,13 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
         /// <exclude/>
         protected override void HandlePropertyChanged(object sender, PropertyChangedEventArgs e)
         {
-            // Items are only appended, never cleared, so raising InfoChanged more than once lists
-            // every module again.
+            // The list is built anew on each InfoChanged, raised each time the screen is shown.
             if (e.PropertyName.Equals(ModuleVersionsScreenModel.InfoChanged))
             {
                 infoList.SuspendUpdates();
                 AboutLogo.Image = ModuleVersionsScreenModel.LogoImage;
                 CopyrightLabel.Visible = ModuleVersionsScreenModel.ShowCopyrightInformation;
+                infoList.Clear();
                 foreach (ModuleVersionsScreenModel.FirmwareVersionInfo firmwareInfo in ModuleVersionsScreenModel.FirmwareVersions)
                 {
                     var newInfo = new VersionListViewItem();

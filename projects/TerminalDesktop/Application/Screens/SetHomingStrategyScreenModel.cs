@@ -168,7 +168,8 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
                 if (CanBeEdited)
                 {
                     // A PalException stops the loop at the failing arm, so arms before it keep the
-                    // new strategy. The error is only logged.
+                    // new strategy. The error is shown and the screen stays open, so the save can
+                    // be repeated.
                     try
                     {
                         foreach (var robotArmModel in controller.RobotArmModels)
@@ -180,9 +181,11 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
                     {
                         logger.ErrorException(
                             "Couldn't update property 'HomingStrategy' of robot-arm(s).", ex);
+                        ScreenHelper.ShowErrorDialog(controller.TerminalShell, controller.DefaultDialogTitle, ModelTranslations.FormatMessage(MessagesKeys.MessageSaveFailed));
+                        return;
                     }
                 }
-                // The screen closes even when editing is not allowed or saving failed.
+                // The screen closes even when editing is not allowed.
                 taskStatus.IsClosed = true;
                 controller.ActivatePreviousScreen(this.taskStatus);
             }
