@@ -199,6 +199,22 @@ namespace PalMachine.Tests
         }, activityTime: "1");
 
         [Fact]
+        public void ASampleWhoseRackIsGivenByItsIdRuns() => Run(driver =>
+        {
+            var scheduler = driver.Services.GetService<IPalPlusSchedulerService>();
+            string method = scheduler.LoadMethodOrScript(new MemoryStream(Encoding.UTF8.GetBytes(Cycle.Replace("sampleRack", "rack"))));
+            Assert.True(scheduler.Lock(PalPlusLockType.Operation));
+            var sample = new ParameterCollection();
+            sample.SetValue("rack", driver.Services.GetService<IPalPlusConfigurationService>().GetModuleByName("Tray1").ObjectId);
+            sample.SetValue("sampleIndex", 1);
+            scheduler.QueueForRun(method, sample);
+            var batch = scheduler.StartRun();
+            batch.Wait();
+            Assert.Equal(PalPlusSampleResult.Success, batch.Jobs.Single().JobResult);
+            Assert.True(scheduler.Unlock());
+        });
+
+        [Fact]
         public void AWholeNumberForAMethodsTimeIsCheckedAgainstItsBounds() => Run(driver =>
         {
             var scheduler = driver.Services.GetService<IPalPlusSchedulerService>();

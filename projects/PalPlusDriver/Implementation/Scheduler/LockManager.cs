@@ -192,12 +192,10 @@ namespace Telbezo.Palplus.Integration.Driver.Implementation.Scheduler
         {
             if (lockObject == PalPlusLockType.Operation)
             {
-                // A successful release of either lock clears both flags, so releasing one also
-                // forgets the other in local state while the service may still hold it.
+                // A successful release clears only the flag of the lock that was released.
                 if (ReleaseMaintenanceLock())
                 {
                     maintenanceLock = false;
-                    operationLock = false;
                     return true;
                 }
             }
@@ -205,7 +203,6 @@ namespace Telbezo.Palplus.Integration.Driver.Implementation.Scheduler
             {
                 if (ReleaseOperationLock())
                 {
-                    maintenanceLock = false;
                     operationLock = false;
                     return true;
                 }
@@ -216,8 +213,7 @@ namespace Telbezo.Palplus.Integration.Driver.Implementation.Scheduler
 
         public void ReleaseLocks()
         {
-            // Operation is released before Sample; if the first succeeds, both flags are already
-            // false before the second call.
+            // Operation is released before Sample.
             ReleaseLock(PalPlusLockType.Operation);
             ReleaseLock(PalPlusLockType.Sample);
         }

@@ -1546,9 +1546,12 @@ namespace Telbezo.Palplus.Integration.Driver.Implementation.Scheduler
                             Uri objectUri;
                             if (value is Module)
                             {
-                                // A Guid value reaches the Uri cast below, so it is expected to
-                                // arrive here already as a Uri.
                                 objectUri = ((Module)value).Address;
+                            }
+                            else if (value is Guid)
+                            {
+                                // A Guid is the id of a machine object; the robot gives its address.
+                                objectUri = this.machineDataService.GetMachineObject((Guid)value, ParameterFragment.None).GetReference().Address;
                             }
                             else 
                             { 
