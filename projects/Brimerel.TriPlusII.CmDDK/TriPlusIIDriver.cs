@@ -32,11 +32,11 @@ namespace Brimerel.TriPlusII.CmDDK
 
         /// <summary>
         /// Setting the DWORD value to 1 under this key makes the constructor offer to attach a
-        /// debugger before anything else runs. Any other value, or no value, skips it.
+        /// debugger before anything else runs. Any other value, no value or no key skips it.
         /// </summary>
         public TriPlusIIDriver()
         {
-            object regValue = Registry.LocalMachine.OpenSubKey("SOFTWARE\\Brimerel\\Chromeleon").GetValue("LCTriPlusRSHAutosamplerDriver_System_Diagnostics_Debugger_Launch");
+            object regValue = Registry.LocalMachine.OpenSubKey("SOFTWARE\\Brimerel\\Chromeleon")?.GetValue("LCTriPlusRSHAutosamplerDriver_System_Diagnostics_Debugger_Launch");
             if (regValue != null && ((int)regValue) == 1)
             {
                 System.Diagnostics.Debugger.Launch();

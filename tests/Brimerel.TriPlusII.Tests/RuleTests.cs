@@ -3,6 +3,7 @@ using System.IO;
 using System.Xml;
 using Brimerel.TriPlusII.DataObjects;
 using Brimerel.TriPlusII.Services;
+using Brimerel.TriPlusII.Utilities;
 using DataSystemHost;
 using Dionex.Chromeleon.DDK;
 using Dionex.Chromeleon.DDK.Implementation;
@@ -54,7 +55,8 @@ namespace Brimerel.TriPlusII.Tests
         [Fact]
         public void TheConfigurationKeepsItsDataFromThePluginToTheDriver()
         {
-            Program.CreateRegistryKeys();
+            // The driver is made also where its debugger key is missing.
+            Microsoft.Win32.Registry.LocalMachine.DeleteSubKeyTree("SOFTWARE\\Brimerel\\Chromeleon", false);
             var driver = (IDriver)Activator.CreateInstance(Program.FindPlugin(typeof(IDriver)));
             var plugin = (IConfigurationPlugin)Activator.CreateInstance(Program.FindPlugin(typeof(IConfigurationPlugin)));
             var document = new XmlDocument();
@@ -71,6 +73,21 @@ namespace Brimerel.TriPlusII.Tests
             var back = (TriPlusIIConfigurationData)ValueObjectBase.Deserialize(typeof(TriPlusIIConfigurationData), DataInfo(driver.Configuration));
             Assert.Equal("10.1.2.3", back.IPAddressString);
             Assert.Equal(eErrorHandleMode.ShowMessageToUser, back.ErrorHandleMode);
+        }
+
+        private class Mapped
+        {
+            [SourceMapAtribute("Vials")] public int Vials;
+            [SourceMapAtribute("Custom")] public string Name;
+        }
+
+        [Fact]
+        public void TheFieldsMappedToAMessagesParametersAreFilled()
+        {
+            TransformUtility.SourceObject = new MessageData { Parameters = { new ParameterValue { Name = "vials", Value = "54" } } };
+            var mapped = (Mapped)TransformUtility.TransformedObject(new Mapped());
+            Assert.Equal(54, mapped.Vials);
+            Assert.Equal("", mapped.Name);
         }
     }
 }

@@ -6,7 +6,7 @@ namespace Brimerel.TriPlusII.Utilities
     /// <summary>
     /// Attribute class for xml config packet file property to read it from file
     /// </summary>
-    [AttributeUsage(AttributeTargets.Class | AttributeTargets.Property, AllowMultiple = false, Inherited = true)]
+    [AttributeUsage(AttributeTargets.Class | AttributeTargets.Property | AttributeTargets.Field, AllowMultiple = false, Inherited = true)]
     public class SourceMapAtribute : Attribute
     {
         /// <summary>

@@ -48,8 +48,6 @@ namespace Brimerel.TriPlusII.Utilities
         /// <param name="obj">The obj.</param>
         private static void FillObject(FieldInfo field, object obj)
         {
-            // AttributeUsage lists only classes and properties, so the attribute is found here
-            // only on fields when the compiler allows it.
             SourceMapAtribute sourceMapAttribute = (SourceMapAtribute)Attribute.GetCustomAttribute(field, typeof(SourceMapAtribute));
 
             if (sourceMapAttribute != null)
