@@ -1,4 +1,6 @@
+using System.Globalization;
 using System.Linq;
+using System.Threading;
 using Telbezo.Palplus.Base.ParameterFramework;
 using Telbezo.Palplus.Base.Units;
 using Telbezo.Palplus.Integration.Controls.MethodEditorControl.ViewModel;
@@ -65,6 +67,29 @@ namespace PalPlusControls.Tests
             Assert.Equal("10", depth.Value);
             depth.SetToDefault();
             Assert.False(depth.IsDirty);
+        }
+
+        [Fact]
+        public void AMethodParameterIsCheckedInTheCultureItIsSavedIn()
+        {
+            // A user whose culture writes a decimal comma and groups thousands with a point.
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                var volume = new ParameterViewModel(new ParameterFactory<double> { DefaultValue = 1.0, HasDefault = true }.Create("Volume"));
+                volume.Value = "1.234,5";
+                Assert.True(volume.CheckInputValue());
+                Assert.Equal(1234.5, (double)volume.GetValue());
+
+                // Not a number in this culture: refused, not accepted and then failing when it is saved.
+                volume.Value = "1,234.5";
+                Assert.False(volume.CheckInputValue());
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
         }
     }
 }

@@ -2,7 +2,12 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using Telbezo.Palplus.Integration.Controls.ValveDriveControl.Model;
+using Telbezo.Palplus.Integration.Controls.ValveDriveControl.ViewModel;
 using Telbezo.Palplus.Integration.Controls.ValveDriveControl.XML;
+using Telbezo.Palplus.Integration.Driver.Controls.ValveDriveConfigurations;
+using Telbezo.Palplus.PalPlusApi;
+using Telbezo.Palplus.PalPlusObjects;
+using Telbezo.Palplus.PalPlusObjects.MachineObjects;
 using Xunit;
 
 namespace PalPlusControls.Tests
@@ -39,6 +44,39 @@ namespace PalPlusControls.Tests
 
             Assert.Null(ConfigParser.ParseConfiguration("<Other/>"));
             Assert.Null(ConfigParser.ParseConfiguration("no tubing"));
+        }
+
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void TheTubingEditorShowsAValveDriveWhoseValveTypeIsNotFoundWithoutPorts(bool noValveType)
+        {
+            // ValveDrive1 of the shipped robot: its valve type is deleted, or no valve type is chosen.
+            IServiceFactory robot = Robot.Open("PalMachine.config");
+            IMachineDataService data = robot.GetService<IMachineDataService>();
+            ValveDrive drive = data.GetMachineObjectByName("ValveDrive1").Single().ToModelObject<ValveDrive>();
+            if (noValveType)
+            {
+                ValveDrive update = drive.CreateUpdateObject();
+                update.ValveType.Value = null;
+                data.SaveMachineObject(update);
+            }
+            else
+            {
+                data.DeleteMachineObject(drive.ValveType.Value);
+            }
+            // A stored tubing that places only ValveDrive2 (a selector with 6 ports).
+            var configuration = new ValveDriveConfiguration();
+            configuration.ValveDriveConnectionConfigurationDatas.Add(new ConfigurationDataObject
+            {
+                Name = "Tubing", Configuration = ConfigParser.ToXML("Tubing", new List<ValveDriveArrangement> { new ValveDriveArrangement(1, 1, "ValveDrive2") }, new List<Connection>())
+            });
+
+            var manager = new ValveDrivesTubingManagerViewModel { ControlConfiguration = Robot.Packet(robot, configuration).CreateConfiguration<ValveDriveConfiguration>() };
+
+            ValveDrivesEditorViewModel editor = manager.ConfigurationList.Single();
+            Assert.Equal(new[] { "ValveDrive1:0", "ValveDrive2:6" }, editor.DefaultArrangements.Select(a => a.Name + ":" + a.NumberOfPorts));
+            Assert.Equal(new[] { "ValveDrive2:6", "ValveDrive1:0" }, editor.Arrangements.Select(a => a.Name + ":" + a.NumberOfPorts));
         }
     }
 }

@@ -1095,10 +1095,9 @@ namespace Telbezo.Palplus.Integration.Controls.MethodEditorControl.ViewModel
                 if (ParameterDescription.ValueType == typeof(double))
                 {
                     double result;
-                    // Parsing uses the invariant culture and NumberStyles.Any, but GetValue
-                    // converts with the current culture. In a culture with a decimal comma, the
-                    // two parses can read the same text differently.
-                    var isValid = double.TryParse(Convert.ToString(Value), NumberStyles.Any, CultureInfo.InvariantCulture, out result);
+                    // Parsed in the current culture, as GetValue converts the text and as the
+                    // shown values are written.
+                    var isValid = double.TryParse(Convert.ToString(Value), NumberStyles.Any, CultureInfo.CurrentCulture, out result);
 
                     if (isValid == false)
                     {

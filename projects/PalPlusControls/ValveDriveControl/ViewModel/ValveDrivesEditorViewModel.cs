@@ -131,7 +131,7 @@ namespace Telbezo.Palplus.Integration.Controls.ValveDriveControl.ViewModel
             {
                 var valveTypeObject = (MachineObjectReference)valveDrive.GetParameter("ValveType").Value;
 
-                var valve = valveTypes.FirstOrDefault(x => x.ObjectId.Equals(valveTypeObject.ObjectId));
+                var valve = valveTypes.FirstOrDefault(x => valveTypeObject != null && x.ObjectId.Equals(valveTypeObject.ObjectId));
                 if (valve != null)
                 {
                     var valveTypeName = valve.DescriptionName;
@@ -338,16 +338,16 @@ namespace Telbezo.Palplus.Integration.Controls.ValveDriveControl.ViewModel
                 defaultArrangements = new List<ValveDriveArrangement>();
                 for (var i = 0; i < valveDrives.Count; i++)
                 {
-                    // First throws if no valve information has this drive's name, so every drive
-                    // must have been added to valveInformations by LoadConfiguration beforehand.
-                    var currentValveInformation = valveInformations.First(x => x.Name.Equals(valveDrives.ElementAt(i).Name));
-                    var numberOfPossiblePorts = currentValveInformation.Ports.Count;
+                    // A drive that LoadConfiguration gave no valve information (its valve type was
+                    // not found) gets no ports.
+                    var currentValveInformation = valveInformations.FirstOrDefault(x => x.Name.Equals(valveDrives.ElementAt(i).Name));
+                    var numberOfPossiblePorts = currentValveInformation == null ? 0 : currentValveInformation.Ports.Count;
                     var valveTypeObject =
                           (MachineObjectReference)valveDrives.ElementAt(i).GetParameter("ValveType").Value;
 
                     var valveType =
                         valveTypes.FirstOrDefault(
-                            x => x.ObjectId.Equals(valveTypeObject.ObjectId));
+                            x => valveTypeObject != null && x.ObjectId.Equals(valveTypeObject.ObjectId));
 
                     var valveTypeName = string.Empty;
                     if (valveType != null)
@@ -356,7 +356,7 @@ namespace Telbezo.Palplus.Integration.Controls.ValveDriveControl.ViewModel
                     }
 
                     var newArrangement = new ValveDriveArrangement(1, 1, valveDrives.ElementAt(i).Name, valveTypeName,
-                                                                   currentValveInformation.IsSelectorValve ? numberOfPossiblePorts - 1 : numberOfPossiblePorts);
+                                                                   currentValveInformation != null && currentValveInformation.IsSelectorValve ? numberOfPossiblePorts - 1 : numberOfPossiblePorts);
                     newArrangement.ArrangementChanged += ArrangementChanged;
                     newArrangement.IsUsedByEditor = true;
                     defaultArrangements.Add(newArrangement);
@@ -462,13 +462,13 @@ namespace Telbezo.Palplus.Integration.Controls.ValveDriveControl.ViewModel
             {
                 if (arrangements.FirstOrDefault(x => x.Name.Equals(valveDrive.Name)) == null)
                 {
-                    var currentPortConfiguration = valveInformations.First(x => x.Name.Equals(valveDrive.Name)).Ports.Count;
+                    var currentPortConfiguration = valveInformations.Where(x => x.Name.Equals(valveDrive.Name)).Select(x => x.Ports.Count).FirstOrDefault();
 
                     var valveTypeObject =
                           (MachineObjectReference)valveDrive.GetParameter("ValveType").Value;
                     var valveType =
                         valveTypes.FirstOrDefault(
-                            x => x.ObjectId.Equals(valveTypeObject.ObjectId));
+                            x => valveTypeObject != null && x.ObjectId.Equals(valveTypeObject.ObjectId));
 
                     var valveTypeName = string.Empty;
                     if (valveType != null)
