@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
+using System.Xml.Serialization;
 using Telbezo.Palplus.Base;
 using Telbezo.Palplus.PalPlusApi;
 using Telbezo.Palplus.PalPlusApi.Offline;
@@ -282,6 +283,21 @@ namespace PalMachine.Tests
                     testing.DeleteTimingInformationData(name, "1");
                 }
             }
+        }
+
+        [Fact]
+        public void ATimingDecoratorWrittenByTheXmlSerializerReadsBack()
+        {
+            var timing = new SampleTimingInfoEntity { StartTime = 5 };
+            timing.ActionBlocks.Add(new ActionBlockTimingInfoEntity(ActionBlockType.WaitOverlapped, ResourceType.OverlappingResource, "Agitator", ActionBlockState.Pending));
+            var serializer = new XmlSerializer(typeof(SampleTimingInformationDecorator));
+            var text = new StringWriter();
+            serializer.Serialize(text, new SampleTimingInformationDecorator(timing, "1"));
+
+            var read = (SampleTimingInformationDecorator)serializer.Deserialize(new StringReader(text.ToString()));
+            Assert.Equal("1", read.MethodHash);
+            Assert.Equal(5, read.StartTime);
+            Assert.Equal("Agitator", read.ActionBlocks.Single().AssignedResourceId);
         }
     }
 }

@@ -13,7 +13,7 @@ namespace Telbezo.Palplus.Scheduler.DtoImplementation
     /// Wraps an ISampleTimingInformation and adds a method hash and optional sample metadata for
     /// XML transfer.
     /// </summary>
-    [XmlRoot(ElementName = "SampleTimingInformationDecorator", Namespace = "http://telbezo.ch/pal3/api/v1/")]
+    [XmlRoot(ElementName = "SampleTimingInfoEntity", Namespace = "http://telbezo.ch/pal3/api/v1/")]
 
     public class SampleTimingInformationDecorator : ISampleTimingInformation, IDisposable, IXmlSerializable
     {
@@ -140,9 +140,9 @@ namespace Telbezo.Palplus.Scheduler.DtoImplementation
             // implementation makes the cast below throw InvalidCastException.
             if (sampleTimingInformation == null) sampleTimingInformation = new SampleTimingInfoEntity();
             ((SampleTimingInfoEntity)sampleTimingInformation).ReadXml(reader);
-            // Metadata is read after the timing content, in the same order the static WriteXml
-            // writes it.
-            sampleMetaData = SampleMetaDataXmlSerializer.ReadXml(reader);
+            // Metadata, when written, is read after the timing content, in the same order the
+            // static WriteXml writes it.
+            if (reader.IsStartElement("SampleMetaData")) sampleMetaData = SampleMetaDataXmlSerializer.ReadXml(reader);
         }
 
         /// <summary>Converts an object into its XML representation.</summary>
