@@ -7,7 +7,6 @@ using System.Xml.Serialization;
 using Telbezo.Palplus.Base;
 using Telbezo.Palplus.LocalTerminal.Application.Screens;
 using Telbezo.Palplus.LocalTerminal.Application.Screens.JobExecution;
-using Telbezo.Palplus.LocalTerminal.CustomControls;
 using Telbezo.Palplus.PalPlusApi;
 using Telbezo.Palplus.PalPlusApi.Simulation;
 using Telbezo.Palplus.Resources;
@@ -139,26 +138,22 @@ namespace TerminalDesktop.Tests
             Assert.True(new SetMethodNameScreenModel { Text = " _Move2 " }.ValidateChildMachineObjectName());
             Assert.All(new[] { "2Move", "   " }, name => Assert.False(new SetJobNameScreenModel { Text = name }.ValidateChildMachineObjectName()));
             using (var t = new TerminalHarness())
-            using (var recorder = new Timer { Interval = 50 })
             {
                 StoreJob(t, "Named", 1);
                 int methods = Storage(t).GetAllStoredMethodNames().Count();
                 var shown = new List<string>();
-                recorder.Tick += (sender, e) => System.Windows.Forms.Application.OpenForms.OfType<MessageDialog>().Where(f => f.Visible).ToList().ForEach(f =>
+                using (t.RecordDialogs(shown))
                 {
-                    shown.AddRange(f.Controls.Cast<Control>().SelectMany(c => c.Controls.Cast<Control>().Concat(new[] { c })).Select(c => c.Text));
-                    t.AnswerDialogs(Keys.Return);
-                });
-                recorder.Start();
-                Open<MethodListScreenModel>(t, TerminalResources.MenuItem_Methods);
-                t.Menu(TerminalResources.MenuItem_NewMethod);
-                ((ScriptTypeListScreenModel)t.Screen).SelectedScriptType = "TermMove";
-                ((ScriptTypeListScreenModel)t.Screen).CreateMethod();
-                Name(t, " ");
-                Assert.True(t.WaitFor(() => shown.Contains(ModelTranslations.FormatMessage(MessagesKeys.MessageFormatOfNameInvalid))));
-                Name(t, "Named");
-                Assert.True(t.WaitFor(() => shown.Contains(TerminalResources.DialogText_MethodExists)));
-                Assert.Equal(methods, Storage(t).GetAllStoredMethodNames().Count());
+                    Open<MethodListScreenModel>(t, TerminalResources.MenuItem_Methods);
+                    t.Menu(TerminalResources.MenuItem_NewMethod);
+                    ((ScriptTypeListScreenModel)t.Screen).SelectedScriptType = "TermMove";
+                    ((ScriptTypeListScreenModel)t.Screen).CreateMethod();
+                    Name(t, " ");
+                    Assert.True(t.WaitFor(() => shown.Contains(ModelTranslations.FormatMessage(MessagesKeys.MessageFormatOfNameInvalid))));
+                    Name(t, "Named");
+                    Assert.True(t.WaitFor(() => shown.Contains(TerminalResources.DialogText_MethodExists)));
+                    Assert.Equal(methods, Storage(t).GetAllStoredMethodNames().Count());
+                }
             }
         }
 

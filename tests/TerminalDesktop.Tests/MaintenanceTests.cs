@@ -11,7 +11,6 @@ using Telbezo.Palplus.Base.Units;
 using Telbezo.Palplus.LocalTerminal.Application.Screens;
 using Telbezo.Palplus.LocalTerminal.Application.UserActions;
 using Telbezo.Palplus.LocalTerminal.Application.Utilities;
-using Telbezo.Palplus.LocalTerminal.CustomControls;
 using Telbezo.Palplus.PalPlusApi;
 using Telbezo.Palplus.PalPlusApi.Offline;
 using Telbezo.Palplus.Resources;
@@ -136,14 +135,8 @@ namespace TerminalDesktop.Tests
                 // The robot no longer holds the arm, so it refuses to store the strategy.
                 t.Service<IMachineDataService>().DeleteMachineObject(t.Module("RobotArmLeft").GetReference());
                 var shown = new List<string>();
-                using (var recorder = new System.Windows.Forms.Timer { Interval = 50 })
+                using (t.RecordDialogs(shown))
                 {
-                    recorder.Tick += (sender, e) => System.Windows.Forms.Application.OpenForms.OfType<MessageDialog>().Where(f => f.Visible).ToList().ForEach(f =>
-                    {
-                        shown.AddRange(f.Controls.Cast<Control>().SelectMany(c => c.Controls.Cast<Control>().Concat(new[] { c })).Select(c => c.Text));
-                        t.AnswerDialogs(Keys.Return);
-                    });
-                    recorder.Start();
                     t.Press(Keys.B);
                 }
                 Assert.Contains(ModelTranslations.FormatMessage(MessagesKeys.MessageSaveFailed), shown);

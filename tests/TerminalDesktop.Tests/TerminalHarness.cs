@@ -171,6 +171,19 @@ namespace TerminalDesktop.Tests
         /// <summary>Presses these keys, in order, on the message dialogs (modal, they wait for the user) as they open.</summary>
         public void AnswerDialogs(params Keys[] keys) => Array.ForEach(keys, dialogKeys.Enqueue);
 
+        /// <summary>Answers each message dialog with Return as it shows, adding the texts on it to shown, until the result is disposed.</summary>
+        public IDisposable RecordDialogs(List<string> shown)
+        {
+            var recorder = new System.Windows.Forms.Timer { Interval = 50 };
+            recorder.Tick += (sender, e) => System.Windows.Forms.Application.OpenForms.OfType<MessageDialog>().Where(f => f.Visible).ToList().ForEach(f =>
+            {
+                shown.AddRange(f.Controls.Cast<Control>().SelectMany(c => c.Controls.Cast<Control>().Concat(new[] { c })).Select(c => c.Text));
+                AnswerDialogs(Keys.Return);
+            });
+            recorder.Start();
+            return recorder;
+        }
+
         /// <summary>Lets the terminal's window handle its pending work (what the message loop does).</summary>
         public void Pump() => System.Windows.Forms.Application.DoEvents();
 

@@ -407,19 +407,18 @@ namespace Telbezo.Palplus.LocalTerminal.CustomControls
             loc.X = (rect.Left + rect.Right) / 2 -  (dlg.Width / 2);
             loc.Y = (rect.Top + rect.Bottom) /2 - (dlg.Height / 2);
             dlg.Location = loc;
+            // The control that has the keyboard focus (else the dialog's parent) gets it back when
+            // the dialog closes (Mono on X11 does not return it to the terminal, which then takes no keys).
+            Control focused = FindFocusedControl(parent.FindForm() ?? parent) ?? parent;
             // A non-modal dialog is shown and left at once (the result returned is null); it leaves
             // the stack when it closes.
             if (modal)
             {
-                // The control that has the keyboard focus (else the dialog's parent) gets it back when
-                // the dialog closes (Mono on X11 does not return it to the terminal, which then takes no keys).
-                Control focused = FindFocusedControl(parent.FindForm() ?? parent);
                 dlg.ShowDialog();
                 // Pop assumes this dialog is still on top of the stack. result stays readable
                 // after Dispose because it is a plain field.
                 openDialogs.Pop();
                 dlg.Dispose();
-                focused = focused ?? parent;
                 if (!focused.IsDisposed)
                 {
                     focused.Focus();
@@ -428,7 +427,6 @@ namespace Telbezo.Palplus.LocalTerminal.CustomControls
             else
             {
                 // Closing a dialog shown this way disposes it; the focus goes back as after a modal one.
-                Control focused = FindFocusedControl(parent.FindForm() ?? parent) ?? parent;
                 dlg.FormClosed += (sender, e) =>
                 {
                     MessageDialog[] others = openDialogs.Where(d => d != dlg).Reverse().ToArray();
