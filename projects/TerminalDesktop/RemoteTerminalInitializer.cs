@@ -12,6 +12,7 @@ using Telbezo.Palplus.PalPlusApi.Remote;
 using Telbezo.Palplus.PalPlusApi.Remote.Utils;
 using Telbezo.Palplus.LocalTerminal.Application.Main;
 using Telbezo.Palplus.LocalTerminal.UIFramework;
+using Telbezo.Palplus.Scheduler.Remote;
 using System.Net.Sockets;
 using Telbezo.Palplus.Base.Exceptions;
 
@@ -60,6 +61,16 @@ namespace Telbezo.Palplus.LocalTerminal
             this.statusService = statusService;
             this.executionService = executionService;
             this.remoteService = remoteService;
+            // The terminal application resolves its services from a factory: these, and the scheduler's on the same
+            // remote robot, as the factory overload gets them.
+            var services = new MutableServiceFactory();
+            services.RegisterService<IMachineControlService>(controlService);
+            services.RegisterService<IMachineDataService>(dataService);
+            services.RegisterService<IMachineExecutionService>(executionService);
+            services.RegisterService<IMachineMaintenanceService>(maintenanceService);
+            services.RegisterService<IMachineStatusService>(statusService);
+            services.RegisterService<IMachineRemoteService>(remoteService);
+            this.serviceFactory = new RemoteSchedulerServiceFactory(services);
 
             remoteService.ConnectionStateChanged += this.HandleConnectionStateChanged;
             remoteService.ConnectionProgressUpdated += this.HandleConnectionProgressChanged;

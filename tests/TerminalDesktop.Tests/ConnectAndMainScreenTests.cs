@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -29,10 +30,7 @@ namespace TerminalDesktop.Tests
         public void TheTerminalConnectsToTheAddressGivenShowsTheRobotRemembersTheHostAndDisconnectsOnClose()
         {
             string folder = TerminalHarness.UseProgramFolder();
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
+            int port = FreePort();
             using (var host = new PalMachineHost())
             {
                 host.Start(port, Path.Combine(folder, "PalMachine.small.config"));
@@ -63,6 +61,31 @@ namespace TerminalDesktop.Tests
                 Assert.NotNull(shown);
                 Assert.Equal("127.0.0.1", Settings.Default.recentHost[0]);
                 Assert.Equal(ConnectionState.Disconnected, remote.ConnectionState);
+            }
+        }
+
+        [Fact]
+        public void ATerminalGivenTheRobotsServicesOneByOneConnectsAndShowsTheRobot()
+        {
+            string folder = TerminalHarness.UseProgramFolder();
+            int port = FreePort();
+            using (var host = new PalMachineHost())
+            using (var window = new RemoteTerminalForm())
+            using (var initializer = new RemoteTerminalInitializer())
+            {
+                host.Start(port, Path.Combine(folder, "PalMachine.small.config"));
+                IServiceFactory robot = PalPlusMachineServiceFactory.CreateRemote(TransportProtocol.Http, Guid.NewGuid(), new RemoteSettings { UseConfigurationMirroring = ConfigurationMirroringMode.None });
+                initializer.Initialize(robot.GetService<IMachineControlService>(), robot.GetService<IMachineDataService>(), robot.GetService<IMachineExecutionService>(),
+                    robot.GetService<IMachineMaintenanceService>(), robot.GetService<IMachineStatusService>(), robot.GetService<IMachineRemoteService>(), window.RemoteTerminalControlHost);
+                window.Show();
+                initializer.Connect("127.0.0.1", port);
+                DateTime end = DateTime.UtcNow.AddSeconds(60);
+                while (!Controls<TerminalControl>(window).Any(c => c.ContentControl != null && c.ContentControl.ScreenModel is MainScreenModel) && DateTime.UtcNow < end)
+                {
+                    System.Windows.Forms.Application.DoEvents();
+                    System.Threading.Thread.Sleep(20);
+                }
+                Assert.IsType<MainScreenModel>(Controls<TerminalControl>(window).Single().ContentControl.ScreenModel);
             }
         }
 
@@ -150,6 +173,23 @@ namespace TerminalDesktop.Tests
         }
 
         [Fact]
+        public void AMessageIsCentredOnTheControlItIsShownOver()
+        {
+            using (var t = new TerminalHarness())
+            {
+                // The terminal's screen area, which the window holds away from its own origin.
+                Control screen = t.Control.TerminalControlHost;
+                MessageDialog.Show(screen, "Text", "Caption", new[] { MessageAction.Ok }, MessageBoxIcon.Information, 0, false);
+                MessageDialog dialog = System.Windows.Forms.Application.OpenForms.OfType<MessageDialog>().Single(f => f.Visible);
+                Point centre = screen.PointToScreen(new Point(screen.Width / 2, screen.Height / 2));
+                Assert.InRange(dialog.Left + dialog.Width / 2 - centre.X, -1, 1);
+                Assert.InRange(dialog.Top + dialog.Height / 2 - centre.Y, -1, 1);
+                t.AnswerDialogs(Keys.Return);
+                Assert.True(t.WaitFor(() => !t.Application.TerminalShell.IsShowingMessage, 2000));
+            }
+        }
+
+        [Fact]
         public void AModuleChangeMarkedWhileTheMainScreenHandlesThePreviousOneIsReportedOnALaterTick()
         {
             using (var t = new TerminalHarness())
@@ -189,6 +229,15 @@ namespace TerminalDesktop.Tests
                 t.Service<IMachineStatusService>().EmitStatusMessage(0, new StatusMessage(Guid.Empty, null, "Shutting down", new object[0]));
                 Assert.Equal("Shutting down", t.Controller.LatestStatusMessage);
             }
+        }
+
+        private static int FreePort()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
         }
 
         private static IEnumerable<T> Controls<T>(Control parent) where T : Control

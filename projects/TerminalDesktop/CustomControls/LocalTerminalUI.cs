@@ -395,7 +395,7 @@ namespace Telbezo.Palplus.LocalTerminal.CustomControls
             dlg.MaximizeBox = false;
             Point relPoint = parent.PointToScreen(new Point(0, 0));
             Rectangle rect = new Rectangle(
-                relPoint.X + parent.Bounds.Left, relPoint.Y + parent.Bounds.Top, 
+                relPoint.X, relPoint.Y, 
                 parent.Bounds.Width, parent.Bounds.Height);
             dlg.FormBorderStyle = FormBorderStyle.FixedDialog;            
             dlg.StartPosition = FormStartPosition.Manual;
@@ -447,10 +447,9 @@ namespace Telbezo.Palplus.LocalTerminal.CustomControls
             IEnumerable<MessageAction> messagingActions, MessageBoxIcon icon, 
             int defaultAction, bool modal) 
         {
-            MessageDialog dlg = new MessageDialog();    
             // A new object as id never matches the Tag of an open dialog, so this overload always
             // shows a dialog.
-            return Show(parent, dlg, text, caption, messagingActions, icon, defaultAction, modal);
+            return Show(parent, new object(), text, caption, messagingActions, icon, defaultAction, modal);
         }
 
         public static void Close(object id) 
