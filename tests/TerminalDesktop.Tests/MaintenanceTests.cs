@@ -11,8 +11,10 @@ using Telbezo.Palplus.Base.Units;
 using Telbezo.Palplus.LocalTerminal.Application.Screens;
 using Telbezo.Palplus.LocalTerminal.Application.UserActions;
 using Telbezo.Palplus.LocalTerminal.Application.Utilities;
+using Telbezo.Palplus.LocalTerminal.CustomControls;
 using Telbezo.Palplus.PalPlusApi;
 using Telbezo.Palplus.PalPlusApi.Offline;
+using Telbezo.Palplus.PalPlusApi.Simulation;
 using Telbezo.Palplus.Resources;
 using Xunit;
 
@@ -33,6 +35,34 @@ namespace TerminalDesktop.Tests
             IRobotArmModel arm = t.Controller.DefaultRobotArmModel;
             arm.Reload();
             return arm.IsToolMounted;
+        }
+
+        /// <summary>Runs the page's mount or unmount; while its failure is reported the operator cancels, then confirms.
+        /// Returns whether the robot was armed (put in setup mode) after the cancel, until the workflow closed.</summary>
+        private static bool ArmedAfterCancellingTheReportedFailure(TerminalHarness t)
+        {
+            var page = (MountUnmountToolScreenModel)t.Screen;
+            var control = t.Service<IMachineControlService>();
+            bool armed = false;
+            EventHandler<StateDescriptionEventArgs> modeChanged = (sender, e) => armed |= !e.StateDescription.IsActivityExecution;
+            using (var cancel = new Timer { Interval = 50 })
+            {
+                cancel.Tick += (sender, e) =>
+                {
+                    if (System.Windows.Forms.Application.OpenForms.OfType<MessageDialog>().Any(f => f.Visible))
+                    {
+                        cancel.Stop();
+                        page.HandleCancelEditingRequested();
+                        control.OperationModeChanged += modeChanged;
+                        t.AnswerDialogs(Keys.Return);
+                    }
+                };
+                cancel.Start();
+                t.Press(Keys.B);
+                Assert.True(t.WaitFor(() => t.Controller.CurrentWorkflow == null));
+            }
+            control.OperationModeChanged -= modeChanged;
+            return armed;
         }
 
         [Fact]
@@ -57,6 +87,63 @@ namespace TerminalDesktop.Tests
                 Assert.Equal(0.0012, (double)drive.GetParameter("EncoderIndexPositionMounted").Value, 6);
                 Assert.Equal(0.0012, (double)drive.GetParameter("EncoderIndexPositionUnmounted").Value, 6);
                 Assert.Equal(0.0005, (double)drive.GetParameter("ReferencePositionMounted").Value, 6);
+            }
+        }
+
+        [Fact]
+        public void CancellingWhileAFailedMountIsReportedLeavesTheRobotDisarmed()
+        {
+            using (var t = Robot())
+            {
+                t.OpenModule("RobotArmLeft");
+                t.Menu(TerminalResources.MenuItem_CalibrateDrives);
+                t.Press(Keys.B);
+                Assert.True(t.WaitFor(() => t.Screen is MountUnmountToolScreenModel && t.Screen.DefaultUserAction.IsExecutable));
+                t.Press(Keys.B);
+                Assert.True(t.WaitFor(() => !ToolMounted(t) && (t.Screen as MountUnmountToolScreenModel)?.Title == string.Format(TerminalResources.Title_WorkflowPage, 7, 8) && t.Screen.DefaultUserAction.IsExecutable));
+                // The operator no longer holds the tool, so the robot fails to mount it.
+                t.Service<IMachineDataService>().DeleteMachineObject(t.Module("LS1").GetReference());
+                Assert.False(ArmedAfterCancellingTheReportedFailure(t));
+            }
+        }
+
+        [Fact]
+        public void CancellingWhileAFailedUnmountIsReportedLeavesTheRobotDisarmed()
+        {
+            using (var t = Robot())
+            {
+                t.OpenModule("RobotArmLeft");
+                t.Menu("Release Tool Manually");
+                Assert.True(t.WaitFor(() => t.Screen is MountUnmountToolScreenModel && t.Screen.DefaultUserAction.IsExecutable));
+                // The tool is gone from the arm, so the robot fails to unmount it.
+                t.Service<IMachineDataService>().DeleteMachineObject(t.Module("LS1").GetReference());
+                Assert.False(ArmedAfterCancellingTheReportedFailure(t));
+            }
+        }
+
+        [Fact]
+        public void AFailedLiftToTheRetractionHeightIsReportedAndClosesTheWorkflowWithoutArmingTheRobot()
+        {
+            // The arm stands at 50 mm, below its minimum retraction height (200 mm), so the page lifts it first.
+            string low = TerminalHarness.ConfigurationVariant(root => root.Descendants(root.Name.Namespace + "MachineObject").First(o => (string)o.Attribute("name") == "DriveZ")
+                .Descendants(root.Name.Namespace + "DoubleParameter").Single(p => (string)p.Attribute("name") == "ActualPosition").SetAttributeValue("value", 0.05));
+            using (var t = new TerminalHarness(low))
+            {
+                t.Controller.UserRole = AccessLevels.Administrator;
+                t.OpenModule("RobotArmLeft");
+                var simulation = (SimulatedMachineServices)t.Service<IMachineExecutionService>();
+                simulation.ActivityExecutionSimulationDelayTime = TimeSpan.FromSeconds(2);
+                var shown = new List<string>();
+                using (t.RecordDialogs(shown))
+                {
+                    t.Menu("Release Tool Manually");
+                    Assert.True(t.WaitFor(() => !t.Service<IMachineControlService>().GetStateDescription().IsMachineIdle));
+                    // The robot aborts the lift.
+                    t.Controller.GetAppropriateExecutor(t.Controller.DefaultRobotArmModel).ActivitySession.RequestAbort();
+                    simulation.ActivityExecutionSimulationDelayTime = null;
+                    Assert.True(t.WaitFor(() => t.Controller.CurrentWorkflow == null));
+                }
+                Assert.Contains(ModelTranslations.FormatMessage(MessagesKeys.ActivityExecution_General), shown);
             }
         }
 

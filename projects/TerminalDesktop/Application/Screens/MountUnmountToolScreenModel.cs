@@ -478,6 +478,13 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
                                 ScreenHelper.ShowInfoDialog(controller.TerminalShell, controller.DefaultDialogTitle, ModelTranslations.FormatMessage(MessagesKeys.MountManualToolUtility_MountingFailed, new object[0]));
                             }
 
+                            // A cancel can arrive while the dialog is open; then the robot stays
+                            // disarmed and OnTerminate closes the workflow.
+                            if (CancellationToken.IsCancellationRequested)
+                            {
+                                return;
+                            }
+
                             // After a failure the robot is armed again so the operator can retry;
                             // the flag is set again so that cancel disarms it.
                             EnterTeachingMode(TeachingMode.ArmRobot, RobotArmModel.GetRobotArm().GetReference());
@@ -580,6 +587,11 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
                                                             ScreenHelper.ShowInfoDialog(controller.TerminalShell, controller.DefaultDialogTitle, ModelTranslations.FormatMessage(MessagesKeys.UnmountManualToolUtility_UnmountingFailed, new object[0]));
                                                         }
 
+                                                        if (CancellationToken.IsCancellationRequested)
+                                                        {
+                                                            return;
+                                                        }
+
                                                         EnterTeachingMode(TeachingMode.ArmRobot, RobotArmModel.GetRobotArm().GetReference());
                                                         this.isMountingToolActive = true;
                                                         OnActionsChanged(EventArgs.Empty);
@@ -666,14 +678,21 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
                     var moveActivityTask = new Task(() => { }, moveActivity, TaskCreationOptions.AttachedToParent);
                     moveActivityTask.ContinueWith(new Continuation
                     {
-                        OnTerminate = delegate
+                        OnFail = delegate
                         {
-                            if (CancellationToken.IsCancellationRequested)
+                            if (!CancellationToken.IsCancellationRequested)
+                            {
+                                ShowErrorMessage(MessagesKeys.ActivityExecution_General);
+                            }
+                        },
+                        OnTerminate = delegate(Task task)
+                        {
+                            if (CancellationToken.IsCancellationRequested || task.Status != TaskStatus.RanToCompletion)
                             {
                                 CleanupAndCloseWorkflowAsync(true);
                                 return;
                             }
-                            // Arming the robot is deferred until the lift has finished, so the arm
+                            // Arming the robot is deferred until the lift has succeeded, so the arm
                             // is only made free to move once it is at a safe height.
                             StartMountingTool(); 
                         }
