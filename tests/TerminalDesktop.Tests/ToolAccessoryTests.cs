@@ -1,5 +1,6 @@
 using System.Linq;
 using System.Windows.Forms;
+using System.Xml.Linq;
 using Telbezo.Palplus.Base;
 using Telbezo.Palplus.Base.ParameterFramework;
 using Telbezo.Palplus.Base.Units;
@@ -8,6 +9,7 @@ using Telbezo.Palplus.LocalTerminal.Application.UserActions;
 using Telbezo.Palplus.LocalTerminal.Application.Utilities;
 using Telbezo.Palplus.LocalTerminal.UIFramework;
 using Telbezo.Palplus.PalPlusApi;
+using Telbezo.Palplus.PalPlusApi.Offline;
 using Telbezo.Palplus.Resources;
 using Xunit;
 
@@ -72,6 +74,27 @@ namespace TerminalDesktop.Tests
                 Assert.Equal(0.002, Value(t, "DriveW", "ActualPosition"), 6);
                 screen.EndEditingPosition(true);
                 Assert.Equal(0.037, Value(t, "SPME1", "FiberAlignmentLeftHead"), 6);
+            }
+        }
+
+        [Fact]
+        public void TheSpmeToolScreenClosesTheWorkflowWhenReloadingTheToolFails()
+        {
+            // The robot's configuration, read anew below, has no fiber alignment: reloading the tool fails.
+            string configuration = TerminalHarness.ConfigurationVariant(root => root.Descendants().Where(e => (string)e.Attribute("name") == "FiberAlignmentLeftHead").Remove());
+            using (var t = Administrator())
+            {
+                var spmeTool = t.Module("SPME1");
+                t.Controller.ExecuteUserAction(new ActivateModuleScreenUserAction(t.Controller, new string[0], spmeTool));
+                t.Pump();
+                using (var provider = new FilePalPlusDataProvider(configuration))
+                {
+                    t.Machine.GetService<IMachineOfflineService>().ReadConfiguration(provider);
+                }
+                t.Menu(TerminalResources.MenuItem_ConfigureSpmeTool);
+                t.AnswerDialogs(Keys.Return);
+                t.Press(Keys.B);
+                Assert.True(t.WaitFor(() => t.Controller.CurrentWorkflow == null));
             }
         }
 

@@ -195,6 +195,31 @@ namespace TerminalDesktop.Tests
         }
 
         [Fact]
+        public void ABoundaryTheRobotRefusesToStoreKeepsItsStoredValueOnTheCollisionAvoidanceWizard()
+        {
+            using (var t = Robot())
+            {
+                t.OpenModule("CollisionAvoidance");
+                t.Menu(TerminalResources.MenuItem_ConfigureCollisionAvoidanceSystem);
+                var wizard = Assert.IsType<ConfigureCollisionAvoidanceSystemScreenModel>(t.Screen);
+                // The robot's object renamed and a new one given its name: the robot refuses to store the boundary.
+                var data = t.Service<IMachineDataService>();
+                var stored = t.Module("CollisionAvoidance");
+                data.SaveMachineObject(new MachineObjectData(stored.MachineObjectDescription, stored.ObjectId, "CollisionAvoidance2", null, stored.Children, stored.Parent));
+                data.CreateMachineObject(MachineObjectReference.FromObject(stored.DescriptionName, "CollisionAvoidance"));
+                t.AnswerDialogs(Keys.Return);
+                var list = Controls<FormattedListView>(t.Window).Single(l => l.Visible);
+                foreach (var key in new[] { Keys.Return, Keys.Up, Keys.Return })
+                {
+                    typeof(Control).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(list, new object[] { new KeyEventArgs(key) });
+                }
+                // The wizard holds and shows the stored boundary again.
+                Assert.Equal(0.0, (double)wizard.Parameters.Single(p => p.Name == "LeftBoundary").Value, 6);
+                Assert.Equal(0.0, ((NumericListViewItem)list.Items.First()).Value, 6);
+            }
+        }
+
+        [Fact]
         public void TheStandbyPositionPageShowsTheTeachPointsZ()
         {
             using (var t = Robot())

@@ -116,11 +116,12 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
             }
 
             List<IParameter> newParameters = new List<IParameter>();
+            object savedValue = parameter.Value;
 
             if (!object.Equals(value, parameter.Value))
             {
                 // The value is changed in memory before any lock or save. If locking or saving
-                // fails, the held object keeps the edited value.
+                // fails, the saved value is put back and the rows are shown anew.
                 parameter.Value = value;
 
                 if (this.SelectedParameter != null)
@@ -171,6 +172,8 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
                 {
                     logger.ErrorException("Save changed parameter value(s) failed: ", ex);
                     this.StopMaintenance();
+                    parameter.Value = savedValue;
+                    this.TriggerPropertiesChanged();
 
                     // A localized message from the exception is preferred. Otherwise a generic
                     // save-failed text is shown.
@@ -184,6 +187,8 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
             else
             {
                 logger.Info(CultureInfo.InvariantCulture, "Could not obtain Maintenance Mode to change paramter value.");
+                parameter.Value = savedValue;
+                this.TriggerPropertiesChanged();
                 ScreenHelper.ShowInfoDialog(controller.TerminalShell, TerminalResources.DialogTitle_EditParameter, ModelTranslations.FormatMessage(MessagesKeys.MessageRobotBusy));
             }
         }

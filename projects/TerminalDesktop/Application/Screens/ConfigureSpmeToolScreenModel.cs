@@ -217,6 +217,10 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
                     logger.ErrorException("could not get spme tool", ex);
                     string message = ModelTranslations.FormatMessage(MessagesKeys.MessageRobotBusy);
                             ScreenHelper.ShowInfoDialog(controller.TerminalShell, controller.DefaultDialogTitle, message);
+                    // Without the reloaded tool the start position is unknown, so the workflow is
+                    // aborted rather than moving the arm and opening editing.
+                    controller.AbortWorkflow();
+                    return;
                 }
 
                 
@@ -225,7 +229,7 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
                 OnPropertyChanged(FiberAlignmentChanged);
                 
                 // The arm is moved to the minimum retraction height each time the screen is
-                // activated, even after a failed reload.
+                // activated and the tool was reloaded.
                 MoveToMinRetrHeightAsync(RobotArmModel.GetRobotArm().GetReference());
                 
             }
