@@ -11,6 +11,7 @@ using Telbezo.Palplus.LocalTerminal.Application.Extensions;
 using Telbezo.Palplus.LocalTerminal.Application.Screens;
 using Telbezo.Palplus.LocalTerminal.Application.UserActions;
 using Telbezo.Palplus.LocalTerminal.CustomControls;
+using Telbezo.Palplus.LocalTerminal.UIFramework;
 using Telbezo.Palplus.PalPlusApi;
 using Telbezo.Palplus.Resources;
 using Xunit;
@@ -251,6 +252,15 @@ namespace TerminalDesktop.Tests
                 Assert.Equal("CheckSlotPositionUtility", shown.SelectedItem.Text);
                 t.Press(Keys.Escape);
             }
+        }
+
+        [Fact]
+        public void ADisposedLoadingControlNoLongerAnimates()
+        {
+            var loading = new LoadingControl();
+            var timer = (Timer)typeof(LoadingControl).GetField("timer", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(loading);
+            loading.Dispose();
+            Assert.False(timer.Enabled);
         }
     }
 }

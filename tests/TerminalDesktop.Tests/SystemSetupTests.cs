@@ -9,6 +9,7 @@ using Telbezo.Palplus.LocalTerminal.Application.Screens;
 using Telbezo.Palplus.LocalTerminal.Application.UserActions;
 using Telbezo.Palplus.LocalTerminal.CustomControls;
 using Telbezo.Palplus.LocalTerminal.Properties;
+using Telbezo.Palplus.LocalTerminal.UIFramework;
 using Telbezo.Palplus.PalPlusApi;
 using Telbezo.Palplus.Resources;
 using Xunit;
@@ -214,6 +215,22 @@ namespace TerminalDesktop.Tests
                 t.Press(Keys.B);
                 Assert.Equal(255, t.Service<IMachineMaintenanceService>().GetSystemSettings().Network.IPAddress.GetAddressBytes()[3]);
             }
+        }
+
+        [Fact]
+        public void AfterTheScreenCaptureNumbered999TheNextCapturesAreNumbered001And002()
+        {
+            // The print-screen key's file name; capturing itself needs the Win32 desktop, which the stand-in lacks.
+            MethodInfo next = typeof(ScreenCapturer).GetMethod("GetFilePath", BindingFlags.Static | BindingFlags.NonPublic);
+            TerminalHarness.WithStorageDevice(usb =>
+            {
+                File.WriteAllText(Path.Combine(usb, "Robot_999.png"), "");
+                File.SetLastWriteTimeUtc(Path.Combine(usb, "Robot_999.png"), DateTime.UtcNow.AddMinutes(-1));
+                string first = (string)next.Invoke(null, new object[] { "Robot", usb });
+                Assert.Equal("Robot_001.png", Path.GetFileName(first));
+                File.WriteAllText(first, "");
+                Assert.Equal("Robot_002.png", Path.GetFileName((string)next.Invoke(null, new object[] { "Robot", usb })));
+            });
         }
     }
 }

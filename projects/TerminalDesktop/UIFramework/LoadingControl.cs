@@ -103,6 +103,11 @@ namespace Telbezo.Palplus.LocalTerminal.UIFramework
         
         protected override void Dispose(bool disposing)
         {
+            if (disposing)
+            {
+                timer.Dispose();
+                offScreen.Dispose();
+            }
             if (disposing &&
                 (components != null))
             {

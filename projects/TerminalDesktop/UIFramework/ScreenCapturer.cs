@@ -70,12 +70,12 @@ namespace Telbezo.Palplus.LocalTerminal.UIFramework
 
         /// <summary>
         /// Returns the next numbered file name, such as robot_005.png after robot_004.png, based on
-        /// the sorted last existing file for this prefix.
+        /// the newest existing file for this prefix (last written; of equally new files the last by name).
         /// </summary>
         private static string GetFilePath(string prefix, string directory)
         {
             List<string> knownFiles = new List<string>(Directory.GetFiles(directory, prefix + "_*.png"));
-            knownFiles.Sort((a, b) => StringComparer.OrdinalIgnoreCase.Compare(a, b));
+            knownFiles.Sort((a, b) => { int byTime = File.GetLastWriteTimeUtc(a).CompareTo(File.GetLastWriteTimeUtc(b)); return byTime != 0 ? byTime : StringComparer.OrdinalIgnoreCase.Compare(a, b); });
 
             string fileName = knownFiles.LastOrDefault();
             if (fileName != null)
@@ -96,8 +96,8 @@ namespace Telbezo.Palplus.LocalTerminal.UIFramework
             {
                 num = Convert.ToInt32(numPart, CultureInfo.InvariantCulture);
                 num++;
-                // After 999 the count wraps back to 001, and the older file with that number is
-                // overwritten.
+                // After 999 the count wraps back to 001; as the next number follows the newest file,
+                // it goes on with 002, 003, ..., each overwriting the older file with that number.
                 if (num == 1000)
                 {
                     num = 1;

@@ -248,28 +248,34 @@ namespace Telbezo.Palplus.LocalTerminal.Application.Screens
 				// shown instead.
 				if (controller.TryAcquireMaintenanceMode())
 				{
-					foreach (KeyValuePair<string, Tuple<MachineObjectReference, MachineObjectReference>> entry in UnavailableTools)
+					try
 					{
-						// Tools without a chosen replacement are left as they are.
-						if (entry.Value.Item2 != null)
+						foreach (KeyValuePair<string, Tuple<MachineObjectReference, MachineObjectReference>> entry in UnavailableTools)
 						{
-							MachineObjectReference badTool = entry.Value.Item1;
-							MachineObjectReference replacementTool = entry.Value.Item2;
+							// Tools without a chosen replacement are left as they are.
+							if (entry.Value.Item2 != null)
+							{
+								MachineObjectReference badTool = entry.Value.Item1;
+								MachineObjectReference replacementTool = entry.Value.Item2;
 
-							// Remove the bad tool
-							MachineServices.MaintenanceService.PurgeMachineObject(badTool);
+								// Remove the bad tool
+								MachineServices.MaintenanceService.PurgeMachineObject(badTool);
 
-							// Create tool with coordinates of the removed tool
-							IMachineObjectData replacementToolData = MachineServices.DataService.GetMachineObject(replacementTool).CreateUpdateObject(badTool.ObjectName);
-							// The bad tool is purged first, and then the replacement's data is
-							// saved under the bad tool's name, so the new object takes over that
-							// name.
-							MachineServices.DataService.SaveMachineObject(replacementToolData);
+								// Create tool with coordinates of the removed tool
+								IMachineObjectData replacementToolData = MachineServices.DataService.GetMachineObject(replacementTool).CreateUpdateObject(badTool.ObjectName);
+								// The bad tool is purged first, and then the replacement's data is
+								// saved under the bad tool's name, so the new object takes over that
+								// name.
+								MachineServices.DataService.SaveMachineObject(replacementToolData);
+							}
 						}
 					}
-
-					// Maintenance mode is ended only on the path where it was acquired here.
-					EndMaintenanceMode();
+					finally
+					{
+						// Maintenance mode is ended only on the path where it was acquired here, also
+						// when purging or saving throws.
+						EndMaintenanceMode();
+					}
 				}
 				else
 				{
