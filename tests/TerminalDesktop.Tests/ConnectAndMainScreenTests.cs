@@ -79,12 +79,7 @@ namespace TerminalDesktop.Tests
                     robot.GetService<IMachineMaintenanceService>(), robot.GetService<IMachineStatusService>(), robot.GetService<IMachineRemoteService>(), window.RemoteTerminalControlHost);
                 window.Show();
                 initializer.Connect("127.0.0.1", port);
-                DateTime end = DateTime.UtcNow.AddSeconds(60);
-                while (!Controls<TerminalControl>(window).Any(c => c.ContentControl != null && c.ContentControl.ScreenModel is MainScreenModel) && DateTime.UtcNow < end)
-                {
-                    System.Windows.Forms.Application.DoEvents();
-                    System.Threading.Thread.Sleep(20);
-                }
+                TerminalHarness.PumpUntil(() => Controls<TerminalControl>(window).Any(c => c.ContentControl != null && c.ContentControl.ScreenModel is MainScreenModel), 60000);
                 Assert.IsType<MainScreenModel>(Controls<TerminalControl>(window).Single().ContentControl.ScreenModel);
             }
         }

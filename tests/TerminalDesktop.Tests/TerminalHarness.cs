@@ -188,12 +188,15 @@ namespace TerminalDesktop.Tests
         public void Pump() => System.Windows.Forms.Application.DoEvents();
 
         /// <summary>Pumps until the condition holds or the time is up; returns the condition.</summary>
-        public bool WaitFor(Func<bool> condition, int milliseconds = 20000)
+        public bool WaitFor(Func<bool> condition, int milliseconds = 20000) => PumpUntil(condition, milliseconds);
+
+        /// <summary>As <see cref="WaitFor"/>, for a terminal that the harness does not hold.</summary>
+        public static bool PumpUntil(Func<bool> condition, int milliseconds)
         {
             DateTime end = DateTime.UtcNow.AddMilliseconds(milliseconds);
             while (!condition() && DateTime.UtcNow < end)
             {
-                Pump();
+                System.Windows.Forms.Application.DoEvents();
                 Thread.Sleep(20);
             }
             return condition();

@@ -175,6 +175,17 @@ namespace TerminalDesktop.Tests
             }
         }
 
+        /// <summary>Turns and presses the wheel on the list the screen shows; returns the list.</summary>
+        private static FormattedListView Wheel(TerminalHarness t, params Keys[] keys)
+        {
+            var list = Controls<FormattedListView>(t.Window).Single(l => l.Visible);
+            foreach (var key in keys)
+            {
+                typeof(Control).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(list, new object[] { new KeyEventArgs(key) });
+            }
+            return list;
+        }
+
         [Fact]
         public void TheCollisionAvoidanceWizardStoresEachBoundaryTurnedWithTheWheel()
         {
@@ -184,11 +195,7 @@ namespace TerminalDesktop.Tests
                 t.Menu(TerminalResources.MenuItem_ConfigureCollisionAvoidanceSystem);
                 Assert.IsType<ConfigureCollisionAvoidanceSystemScreenModel>(t.Screen);
                 // The wheel on the wizard's list: edit LeftBoundary one step up, then RightBoundary one step down.
-                var list = Controls<FormattedListView>(t.Window).Single(l => l.Visible);
-                foreach (var key in new[] { Keys.Return, Keys.Up, Keys.Return, Keys.Down, Keys.Return, Keys.Down, Keys.Return })
-                {
-                    typeof(Control).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(list, new object[] { new KeyEventArgs(key) });
-                }
+                Wheel(t, Keys.Return, Keys.Up, Keys.Return, Keys.Down, Keys.Return, Keys.Down, Keys.Return);
                 Assert.Equal(0.001, t.Module("CollisionAvoidance").GetValue<double>("LeftBoundary"), 6);
                 Assert.Equal(0.649, t.Module("CollisionAvoidance").GetValue<double>("RightBoundary"), 6);
             }
@@ -208,11 +215,7 @@ namespace TerminalDesktop.Tests
                 data.SaveMachineObject(new MachineObjectData(stored.MachineObjectDescription, stored.ObjectId, "CollisionAvoidance2", null, stored.Children, stored.Parent));
                 data.CreateMachineObject(MachineObjectReference.FromObject(stored.DescriptionName, "CollisionAvoidance"));
                 t.AnswerDialogs(Keys.Return);
-                var list = Controls<FormattedListView>(t.Window).Single(l => l.Visible);
-                foreach (var key in new[] { Keys.Return, Keys.Up, Keys.Return })
-                {
-                    typeof(Control).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(list, new object[] { new KeyEventArgs(key) });
-                }
+                var list = Wheel(t, Keys.Return, Keys.Up, Keys.Return);
                 // The wizard holds and shows the stored boundary again.
                 Assert.Equal(0.0, (double)wizard.Parameters.Single(p => p.Name == "LeftBoundary").Value, 6);
                 Assert.Equal(0.0, ((NumericListViewItem)list.Items.First()).Value, 6);

@@ -75,7 +75,7 @@ namespace Telbezo.Palplus.LocalTerminal.UIFramework
         private static string GetFilePath(string prefix, string directory)
         {
             List<string> knownFiles = new List<string>(Directory.GetFiles(directory, prefix + "_*.png"));
-            knownFiles.Sort((a, b) => { int byTime = File.GetLastWriteTimeUtc(a).CompareTo(File.GetLastWriteTimeUtc(b)); return byTime != 0 ? byTime : StringComparer.OrdinalIgnoreCase.Compare(a, b); });
+            knownFiles = knownFiles.OrderBy(File.GetLastWriteTimeUtc).ThenBy(f => f, StringComparer.OrdinalIgnoreCase).ToList();
 
             string fileName = knownFiles.LastOrDefault();
             if (fileName != null)
